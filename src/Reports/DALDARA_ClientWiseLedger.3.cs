@@ -1,0 +1,161 @@
+using System;
+using sydaRio.Class.Utility;
+using Support;
+
+namespace sydaRio.Class.Reports
+{
+    public sealed partial class DALDARA_ClientWiseLedger : DALDARA_Connection
+    {
+        private void LoadLedgerData(string szGroupName)
+        {
+            string szErrorMessage = string.Empty;
+            string szQueryString = string.Empty;
+
+            try
+            {
+                if (IsExport)
+                {
+                    szGroupName = string.Empty;
+                }
+                else
+                {
+                    ClientCode = string.Empty;
+                }
+
+                szQueryString = string.Empty;
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(253115));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(253251));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(253320));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(253500));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(253601));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(253616), FromDate));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(253798));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(165194));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(253911));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254030));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(166553));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254123));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254140));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(165194));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254171));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254290));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(166553));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254123));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254383));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254416));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254541));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254642));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254717));
+                szQueryString = SharedInstanceHolder28.Format(szQueryString, EmbeddedStringReader.ReadString(254792), SingletonHolder069.ToText(ref firmNumber));
+                if (!HideOpeningBalance)
+                {
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(252024));
+                }
+
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(254835), ClientName));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(254896), FromDate));
+                if (!InstanceHolder1372.IsSet(CombinedText))
+                {
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+                }
+
+                if (!SharedInstanceHolder124.IsBlank(szGroupName))
+                {
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255015), szGroupName));
+                }
+                else if (!SharedInstanceHolder124.IsBlank(ClientCode))
+                {
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255074), ClientCode));
+                }
+
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(255137));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(47160));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(255246));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(255369));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(255515));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(255626));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254541));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254642));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254717));
+                szQueryString = SharedInstanceHolder28.Format(szQueryString, EmbeddedStringReader.ReadString(254792), SingletonHolder069.ToText(ref firmNumber));
+                if (!HideOpeningBalance)
+                {
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(252024));
+                }
+
+                if (!InstanceHolder1372.IsSet(CombinedText))
+                {
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+                }
+
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(254835), ClientName));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255774), FromDate));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255895), ToDate));
+                if (!SharedInstanceHolder124.IsBlank(szGroupName))
+                {
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255015), szGroupName));
+                }
+                else if (!SharedInstanceHolder124.IsBlank(ClientCode))
+                {
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255074), ClientCode));
+                }
+
+                if (GroupId == 0L)
+                {
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(256016));
+                }
+                else
+                {
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(256059));
+                }
+
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(256102));
+                LedgerTable = ExecuteQuery(szQueryString, ref szErrorMessage);
+                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(szErrorMessage, EmbeddedBlobReader.ReadInt(8044), EmbeddedBlobReader.ReadInt(8048)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(8052) != 0) != 0)
+                {
+                    ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(96938), szErrorMessage, SingletonHolder96.Current());
+                    return;
+                }
+
+                SingletonHolder077.Export(LedgerTable, EmbeddedStringReader.ReadString(198150));
+            }
+            catch (Exception ex)
+            {
+                ErrorMessage = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(8056), EmbeddedStringReader.ReadString(250737), EmbeddedStringReader.ReadString(215157));
+            }
+        }
+        private void LoadExportData()
+        {
+            string szErrorMessage = string.Empty;
+            string szQueryString = string.Empty;
+
+            try
+            {
+                szQueryString = string.Empty;
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(256111));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(236039));
+                szQueryString = SharedInstanceHolder28.Format(szQueryString, EmbeddedStringReader.ReadString(11341), SingletonHolder069.ToText(ref firmNumber));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(256247), FromDate));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(256362), ClientCode));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(191280), ClientName));
+                if (!InstanceHolder1372.IsSet(CombinedText))
+                {
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(127506))));
+                }
+
+                ExportTable = ExecuteQuery(szQueryString, ref szErrorMessage);
+                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(szErrorMessage, EmbeddedBlobReader.ReadInt(8060), EmbeddedBlobReader.ReadInt(8064)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(8068) != 0) != 0)
+                {
+                    ExportErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(256415), szErrorMessage, SingletonHolder96.Current());
+                    return;
+                }
+
+                SingletonHolder077.Export(ExportTable, EmbeddedStringReader.ReadString(250696));
+            }
+            catch (Exception ex)
+            {
+                ExportErrorMessage = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(8072), EmbeddedStringReader.ReadString(250737), EmbeddedStringReader.ReadString(250696));
+            }
+        }
+    }
+}

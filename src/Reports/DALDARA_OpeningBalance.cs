@@ -1,0 +1,90 @@
+using System;
+using System.Data;
+using sydaRio.Class.Utility;
+
+namespace sydaRio.Class.Reports
+{
+	/// <summary>
+	/// Builds the account opening and closing balance listing for one firm and one financial year.
+	/// </summary>
+	public sealed class DALDARA_OpeningBalance : sydaRio.Class.Utility.DALDARA_Connection
+	{
+		public System.Data.DataTable OpeningBalance(string UserName, string Password, string DataString, int FirmNumber, string FromAccountCode, string ToAccountCode, string FromAccountName, string ToAccountName, string UDSAccountCode, string FinancialYear, string FiredFrom, ref string OpeningBalance_ErrorMessage)
+		{
+			// Created up front so the catch block can return a table instead of null.
+			System.Data.DataTable DT = Support.SingletonHolder120.Create();
+			try
+			{
+				Support.BothInstanceHolder064.Validate(this, UserName);
+				Support.SingletonHolder80.Validate(this, Password);
+				Support.SingletonHolder24.Validate(this, DataString);
+				// A refused firm check ends the call before any SQL is built and keeps the message
+				// set by Authorize.
+				if (!Support.FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref OpeningBalance_ErrorMessage))
+				{
+					return Support.EmptyResult.Failure;
+				}
+
+				string Query = string.Empty;
+				string QueryMessage = string.Empty;
+				int[] SelectParts = new int[] { 318409, 318549, 318679, 318809, 35171, 52757, 129131, 318955 };
+				foreach (int Part in SelectParts)
+				{
+					Query = Support.SharedInstanceHolder90.Append(Query, Support.EmbeddedStringReader.Get(Part));
+				}
+				// The firm number is substituted only once the fixed select parts are fully
+				// appended.
+				Query = Support.SharedInstanceHolder28.Format(Query, Support.EmbeddedStringReader.Get(35400), Support.SingletonHolder069.ToText(ref FirmNumber));
+				// The financial year filter is always applied, even when FinancialYear is empty,
+				// unlike the optional account filters that follow.
+				Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(53399), FinancialYear));
+				if (!Support.InstanceHolder1372.IsSet(UDSAccountCode))
+				{
+					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(286991), UDSAccountCode));
+				}
+				if (!Support.InstanceHolder1372.IsSet(FromAccountCode))
+				{
+					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(287056), FromAccountCode));
+				}
+				if (!Support.InstanceHolder1372.IsSet(ToAccountCode))
+				{
+					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(287121), ToAccountCode));
+				}
+				if (!Support.InstanceHolder1372.IsSet(FromAccountName))
+				{
+					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(319032), FromAccountName));
+				}
+				if (!Support.InstanceHolder1372.IsSet(ToAccountName))
+				{
+					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(319095), ToAccountName));
+				}
+				// The trailing text must come after every optional filter so that it closes the
+				// statement.
+				Query = Support.SharedInstanceHolder90.Append(Query, Support.EmbeddedStringReader.Get(287316));
+
+				DT = this.ExecuteQuery(Query, ref QueryMessage);
+				// Success is decided by comparing a fixed slice of QueryMessage with the success
+				// text, so any other reply returns the failure result.
+				if (Support.InstanceHolder145.AreEqual(Support.StaticHolder044.Substring(QueryMessage, Support.EmbeddedBlobReader.Lookup(9616), Support.EmbeddedBlobReader.Lookup(9620)), Support.EmbeddedStringReader.Get(1692), Support.EmbeddedBlobReader.Lookup(9624) != 0) != 0)
+				{
+					OpeningBalance_ErrorMessage = Support.MessageFormatter.Write(Support.EmbeddedStringReader.Get(77349), QueryMessage, Support.SingletonHolder96.Current());
+					return Support.EmptyResult.Failure;
+				}
+
+				Support.SingletonHolder077.Export(DT, Support.EmbeddedStringReader.Get(66424));
+				OpeningBalance_ErrorMessage = Support.EmbeddedStringReader.Get(1692);
+				return DT;
+			}
+			catch (System.Exception e)
+			{
+				OpeningBalance_ErrorMessage = BuildErrorMessage(e, Support.EmbeddedBlobReader.Lookup(9628), Support.EmbeddedStringReader.Get(319158), Support.EmbeddedStringReader.Get(66424));
+				// Returns DT as it stands, which is either the initial empty table or the query
+				// result if the exception came after execution.
+				return DT;
+			}
+		}
+		public DALDARA_OpeningBalance() : base()
+		{
+		}
+	}
+}

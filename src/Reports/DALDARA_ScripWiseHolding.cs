@@ -1,0 +1,191 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Data;
+
+using sydaRio.Class.Utility;
+using Support;
+
+namespace sydaRio.Class.Reports {
+  public sealed class DALDARA_ScripWiseHolding : DALDARA_Connection{
+    public DALDARA_ScripWiseHolding(){
+    }
+
+    public DataTable ScripWiseHolding(string UserName, string Password, string DataString, DateTime HoldingDate, DateTime ClosingDate, bool IsClosingDate, string BranchCode, string FromFamilyCode, string ToFamilyCode, string GroupCode, string UDSISINCode, string FromISINName, string ToISINName, string FromISINCode, string ToISINCode, int FirmNumber, string FiredFrom, ref string ScripWiseHolding_ErrorMessage){
+      try{
+        BothInstanceHolder064.Validate(this, UserName);
+        SingletonHolder80.Validate(this, Password);
+        SingletonHolder24.Validate(this, DataString);
+
+        DataTable ScripWiseHoldingDataTable = SingletonHolder120.Create();
+        string strResult = string.Empty;
+
+        if (FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ScripWiseHolding_ErrorMessage) == false){
+          return EmptyResult.Failure;
+        }
+
+        StringBuilder StringBulder = StaticHolder10.Create();
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(83290), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9892)));
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(325684), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9896)));
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(325838), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9900)));
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(325994), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9904)));
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326101), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9908)));
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326182), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9912)));
+
+        if (InstanceHolder1372.IsSet(CombinedText) == false){
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(72453)));
+        }
+
+        if (SharedInstanceHolder124.IsBlank(BranchCode) == false){
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(108374), BranchCode);
+        }
+
+        if (SharedInstanceHolder124.IsBlank(FromFamilyCode) == false){
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326263), FromFamilyCode);
+        }
+
+        if (SharedInstanceHolder124.IsBlank(ToFamilyCode) == false){
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326342), ToFamilyCode);
+        }
+
+        if (SharedInstanceHolder124.IsBlank(GroupCode) == false){
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(108633), GroupCode);
+        }
+        SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326421), FirmNumber);
+
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326486), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9916)));
+        SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(274693), CurrentDateProvider.Now());
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326517), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9920)));
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326546), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9924)));
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326730), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9928)));
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326874), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9932)));
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(81102), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9936)));
+
+        if (IsClosingDate == true){
+          SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327074), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9940)));
+          SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327169), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9944)));
+        }
+        else{
+          SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(81408), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9948)));
+        }
+
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327301), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9952)));
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327388), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9956)));
+
+        if (IsClosingDate == true){
+          SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327513), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9960)));
+        }
+
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327570), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9964)));
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327655), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9968)));
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327752), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9972)));
+        SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327839), FirmNumber);
+
+        if (IsClosingDate == true){
+          SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(81843), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9976)));
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327892), ClosingDate);
+        }
+
+        SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(86648), HoldingDate);
+
+        if (SharedInstanceHolder124.IsBlank(UDSISINCode) == false){
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327991), UDSISINCode);
+        }
+
+        if (SharedInstanceHolder124.IsBlank(FromISINCode) == false){
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328066), FromISINCode);
+        }
+
+        if (SharedInstanceHolder124.IsBlank(ToISINCode) == false){
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328141), ToISINCode);
+        }
+
+        if (SharedInstanceHolder124.IsBlank(FromISINName) == false){
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328216), InstanceHolder006.Encode(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
+        }
+
+        if (SharedInstanceHolder124.IsBlank(ToISINName) == false){
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328299), InstanceHolder006.Encode(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
+        }
+
+        SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328382), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9980)));
+
+        ScripWiseHoldingDataTable = ExecuteQuery(ProtectedInstanceHolder092.ToText(StringBulder), ref ScripWiseHolding_ErrorMessage);
+
+        if (InstanceHolder145.AreEqual(StaticHolder044.Substring(ScripWiseHolding_ErrorMessage, EmbeddedBlobReader.ReadInt(9984), EmbeddedBlobReader.ReadInt(9988)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(9992) != 0) != 0){
+          return SingletonHolder120.Create();
+        }
+
+        SingletonHolder077.Export(ScripWiseHoldingDataTable, EmbeddedStringReader.ReadString(328493));
+
+        return ScripWiseHoldingDataTable;
+      }
+      catch (Exception ex){
+        ScripWiseHolding_ErrorMessage = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(9996), EmbeddedStringReader.ReadString(328526), EmbeddedStringReader.ReadString(328493));
+
+        return SingletonHolder120.Create();
+      }
+    }
+
+    public DataTable ScripWiseHolding(string UserName, string Password, string DataString, DateTime HoldingDate, string BranchCode, string FromFamilyCode, string ToFamilyCode, string GroupCode, int FirmNumber, string FiredFrom, ref string ScripWiseHolding_ErrorMessage){
+      try{
+        BothInstanceHolder064.Validate(this, UserName);
+        SingletonHolder80.Validate(this, Password);
+        SingletonHolder24.Validate(this, DataString);
+
+        DataTable ScripWiseHoldingDataTable = SingletonHolder120.Create();
+        string strResult = string.Empty;
+
+        if (FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ScripWiseHolding_ErrorMessage) == false){
+          return EmptyResult.Failure;
+        }
+
+        strResult = "";
+        strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(328666));
+        strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(328852));
+        strResult = SharedInstanceHolder28.Format(strResult, EmbeddedStringReader.ReadString(11341), SingletonHolder069.ToText(ref FirmNumber));
+        strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(82011), HoldingDate));
+        strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(82088));
+        strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(328913));
+        strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(329008));
+        strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(329101));
+
+        if (InstanceHolder1372.IsSet(CombinedText) == false){
+          strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+        }
+
+        if (SharedInstanceHolder124.IsBlank(BranchCode) == false){
+          strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329194), BranchCode));
+        }
+
+        if (SharedInstanceHolder124.IsBlank(FromFamilyCode) == false){
+          strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
+        }
+
+        if (SharedInstanceHolder124.IsBlank(ToFamilyCode) == false){
+          strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
+        }
+
+        if (SharedInstanceHolder124.IsBlank(GroupCode) == false){
+          strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329429), GroupCode));
+        }
+
+        strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(83009));
+
+        ScripWiseHoldingDataTable = ExecuteQuery(strResult, ref ScripWiseHolding_ErrorMessage);
+        if (InstanceHolder145.AreEqual(StaticHolder044.Substring(ScripWiseHolding_ErrorMessage, EmbeddedBlobReader.ReadInt(10000), EmbeddedBlobReader.ReadInt(10004)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10008) != 0) != 0){
+          return SingletonHolder120.Create();
+        }
+
+        SingletonHolder077.Export(ScripWiseHoldingDataTable, EmbeddedStringReader.ReadString(329504));
+
+        return ScripWiseHoldingDataTable;
+      }
+      catch (Exception ex){
+        ScripWiseHolding_ErrorMessage = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(10012), EmbeddedStringReader.ReadString(328526), EmbeddedStringReader.ReadString(328493));
+
+        return SingletonHolder120.Create();
+      }
+    }
+  }
+}

@@ -1,0 +1,284 @@
+using System;
+using System.Data;
+using sydaRio.Class.Utility;
+using Support;
+#pragma warning disable CS1591
+namespace sydaRio.Class.Reports
+{
+	public sealed class DALDARA_ScripWiseTransaction : DALDARA_Connection
+	{
+		public DALDARA_ScripWiseTransaction()
+		{
+		}
+
+		public DataTable ScripWiseTransaction(string UserName, string Password, string DataString, DateTime FromTransactionDate, DateTime ToTransactionDate, string BranchCode, string FromFamilyCode, string ToFamilyCode, string GroupCode, string UDSISINCode, string FromISINName, string ToISINName, string FromISINCode, string ToISINCode, bool AllHolding, int FirmNumber, string FiredFrom, ref string ScripWiseTransaction_ErrorMessage)
+		{
+			try
+			{
+				BothInstanceHolder064.Validate(this, UserName);
+				SingletonHolder80.Validate(this, Password);
+				SingletonHolder24.Validate(this, DataString);
+				DataTable result = SingletonHolder120.Create();
+				string query = string.Empty;
+				if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ScripWiseTransaction_ErrorMessage))
+				{
+					return EmptyResult.Failure;
+				}
+				query = "";
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329549));
+				query = SharedInstanceHolder28.Format(query, EmbeddedStringReader.ReadString(43976), SingletonHolder069.ToText(ref FirmNumber));
+				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329672), (object)FromTransactionDate));
+				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
+				if (InstanceHolder145.AreEqual(StaticHolder044.Substring(ScripWiseTransaction_ErrorMessage, EmbeddedBlobReader.ReadInt(10016), EmbeddedBlobReader.ReadInt(10020)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10024) != 0) != 0)
+				{
+					return SingletonHolder120.Create();
+				}
+				DateTime holdingDate;
+				if (result.Rows[EmbeddedBlobReader.ReadInt(10028)][EmbeddedStringReader.ReadString(329755)] == DBNull.Value)
+				{
+					holdingDate = FromTransactionDate;
+				}
+				else
+				{
+					holdingDate = result.Rows[EmbeddedBlobReader.ReadInt(10036)].Field<DateTime>(EmbeddedStringReader.ReadString(329755));
+				}
+				query = "";
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329772));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329960));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(330055));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(330367));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(330611));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(330632));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(330751));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(330921));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(331014));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(331222));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(331315));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(331426));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(331535));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(331713));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(331891));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332069));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332247));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332433));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332619));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332833));
+				query = SharedInstanceHolder28.Format(query, EmbeddedStringReader.ReadString(43976), SingletonHolder069.ToText(ref FirmNumber));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332900));
+				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(150896), (object)FromTransactionDate));
+				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(150989), (object)ToTransactionDate));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(82088));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(328913));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329008));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329101));
+				query = SharedInstanceHolder28.Format(query, EmbeddedStringReader.ReadString(332961), SingletonHolder069.ToText(ref FirmNumber));
+				if (!InstanceHolder1372.IsSet(CombinedText))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+				}
+				if (!SharedInstanceHolder124.IsBlank(BranchCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329194), BranchCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(FromFamilyCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(ToFamilyCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(GroupCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329429), GroupCode));
+				}
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(83009));
+				if (!SharedInstanceHolder124.IsBlank(UDSISINCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(327991), UDSISINCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(FromISINCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(328066), FromISINCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(ToISINCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(328141), ToISINCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(FromISINName))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(333026), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+				}
+				if (!SharedInstanceHolder124.IsBlank(ToISINName))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(333190), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+				}
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(47160));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(333354));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(333465));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(333623));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(333765));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(331535));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(331713));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(331891));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332069));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332247));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332433));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(333945));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(81683));
+				query = SharedInstanceHolder28.Format(query, EmbeddedStringReader.ReadString(43976), SingletonHolder069.ToText(ref FirmNumber));
+				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(82011), (object)holdingDate));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(82088));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(328913));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329008));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329101));
+				query = SharedInstanceHolder28.Format(query, EmbeddedStringReader.ReadString(332961), SingletonHolder069.ToText(ref FirmNumber));
+				if (!SharedInstanceHolder124.IsBlank(BranchCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329194), BranchCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(FromFamilyCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(ToFamilyCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(GroupCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329429), GroupCode));
+				}
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(83009));
+				if (!AllHolding)
+				{
+					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(82088));
+					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(334151));
+					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329008));
+					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329101));
+					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(334256));
+					query = SharedInstanceHolder28.Format(query, EmbeddedStringReader.ReadString(332961), SingletonHolder069.ToText(ref FirmNumber));
+					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(334341));
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334422), (object)FromTransactionDate));
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334535), (object)ToTransactionDate));
+					if (!SharedInstanceHolder124.IsBlank(UDSISINCode))
+					{
+						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334648), UDSISINCode));
+					}
+					if (!SharedInstanceHolder124.IsBlank(FromISINCode))
+					{
+						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334723), FromISINCode));
+					}
+					if (!SharedInstanceHolder124.IsBlank(ToISINCode))
+					{
+						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334798), ToISINCode));
+					}
+					if (!SharedInstanceHolder124.IsBlank(FromISINName))
+					{
+						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(333026), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+					}
+					if (!SharedInstanceHolder124.IsBlank(ToISINName))
+					{
+						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(333190), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+					}
+					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(83009));
+				}
+				if (!SharedInstanceHolder124.IsBlank(UDSISINCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(327991), UDSISINCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(FromISINCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(328066), FromISINCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(ToISINCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(328141), ToISINCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(FromISINName))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334873), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+				}
+				if (!SharedInstanceHolder124.IsBlank(ToISINName))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(335041), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+				}
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(335209));
+				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
+				if (InstanceHolder145.AreEqual(StaticHolder044.Substring(ScripWiseTransaction_ErrorMessage, EmbeddedBlobReader.ReadInt(10040), EmbeddedBlobReader.ReadInt(10044)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10048) != 0) != 0)
+				{
+					return SingletonHolder120.Create();
+				}
+				SingletonHolder077.Export(result, EmbeddedStringReader.ReadString(335365));
+				return result;
+			}
+			catch (Exception ex)
+			{
+				ScripWiseTransaction_ErrorMessage = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(10052), EmbeddedStringReader.ReadString(335406), EmbeddedStringReader.ReadString(335365));
+				return SingletonHolder120.Create();
+			}
+		}
+
+		public DataTable ScripWiseTransaction(string UserName, string Password, string DataString, DateTime FromTransactionDate, DateTime ToTransactionDate, string BranchCode, string FromFamilyCode, string ToFamilyCode, string GroupCode, int FirmNumber, string FiredFrom, ref string ScripWiseTransaction_ErrorMessage)
+		{
+			try
+			{
+				BothInstanceHolder064.Validate(this, UserName);
+				SingletonHolder80.Validate(this, Password);
+				SingletonHolder24.Validate(this, DataString);
+				DataTable result = SingletonHolder120.Create();
+				string query = string.Empty;
+				if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ScripWiseTransaction_ErrorMessage))
+				{
+					return EmptyResult.Failure;
+				}
+				query = "";
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(335554));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(335756));
+				query = SharedInstanceHolder28.Format(query, EmbeddedStringReader.ReadString(11341), SingletonHolder069.ToText(ref FirmNumber));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332900));
+				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(150896), (object)FromTransactionDate));
+				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(150989), (object)ToTransactionDate));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(82088));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(328913));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329008));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329101));
+				if (!InstanceHolder1372.IsSet(CombinedText))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+				}
+				if (!SharedInstanceHolder124.IsBlank(BranchCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329194), BranchCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(FromFamilyCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(ToFamilyCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
+				}
+				if (!SharedInstanceHolder124.IsBlank(GroupCode))
+				{
+					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329429), GroupCode));
+				}
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(83009));
+				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(335819));
+				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
+				if (InstanceHolder145.AreEqual(StaticHolder044.Substring(ScripWiseTransaction_ErrorMessage, EmbeddedBlobReader.ReadInt(10056), EmbeddedBlobReader.ReadInt(10060)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10064) != 0) != 0)
+				{
+					return SingletonHolder120.Create();
+				}
+				SingletonHolder077.Export(result, EmbeddedStringReader.ReadString(335868));
+				return result;
+			}
+			catch (Exception ex)
+			{
+				ScripWiseTransaction_ErrorMessage = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(10068), EmbeddedStringReader.ReadString(335406), EmbeddedStringReader.ReadString(335365));
+				return SingletonHolder120.Create();
+			}
+		}
+	}
+}
+#pragma warning restore CS1591

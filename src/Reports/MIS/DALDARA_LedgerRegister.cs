@@ -1,0 +1,137 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.IO;
+using sydaRio.Class.Utility;
+using Support;
+
+namespace sydaRio.Class.Reports.MIS
+{
+    public sealed class DALDARA_LedgerRegister : DALDARA_Connection
+    {
+        public DALDARA_LedgerRegister()
+        {
+        }
+        public DataTable LedgerRegister(string UserName, string Password, string DataString, int FirmNumber, DateTime FromDate, DateTime ToDate, string FromAccountCode, string ToAccountCode, string FromAccountName, string ToAccountName, string UDSAccountCode, string BranchCode, int VoucherType, string FinancialYear, string FiredFrom, ref string LedgerRegister_ErrorMessage)
+        {
+            DataTable lclResult = SingletonHolder120.Create();
+            try
+            {
+                BothInstanceHolder064.Validate(this, UserName);
+                SingletonHolder80.Validate(this, Password);
+                SingletonHolder24.Validate(this, DataString);
+                if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref LedgerRegister_ErrorMessage))
+                {
+                    return EmptyResult.Failure;
+                }
+
+                string DALDARASql = string.Empty;
+                string DALDARA_SP_Error = string.Empty;
+
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(538374));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(538528));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(33889));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(538680));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(538755));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(538818));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(538893));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(538962));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(539037));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(539106));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(539181));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(539244));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(539319));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(539372));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(539447));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(539516));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(539591));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(539664));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(539739));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(539816));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(539891));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(539956));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(540033));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(540088));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(540165));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(540216));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(540293));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(540352));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(150038));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(35171));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(72130));
+            DALDARASql = SharedInstanceHolder28.Format(DALDARASql, EmbeddedStringReader.Get(35400), SingletonHolder069.ToText(ref FirmNumber));
+
+            if (!InstanceHolder1372.IsSet(CombinedText))
+            {
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453))));
+            }
+
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(53399), EscapeSqlText(FinancialYear)));
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(540405), FromDate));
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(540514), ToDate));
+            if (VoucherType != 0)
+            {
+                DALDARASql = SharedInstanceHolder28.Format(DALDARASql, EmbeddedStringReader.Get(540623), SingletonHolder069.ToText(ref VoucherType));
+            }
+
+            if (!InstanceHolder1372.IsSet(BranchCode))
+            {
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(389463), EscapeSqlText(BranchCode)));
+            }
+
+            if (!InstanceHolder1372.IsSet(UDSAccountCode))
+            {
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(286991), EscapeSqlText(UDSAccountCode)));
+            }
+
+            if (!InstanceHolder1372.IsSet(FromAccountCode))
+            {
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(287056), EscapeSqlText(FromAccountCode)));
+            }
+
+            if (!InstanceHolder1372.IsSet(ToAccountCode))
+            {
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(287121), EscapeSqlText(ToAccountCode)));
+            }
+
+            if (!InstanceHolder1372.IsSet(FromAccountName))
+            {
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(540670), EscapeSqlText(FromAccountName)));
+            }
+
+            if (!InstanceHolder1372.IsSet(ToAccountName))
+            {
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(540735), EscapeSqlText(ToAccountName)));
+            }
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(540800));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(541012));
+                lclResult = ExecuteQuery(DALDARASql, ref DALDARA_SP_Error);
+
+
+            if (InstanceHolder145.AreEqual(StaticHolder044.Substring(DALDARA_SP_Error, EmbeddedBlobReader.ReadInt(19056), EmbeddedBlobReader.ReadInt(19060)), "SUCCESS", EmbeddedBlobReader.ReadInt(19064) != 0) != 0)
+            {
+                LedgerRegister_ErrorMessage = MessageFormatter.Write("Error in LedgerRegister Reports Section", DALDARA_SP_Error, SingletonHolder96.Current());
+                return EmptyResult.Failure;
+            }
+
+            SingletonHolder077.Export(lclResult, "LedgerRegister");
+            LedgerRegister_ErrorMessage = "SUCCESS";
+
+            return lclResult;
+             }
+            catch (Exception ex)
+            {
+                LedgerRegister_ErrorMessage = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(19068), "Error in LedgerRegister DLL", "LedgerRegister");
+                return lclResult;
+            }
+
+        }
+
+        private static string EscapeSqlText(string value)
+        {
+            return value == null ? null : value.Replace("'", "''");
+        }
+
+
+    }
+}

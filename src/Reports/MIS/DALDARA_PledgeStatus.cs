@@ -1,0 +1,89 @@
+using System;
+using System.Data;
+using Support;
+
+namespace sydaRio.Class.Reports.MIS
+{
+    public sealed class DALDARA_PledgeStatus : sydaRio.Class.Utility.DALDARA_Connection
+    {
+        public DALDARA_PledgeStatus()
+        {
+        }
+
+        public DataTable PledgeStatus(
+            string UserName,
+            string Password,
+            string DataString,
+            int FirmNumber,
+            DateTime FromDate,
+            DateTime ToDate,
+            string ImpBatchNo,
+            string DPID,
+            string FiredFrom,
+            ref string PledgeStatus_ErrorMessage)
+        {
+            DataTable functionReturnValue = SingletonHolder120.Create();
+            try
+            {
+                BothInstanceHolder064.Validate(this, UserName);
+                SingletonHolder80.Validate(this, Password);
+                SingletonHolder24.Validate(this, DataString);
+                if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref PledgeStatus_ErrorMessage))
+                {
+                    return EmptyResult.Failure;
+                }
+                string SqlString = String.Empty;
+                string xmlError = String.Empty;
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(569502));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(569623));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(569769));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(569852));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(569955));
+                SqlString = SharedInstanceHolder90.Append(SqlString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(570093), DPID));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(570261));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(570344));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(570435));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(570583));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(570741));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(33889));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(570905));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(571014));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(571103));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(71579));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(34046));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(571226));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(571372));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(571520));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(571668));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(571828));
+                SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(571941));
+                SqlString = SharedInstanceHolder28.Format(SqlString, EmbeddedStringReader.ReadString(58284), SingletonHolder069.ToText(ref FirmNumber));
+                if (SingletonHolder049.IsDifferent(ImpBatchNo, EmbeddedStringReader.ReadString(571998)))
+                {
+                    SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572005));
+                    SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572102));
+                    SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572201));
+                    SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572335));
+                    SqlString = SharedInstanceHolder28.Format(SqlString, EmbeddedStringReader.ReadString(572392), SingletonHolder069.ToText(ref FirmNumber));
+                    SqlString = SharedInstanceHolder90.Append(SqlString, MessageFormatter.Write(EmbeddedStringReader.ReadString(572439), FromDate, ToDate));
+                    SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572581));
+                    SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572628));
+                }
+                functionReturnValue = this.ExecuteQuery(SqlString, ref xmlError);
+                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(xmlError, EmbeddedBlobReader.ReadInt(19500), EmbeddedBlobReader.ReadInt(19504)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19508) != 0) != 0)
+                {
+                    PledgeStatus_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(572643), xmlError, SingletonHolder96.Current());
+                    return EmptyResult.Failure;
+                }
+                SingletonHolder077.Export(functionReturnValue, EmbeddedStringReader.ReadString(572680));
+                PledgeStatus_ErrorMessage = EmbeddedStringReader.ReadString(1692);
+                return functionReturnValue;
+            }
+            catch (Exception ex)
+            {
+                PledgeStatus_ErrorMessage = this.BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(19512), EmbeddedStringReader.ReadString(572705), EmbeddedStringReader.ReadString(572680));
+                return functionReturnValue;
+            }
+        }
+    }
+}
