@@ -23,10 +23,10 @@ namespace sydaRio.Class.Admin
 			DataTable ds = null;
 			try
 			{
-				UserDetails_UserName = UserName;
-				UserDetails_Password = Password;
-				UserDetails_DataString = DataString;
-				if (CheckConnection(FiredFrom, FirmNumber, ref UserDetails_ErrorMessage) == false)
+				OraUserName = UserName;
+				OraPassword = Password;
+				OraDataString = DataString;
+				if (MethodCheck(FiredFrom, FirmNumber, ref UserDetails_ErrorMessage) == false)
 				{
 					return ds;
 				}
@@ -47,8 +47,8 @@ namespace sydaRio.Class.Admin
 					sb.AppendFormat("AND ORP.OPERATOR_ID = '{0}' " + "\n", OperatorId.Trim().Replace("'", "''"));
 				}
 				sb.Append("ORDER BY ORP.OPERATOR_ID, ORP.PRIORITY" + "\n");
-				dt = RunQueryToTable(sb, ref ErrorMessage);
-				// RunQueryToTable reports success through the message text, which must begin with
+				dt = ExecuteQuery(sb.ToString(), ref ErrorMessage);
+				// ExecuteQuery reports success through the message text, which must begin with
 				// "Success".
 				if (string.Compare(ErrorMessage.Substring(0, 7), "Success", false) != 0)
 				{
@@ -87,7 +87,7 @@ namespace sydaRio.Class.Admin
 				bool right_previlageUser_flag = false;
 				DataView dv1 = new DataView(dt);
 				int intrepeat = 0;
-				foreach (DataRow dr in dv1.ToTable(intrepeat != 0, new[] {"OPERATOR_ID"}).Rows)
+				foreach (DataRow dr in dv1.ToTable(intrepeat == 0, new[] {"OPERATOR_ID"}).Rows)
 				{
 					UserID = Convert.ToString(dr.Field<string>("OPERATOR_ID"));
 					// The id is taken from the fetched table and used in the filter expression as

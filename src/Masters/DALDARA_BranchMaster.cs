@@ -30,12 +30,12 @@ namespace sydaRio.Class.Masters
                 String strSQLString = string.Empty;
                 StringBuilder strSQL = new System.Text.StringBuilder();
 
-                this.strUserName = UserName;
-                this.strpassword = Password;
-                this.strDataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 intFirmNumber = FirmNumber;
 
-                if (!fncValidateFunctionCall(FiredFrom, FirmNumber, ref BranchMaster_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref BranchMaster_ErrorMessage))
                 {
                     return null;
                 }
@@ -87,7 +87,7 @@ namespace sydaRio.Class.Masters
                     strSQL.Append(string.Format("{0} {1} {2} '{3}' {4} '{5}'", " and ", strConditionColumn, "like", ConditionString.Replace("'", "''"), "and", (ConditionValue ?? string.Empty).Replace("'", "''")));
 
                 }
-                DataTable objDT = RunQueryToTable(strSQL, ref strSQLString);
+                DataTable objDT = ExecuteQuery(strSQL.ToString(), ref strSQLString);
 
                 try
                 {
@@ -128,9 +128,9 @@ DateTime? Deactivatedate, string Remarks, string Branchstatus, string Contactper
             try
             {
                 String strSQLString = string.Empty;
-                this.strUserName = UserName;
-                this.strpassword = Password;
-                this.strDataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 intFirmNumber = FirmNumber;
 
 

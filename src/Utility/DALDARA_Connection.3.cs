@@ -25,7 +25,7 @@ namespace sydaRio.Class.Utility
             {
                 if (useOracleAdapter)
                 {
-                    using (OracleDataAdapter objOraDA = new OracleDataAdapter(strQuery, string.Format("Data Source={0};User Id={1};Password={2};", this.DBSource, this.UserName, this.Password)))
+                    using (OracleDataAdapter objOraDA = new OracleDataAdapter(strQuery, string.Format("Data Source={0};User Id={1};Password={2};", this.OraDataString, this.OraUserName, this.OraPassword)))
                     {
                         objOraDA.Fill(objDT);
                     }
@@ -62,7 +62,7 @@ namespace sydaRio.Class.Utility
                     }
                 }
 
-                ErrorMsg = string.Format("Done: {0} row(s) returned for {1}", objDT.Rows.Count, this.UserName);
+                ErrorMsg = string.Format("Success: {0} row(s) returned for {1}", objDT.Rows.Count, this.OraUserName);
                 return objDT;
 
             }

@@ -32,11 +32,11 @@ namespace sydaRio.Class.Utility
 
                 // A null Cons also takes the Oracle path, so a configured non-Oracle connection is
                 // needed to use the other branch.
-                if (Cons == null || Cons.GetType() == typeof(OracleConnection))
+                if (DBConnection == null || DBConnection.GetType() == typeof(OracleConnection))
                 {
                     try
                     {
-                        string connString = "" + DataSource + "" + UserId + "" + Password + "";
+                        string connString = "" + OraDataString + "" + OraUserName + "" + OraPassword + "";
                         // The adapter opens and closes its own connection from the string, so no
                         // connection stays open after Fill.
                         using (OracleDataAdapter adapter = new OracleDataAdapter(strSql.ToString(), connString))
@@ -45,7 +45,7 @@ namespace sydaRio.Class.Utility
                         }
 
                         DumpQueryResult(dt);
-                        errmsg = string.Format("", dt.Rows.Count, UserId);
+                        errmsg = string.Format("", dt.Rows.Count, OraUserName);
                         return dt;
                     }
                     catch (Exception ex)
@@ -59,11 +59,11 @@ namespace sydaRio.Class.Utility
                 {
                     try
                     {
-                        using (DbCommand cmd = Cons.Cmd(strSql.ToString()))
+                        using (DbCommand cmd = DBConnection.GetSqlStringCommand(strSql.ToString()))
                         {
                             // Only the first table of the data set is kept; with no tables the
                             // empty table from above is returned.
-                            using (DataSet ds = Cons.GetDataSet(cmd))
+                            using (DataSet ds = DBConnection.ExecuteDataSet(cmd))
                             {
                                 if (ds.Tables.Count > 0)
                                     dt = ds.Tables[0];
@@ -71,7 +71,7 @@ namespace sydaRio.Class.Utility
                         }
 
                         DumpQueryResult(dt);
-                        errmsg = string.Format("", dt.Rows.Count, UserId);
+                        errmsg = string.Format("", dt.Rows.Count, OraUserName);
                         return dt;
                     }
                     catch (Exception ex)

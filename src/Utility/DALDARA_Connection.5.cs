@@ -20,14 +20,14 @@ namespace sydaRio.Class.Utility
         internal string ImportRows(DataTable rowArray) {
             try {
                 System.Data.Common.DbConnection conn = new Oracle.ManagedDataAccess.Client.OracleConnection();
-                if (oConnection == null || oConnection.GetType() != typeof(Oracle.ManagedDataAccess.Client.OracleConnection)) {
+                if (OraConnection == null || OraConnection.GetType() != typeof(Oracle.ManagedDataAccess.Client.OracleConnection)) {
                     conn = new Oracle.ManagedDataAccess.Client.OracleConnection();
-                    oConnection = conn;
-                    conn.ConnectionString = string.Format("Data Source={0};User Id={1};Password={2};", sDataSource, sUserId, sPassword);
+                    OraConnection = conn;
+                    conn.ConnectionString = string.Format("Data Source={0};User Id={1};Password={2};", OraDataString, OraUserName, OraPassword);
                 } else {
                     // Any other connection type makes a new Oracle connection and replaces
                     // oConnection with it.
-                    conn = (System.Data.Common.DbConnection)oConnection.Connection;
+                    conn = (System.Data.Common.DbConnection)OraConnection;
                 }
                 // Open is called on both paths, so a reused connection that is already open throws
                 // here and is reported by the outer catch.

@@ -18,21 +18,21 @@ namespace sydaRio.Class.Utility
             {
                 // A null or non-Oracle MyUnitofWork falls back to a private connection built from
                 // DataSource, UserName and Password.
-                if (MyUnitofWork == null || MyUnitofWork.ConnectionType != typeof(OracleConnection))
+                if (DBConnection == null || DBConnection.ConnectionType != typeof(OracleConnection))
                 {
                     using (DbConnection oConnection = new OracleConnection())
                     {
                         // CurrentConnection is left pointing at this connection after the using
                         // block disposes it.
-                        CurrentConnection = oConnection;
+                        OraConnection = oConnection;
                         oConnection.ConnectionString = string.Concat(new string[]
                         {
                             "",
-                            DataSource,
+                            OraDataString,
                             "",
-                            UserName,
+                            OraUserName,
                             "",
-                            Password,
+                            OraPassword,
                             ""
                         });
                         oConnection.Open();
@@ -54,7 +54,7 @@ namespace sydaRio.Class.Utility
                 else
                 {
                     // On this path the text is only handed to SetDBCommonProperties.
-                    MyUnitofWork.SetDBCommonProperties(CommandType.Text, string.Concat(new string[]
+                    DBConnection.SetDBCommonProperties(CommandType.Text, string.Concat(new string[]
                     {
                         "",
                         Environment.NewLine,

@@ -349,7 +349,7 @@ namespace sydaRio.Class.Utility
                         // ProcessFile receives this buffer by ref and replaces it with the file
                         // content, which the reader on line 327 then consumes.
                         byte[] output = PayloadHolder.Payload;
-                        if (!ProcessFile(vkey, string.Empty, CipherDirection.GET, ref output))
+                        if (!ProcessFile(vkey, string.Empty, CipherDirection.Decrypt, ref output))
                         {
                             ErrorMsg = EmbeddedStringReader.ReadString(1784);
                             return false;

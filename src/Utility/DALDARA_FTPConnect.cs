@@ -63,10 +63,10 @@ namespace sydaRio.Class.Utility
                         return "Error: $$ Connection Result is Null";
                     }
                     dtServerSetting = objCon.ExecuteQuery(strQuery, ref ErrorMsg);
-                    // The connection layer reports success with the "Error: $$" prefix, so any
-                    // other prefix is passed back unchanged as the failure text. The first nine
+                    // The connection layer reports success with the "Success" prefix, so any
+                    // other prefix is passed back unchanged as the failure text. The first seven
                     // characters are read directly, so the message must be at least that long.
-                    if (ErrorMsg.Substring(0, 9) != "Error: $$")
+                    if (ErrorMsg.Substring(0, 7) != "Success")
                     {
                         return ErrorMsg;
                     }
@@ -190,8 +190,8 @@ namespace sydaRio.Class.Utility
 
                     dtServerSetting = objCon.ExecuteQuery(strQuery, ref strQueryError);
                     // The same success-prefix convention applies: anything not starting with
-                    // "Error: $$" is handed back through ErrorMsg, and an empty array is returned.
-                    if (strQueryError.Substring(0, 9) != "Error: $$")
+                    // "Success" is handed back through ErrorMsg, and an empty array is returned.
+                    if (strQueryError.Substring(0, 7) != "Success")
                     {
                         ErrorMsg = strQueryError;
                         return new string[0];
@@ -814,7 +814,7 @@ namespace sydaRio.Class.Utility
             {
                 using (DALDARA_Connection objCon = this.DALDARA_GetInstance())
                 {
-                    if (objCon?.DALDARA_ODPNET_ConnObject != null)
+                    if (objCon?.OraConnection != null)
                     {
                         // When no procedure name is set on the connection, Download is called on
                         // it before the insert reads the procedure fields.

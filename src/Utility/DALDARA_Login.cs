@@ -33,7 +33,7 @@ namespace sydaRio.Class.Utility
             // holds.
             get
             {
-                return (M_PauserUtility.IsBranchLogin);
+                return (IsBranchUser);
             }
         }
 
@@ -41,7 +41,7 @@ namespace sydaRio.Class.Utility
         {
             get
             {
-                return (M_PauserUtility.IsViewOnlyBranch);
+                return (IsViewOnly);
             }
         }
 
@@ -49,7 +49,7 @@ namespace sydaRio.Class.Utility
         {
             get
             {
-                return (M_PauserUtility.UserBranchList);
+                return (UserBranch);
             }
         }
         /// <summary>
@@ -59,7 +59,7 @@ namespace sydaRio.Class.Utility
         {
             get
             {
-                return (M_PauserUtility.TotalBranchLicenses);
+                return (TotalBranchLicense);
             }
         }
         /// <summary>
@@ -69,7 +69,7 @@ namespace sydaRio.Class.Utility
         {
             get
             {
-                return (M_PauserUtility.AMCRemainingDays);
+                return (AMCRemainingDay);
             }
         }
 
@@ -77,7 +77,7 @@ namespace sydaRio.Class.Utility
         {
             get
             {
-                return (M_PauserUtility.IsShowSignatureToUser);
+                return (IsShowSignature);
             }
         }
     }

@@ -1,0 +1,18 @@
+-- Tables of the Admin jobs.
+CREATE DATABASE IF NOT EXISTS EMS_FIRM;
+
+-- DALDARA_UserDetails.UserDetails: one row per operator and priority; the level text is OPERATOR.
+CREATE OR REPLACE TABLE EMS_FIRM.OPERATOR_RIGHTS_PARENT (
+  FIRMNO                    NUMBER(10),
+  OPERATOR_ID               VARCHAR2(20),
+  PRIORITY                  VARCHAR2(5),
+  OPERATOR                  VARCHAR2(100),
+  LOGIN_FLAG                VARCHAR2(1),
+  OPERATOR_FLAG             VARCHAR2(1),
+  RIGHT_FORM_FLAG           VARCHAR2(1),
+  RIGHT_CORRECT_BUTTON      VARCHAR2(1),
+  RIGHT_CANCEL_BUTTON       VARCHAR2(1),
+  RIGHT_BLOCK_BUTTON        VARCHAR2(1),
+  RIGHT_COMPLIANCE_FLAG     VARCHAR2(1),
+  RIGHT_PREVILAGE_USER_FLAG VARCHAR2(1)
+);

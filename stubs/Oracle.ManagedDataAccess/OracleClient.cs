@@ -1,0 +1,147 @@
+// Stand-in for Oracle.ManagedDataAccess.Client: NuGet serves no net48 build of Oracle's client and no
+// Oracle server runs here. Only the members sydaRio calls, handing on to MySqlConnector against
+// MariaDB started with --sql-mode=ORACLE, which runs the library's Oracle SQL as written.
+// "Data Source=host[:port]" is the server, "User Id" the login and its default schema, ":name"
+// binds are passed on as parameters, and parameters bind by position, as Oracle's do by default.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Text;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+
+namespace Oracle.ManagedDataAccess.Client
+{
+    public sealed class OracleConnection : DbConnection
+    {
+        private readonly MySqlConnection inner = new MySqlConnection();
+        private string connectionString = "";
+
+        public OracleConnection() { }
+
+        public OracleConnection(string connectionString) { ConnectionString = connectionString; }
+
+        internal MySqlConnection Inner { get { return inner; } }
+
+        public override string ConnectionString
+        {
+            get { return connectionString; }
+            set { connectionString = value ?? ""; inner.ConnectionString = Translate(connectionString); }
+        }
+
+        // Oracle's keys become MariaDB's: the data source is host[:port], the user is also the schema.
+        private static string Translate(string oracle)
+        {
+            var source = new DbConnectionStringBuilder { ConnectionString = oracle };
+            var target = new MySqlConnectionStringBuilder { AllowUserVariables = true, ConvertZeroDateTime = true, Pooling = false };
+            if (source.TryGetValue("Data Source", out object dataSource))
+            {
+                string[] hostPort = Convert.ToString(dataSource).Split('/')[0].Split(':');
+                target.Server = hostPort[0];
+                if (hostPort.Length > 1) target.Port = uint.Parse(hostPort[1]);
+            }
+            if (source.TryGetValue("User Id", out object user)) { target.UserID = Convert.ToString(user); target.Database = target.UserID; }
+            if (source.TryGetValue("Password", out object password)) target.Password = Convert.ToString(password);
+            return target.ConnectionString;
+        }
+
+        public override string Database { get { return inner.Database; } }
+        public override string DataSource { get { return inner.DataSource; } }
+        public override string ServerVersion { get { return inner.ServerVersion; } }
+        public override ConnectionState State { get { return inner.State; } }
+        public override void ChangeDatabase(string databaseName) { inner.ChangeDatabase(databaseName); }
+        public override void Open() { inner.Open(); }
+        public override void Close() { inner.Close(); }
+        protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) { return inner.BeginTransaction(isolationLevel); }
+        protected override DbCommand CreateDbCommand() { return new OracleCommand { Connection = this }; }
+        protected override void Dispose(bool disposing) { if (disposing) inner.Dispose(); base.Dispose(disposing); }
+    }
+
+    public sealed class OracleCommand : DbCommand
+    {
+        private static readonly Regex Bind = new Regex(@"('[^']*')|(?<![:\w]):(\w+)");
+        private readonly MySqlCommand inner = new MySqlCommand();
+        private OracleConnection connection;
+
+        public OracleCommand() { }
+
+        public OracleCommand(string commandText, OracleConnection connection) { CommandText = commandText; Connection = connection; }
+
+        public override string CommandText { get; set; }
+        public override int CommandTimeout { get { return inner.CommandTimeout; } set { inner.CommandTimeout = value; } }
+        public override CommandType CommandType { get; set; } = CommandType.Text;
+        public override bool DesignTimeVisible { get; set; }
+        public override UpdateRowSource UpdatedRowSource { get; set; }
+        protected override DbConnection DbConnection { get { return connection; } set { connection = (OracleConnection)value; inner.Connection = connection == null ? null : connection.Inner; } }
+        protected override DbParameterCollection DbParameterCollection { get { return inner.Parameters; } }
+        protected override DbTransaction DbTransaction { get { return inner.Transaction; } set { inner.Transaction = (MySqlTransaction)value; } }
+        public override void Cancel() { inner.Cancel(); }
+        public override void Prepare() { }
+        protected override DbParameter CreateDbParameter() { return new MySqlParameter(); }
+
+        public override int ExecuteNonQuery()
+        {
+            if (CommandType != CommandType.StoredProcedure) { return Prepared().ExecuteNonQuery(); }
+            // A procedure is called with its parameters in order; OUT values come back through
+            // session variables, read after the call.
+            var args = new List<string>();
+            var outs = new List<MySqlParameter>();
+            using (var call = new MySqlCommand { Connection = inner.Connection, Transaction = inner.Transaction })
+            {
+                for (int i = 0; i < inner.Parameters.Count; i++)
+                {
+                    MySqlParameter p = inner.Parameters[i];
+                    if (p.Direction == ParameterDirection.Input) { args.Add("@in" + i); call.Parameters.AddWithValue("@in" + i, p.Value ?? DBNull.Value); continue; }
+                    args.Add("@out" + i);
+                    outs.Add(p);
+                    call.CommandText += "SET @out" + i + " = @in" + i + "; ";
+                    call.Parameters.AddWithValue("@in" + i, p.Direction == ParameterDirection.InputOutput ? (p.Value ?? DBNull.Value) : DBNull.Value);
+                }
+                call.CommandText += "CALL " + CommandText + "(" + string.Join(", ", args) + ")";
+                int result = call.ExecuteNonQuery();
+                if (outs.Count == 0) return result;
+                call.Parameters.Clear();
+                var select = new StringBuilder("SELECT ");
+                for (int i = 0; i < inner.Parameters.Count; i++)
+                    if (inner.Parameters[i].Direction != ParameterDirection.Input) select.Append(select.Length > 7 ? ", " : "").Append("@out" + i);
+                call.CommandText = select.ToString();
+                using (MySqlDataReader reader = call.ExecuteReader())
+                {
+                    reader.Read();
+                    for (int i = 0; i < outs.Count; i++) outs[i].Value = reader.GetValue(i);
+                }
+                return result;
+            }
+        }
+
+        public override object ExecuteScalar() { return Prepared().ExecuteScalar(); }
+
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return Prepared().ExecuteReader(behavior); }
+
+        // Oracle's ":name" binds are MySqlConnector's "@name"; quoted text is left as it is.
+        private MySqlCommand Prepared()
+        {
+            inner.CommandText = Bind.Replace(CommandText ?? "", m => m.Groups[1].Success ? m.Value : "@" + m.Groups[2].Value);
+            foreach (MySqlParameter p in inner.Parameters)
+                if (!p.ParameterName.StartsWith("@")) p.ParameterName = "@" + p.ParameterName;
+            return inner;
+        }
+
+        protected override void Dispose(bool disposing) { if (disposing) inner.Dispose(); base.Dispose(disposing); }
+    }
+
+    public sealed class OracleDataAdapter : DbDataAdapter
+    {
+        public OracleDataAdapter(string selectCommandText, string selectConnectionString)
+        {
+            SelectCommand = new OracleCommand(selectCommandText, new OracleConnection(selectConnectionString));
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && SelectCommand != null) SelectCommand.Connection.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+}
