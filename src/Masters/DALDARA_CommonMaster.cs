@@ -159,11 +159,11 @@ namespace sydaRio.Class.Masters
 
             try
             {
-                this.Username = Username;
+                this.OraUserName = Username;
 
-                this.Userpass = Userpass;
+                this.OraPassword = Userpass;
 
-                this.Datastring = Datastring;
+                this.OraDataString = Datastring;
 
                 // The workers read the firm number from this field, so it must be set before any
                 // thread is started.
@@ -172,7 +172,7 @@ namespace sydaRio.Class.Masters
                 // The access check runs after the credentials and firm are stored on this
                 // instance. A refusal returns the empty DataSet with the message the check left in
                 // Errormessage.
-                if (!AccessApplication(FiredFrom, Firmnumber, ref Errormessage))
+                if (!MethodCheck(FiredFrom, Firmnumber, ref Errormessage))
                 {
                     return objDataSet;
                 }
@@ -832,7 +832,7 @@ namespace sydaRio.Class.Masters
 
                 strQuerry += "SELECT ifnull(Sr,0) SRNo,SelvotecCode,Fld1,PaaSCode,Fld2 ";
 
-                strQuerry += "from poastsmsg where Is_Deleted=0 and Flag=' Acstatuscode'";
+                strQuerry += "from poastsmsg where Is_Deleted=0 and Flag='Acstatuscode'";
 
                 dtClientStatus = ExecuteQuery(strQuerry, ref strClientStatus);
 

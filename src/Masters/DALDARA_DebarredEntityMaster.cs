@@ -30,13 +30,13 @@ namespace sydaRio.Class.Masters
                 string ErrorMessage = string.Empty;
                 string QueryInput = string.Empty;
 
-                this.Username = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 FirmNo = FirmNumber;
 
                 //Validation from Launch Selvotec
-                if (!ValidateAccessFromLaunchSelvotec(this, FiredFrom, FirmNumber, ref DebarredEntityMaster_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref DebarredEntityMaster_ErrorMessage))
                     return DatatableUtils.BadDataTable;
 
                 // The pieces are joined with no separator. For example, FirmNumber 42 gives
@@ -85,9 +85,9 @@ namespace sydaRio.Class.Masters
                 string QueryInput = string.Empty;
                 string ErrorMessage = string.Empty;
 
-                this.Username = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 FirmNo = FirmNumber;
 
                 ArrayList QueryInput_Array = new ArrayList();
@@ -97,25 +97,25 @@ namespace sydaRio.Class.Masters
                 else if (EntryMode == "E") { QueryInput_Array.Add("2"); }
                 else if (EntryMode == "D") { QueryInput_Array.Add("3"); }
                 else { DebarredEntityMaster_ErrorMessage = "31111111^"; return DebarredEntityMaster_ErrorMessage; }
-                // Each parameter is sent as a "Name~value" pair in a fixed order after the mode
-                // flag. A null string field becomes "Name~" with an empty value.
-                QueryInput_Array.Add("FirmNo~" + FirmNo.ToString());
-                QueryInput_Array.Add("Code~" + Code.ToString());
-                QueryInput_Array.Add("AccountName~" + Accountname);
-                QueryInput_Array.Add("Address1~" + Address1);
-                QueryInput_Array.Add("Address2~" + Address2);
-                QueryInput_Array.Add("Address3~" + Address3);
-                QueryInput_Array.Add("City~" + City);
-                QueryInput_Array.Add("Pincode~" + Pincode.ToString());
-                QueryInput_Array.Add("PanNumber~" + Pannumber);
-                QueryInput_Array.Add("Telephone1~" + Telephone1);
-                QueryInput_Array.Add("Telephone2~" + Telephone2);
+                // Each parameter is sent as a "Name=value" pair in a fixed order after the mode
+                // flag. A null string field becomes "Name=" with an empty value.
+                QueryInput_Array.Add("FirmNo=" + FirmNo.ToString());
+                QueryInput_Array.Add("Code=" + Code.ToString());
+                QueryInput_Array.Add("AccountName=" + Accountname);
+                QueryInput_Array.Add("Address1=" + Address1);
+                QueryInput_Array.Add("Address2=" + Address2);
+                QueryInput_Array.Add("Address3=" + Address3);
+                QueryInput_Array.Add("City=" + City);
+                QueryInput_Array.Add("Pincode=" + Pincode.ToString());
+                QueryInput_Array.Add("PanNumber=" + Pannumber);
+                QueryInput_Array.Add("Telephone1=" + Telephone1);
+                QueryInput_Array.Add("Telephone2=" + Telephone2);
                 // Dates are sent as day-month-year. For example, 5 March 2024 gives "05-03-2024".
-                QueryInput_Array.Add("StartDate~" + Startdate.ToString("dd-MM-yyyy"));
-                QueryInput_Array.Add("EndDate~" + Enddate.ToString("dd-MM-yyyy"));
-                QueryInput_Array.Add("Remark~" + Remark);
+                QueryInput_Array.Add("StartDate=" + Startdate.ToString("dd-MM-yyyy"));
+                QueryInput_Array.Add("EndDate=" + Enddate.ToString("dd-MM-yyyy"));
+                QueryInput_Array.Add("Remark=" + Remark);
 
-                string ReturnMessage = ExecuteParameterizedQuery("105", QueryInput_Array, ref ErrorMessage);
+                string ReturnMessage = ExecuteParameterizedQuery("DEBARREDENTITYMASTER_105", QueryInput_Array, ref ErrorMessage);
                 // The outcome is the message returned by the query; the returned value itself is
                 // not used.
                 DebarredEntityMaster_ErrorMessage = ErrorMessage;

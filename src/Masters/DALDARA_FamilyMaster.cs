@@ -8,6 +8,7 @@ namespace sydaRio.Class.Masters
     public sealed class DALDARA_FamilyMaster : DALDARA_Connection
     {
         private int _FirmNumber;        
+        private const string DBDATEFORMAT = "MM/dd/yyyy";
         #region
 
         public string FamilyMaster_ErrorMessage = string.Empty;
@@ -25,12 +26,12 @@ namespace sydaRio.Class.Masters
             {
                 DataTable table = new DataTable();
                 string strErrorMsg = string.Empty, commandString = string.Empty;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 _FirmNumber = FirmNumber;
 
-                if (!validate(FiredFrom, FirmNumber, ref FamilyMaster_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref FamilyMaster_ErrorMessage))
                     return null;
                 commandString = "";
 
@@ -62,19 +63,19 @@ namespace sydaRio.Class.Masters
                 }
                 if (!string.IsNullOrWhiteSpace(FromFamilyName))
                 {
-                    commandString += (" And FAMILYNAME like '" + FromFamilyName.Replace("'", "''") + "%'");
+                    commandString += (" And FAMILYNAME >= '" + FromFamilyName.Replace("'", "''") + "'");
                 }
                 if (!string.IsNullOrWhiteSpace(ToFamilyName))
                 {
-                    commandString += (" And FAMILYNAME like '%" + ToFamilyName.Replace("'", "''") + "%'");
+                    commandString += (" And FAMILYNAME <= '" + ToFamilyName.Replace("'", "''") + "'");
                 }
                 if (!string.IsNullOrWhiteSpace(FromFamilyCode))
                 {
-                    commandString += (" And FAMILYCODE like '" + FromFamilyCode.Replace("'", "''") + "%'");
+                    commandString += (" And FAMILYCODE >= '" + FromFamilyCode.Replace("'", "''") + "'");
                 }
                 if (!string.IsNullOrWhiteSpace(ToFamilyCode))
                 {
-                    commandString += (" And FAMILYCODE like '%" + ToFamilyCode.Replace("'", "''") + "%'");
+                    commandString += (" And FAMILYCODE <= '" + ToFamilyCode.Replace("'", "''") + "'");
                 }
                 if (CurrentRowNo > 0)
                 {
@@ -114,9 +115,9 @@ namespace sydaRio.Class.Masters
             try
             {                
                 string strErrorMsg = string.Empty;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 _FirmNumber = FirmNumber;
                 ArrayList procedureParameters = new ArrayList();
                 procedureParameters.Add("msg=");

@@ -6,6 +6,9 @@ using System.Data.OleDb;
 using System.Collections;
 using sydaRio.Class.Utility;
 using Support;
+using static Microsoft.VisualBasic.Strings;
+using static Microsoft.VisualBasic.Conversion;
+using static sydaRio.Class.Utility.Global;
 
 namespace sydaRio.Class.Masters
 {
@@ -24,14 +27,14 @@ namespace sydaRio.Class.Masters
             {
                 DataTable ldrecords = new DataTable();
                 string xmlErr = string.Empty, wsRsXml = string.Empty;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.FirmNumber = FirmNumber;
 
                 // Login is checked before any query is built. On failure the caller gets an empty
                 // table, and the error text is whatever IsValidLogin put in the ref argument.
-                if (base.IsValidLogin(FiredFrom, FirmNumber, ref GeneralAccounts_ErrorMessge) == false)
+                if (base.MethodCheck(FiredFrom, FirmNumber, ref GeneralAccounts_ErrorMessge) == false)
                 {
                     return ldrecords; 
                 }
@@ -116,9 +119,9 @@ namespace sydaRio.Class.Masters
             try
             {
                 string xmlErr = string.Empty, xmlErrRSRecords = string.Empty;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.FirmNumber = FirmNumber;
 
                 ArrayList paramValue = new ArrayList();

@@ -26,13 +26,13 @@ namespace sydaRio.Class.Masters
                 string ErrorMessage = string.Empty;
                 string QueryInput = string.Empty;
 
-                this.Username = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 FirmNo = FirmNumber;
 
                 //Validation from Launch Selvotec
-                if (!ValidateAccessFromLaunchSelvotec(this, FiredFrom, FirmNumber, ref GroupMaster_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref GroupMaster_ErrorMessage))
                     return DatatableUtils.BadDataTable;
 
                 // Unlike the debarred entity query, the firm number here follows a "~" separator.
@@ -76,9 +76,9 @@ namespace sydaRio.Class.Masters
                 string QueryInput = string.Empty;
                 string ErrorMessage = string.Empty;
 
-                this.Username = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 FirmNo = FirmNumber;
 
                 ArrayList QueryInput_Array = new ArrayList();
@@ -90,12 +90,12 @@ namespace sydaRio.Class.Masters
                 else { GroupMaster_ErrorMessage = "31111111^"; return GroupMaster_ErrorMessage; }
                 // Pairs must stay in this order after the mode flag. GroupCode is passed as text
                 // without being checked.
-                QueryInput_Array.Add("FirmNo~" + FirmNo.ToString());
-                QueryInput_Array.Add("GroupCode~" + GroupCode);
-                QueryInput_Array.Add("GroupName~" + GroupName);
-                QueryInput_Array.Add("GroupRemarks~" + GroupRemarks);
+                QueryInput_Array.Add("FirmNo=" + FirmNo.ToString());
+                QueryInput_Array.Add("GroupCode=" + GroupCode);
+                QueryInput_Array.Add("GroupName=" + GroupName);
+                QueryInput_Array.Add("GroupRemarks=" + GroupRemarks);
 
-                string ReturnMessage = ExecuteParameterizedQuery("106", QueryInput_Array, ref ErrorMessage);
+                string ReturnMessage = ExecuteParameterizedQuery("GROUPMASTER_106", QueryInput_Array, ref ErrorMessage);
                 // The caller sees the query's message, not its return value.
                 GroupMaster_ErrorMessage = ErrorMessage;
 

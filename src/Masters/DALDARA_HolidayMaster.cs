@@ -6,6 +6,9 @@ using System.Data.OleDb;
 using System.Collections;
 using sydaRio.Class.Utility;
 using Support;
+using static Microsoft.VisualBasic.Strings;
+using static Microsoft.VisualBasic.Conversion;
+using static sydaRio.Class.Utility.Global;
 
 namespace sydaRio.Class.Masters
 {
@@ -24,14 +27,14 @@ namespace sydaRio.Class.Masters
             {
                 DataTable ldrecords = new DataTable();
                 string xmlErr = string.Empty, wsRsXml = string.Empty;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.FirmNumber = FirmNumber;
 
                 // Login is checked first. If it fails, the caller gets an empty table and the
                 // error text set by IsValidLogin.
-                if (base.IsValidLogin(FiredFrom, FirmNumber, ref HolidayMaster_ErrorMessage) == false)
+                if (base.MethodCheck(FiredFrom, FirmNumber, ref HolidayMaster_ErrorMessage) == false)
                 {
                     return ldrecords; 
                 }
@@ -103,9 +106,9 @@ namespace sydaRio.Class.Masters
             try
             {
                 string xmlErr = string.Empty, xmlErrRSRecords = string.Empty;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.FirmNumber = FirmNumber;
 
                 ArrayList paramValue = new ArrayList();

@@ -1,5 +1,6 @@
 using System;
 using System.Web;
+using Microsoft.VisualBasic;
 using System.Data;
 using sydaRio.Class.Utility;
 using System.Collections;
@@ -33,10 +34,10 @@ namespace sydaRio.Class.Masters
                 DataTable dtList = new DataTable();
                 string strTemp = string.Empty;
                 string strInput = string.Empty;
-                this.UserName = UserName; this.Password = Password; this.DataString = DataString; FIRM_NUMBER = FirmNumber;
+                this.OraUserName = UserName; this.OraPassword = Password; this.OraDataString = DataString; FIRM_NUMBER = FirmNumber;
                 // The access check runs before any query is built; on failure its error message is
                 // already set by the out parameter and null is returned.
-                if (!ValidateTransactionPassword(FiredFrom, FirmNumber, out PromotersDefine_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref PromotersDefine_ErrorMessage))
                 {
                     return (DataTable)null;
                 }
@@ -88,24 +89,24 @@ namespace sydaRio.Class.Masters
             try
             {
                 string strOutput = string.Empty;
-                this.UserName = UserName; this.Password = Password; this.DataString = DataString; FIRM_NUMBER = FirmNumber;
+                this.OraUserName = UserName; this.OraPassword = Password; this.OraDataString = DataString; FIRM_NUMBER = FirmNumber;
                 ArrayList collection = new ArrayList();
                 collection.Add(Variables.PROCEDURE);
 
                 #region ARRAY DECLARATION SECTION
-                // All three modes name the same procedure, so the mode only filters out unknown
-                // values here; the procedure itself is never told which mode was chosen.
+                // All three modes name the same procedure, which is told the chosen mode; unknown
+                // values are filtered out here.
                 if ((EntryMode == Variables.ADD))
                 {
-                    collection.Add("IUP_PROMOTERS_DEFINE_PK");
+                    collection.Add("IUP_PROMOTERS_DEFINE_PK=" + Variables.ADD);
                 }
                 else if ((EntryMode == Variables.MODIFY))
                 {
-                    collection.Add("IUP_PROMOTERS_DEFINE_PK");
+                    collection.Add("IUP_PROMOTERS_DEFINE_PK=" + Variables.MODIFY);
                 }
                 else if ((EntryMode == Variables.DELETE))
                 {
-                    collection.Add("IUP_PROMOTERS_DEFINE_PK");
+                    collection.Add("IUP_PROMOTERS_DEFINE_PK=" + Variables.DELETE);
                 }
                 else
                 {
@@ -113,12 +114,11 @@ namespace sydaRio.Class.Masters
                     return PromotersDefine_ErrorMessage;
                 }
 
-                // Each entry is "parameter|value", so a value holding "|" may be split wrongly by
-                // the receiving method.
-                collection.Add("PI_FIRM_NO" + "|" + FIRM_NUMBER.ToString("0"));
-                collection.Add("PI_CLIENT_CODE" + "|" + ClientCode);
-                collection.Add("PT_SERVICE_OUTPUT" + "|" + ServerOutput);
-                collection.Add("PI_DATA_FILE_NAME" + "|" + FileName);
+                // Each entry is "parameter=value".
+                collection.Add("PI_FIRM_NO" + "=" + FIRM_NUMBER.ToString("0"));
+                collection.Add("PI_CLIENT_CODE" + "=" + ClientCode);
+                collection.Add("PT_SERVICE_OUTPUT" + "=" + ServerOutput);
+                collection.Add("PI_DATA_FILE_NAME" + "=" + FileName);
                 ExecuteParameterizedQuery(Variables.ADD_CLIENT_PROMOTERS, collection, ref strOutput);
                 #endregion
 

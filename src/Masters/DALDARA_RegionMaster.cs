@@ -23,12 +23,12 @@ namespace sydaRio.Class.Masters
                 DataTable dtrRegionMaster = new DataTable();
                 string strErrors = string.Empty;
                 string strSqlQuery = string.Empty;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 Firms = FirmNumber;
 
-                if (!HasAccess(FiredFrom, FirmNumber, ref RegionMaster_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref RegionMaster_ErrorMessage))
                 {
                     return new DataTable(); ;
                 }
@@ -39,7 +39,7 @@ namespace sydaRio.Class.Masters
                 strSqlQuery = strSqlQuery + DALDARA_Functions.StringAppend("FROM Sample_Region_Master FROM_M  WHERE FROM_M.Firm_No=", Firms.ToString());
                 strSqlQuery = strSqlQuery + DALDARA_Information.SetString(" ORDER BY FROM_M.Region_Code ");
                 dtrRegionMaster = ExecuteQuery(strSqlQuery, ref strErrors);
-                if (DALDARA_Functions.StringStrComp(strErrors.Substring(0, 5), DALDARA_Conventions.ORACLE_ERROR_CODE, 1) != 0)
+                if (DALDARA_Functions.StringStrComp(strErrors.Substring(0, 7), "Success", 1) != 0)
                 {
                     RegionMaster_ErrorMessage = DALDARA_Functions.StringAppend(strErrors, "  ", strSqlQuery);
                     return new DataTable(); ;
@@ -77,9 +77,9 @@ namespace sydaRio.Class.Masters
             {
                 string strErrors = string.Empty;
                 string CZ;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 Firms = FirmNumber;
 
                 ArrayList Sample_Collection;

@@ -1,5 +1,6 @@
 using System;
 using System.Web;
+using Microsoft.VisualBasic;
 using System.Data;
 using sydaRio.Class.Utility;
 using System.Collections;
@@ -34,10 +35,10 @@ namespace sydaRio.Class.Masters
                 DataTable dtList = new DataTable();
                 string strTemp = string.Empty;
                 string strInput = string.Empty;
-                this.UserName = UserName; this.Password = Password; this.DataString = DataString; FIRM_NUMBER = FirmNumber;
+                this.OraUserName = UserName; this.OraPassword = Password; this.OraDataString = DataString; FIRM_NUMBER = FirmNumber;
                 // Checked before anything is sent; on failure the out parameter already holds the
                 // reason and null is returned.
-                if (!ValidateTransactionPassword(FiredFrom, FirmNumber, out RejectionMaster_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref RejectionMaster_ErrorMessage))
                 {
                     return (DataTable)null;
                 }
@@ -88,24 +89,24 @@ namespace sydaRio.Class.Masters
             try
             {
                 string strOutput = string.Empty;
-                this.UserName = UserName; this.Password = Password; this.DataString = DataString; FIRM_NUMBER = FirmNumber;
+                this.OraUserName = UserName; this.OraPassword = Password; this.OraDataString = DataString; FIRM_NUMBER = FirmNumber;
                 ArrayList collection = new ArrayList();
                 collection.Add(Variables.PROCEDURE);
 
                 #region ARRAY DECLARATION SECTION
-                // Add, modify and delete share one procedure and send identical parameters, so
-                // only an unknown mode is rejected here.
+                // Add, modify and delete share one procedure, which is told the mode; only an
+                // unknown mode is rejected here.
                 if ((EntryMode == Variables.ADD))
                 {
-                    collection.Add("IUP_REJECTION_MASTER_PK");
+                    collection.Add("IUP_REJECTION_MASTER_PK=" + Variables.ADD);
                 }
                 else if ((EntryMode == Variables.MODIFY))
                 {
-                    collection.Add("IUP_REJECTION_MASTER_PK");
+                    collection.Add("IUP_REJECTION_MASTER_PK=" + Variables.MODIFY);
                 }
                 else if ((EntryMode == Variables.DELETE))
                 {
-                    collection.Add("IUP_REJECTION_MASTER_PK");
+                    collection.Add("IUP_REJECTION_MASTER_PK=" + Variables.DELETE);
                 }
                 else
                 {
@@ -115,9 +116,9 @@ namespace sydaRio.Class.Masters
 
                 // "0" format gives plain digits with no group separators, e.g. 1234 becomes
                 // "1234".
-                collection.Add("PI_FIRM_NO" + "|" + FIRM_NUMBER.ToString("0"));
-                collection.Add("PI_REJECTION_CODE" + "|" + RejectionCode);
-                collection.Add("PI_REJECTION_RSN" + "|" + RejectionReason);
+                collection.Add("PI_FIRM_NO" + "=" + FIRM_NUMBER.ToString("0"));
+                collection.Add("PI_REJECTION_CODE" + "=" + RejectionCode);
+                collection.Add("PI_REJECTION_RSN" + "=" + RejectionReason);
                 // strOutput holds whatever the procedure reports and is passed back unchanged as
                 // the message.
                 ExecuteParameterizedQuery(Variables.ADD_REJECTION, collection, ref strOutput);

@@ -1,5 +1,6 @@
 using System;
 using System.Web;
+using Microsoft.VisualBasic;
 using System.Data;
 using sydaRio.Class.Utility;
 using System.Collections;
@@ -34,10 +35,10 @@ namespace sydaRio.Class.Masters
                 DataTable dtList = new DataTable();
                 string strTemp = string.Empty;
                 string strInput = string.Empty;
-                this.UserName = UserName; this.Password = Password; this.DataString = DataString; FIRM_NUMBER = FirmNumber;
+                this.OraUserName = UserName; this.OraPassword = Password; this.OraDataString = DataString; FIRM_NUMBER = FirmNumber;
                 // The access check comes first; if it fails nothing is queried and null is
                 // returned with its message.
-                if (!ValidateTransactionPassword(FiredFrom, FirmNumber, out RemissierMaster_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref RemissierMaster_ErrorMessage))
                 {
                     return (DataTable)null;
                 }
@@ -93,7 +94,7 @@ namespace sydaRio.Class.Masters
             try
             {
                 string strOutput = string.Empty;
-                this.UserName = UserName; this.Password = Password; this.DataString = DataString; FIRM_NUMBER = FirmNumber;
+                this.OraUserName = UserName; this.OraPassword = Password; this.OraDataString = DataString; FIRM_NUMBER = FirmNumber;
                 ArrayList collection = new ArrayList();
                 collection.Add(Variables.PROCEDURE);
 
@@ -103,15 +104,15 @@ namespace sydaRio.Class.Masters
                 // runs.
                 if ((EntryMode == Variables.ADD))
                 {
-                    collection.Add("IUP_REMISSIER_MASTER_PK");
+                    collection.Add("IUP_REMISSIER_MASTER_PK=" + Variables.ADD);
                 }
                 else if ((EntryMode == Variables.MODIFY))
                 {
-                    collection.Add("IUP_REMISSIER_MASTER_PK");
+                    collection.Add("IUP_REMISSIER_MASTER_PK=" + Variables.MODIFY);
                 }
                 else if ((EntryMode == Variables.DELETE))
                 {
-                    collection.Add("IUP_REMISSIER_MASTER_PK");
+                    collection.Add("IUP_REMISSIER_MASTER_PK=" + Variables.DELETE);
                 }
                 else
                 {
@@ -119,14 +120,14 @@ namespace sydaRio.Class.Masters
                     return RemissierMaster_ErrorMessage;
                 }
 
-                collection.Add("PI_FIRM_NO" + "|" + FIRM_NUMBER.ToString("0"));
+                collection.Add("PI_FIRM_NO" + "=" + FIRM_NUMBER.ToString("0"));
                 // Code, name and three address lines are passed as given; null or empty values are
                 // not checked here.
-                collection.Add("PI_REM_CD" + "|" + RemissierCode);
-                collection.Add("PI_REM_NAME" + "|" + RemissierName);
-                collection.Add("PI_REM_ADDRESS1" + "|" + RemissierAddress1);
-                collection.Add("PI_REM_ADDRESS2" + "|" + RemissierAddress2);
-                collection.Add("PI_REM_ADDRESS3" + "|" + RemissierAddress3);
+                collection.Add("PI_REM_CD" + "=" + RemissierCode);
+                collection.Add("PI_REM_NAME" + "=" + RemissierName);
+                collection.Add("PI_REM_ADDRESS1" + "=" + RemissierAddress1);
+                collection.Add("PI_REM_ADDRESS2" + "=" + RemissierAddress2);
+                collection.Add("PI_REM_ADDRESS3" + "=" + RemissierAddress3);
                 // The procedure's output string becomes both the return value and the ref message.
                 ExecuteParameterizedQuery(Variables.ADD_REMISSIER, collection, ref strOutput);
                 #endregion

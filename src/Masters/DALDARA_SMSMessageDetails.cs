@@ -4,7 +4,6 @@ using System.Collections;
 using System.Data;
 using sydaRio.Class.Utility;
 using Oracle.ManagedDataAccess.Client;
-using Oracle.ManagedDataAccess.Types;
 using System.Security.Cryptography;
 
 
@@ -29,12 +28,12 @@ namespace sydaRio.Class.Masters
                DataTable dtblResult = new DataTable();
                string Status = string.Empty;
                string QueryString = string.Empty;
-               this.UserName = UserName;
-               this.Password = Password;
-               this.DataString = DataString;
+               this.OraUserName = UserName;
+               this.OraPassword = Password;
+               this.OraDataString = DataString;
                this.FirmNumber = FirmNumber;
 
-               if (!isAuthanticatedUser(FiredFrom, FirmNumber, ref SMSMessageDetails_ErrorMessge))
+               if (!MethodCheck(FiredFrom, FirmNumber, ref SMSMessageDetails_ErrorMessge))
                    return (new DataTable());
                    QueryString = "";
                    QueryString = QueryString + csCommonClass.Flower1;
@@ -42,7 +41,7 @@ namespace sydaRio.Class.Masters
                    QueryString = QueryString + csCommonClass.Flower3;
                dtblResult = ExecuteQuery(QueryString, ref Status);
 
-               if (string.Compare(Status.Substring(0, csCommonClass.csComplete.Length), csCommonClass.csComplete, true) != 0)
+               if (string.Compare(Status.Substring(0, 7), "Success", true) != 0)
                {
                    SMSMessageDetails_ErrorMessge = "There is problm to data from database " + Status + GetCurrectMethodName();
                    return (new DataTable());
@@ -75,9 +74,9 @@ namespace sydaRio.Class.Masters
                string Status = string.Empty;
                string ReturnValue = string.Empty;
 
-               this.UserName = UserName;
-               this.Password = Password;
-               this.DataString = DataString;
+               this.OraUserName = UserName;
+               this.OraPassword = Password;
+               this.OraDataString = DataString;
 
                this.FirmNumber = FirmNumber;
 

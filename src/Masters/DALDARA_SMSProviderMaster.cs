@@ -3,7 +3,6 @@ using System.Linq;
 using System.Data;
 using sydaRio.Class.Utility;
 using Oracle.ManagedDataAccess.Client;
-using Oracle.ManagedDataAccess.Types;
 using System.Security.Cryptography;
 
 
@@ -28,11 +27,11 @@ namespace sydaRio.Class.Masters
                DataTable dtblResult = new DataTable();
                string Status = string.Empty;
                string QueryString = string.Empty;
-               this.UserName = UserName;
-               this.Password = Password;
-               this.DataString = DataString;
+               this.OraUserName = UserName;
+               this.OraPassword = Password;
+               this.OraDataString = DataString;
 
-               if (!isAuthanticatedUser(FiredFrom, FirmNumber, ref SMSProviderMaster_ErrorMessage))
+               if (!MethodCheck(FiredFrom, FirmNumber, ref SMSProviderMaster_ErrorMessage))
                    return (new DataTable());
                    QueryString = "";
                    QueryString = QueryString + csCommonClass.Flower1;
@@ -40,7 +39,7 @@ namespace sydaRio.Class.Masters
                    QueryString = QueryString + csCommonClass.Flower3;
                dtblResult = ExecuteQuery(QueryString, ref Status);
 
-               if (string.Compare(Status.Substring(0, csCommonClass.csComplete.Length), csCommonClass.csComplete, true) != 0)
+               if (string.Compare(Status.Substring(0, 7), "Success", true) != 0)
                {
                    SMSProviderMaster_ErrorMessage = "There is problm to data from database " + Status + GetCurrectMethodName();
                    return (new DataTable());
@@ -76,11 +75,11 @@ namespace sydaRio.Class.Masters
                string Status = string.Empty;
                string AddEditDeleteData = string.Empty;
 
-               this.UserName = UserName;
-               this.Password = Password;
-               this.DataString = DataString;
+               this.OraUserName = UserName;
+               this.OraPassword = Password;
+               this.OraDataString = DataString;
 
-               if (!isAuthanticatedUser(FiredFrom, FirmNumber, ref SMSProviderMaster_ErrorMessage))
+               if (!MethodCheck(FiredFrom, FirmNumber, ref SMSProviderMaster_ErrorMessage))
                    return (string.Empty);
 
                if (EntryMode.Equals(csCommonClass.EnAdd) ||

@@ -2,7 +2,6 @@ using System;
 using sydaRio.Class.Utility;
 using System.Collections;
 using System.Data;
-using System.Web.UI;
 
 namespace sydaRio.Class.Masters
 {
@@ -29,14 +28,14 @@ namespace sydaRio.Class.Masters
                 DataTable DtSubFamilyMaster = new DataTable();
                 String ErrorMessage = string.Empty;
                 String sSQLString = String.Empty;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.Datasource = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.CompanyNumber = FirmNumber;
 
                 // On a failed access check the empty table is returned and the check itself fills
                 // the error message.
-                if (!this.CheckLDNSDL(FiredFrom, FirmNumber, ref SubFamilyMaster_ErrorMessge))
+                if (!this.MethodCheck(FiredFrom, FirmNumber, ref SubFamilyMaster_ErrorMessge))
                 {
                     return DtSubFamilyMaster;
                 }
@@ -55,7 +54,7 @@ namespace sydaRio.Class.Masters
 
                 DtSubFamilyMaster = ExecuteQuery(sSQLString, ref ErrorMessage);
 
-                if (!string.IsNullOrEmpty(ErrorMessage))
+                if (!ErrorMessage.StartsWith("Success"))
                 {
                     // The error text is encrypted and joined with "~~" to an empty middle field
                     // and an encrypted null date, giving three fields in the message.
@@ -95,9 +94,9 @@ namespace sydaRio.Class.Masters
             {
                 String sSQLString = String.Empty;
                 string ErrorMessage = string.Empty;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.Datasource = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.CompanyNumber = FirmNumber;
 
 

@@ -23,12 +23,12 @@ namespace sydaRio.Class.Masters
                 DataTable dtrVoucherSeries = new DataTable();
                 string strErrors = string.Empty;
                 string strSqlQuery = string.Empty;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 Firms = FirmNumber;
 
-                if (!HasAccess(FiredFrom, FirmNumber, ref VoucherSeries_ErrorMessge))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref VoucherSeries_ErrorMessge))
                 {
                     return new DataTable(); ;
                 }
@@ -51,7 +51,7 @@ namespace sydaRio.Class.Masters
                 strSqlQuery = strSqlQuery + DALDARA_Functions.StringAppend(" AND FROM_M.Financial_Year='", (FinancialYear ?? string.Empty).Replace("'", "''"));
                 strSqlQuery = strSqlQuery + DALDARA_Functions.StringAppend("' ORDER BY FROM_M.Series_Code", "");
                 dtrVoucherSeries = ExecuteQuery(strSqlQuery, ref strErrors);
-                if (DALDARA_Functions.StringStrComp(strErrors.Substring(0, 5), DALDARA_Conventions.ORACLE_ERROR_CODE, 1) != 0)
+                if (DALDARA_Functions.StringStrComp(strErrors.Substring(0, 7), "Success", 1) != 0)
                 {
                     VoucherSeries_ErrorMessge = DALDARA_Functions.StringAppend(strErrors, "  ", strSqlQuery);
                     return new DataTable(); ;
@@ -91,9 +91,9 @@ namespace sydaRio.Class.Masters
             {
                 string strErrors = string.Empty;
                 string CZ;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 Firms = FirmNumber;
 
                 ArrayList Sample_Collection;

@@ -25,14 +25,14 @@ namespace sydaRio.Class.Masters
                 string sqlQuery = string.Empty;
 
                 //GET CALLING USERNAME AND PASSWORD
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
                 //GET FIRM NO
                 intFirmNumber = FirmNumber;
                 //CHECK USER HEAD OFFICE NO
-                if (!base.CheckUserLoginByFirnNo(FiredFrom, FirmNumber, ref ZonalMaster_ErrorMessage))
+                if (!base.MethodCheck(FiredFrom, FirmNumber, ref ZonalMaster_ErrorMessage))
                 {
                     // An empty table, with the message already set by the login check, signals a
                     // refused login rather than a firm with no zones.
@@ -42,7 +42,7 @@ namespace sydaRio.Class.Masters
                 // Prepare SQL query
                 sqlQuery = "";
                 sqlQuery = sqlQuery + "declare sqlquery long;";
-                sqlQuery = sqlQuery + "begin";
+                sqlQuery = sqlQuery + "begin ";
 
                 sqlQuery = sqlQuery + "sqlquery := 'select MSTRZONE_ZONECODE, MSTRZONE_ZONENAME, MSTRZONE_ADDRESS1, MSTRZONE_ADDRESS2,";
                 sqlQuery = sqlQuery + "MSTRZONE_ADDRESS3, MSTRZONE_STATE, MSTRZONE_CITY, MSTRZONE_PIN, MSTRZONE_PINID,";
@@ -102,9 +102,9 @@ namespace sydaRio.Class.Masters
                 string DPConfig_ErrorMessage = string.Empty;
 
                 //GET CALLING USERNAME AND PASSWORD
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
                 //GET FIRM NO
                 intFirmNumber = FirmNumber;
@@ -135,15 +135,15 @@ namespace sydaRio.Class.Masters
 
                 // The parameter order is fixed. The operation code comes first, then the firm
                 // number, then the zone fields, and the stored procedure reads them in this order.
-                arlParam.Add("IRP|" + intFirmNumber.ToString());
-                arlParam.Add("N:ZonalCode" + "|" + ZonalCode);
-                arlParam.Add("C:ZonalName" + "|" + ZonalName);
-                arlParam.Add("C:ZonalAddress1" + "|" + ZonalAddress1);
-                arlParam.Add("C:ZonalAddress2" + "|" + ZonalAddress2);
-                arlParam.Add("C:ZonalAddress3" + "|" + ZonalAddress3);
-                arlParam.Add("C:ZonalCity" + "|" + ZonalCity);
-                arlParam.Add("N:ZonalState" + "|" + ZonalState);
-                arlParam.Add("C:ZonalPin" + "|" + ZonalPin);
+                arlParam.Add("IRP=" + intFirmNumber.ToString());
+                arlParam.Add("N:ZonalCode" + "=" + ZonalCode);
+                arlParam.Add("C:ZonalName" + "=" + ZonalName);
+                arlParam.Add("C:ZonalAddress1" + "=" + ZonalAddress1);
+                arlParam.Add("C:ZonalAddress2" + "=" + ZonalAddress2);
+                arlParam.Add("C:ZonalAddress3" + "=" + ZonalAddress3);
+                arlParam.Add("C:ZonalCity" + "=" + ZonalCity);
+                arlParam.Add("N:ZonalState" + "=" + ZonalState);
+                arlParam.Add("C:ZonalPin" + "=" + ZonalPin);
 
                 //Request to call Database SP to Execute Query
                 xmlOutputString = ExecuteParameterizedQuery("ZONALMASTER", arlParam, ref DPConfig_ErrorMessage);

@@ -61,6 +61,11 @@ namespace Oracle.ManagedDataAccess.Client
     public sealed class OracleCommand : DbCommand
     {
         private static readonly Regex Bind = new Regex(@"('[^']*')|(?<![:\w]):(\w+)");
+        // A block that opens a ref cursor bind for a query ("open :c for q;") hands back the
+        // query's rows, as the Oracle adapter fills a table from that cursor.
+        private static readonly Regex OpenCursor = new Regex(@"\bopen\s+:\w+\s+for\s+", RegexOptions.IgnoreCase);
+        // MariaDB casts to DECIMAL where Oracle casts to NUMBER.
+        private static readonly Regex CastNumber = new Regex(@"\bas\s+number\s*\(", RegexOptions.IgnoreCase);
         private readonly MySqlCommand inner = new MySqlCommand();
         private OracleConnection connection;
 
@@ -122,7 +127,7 @@ namespace Oracle.ManagedDataAccess.Client
         // Oracle's ":name" binds are MySqlConnector's "@name"; quoted text is left as it is.
         private MySqlCommand Prepared()
         {
-            inner.CommandText = Bind.Replace(CommandText ?? "", m => m.Groups[1].Success ? m.Value : "@" + m.Groups[2].Value);
+            inner.CommandText = Bind.Replace(CastNumber.Replace(OpenCursor.Replace(CommandText ?? "", "execute immediate "), "AS DECIMAL("), m => m.Groups[1].Success ? m.Value : "@" + m.Groups[2].Value);
             foreach (MySqlParameter p in inner.Parameters)
                 if (!p.ParameterName.StartsWith("@")) p.ParameterName = "@" + p.ParameterName;
             return inner;
