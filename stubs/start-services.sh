@@ -1,9 +1,11 @@
 #!/usr/bin/env bash
 # Starts the stand-ins the library runs against on this machine and loads their SQL:
 # MariaDB in Oracle mode as the Oracle server (stubs/*.sql, then db/*.sql), and vsftpd as the FTP
-# server of table p4056 (anonymous, read-only, serving SYDARIO_FTP_ROOT).
+# server of table p4056 (anonymous, read-only, serving SYDARIO_FTP_ROOT), and stubs/sms-gateway as the
+# SMS gateway of table SPCSendSMSFirmSetup (keeps each request in SYDARIO_SMS_DIR/received.txt).
 # Settings (environment): SYDARIO_DB_HOST, SYDARIO_DB_PORT, SYDARIO_DB_USER, SYDARIO_DB_PASSWORD,
-# SYDARIO_DB_DIR (data folder, outside git), SYDARIO_FTP_PORT, SYDARIO_FTP_ROOT.
+# SYDARIO_DB_DIR (data folder, outside git), SYDARIO_FTP_PORT, SYDARIO_FTP_ROOT, SYDARIO_SMS_PORT,
+# SYDARIO_SMS_DIR.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 host=${SYDARIO_DB_HOST:-localhost}
@@ -14,6 +16,8 @@ dir=${SYDARIO_DB_DIR:-/tmp/sydario-mariadb-$port}
 sock=$dir/mariadb.sock
 ftp_port=${SYDARIO_FTP_PORT:-2121}
 ftp_root=${SYDARIO_FTP_ROOT:-/tmp/sydario-ftp-$ftp_port}
+sms_port=${SYDARIO_SMS_PORT:-8025}
+sms_dir=${SYDARIO_SMS_DIR:-/tmp/sydario-sms-$sms_port}
 client=(mariadb --socket="$sock" -uroot)
 
 if ! mariadb-admin --socket="$sock" -uroot ping >/dev/null 2>&1; then
@@ -59,5 +63,11 @@ seccomp_sandbox=NO
 CONF
   vsftpd "$dir/vsftpd.conf"
 fi
+if ! (exec 3<>"/dev/tcp/127.0.0.1/$sms_port") 2>/dev/null; then
+  mkdir -p "$sms_dir"
+  python3 "$root/stubs/sms-gateway/gateway.py" "$sms_port" "$sms_dir" >"$sms_dir/gateway.log" 2>&1 &
+  for _ in $(seq 20); do (exec 3<>"/dev/tcp/127.0.0.1/$sms_port") 2>/dev/null && break; sleep 0.5; done
+fi
+echo "stand-in SMS gateway ready on $host:$sms_port (requests kept in $sms_dir)"
 echo "stand-in FTP server ready on $host:$ftp_port serving $ftp_root"
 echo "stand-in database ready on $host:$port (user $user)"

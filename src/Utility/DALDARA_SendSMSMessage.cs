@@ -15,7 +15,7 @@ namespace sydaRio.Class.Utility
     /// firm's send-SMS setup row. Both public methods report problems through the ref error message
     /// rather than by throwing.
     /// </summary>
-    public sealed class DALDARA_SendSMSMessage : DALDARA_Connection
+    public sealed partial class DALDARA_SendSMSMessage : DALDARA_Connection
     {
         public DALDARA_SendSMSMessage()
         {
@@ -35,13 +35,13 @@ namespace sydaRio.Class.Utility
         {
             try
             {
-                I_UserName = UserName;
-                I_Password = Password;
-                I_DataString = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
 
                 // Validation sets the error message itself. Here it returns null, unlike the empty
                 // "Result" table from the other failure paths.
-                if (!ValidateRequestForDataTableT(FiredFrom, FirmNumber, ref SendSMSMessageErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref SendSMSMessageErrorMessage))
                 {
                     return null;
                 }
@@ -376,11 +376,11 @@ namespace sydaRio.Class.Utility
 
             try
             {
-                I_UserName = UserName;
-                I_Password = Password;
-                I_DataString = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
 
-                if (!ValidateRequestForDataTableT(FiredFrom, FirmNumber, ref SendSMSMessageErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref SendSMSMessageErrorMessage))
                 {
                     return false;
                 }
@@ -436,6 +436,7 @@ namespace sydaRio.Class.Utility
                     // brackets stop ID 1 from matching inside "[12]".
                     aa += string.Format("[{0}]", DR.Field<string>(ReqAtrSMSID));
 
+                    String_FieldValue = DR.Field<string>("FieldValue");
                     String_FieldName = DR.Field<string>("FieldName");
                     // The message text is FieldName with every "_vcr_" removed before it goes into
                     // the URL.
@@ -544,6 +545,8 @@ namespace sydaRio.Class.Utility
                     // the full reply body.
                     SQL = String_FieldValue + "Response : ";
                     SQL += new StreamReader(OutResHttpWebResponse.GetResponseStream()).ReadToEnd();
+                    // Closing the reply frees its connection for the next message.
+                    OutResHttpWebResponse.Close();
 
                     LogFile.WriteLine(SQL);
                 }
