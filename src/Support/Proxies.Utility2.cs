@@ -14,20 +14,10 @@ namespace Support
     // (UploadLinkRecord for Activate, RefreshLinkState(string) for RefreshLinkState()).
 
     // Text and lists
-    internal static partial class SharedInstanceHolder90 { internal static string Append(string Text, string Value) { return Text + Value; } }
-    internal static partial class SharedInstanceHolder28 { internal static string Format(string Text, object Arg0, object Arg1) { return string.Format(Text, Arg0, Arg1); } }
-    internal static partial class ParameterBuilder { internal static string Build(string Format, object Value) { return string.Format(Format, Value); } }
-    internal static partial class SingletonHolder96 { internal static string Current() { return Environment.NewLine; } }
-    internal static partial class InstanceHolder1372 { internal static bool IsSet(string Text) { return string.IsNullOrEmpty(Text); } }
     internal static partial class SharedInstanceHolder124 { internal static bool IsBlank(string Text) { return string.IsNullOrEmpty(Text); } }
     internal static partial class InstanceHolder006 { internal static string Invoke(string Text) { return Text.Trim(); } }
-    internal static partial class SharedInstanceHolder162 { internal static bool Invoke(string Left, string Right) { return Left == Right; } }
-    internal static partial class StaticHolder044 { internal static string Substring(string Text, int Start, int Length) { return Text.Substring(Start, Length); } }
     internal static partial class SingletonHolder069 { internal static string ToText(ref int Value) { return Value.ToString(); } }
-    internal static partial class InstanceHolder0792 { internal static string Invoke(ref DateTime Value, string Format) { return Value.ToString(Format); } }
     internal static partial class InstanceHolder029 { internal static string Invoke(string[] Parts) { return string.Concat(Parts); } }
-    internal static partial class ObjectArrayFactory { internal static object[] CreateArray(int Length) { return new object[Length]; } }
-    internal static partial class StringArrayFactory { internal static string[] CreateArray(int Length) { return new string[Length]; } }
     internal static partial class StaticHolder090 { internal static ArrayList Create() { return new ArrayList(); } }
     internal static partial class StaticHolder014 { internal static void Invoke(ArrayList List) { List.Clear(); } }
     internal static partial class SingletonHolder50 { internal static int Invoke(ArrayList List, string Item) { return List.Add(Item); } }
@@ -61,9 +51,6 @@ namespace Support
     internal static partial class ValueFormatter { internal static string Invoke(FileInfo File) { return File.Name; } }
 
     // Credentials and the gate
-    internal static partial class BothInstanceHolder064 { internal static void Validate(DALDARA_Connection Job, string UserName) { Job.OraUserName = UserName; } }
-    internal static partial class SingletonHolder80 { internal static void Validate(DALDARA_Connection Job, string Password) { Job.OraPassword = Password; } }
-    internal static partial class SingletonHolder24 { internal static void Validate(DALDARA_Connection Job, string DataString) { Job.OraDataString = DataString; } }
     internal static partial class FirmAccessChecker { internal static bool Authorize(DALDARA_Connection Job, string FiredFrom, int FirmNumber, ref string ErrorMsg) { return Job.MethodCheck(FiredFrom, FirmNumber, ref ErrorMsg); } }
 
     // The link's own settings (DALDARA_LDLink.cs properties)

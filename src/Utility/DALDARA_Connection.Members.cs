@@ -19,10 +19,9 @@ namespace sydaRio.Class.Utility
 
         #region Properties
         /// <summary>
-        /// Gets or sets the party of the day's response file (Clientid wins over ClearingMember)
+        /// Gets or sets the party of the day's response file (Clientid wins over the user)
         /// </summary>
         internal string Clientid { get; set; }
-        internal string ClearingMember { get; set; }
 
         /// <summary>
         /// Gets or sets what the licence response holds, filled by MethodCheck

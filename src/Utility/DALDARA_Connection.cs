@@ -110,7 +110,7 @@ namespace sydaRio.Class.Utility
         /// </summary>
         public string BranchOperator
         {
-            private get { return branchOperatorValue; }
+            internal get { return branchOperatorValue; }
             set { branchOperatorValue = value; }
         }
 
@@ -305,7 +305,7 @@ namespace sydaRio.Class.Utility
                     {
                         // Folder name is the trimmed id followed by the current date as ddMMyyyy,
                         // for example id "AB12" gives "AB12" plus eight date digits.
-                        dte = Convert.ToString(ClearingMember).Trim() + DataAccess.GetCurrentDate().ToString("ddMMyyyy");
+                        dte = Convert.ToString(OraUserName).Trim() + DataAccess.GetCurrentDate().ToString("ddMMyyyy");
                     }
                     else
                     {
@@ -337,7 +337,7 @@ namespace sydaRio.Class.Utility
                         // decryption key on line 328, so the file name and the key stay tied to
                         // one firm row.
                         stXML = dtpubkey.Rows[EmbeddedBlobReader.ReadInt(212)].Field<string>(EmbeddedStringReader.ReadString(1697));
-                        var FDATE = String.Format(EmbeddedStringReader.ReadString(1708), stXML, (!String.IsNullOrEmpty(Clientid)) ? Convert.ToString(Clientid).Trim() : Convert.ToString(ClearingMember).Trim());
+                        var FDATE = String.Format(EmbeddedStringReader.ReadString(1708), stXML, (!String.IsNullOrEmpty(Clientid)) ? Convert.ToString(Clientid).Trim() : Convert.ToString(OraUserName).Trim());
                         string vkey = Path.Combine(connectionString + path, FDATE);
                         // The folder can exist without the day's response file, so the file is
                         // checked separately.

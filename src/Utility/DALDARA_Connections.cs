@@ -144,7 +144,7 @@ namespace sydaRio.Class.Utility
                                 ? InstanceHolder006.Call(Base64Codec.Call(InstanceHolder062.Invoke(this)))
                                 : InstanceHolder006.Call(Base64Codec.Call(InstanceHolder053.Invoke(this)))));
                     StaticHolder115.Call(dtblRows);
-                    string strContent = StaticHolder07.Call(EncodingProvider.Invoke(),
+                    string strContent = StaticHolder07.Call(Support.EncodingProvider.Invoke(),
                         ByteArrayCast.CastToByteArray(objPayload));
                     strContent = DecryptWithHash(strContent, strRequestType);
                     XmlDocument xmlRequest = SingletonHolder081.Invoke();

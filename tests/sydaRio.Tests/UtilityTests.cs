@@ -15,6 +15,17 @@ namespace sydaRio.Tests
             Assert.Empty(job.BranchMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 1, 0, "", "", "", StandIn.FiredFrom).Rows);
             Assert.Contains("not part of this source", job.BranchMaster_ErrorMessage);
         }
+
+        [Fact]
+        public void LoginRefusesTheLicenceRequest()
+        {
+            string message = string.Empty;
+
+            var refusal = Record.Exception(() => new DALDARA_Login().Login(StandIn.UserName, StandIn.Password, StandIn.DataSource, StandIn.FiredFrom, 1, new UserComputerDetails(), ref message));
+
+            Assert.IsType<NotSupportedException>(refusal);
+            Assert.Contains("not part of this source", refusal.Message);
+        }
     }
 
     [Collection("Behind the gate")]

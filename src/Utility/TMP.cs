@@ -1,2 +1,0 @@
-// TEMPORARY until the proxies of DALDARA_Connection.2.cs and DALDARA_Connections.cs land: stands for Download and ExecuteRequest.
-namespace sydaRio.Class.Utility { public partial class DALDARA_Connection { internal void Download(){} internal bool ExecuteRequest(string a,string b,string c,string d,int e,UserComputerDetails f,ref string g){ throw new System.NotSupportedException("Hidden string is not part of this source."); } } }
