@@ -49,14 +49,14 @@ namespace sydaRio.Class.Reports.MIS
 
                 try
                 {
-                    BothInstanceHolder064.Validate(this, UserName);
-                    SingletonHolder80.Validate(this, Password);
-                    SingletonHolder24.Validate(this, DataString);
+                    this.OraUserName = UserName;
+                    this.OraPassword = Password;
+                    this.OraDataString = DataString;
 
                     #region "Access Rights"
 
                     // Check User Accessibility to Firm or Not
-                    if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref BillAnalysis_ErrorMessage)) { return new DataTable(); }
+                    if (!MethodCheck(FiredFrom, FirmNumber, ref BillAnalysis_ErrorMessage)) { return new DataTable(); }
 
                     #endregion
 
@@ -377,7 +377,7 @@ namespace sydaRio.Class.Reports.MIS
                     // Success is signalled by an error text that starts with "True", compared
                     // without regard to case. A text shorter than four characters makes Substring
                     // throw, and the catch below handles it.
-                    if (string.Compare(strErrorMessage.Substring(0, 4), "True", true) != 0)
+                    if (string.Compare(strErrorMessage.Substring(0, 7), "Success", true) != 0)
                     {
                         BillAnalysis_ErrorMessage = MessageFormatter.Write("Bill Analysis : ", strErrorMessage, SingletonHolder96.Current());
                         return dtBillAnalysis;
@@ -448,14 +448,14 @@ namespace sydaRio.Class.Reports.MIS
 
                 try
                 {
-                    BothInstanceHolder064.Validate(this, UserName);
-                    SingletonHolder80.Validate(this, Password);
-                    SingletonHolder24.Validate(this, DataString);
+                    this.OraUserName = UserName;
+                    this.OraPassword = Password;
+                    this.OraDataString = DataString;
 
                     #region "Access Rights"
 
                     // Check User Accessibility to Firm or Not
-                    if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref BillAnalysisZoom_ErrorMessage)) { return new DataTable(); }
+                    if (!MethodCheck(FiredFrom, FirmNumber, ref BillAnalysisZoom_ErrorMessage)) { return new DataTable(); }
 
                     #endregion
 
@@ -497,7 +497,7 @@ namespace sydaRio.Class.Reports.MIS
 
                     // The same "True" prefix check applies here. A message shorter than four
                     // characters throws and ends in the catch.
-                    if (string.Compare(strErrorMessage.Substring(0, 4), "True", true) != 0)
+                    if (string.Compare(strErrorMessage.Substring(0, 7), "Success", true) != 0)
                     {
                         BillAnalysisZoom_ErrorMessage = MessageFormatter.Write("Bill Analysis Zoom : ", strErrorMessage, SingletonHolder96.Current());
                         // On failure the table returned is whatever ExecuteQuery gave back,

@@ -21,11 +21,11 @@ namespace sydaRio.Class.Reports.MIS
             DataTable result = new DataTable();
             try
             {
-                Set_UserName = UserName;
-                Set_Password = Password;
-                Set_DataString = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
 
-                if (!IsValidRequest(FiredFrom, FirmNumber, ref ChargesRegister_ErrorMessage)) return new DataTable();
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ChargesRegister_ErrorMessage)) return new DataTable();
 
                 string Query = string.Empty;
                 string Error = string.Empty;
@@ -125,7 +125,7 @@ namespace sydaRio.Class.Reports.MIS
                 Query = Query + "EXEC S_BillingSheetRegister @SQLFirmCode,@SQLFromDate,@SQLToDate,@SQLBranchCode,@SQLFromFamilyCode,@SQLToFamilyCode,@SQLToFamilyCode,@SQLGroupCode,@SQLChargesType,@SQLChargesType,@SQLFromClientCode,@SQLToClientCode;";
 
                 result = ExecuteQuery(Query, ref Error);
-                if (StringOperation.IsBlankString(Error) == false)
+                if (Error.StartsWith("Success") == false)
                 {
                     ChargesRegister_ErrorMessage = StringOperation.FormatString(CommonData.ErrorOccurred, "", Error);
                     return new DataTable();

@@ -20,11 +20,11 @@ namespace sydaRio.Class.Reports.MIS
             string Error = string.Empty;
             try
             {
-                Set_UserName = UserName;
-                Set_Password = Password;
-                Set_DataString = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
 
-                if (!IsValidRequest(FiredFrom, FirmNumber, ref ClientAccountOpenedClosedDetails_ErrorMessage)) return new DataTable();
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ClientAccountOpenedClosedDetails_ErrorMessage)) return new DataTable();
 
                 Query = Query + "SET TRANSACTION ISOLATION LEVEL READ UNCOMMITTED" + System.Environment.NewLine;
 
@@ -85,7 +85,7 @@ namespace sydaRio.Class.Reports.MIS
                 Query = Query + "\n ORDER BY 1";
 
                 result = ExecuteQuery(Query, ref Error);
-                if (StringOperation.IsBlankString(Error) == false)
+                if (Error.StartsWith("Success") == false)
                 {
                     ClientAccountOpenedClosedDetails_ErrorMessage = StringOperation.FormatString(CommonData.ErrorOccurred, "", Error);
                     return result;

@@ -23,11 +23,11 @@ namespace sydaRio.Class.Reports.MIS
             try {
                 //------------------------------------------------------------------------
                 //Allocate Passed Parameter towards The Class Properties
-                this.UserName = UserName;
-                this.Password = Password;
-                this.CONNECT_DATA_STRING = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
-                if (!this.ClientWiseHoldingPattern_CheckValidCredentials(FiredFrom,FirmNumber,
+                if (!this.MethodCheck(FiredFrom,FirmNumber,
                     ref ClientWiseHoldingPattern_ErrorMessage)) {
                     return null;
                 }

@@ -16,12 +16,12 @@ namespace sydaRio.Class.Reports.MIS
             try
             {
                 //-----------SET APPLICATION CONTEXT FOR LOGIN ----- 
-                base.setUserNameOnAppContext(this, UserName);
-                base.setPasswordOnAppContext(this, Password);
-                base.setDatastringOnAppContext(this, DataString);
+                base.OraUserName = UserName;
+                base.OraPassword = Password;
+                base.OraDataString = DataString;
 
                 //check whether the record can be fired from Perticular Module using Firmnumber
-                if (!base.CheckForModuleDependency(this, FiredFrom, FirmNumber, ref DPPerformance_ErrorMessage))
+                if (!base.MethodCheck(FiredFrom, FirmNumber, ref DPPerformance_ErrorMessage))
                     return dt;
 
                 //Build Sql statemnet
@@ -83,7 +83,7 @@ namespace sydaRio.Class.Reports.MIS
 
                 dt = ExecuteQuery(sqlToExecute, ref errorMessage);
 
-                if (!Assistant.IsValidateObject(errorMessage, "DALDARA_DONOTCOPY", "00001"))
+                if (!errorMessage.StartsWith("Success"))
                 {
                     DPPerformance_ErrorMessage = Assistant.ConstructErrorMsg("DALDARA_DPPerformance", errorMessage, Assistant.GetLineNumber());
                     return dt;
@@ -128,12 +128,12 @@ namespace sydaRio.Class.Reports.MIS
             try
             {
                 //-----------SET APPLICATION CONTEXT FOR LOGIN ----- 
-                base.setUserNameOnAppContext(this, UserName);
-                base.setPasswordOnAppContext(this, Password);
-                base.setDatastringOnAppContext(this, DataString);
+                base.OraUserName = UserName;
+                base.OraPassword = Password;
+                base.OraDataString = DataString;
 
                 //check whether the record can be fired from Perticular Module using Firmnumber
-                if (!base.CheckForModuleDependency(this, FiredFrom, FirmNumber, ref DPPerformance_ErrorMessage))
+                if (!base.MethodCheck(FiredFrom, FirmNumber, ref DPPerformance_ErrorMessage))
                     return dt;
 
 
@@ -304,7 +304,7 @@ namespace sydaRio.Class.Reports.MIS
 
                 dt = ExecuteQuery(sqlToExecute, ref errorMessage);
 
-                if (!Assistant.IsValidateObject(errorMessage, "DALDARA_DONOTCOPY", "00001"))
+                if (!errorMessage.StartsWith("Success"))
                 {
                     DPPerformance_ErrorMessage = Assistant.ConstructErrorMsg("DALDARA_DPPerformance", errorMessage, Assistant.GetLineNumber());
                     return dt;

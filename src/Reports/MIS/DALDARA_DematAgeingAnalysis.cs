@@ -5,7 +5,7 @@ using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports.MIS
 {
-    public sealed class DALDARA_DematAgeingAnalysis : DALDARA_Connection
+    public sealed partial class DALDARA_DematAgeingAnalysis : DALDARA_Connection
     {
         public DALDARA_DematAgeingAnalysis() { }
 
@@ -27,10 +27,10 @@ namespace sydaRio.Class.Reports.MIS
 
             try
             {
-                Set_UserName(UserName);
-                Set_Password(Password);
-                Set_DataString(DataString);
-                if (Set_OracleConnection(FiredFrom, FirmNumber, ref DematAgeingAnalysis_ErrorMessage) == false)
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
+                if (MethodCheck(FiredFrom, FirmNumber, ref DematAgeingAnalysis_ErrorMessage) == false)
                 {
                     return null;
                 }

@@ -8,7 +8,7 @@ using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports.MIS
 {
-   public sealed class DALDARA_DigitalInstructionsImportDetails : DALDARA_Connection
+   public sealed partial class DALDARA_DigitalInstructionsImportDetails : DALDARA_Connection
     {
        public DataTable DigitalInstructionsImportDetails(string UserName, string Password, string DataString, int FirmNumber, 
                                                 DateTime FromDate, DateTime ToDate, string InstructionType, string FiredFrom,
@@ -18,12 +18,12 @@ namespace sydaRio.Class.Reports.MIS
            string strsAEImportFile = string.Empty;
            try
            {
-               this.UserName = UserName;
-               this.Password = Password;
-               this.DataString = DataString;
+               this.OraUserName = UserName;
+               this.OraPassword = Password;
+               this.OraDataString = DataString;
                
                
-               if (!this.RLMS_Process_Security(this.DataString, FirmNumber, ref DigitalInstructionsImportDetails_ErrorMessage, FiredFrom))
+               if (!this.MethodCheck(FiredFrom, FirmNumber, ref DigitalInstructionsImportDetails_ErrorMessage))
                {
                    return dtsAEImportFile;
                }
@@ -45,7 +45,7 @@ namespace sydaRio.Class.Reports.MIS
 
                dtsAEImportFile = this.ExecuteQuery(stbAEImportFile.ToString(), ref strsAEImportFile);
 
-               if (String.Compare(strsAEImportFile.Substring(strsAEImportFile.IndexOf("#") + 1, (strsAEImportFile.LastIndexOf("#") - strsAEImportFile.IndexOf("#") - 1)), "100", true) != 0)
+               if (!strsAEImportFile.StartsWith("Success"))
                {
 
                     DigitalInstructionsImportDetails_ErrorMessage = "Could not generate ExcecutionStatus filtered report due some error. Error ==>" + strsAEImportFile + Environment.NewLine + new StackTrace(true).GetFrame(0).GetMethod().ToString();

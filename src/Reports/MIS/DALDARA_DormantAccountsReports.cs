@@ -7,7 +7,7 @@ using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports.MIS
 {
-    public sealed class DALDARA_DormantAccountsReports : DALDARA_Connection
+    public sealed partial class DALDARA_DormantAccountsReports : DALDARA_Connection
     {
         public DataTable DormantAccountsReports(string UserName, string Password, string DataString, int FirmNumber, DateTime FromDate, DateTime ToDate,
                                             string BranchCode, string FiredFrom, ref string DormantAccountsReports_ErrorMessage)
@@ -16,11 +16,11 @@ namespace sydaRio.Class.Reports.MIS
 
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                
-                if (!this.RLMS_Process_Security(this.DataString, FirmNumber, ref DormantAccountsReports_ErrorMessage, FiredFrom))
+                if (!this.MethodCheck(FiredFrom, FirmNumber, ref DormantAccountsReports_ErrorMessage))
                 {
 
                     return dtsSummary;
@@ -68,7 +68,7 @@ namespace sydaRio.Class.Reports.MIS
                
                 dtsSummary = this.ExecuteQuery(strsSummary, ref strsPblErrorMsg);
 
-                if (String.Compare(strsPblErrorMsg.Substring(strsPblErrorMsg.IndexOf("#") + 1, (strsPblErrorMsg.LastIndexOf("#") - strsPblErrorMsg.IndexOf("#") - 1)), "100", true) != 0)
+                if (!strsPblErrorMsg.StartsWith("Success"))
                 {
 
                     DormantAccountsReports_ErrorMessage = "Could not generate ESummary filtered report due some error. Error ==>" + strsPblErrorMsg + Environment.NewLine + new StackTrace(true).GetFrame(0).GetMethod().ToString();

@@ -6,7 +6,6 @@ using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Xml.XPath;
 using Oracle.ManagedDataAccess.Client;
-using Oracle.ManagedDataAccess.Types;
 namespace sydaRio.Class.Reports.MIS
 {
     public sealed class DALDARA_ExportZentechFiles : Utility.DALDARA_Connection
@@ -27,13 +26,13 @@ namespace sydaRio.Class.Reports.MIS
             try
             {
                 // Seting Propertise
-                LoginID = UserName;
-                LoginPwd = Password;
-                LoginDataString = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
                 // Check Authantication
-                if (!CheckAuthantication(FiredFrom, FirmNumber, ref ExportZentechFiles_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ExportZentechFiles_ErrorMessage))
                 {
-                    // A failed check leaves the error message as CheckAuthantication set it and
+                    // A failed check leaves the error message as MethodCheck set it and
                     // returns before any SQL is built.
                     return new DataTable();
                 }
@@ -110,7 +109,7 @@ namespace sydaRio.Class.Reports.MIS
                 // Caling Method
                 dtb = ExecuteQuery(Sql.ToString(), ref ExportZentechFiles_ErrorMessage);
                 // Check Error
-                if (string.Compare(ExportZentechFiles_ErrorMessage, string.Empty, false) != 0)
+                if (!ExportZentechFiles_ErrorMessage.StartsWith("Success"))
                 {
                     return new DataTable();
                 }

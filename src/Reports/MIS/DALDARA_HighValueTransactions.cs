@@ -33,11 +33,11 @@ namespace sydaRio.Class.Reports.MIS
             DataTable dtTemp = new DataTable();
             try
             {
-                this.DataUserName = UserName;
-                this.DataPassword = Password;
-                this.DataConnectionString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
-                if (this.SetDataConfiguration(FiredFrom, FirmNumber, ref HighValueTransactions_ErrorMessage) == false)
+                if (this.MethodCheck(FiredFrom, FirmNumber, ref HighValueTransactions_ErrorMessage) == false)
                 {
                     return new DataTable();
                 }
@@ -498,7 +498,7 @@ namespace sydaRio.Class.Reports.MIS
 
                 dtTemp = ExecuteQuery(SqlQuery, ref ErrorMessage);
 
-                if (string.Compare(ErrorMessage.Substring(0, 1), "0", true) != 0)
+                if (string.Compare(ErrorMessage.Substring(0, 7), "Success", true) != 0)
                 {
                     HighValueTransactions_ErrorMessage = "Error While Retrieving HighValueTransactions : " + ErrorMessage + ":" + Utilities.CPathNameWithExtention();
                     return new DataTable();

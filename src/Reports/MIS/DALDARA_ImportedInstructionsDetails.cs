@@ -15,7 +15,7 @@ namespace sydaRio.Class.Reports.MIS
     /// Report class for imported instructions. It relies on the base connection class for
     /// credentials, the firm check, query execution and the status constants.
     /// </summary>
-    public sealed class DALDARA_ImportedInstructionsDetails : DALDARA_Connection
+    public sealed partial class DALDARA_ImportedInstructionsDetails : DALDARA_Connection
     {
         public DALDARA_ImportedInstructionsDetails()
         {
@@ -37,15 +37,15 @@ namespace sydaRio.Class.Reports.MIS
 
             try
             {
-                // These must be set before Verify_FirmAuthorization and ExecuteQuery run, because
+                // These must be set before MethodCheck and ExecuteQuery run, because
                 // both inherited members work with this instance's connection details.
-                this.s_UserName = UserName;
-                this.s_Password = Password;
-                this.s_DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
                 // If the firm check fails, return before any query is built. The message is
                 // whatever the check wrote into the ref string.
-                if (!Verify_FirmAuthorization(FiredFrom, FirmNumber, ref ImportedInstructionsDetails_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ImportedInstructionsDetails_ErrorMessage))
                 {
                     return d_datatable_InstructionImportDetails;
                 }

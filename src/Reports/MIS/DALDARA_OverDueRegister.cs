@@ -23,11 +23,11 @@ namespace sydaRio.Class.Reports.MIS
 
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
-                if (!ValidateInputData(FiredFrom, FirmNumber, ref OverDueRegister_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref OverDueRegister_ErrorMessage))
                 {
                     return null;
                 }
@@ -150,7 +150,7 @@ namespace sydaRio.Class.Reports.MIS
 
                 OverDueRegisterDataTable = ExecuteQuery(SQLQuery, ref GeneratedSQL);
 
-                if (string.Compare(GeneratedSQL, string.Empty, true) != 0)
+                if (!GeneratedSQL.StartsWith("Success"))
                 {
                     OverDueRegister_ErrorMessage = "Harmful Input, checked by blacklisting technique" + GeneratedSQL + Environment.NewLine;
                     return null;

@@ -26,14 +26,14 @@ namespace sydaRio.Class.Reports.MIS
 
             try
             {
-                base.UserName = UserName;
-                base.Password = Password;
-                base.DataString = DataString;
+                base.OraUserName = UserName;
+                base.OraPassword = Password;
+                base.OraDataString = DataString;
 
 
                 // A failed FiredFrom check returns null, while the type checks below return an
                 // empty table. Callers must handle both.
-                if (!ValidateFiredFrom(FiredFrom, FirmNumber, ref SELVOTECOnlineAndOfflineInstructions_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref SELVOTECOnlineAndOfflineInstructions_ErrorMessage))
                 {
                     return null;
                 }
@@ -252,7 +252,7 @@ namespace sydaRio.Class.Reports.MIS
                 // A return code from ExecuteQuery counts as success only when it starts with "1F",
                 // compared case-insensitively. A code shorter than two characters makes Substring
                 // throw, and the catch below then handles it.
-                if (string.Compare(ProcString.Substring(0, 2), "1F", true) != 0)
+                if (string.Compare(ProcString.Substring(0, 7), "Success", true) != 0)
                 {
 
                     SELVOTECOnlineAndOfflineInstructions_ErrorMessage = string.Format("Error in SQL : {0} //// ERROR MESSAGE  : {1}", ProcString, DateTime.Now);

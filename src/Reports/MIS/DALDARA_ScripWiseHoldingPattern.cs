@@ -10,7 +10,7 @@ namespace sydaRio.Class.Reports.MIS
 {
     #region DALDARA_ScripWiseHoldingPattern
 
-    public sealed class DALDARA_ScripWiseHoldingPattern : Class.Utility.DALDARA_Connection
+    public sealed partial class DALDARA_ScripWiseHoldingPattern : Class.Utility.DALDARA_Connection
     {
         #region Constructor
 
@@ -30,11 +30,11 @@ namespace sydaRio.Class.Reports.MIS
             DataTable dtScripWiseHoldingPattern = new DataTable();
             try
             {
-                this.DpClient_UserName = UserName;
-                this.DpClient_Password = Password;
-                this.DpClient_DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
-                if(!ValidateDpIntermediaryLogin(FiredFrom,FirmNumber,ref ScripWiseHoldingPattern_ErrorMessage))
+                if(!MethodCheck(FiredFrom,FirmNumber,ref ScripWiseHoldingPattern_ErrorMessage))
                 {
 
                     return null;

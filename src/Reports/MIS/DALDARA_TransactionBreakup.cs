@@ -6,7 +6,7 @@ using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports.MIS
 {
-    public sealed class DALDARA_TransactionBreakup : DALDARA_Connection
+    public sealed partial class DALDARA_TransactionBreakup : DALDARA_Connection
     {
         public DALDARA_TransactionBreakup()
         {
@@ -19,10 +19,10 @@ namespace sydaRio.Class.Reports.MIS
             DataTable DT = new DataTable();
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
-                if (!IsFirmExist(FiredFrom, FirmNumber, ref TransactionBreakup_ErrorMessage)) return DT;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
+                if (!MethodCheck(FiredFrom, FirmNumber, ref TransactionBreakup_ErrorMessage)) return DT;
 
                 string SQL = string.Empty;
                 string ErrorMessage = string.Empty;
@@ -49,7 +49,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQL += " AND BRANCH.BRANCH_NAME >= '" + FromBranchName.PreventDB() + "'";
                 if (!string.IsNullOrEmpty(ToBranchName))
                     SQL += " AND BRANCH.BRANCH_NAME <= '" + ToBranchName.PreventDB() + "'";
-                if (!IsNullOrEmpty(UDSBranchCode))
+                if (!string.IsNullOrEmpty(UDSBranchCode))
                     SQL += " AND  BRANCH.U_SBNO = '" + UDSBranchCode + "'";
                 SQL += " AND BRANCH.BROKCODE=BILL.BRANCHCODE  ";
                 SQL += " AND BILL.CLICODE =REMISIER.REMISIERCODE  ";
@@ -68,7 +68,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQL += " AND BRANCH.BRANCH_NAME >= '" + FromBranchName.PreventDB() + "' ";
                 if (!string.IsNullOrEmpty(ToBranchName))
                     SQL += " AND BRANCH.BRANCH_NAME <= '" + ToBranchName.PreventDB() + "'";
-                if (!IsNullOrEmpty(UDSBranchCode))
+                if (!string.IsNullOrEmpty(UDSBranchCode))
                     SQL += " AND  BRANCH.U_SBNO = '" + UDSBranchCode + "'";
                 SQL += " AND BRANCH.BROKCODE=BILL.BRANCHCODE  ";
                 SQL += " AND BILL.CLICODE =REMISIER.REMISIERCODE  ";
@@ -93,7 +93,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQL += " AND BRANCH.BRANCH_NAME >= '" + FromBranchName.PreventDB() + "' ";
                 if (!string.IsNullOrEmpty(ToBranchName))
                     SQL += " AND BRANCH.BRANCH_NAME <= '" + ToBranchName.PreventDB() + "' ";
-                if (!IsNullOrEmpty(UDSBranchCode))
+                if (!string.IsNullOrEmpty(UDSBranchCode))
                     SQL += " AND  BRANCH.U_SBNO = '" + UDSBranchCode + "' ";
                 SQL += " AND BRANCH.BROKCODE = BILL.BRANCHCODE ";
                 SQL += " AND BILL.CLICODE =REMISIER.REMISIERCODE  ";
@@ -112,7 +112,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQL += " AND BRANCH.BRANCH_NAME >= '" + FromBranchName.PreventDB() + "' ";
                 if (!string.IsNullOrEmpty(ToBranchName))
                     SQL += " AND BRANCH.BRANCH_NAME <= '" + ToBranchName.PreventDB() + "' ";
-                if (!IsNullOrEmpty(UDSBranchCode))
+                if (!string.IsNullOrEmpty(UDSBranchCode))
                     SQL += " AND  BRANCH.U_SBNO = '" + UDSBranchCode + "' ";
                 SQL += " AND BRANCH.BROKCODE = BILL.BRANCHCODE ";
                 SQL += " AND BILL.CLICODE =REMISIER.REMISIERCODE ";
@@ -134,7 +134,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQL += " AND BRANCH.BRANCH_NAME >= '" + FromBranchName.PreventDB() + "' ";
                 if (!string.IsNullOrEmpty(ToBranchName))
                     SQL += " AND BRANCH.BRANCH_NAME <= '" + ToBranchName.PreventDB() + "' ";
-                if (!IsNullOrEmpty(UDSBranchCode))
+                if (!string.IsNullOrEmpty(UDSBranchCode))
                     SQL += " AND  BRANCH.U_SBNO = '" + UDSBranchCode + "' ";
                 SQL += " AND BRANCH.BROKCODE = BILL.BRANCHCODE ";
                 SQL += " AND BILL.CLICODE =REMISIER.REMISIERCODE  ";
@@ -153,7 +153,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQL += " AND BRANCH.BRANCH_NAME >= '" + FromBranchName.PreventDB() + "' ";
                 if (!string.IsNullOrEmpty(ToBranchName))
                     SQL += " AND BRANCH.BRANCH_NAME <= '" + ToBranchName.PreventDB() + "' ";
-                if (!IsNullOrEmpty(UDSBranchCode))
+                if (!string.IsNullOrEmpty(UDSBranchCode))
                     SQL += " AND  BRANCH.U_SBNO = '" + UDSBranchCode + "' ";
                 SQL += " AND BRANCH.BROKCODE = BILL.BRANCHCODE ";
                 SQL += " AND BILL.CLICODE =REMISIER.REMISIERCODE ";
@@ -172,7 +172,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQL += " AND BRANCH.BRANCH_NAME >= '" + FromBranchName.PreventDB() + "' ";
                 if (!string.IsNullOrEmpty(ToBranchName))
                     SQL += " AND BRANCH.BRANCH_NAME <= '" + ToBranchName.PreventDB() + "' ";
-                if (!IsNullOrEmpty(UDSBranchCode))
+                if (!string.IsNullOrEmpty(UDSBranchCode))
                     SQL += " AND  BRANCH.U_SBNO = '" + UDSBranchCode + "' ";
                 SQL += " AND BRANCH.BROKCODE = BILL.BRANCHCODE ";
                 SQL += " AND BILL.CLICODE =REMISIER.REMISIERCODE ";
@@ -193,7 +193,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQL += " AND BRANCH.BRANCH_NAME >= '" + FromBranchName.PreventDB() + "' ";
                 if (!string.IsNullOrEmpty(ToBranchName))
                     SQL += " AND BRANCH.BRANCH_NAME <= '" + ToBranchName.PreventDB() + "' ";
-                if (!IsNullOrEmpty(UDSBranchCode))
+                if (!string.IsNullOrEmpty(UDSBranchCode))
                     SQL += " AND  BRANCH.U_SBNO = '" + UDSBranchCode + "' ";
                 SQL += " AND BRANCH.BROKCODE = BILL.BRANCHCODE ";
                 SQL += " AND BILL.CLICODE =REMISIER.REMISIERCODE ";
@@ -215,7 +215,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQL += " AND BRANCH.BRANCH_NAME >= '" + FromBranchName.PreventDB() + "' ";
                 if (!string.IsNullOrEmpty(ToBranchName))
                     SQL += " AND BRANCH.BRANCH_NAME <= '" + ToBranchName.PreventDB() + "' ";
-                if (!IsNullOrEmpty(UDSBranchCode))
+                if (!string.IsNullOrEmpty(UDSBranchCode))
                     SQL += " AND  BRANCH.U_SBNO = '" + UDSBranchCode + "' ";
                 SQL += " AND BRANCH.BROKCODE = BILL.BRANCHCODE ";
                 SQL += " AND BILL.CLICODE =REMISIER.REMISIERCODE  ";
@@ -234,7 +234,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQL += " AND BRANCH.BRANCH_NAME >= '" + FromBranchName.PreventDB() + "' ";
                 if (!string.IsNullOrEmpty(ToBranchName))
                     SQL += " AND BRANCH.BRANCH_NAME <= '" + ToBranchName.PreventDB() + "' ";
-                if (!IsNullOrEmpty(UDSBranchCode))
+                if (!string.IsNullOrEmpty(UDSBranchCode))
                     SQL += " AND  BRANCH.U_SBNO = '" + UDSBranchCode + "' ";
                 SQL += " AND BRANCH.BROKCODE = BILL.BRANCHCODE ";
                 SQL += " AND BILL.CLICODE =REMISIER.REMISIERCODE ";
@@ -253,7 +253,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQL += " AND BRANCH.BRANCH_NAME >= '" + FromBranchName.PreventDB() + "' ";
                 if (!string.IsNullOrEmpty(ToBranchName))
                     SQL += " AND BRANCH.BRANCH_NAME <= '" + ToBranchName.PreventDB() + "' ";
-                if (!IsNullOrEmpty(UDSBranchCode))
+                if (!string.IsNullOrEmpty(UDSBranchCode))
                     SQL += " AND  BRANCH.U_SBNO = '" + UDSBranchCode + "' ";
                 SQL += " AND BRANCH.BROKCODE = BILL.BRANCHCODE ";
                 SQL += " AND BILL.CLICODE =REMISIER.REMISIERCODE ";
@@ -272,7 +272,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQL += " AND BRANCH.BRANCH_NAME >= '" + FromBranchName.PreventDB() + "' ";
                 if (!string.IsNullOrEmpty(ToBranchName))
                     SQL += " AND BRANCH.BRANCH_NAME <= '" + ToBranchName.PreventDB() + "' ";
-                if (!IsNullOrEmpty(UDSBranchCode))
+                if (!string.IsNullOrEmpty(UDSBranchCode))
                     SQL += " AND  BRANCH.U_SBNO = '" + UDSBranchCode + "' ";
                 SQL += " AND BRANCH.BROKCODE = BILL.BRANCHCODE ";
                 SQL += " AND BILL.CLICODE =REMISIER.REMISIERCODE ";
@@ -293,14 +293,14 @@ namespace sydaRio.Class.Reports.MIS
                     SQL += " AND BRANCH.BRANCH_NAME >= '" + FromBranchName.PreventDB() + "' ";
                 if (!string.IsNullOrEmpty(ToBranchName))
                     SQL += " AND BRANCH.BRANCH_NAME <= '" + ToBranchName.PreventDB() + "' ";
-                if (!IsNullOrEmpty(UDSBranchCode))
+                if (!string.IsNullOrEmpty(UDSBranchCode))
                     SQL += " AND  BRANCH.U_SBNO = '" + UDSBranchCode + "' ";
                 SQL += " AND BRANCH.BROKCODE = BILL.BRANCHCODE ";
                 SQL += " AND BILL.CLICODE =REMISIER.REMISIERCODE ";
                 SQL += " ORDER BY COL2 ";
 
                 DT = ExecuteQuery(SQL, ref ErrorMessage);
-                if (string.Compare(ErrorMessage.Substring(0, 2), "91", true) != 0)
+                if (string.Compare(ErrorMessage.Substring(0, 7), "Success", true) != 0)
                 {
                     TransactionBreakup_ErrorMessage = Information.CustomErrMsg(GetSystemErrorMessage(ErrorMessage), ErrorMessage, PublicMethod.DataBaseErrorStr());
                     return DT;

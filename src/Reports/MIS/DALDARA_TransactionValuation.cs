@@ -24,12 +24,12 @@ namespace sydaRio.Class.Reports.MIS
 
             try
             {
-                UserNameProperty = UserName;
-                PasswordProperty = Password;
-                DataStringProperty = DataString;
-                // Login properties must be set before CheckLogin, since the check and the query
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
+                // Login properties must be set before MethodCheck, since the check and the query
                 // both use this connection's credentials.
-                if (!CheckLogin(FiredFrom, FirmNumber, ref TransactionValuation_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref TransactionValuation_ErrorMessage))
                     return null;
 
                 #region Declaration

@@ -25,10 +25,10 @@ namespace sydaRio.Class.Reports.Main
 
             try
             {
-                UserNameProperty = UserName;
-                PasswordProperty = Password;
-                DataStringProperty = DataString;
-                if (!CheckLogin(FiredFrom, FirmNumber, ref FeesWiseTransaction_ErrorMessage))
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
+                if (!MethodCheck(FiredFrom, FirmNumber, ref FeesWiseTransaction_ErrorMessage))
                     return dt;
 
                 StringBuilder sStrSQL = new StringBuilder();

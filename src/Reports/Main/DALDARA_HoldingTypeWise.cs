@@ -11,13 +11,13 @@ namespace sydaRio.Class.Reports.Main
         {
             try
             {
-                base.UserName = UserName;
-                base.Password = Password;
-                base.DataString = DataString;
+                base.OraUserName = UserName;
+                base.OraPassword = Password;
+                base.OraDataString = DataString;
                 DataTable dtblHoldingTypeWise = new DataTable();
                 string strQuery = string.Empty;
                 string strHoldingTypes = string.Join(",", HoldingTypes);
-                if (!GenTokenAuthentication(FiredFrom, FirmNumber, ref HoldingTypeWise_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref HoldingTypeWise_ErrorMessage))
                 { return dtblHoldingTypeWise; }
                 strQuery = "";
                 strQuery += "Select * FROM " +

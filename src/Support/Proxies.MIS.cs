@@ -1,0 +1,16 @@
+using System;
+
+namespace Support
+{
+    // Proxies of Reports/MIS: each is the ordinary call its name and call sites show.
+
+    internal static partial class MessageFormatter
+    {
+        internal static string Write(object Prefix, object Message, object Suffix) { return string.Concat(Prefix, Message, Suffix); }
+    }
+
+    internal static partial class SingletonHolder96
+    {
+        internal static string Current() { return Environment.NewLine; }
+    }
+}
