@@ -468,9 +468,9 @@ namespace sydaRio.Class.Reports.MIS
                     // 1=1 lets every filter below begin with AND, whichever of them are added.
                     strquery = strquery + " WHERE  1=1" + Environment.NewLine;
 
-                    strquery = strquery + "   AND  FirmNumber = :FirmNumber" + Environment.NewLine;
-                    // Only the one ":FirmNumber" appended just above is in the string at this
-                    // point, and it becomes the literal number.
+                    // ICSA_1321_Bill_Details has no FirmNumber column: its rows are the ones
+                    // BillAnalysis loaded for the firm, so no firm filter is added here.
+                    // strquery = strquery + "   AND  FirmNumber = :FirmNumber" + Environment.NewLine;
                     strquery = strquery.Replace(":FirmNumber", FirmNumber.ToString());
                     // The client filter follows the same rules as in BillAnalysis. The list is
                     // split on commas, quotes are doubled, and the filter is skipped when the list

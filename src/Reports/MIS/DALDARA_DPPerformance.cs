@@ -42,32 +42,32 @@ namespace sydaRio.Class.Reports.MIS
                 ///-- Branch
                 if (!string.IsNullOrEmpty(BranchCode))
                 {
-                    sqlToExecute = sqlToExecute + Assistant.Append(" AND BRANCH_CD = ", BranchCode);
+                    sqlToExecute = sqlToExecute + Assistant.Append(" AND BRANCH_CD = ", ObjectSQLString.GetString(BranchCode));
                 }
                 ///--   UDS Family Code
                 if (!string.IsNullOrEmpty(UDSFamilyCode))
                 {
-                    sqlToExecute = sqlToExecute + Assistant.Append(" AND UDS_FAMILY_CODE = ", UDSFamilyCode);
+                    sqlToExecute = sqlToExecute + Assistant.Append(" AND UDS_FAMILY_CODE = ", ObjectSQLString.GetString(UDSFamilyCode));
                 }
                 ///--   From Family Code
                 if (!string.IsNullOrEmpty(FromFamilyCode))
                 {
-                    sqlToExecute = sqlToExecute + Assistant.Append(" AND FAMILY_CD >= ", FromFamilyCode);
+                    sqlToExecute = sqlToExecute + Assistant.Append(" AND FAMILY_CD >= ", ObjectSQLString.GetString(FromFamilyCode));
                 }
                 ///--   To Family Code
                 if (!string.IsNullOrEmpty(ToFamilyCode))
                 {
-                    sqlToExecute = sqlToExecute + Assistant.Append(" AND FAMILY_CD <= ", ToFamilyCode);
+                    sqlToExecute = sqlToExecute + Assistant.Append(" AND FAMILY_CD <= ", ObjectSQLString.GetString(ToFamilyCode));
                 }
                 ///--   From Family Name
                 if (!string.IsNullOrEmpty(FromFamilyName))
                 {
-                    sqlToExecute = sqlToExecute + Assistant.Append(" AND PRIMARY_FAMILY_NAME >= ", FromFamilyName.ToUpper());
+                    sqlToExecute = sqlToExecute + Assistant.Append(" AND PRIMARY_FAMILY_NAME >= ", ObjectSQLString.GetString(FromFamilyName.ToUpper()));
                 }
                 ///--   To Family Name
                 if (!string.IsNullOrEmpty(ToFamilyName))
                 {
-                    sqlToExecute = sqlToExecute + Assistant.Append(" AND PRIMARY_FAMILY_NAME <= ", ToFamilyName.ToUpper());
+                    sqlToExecute = sqlToExecute + Assistant.Append(" AND PRIMARY_FAMILY_NAME <= ", ObjectSQLString.GetString(ToFamilyName.ToUpper()));
                 }
                 sqlToExecute = sqlToExecute + " AND DP_CATEGORY = 'REMAT'";
                 sqlToExecute = sqlToExecute + " AND TRX_CODE IN (10,28)";
@@ -78,7 +78,7 @@ namespace sydaRio.Class.Reports.MIS
                 sqlToExecute = sqlToExecute + "OR (CONF_DATE >= " + ObjectSQLString.GetString(FromDate);
                 sqlToExecute = sqlToExecute + " AND CONF_DATE <= "+ObjectSQLString.GetString(ToDate);
                 sqlToExecute = sqlToExecute + " AND DELETED = 'D'))";
-                sqlToExecute = sqlToExecute + " GROUP BY V_DESC.CATEGORY";
+                sqlToExecute = sqlToExecute + " GROUP BY V_DESC.CATEGORY, v_desc.TRX_Code";
                 sqlToExecute = sqlToExecute + " ORDER BY V_DESC.CATEGORY ,count(trx_code)";     
 
                 dt = ExecuteQuery(sqlToExecute, ref errorMessage);
@@ -174,8 +174,8 @@ namespace sydaRio.Class.Reports.MIS
                         sqlToExecute = sqlToExecute + " BRANCH_CD,";
                         sqlToExecute = sqlToExecute + " UDS_FAMILY_CODE ";
                         sqlToExecute = sqlToExecute + "FROM V_CLIENTINFO WHERE FIRM_NO = "+ FirmNumber;
-                        sqlToExecute = sqlToExecute + " AND DATE_OF_OPENING >="+ObjectSQLString.GetString(FromDate);
-                        sqlToExecute = sqlToExecute + " AND DATE_OF_OPENING <="+ObjectSQLString.GetString(ToDate);
+                        sqlToExecute = sqlToExecute + " AND Date_of_Closing_Deletion >="+ObjectSQLString.GetString(FromDate);
+                        sqlToExecute = sqlToExecute + " AND Date_of_Closing_Deletion <="+ObjectSQLString.GetString(ToDate);
                         if (!string.IsNullOrEmpty(CombinedText))
                         {
                             sqlToExecute = sqlToExecute + Assistant.Append(" AND ", CombinedText.Replace("BRANCH_CD", "V_CLIENTINFO.BRANCH_CD"));

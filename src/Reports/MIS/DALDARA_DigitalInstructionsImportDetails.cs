@@ -31,7 +31,7 @@ namespace sydaRio.Class.Reports.MIS
 
 
                StringBuilder stbAEImportFile = new StringBuilder();
-               stbAEImportFile.Append("PKG_DIGINST2.PR_SELECTDATA");
+               stbAEImportFile.Append("CALL PKG_DIGINST2.PR_SELECTDATA(");
                stbAEImportFile.Append(" '" + c_s_daldara_admin + "'");
                stbAEImportFile.Append(",'" + c_s_PKGDIGINST + "'");
                stbAEImportFile.AppendFormat(",{0}", FirmNumber);
@@ -41,7 +41,7 @@ namespace sydaRio.Class.Reports.MIS
                {
                    stbAEImportFile.Append(",'" + InstructionType.Replace("'", "''") + "'");
                }
-               
+               stbAEImportFile.Append(")");
 
                dtsAEImportFile = this.ExecuteQuery(stbAEImportFile.ToString(), ref strsAEImportFile);
 

@@ -30,7 +30,7 @@ namespace sydaRio.Class.Reports.MIS
                 string strsPblErrorMsg = string.Empty;
 
                 strsSummary = "";
-                strsSummary += "PKG_MIS.PR_DORMANT_HOLDING";
+                strsSummary += "CALL PKG_MIS.PR_DORMANT_HOLDING";
                 strsSummary += "  (";
                 strsSummary += "'"+ c_s_daldara_admin + "'";
                 strsSummary += ", '" + c_s_PKG_REPORT + "'";

@@ -51,7 +51,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQLQuery = SQLQuery + " to_char(INSTRUCTION_LOG.SELVOTEC_INWARD_TIME,'DD-MON-YYYY HH:MI AM') NSDLRESPTIME, ";
                     SQLQuery = SQLQuery + " to_char(INSTRUCTION_LOG.CDSL_INWARD_TIME,'DD-MON-YYYY HH:MI AM') CDSLRESPTIME ";
                     SQLQuery = SQLQuery + " FROM CLIENT CLIENT, BTRSLIP BTRSLIP, INSTRUCTION_LOG INSTRUCTION_LOG ";
-                    SQLQuery = SQLQuery + " Where FIRM_NO= " + FirmNumber.ToString();
+                    SQLQuery = SQLQuery + " Where BTRSLIP.FIRM_NO= " + FirmNumber.ToString();
 
                     if (!string.IsNullOrEmpty(BranchCode))
                     {
@@ -87,6 +87,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQLQuery = SQLQuery + " and BTRSLIP.Firm_no = INSTRUCTION_LOG.firm_no ";
                     SQLQuery = SQLQuery + " and BTRSLIP.exchg_source = INSTRUCTION_LOG.exchange_source ";
                     SQLQuery = SQLQuery + " and CLIENT.Acct_No=BTRSLIP.Acct_No ";
+                    string UnionSelect = SQLQuery;
 
                     if (InstructionType == 0 || InstructionType == 1 || InstructionType == 2)
                     {
@@ -95,49 +96,49 @@ namespace sydaRio.Class.Reports.MIS
                         {
                             SQLQuery = SQLQuery + " and Source = " + InstructionType.ToString();
                         }
-                        SQLQuery = SQLQuery + " and Firm_no = " + FirmNumber.ToString();
+                        SQLQuery = SQLQuery + " and BTRSLIP.Firm_no = " + FirmNumber.ToString();
                         SQLQuery = SQLQuery + SQLString.AppendCondition(" and CreationTime between ", FromDate);
                         SQLQuery = SQLQuery + SQLString.AppendCondition(" and ", ToDate);
                     }
 
                     if (InstructionType == 0)
                     {
-                        SQLQuery = SQLQuery + " UNION ";
+                        SQLQuery = SQLQuery + " UNION " + UnionSelect;
                     }
 
                     if (InstructionType == 0 || InstructionType == 3)
                     {
                         SQLQuery = SQLQuery + " and BTRSLIP.Trans_Code=992 ";
                         SQLQuery = SQLQuery + " and BTRSLIP.Status=-1 ";
-                        SQLQuery = SQLQuery + " and Firm_no = " + FirmNumber.ToString();
+                        SQLQuery = SQLQuery + " and BTRSLIP.Firm_no = " + FirmNumber.ToString();
                         SQLQuery = SQLQuery + SQLString.AppendCondition(" and CreationTime between ", FromDate);
                         SQLQuery = SQLQuery + SQLString.AppendCondition(" and ", ToDate);
                     }
 
                     if (InstructionType == 0)
                     {
-                        SQLQuery = SQLQuery + " UNION ";
+                        SQLQuery = SQLQuery + " UNION " + UnionSelect;
                     }
 
                     if (InstructionType == 0 || InstructionType == 4)
                     {
                         SQLQuery = SQLQuery + " and BTRSLIP.Trans_Code=944 ";
                         SQLQuery = SQLQuery + " and BTRSLIP.Status=-1 ";
-                        SQLQuery = SQLQuery + " and Firm_no = " + FirmNumber.ToString();
+                        SQLQuery = SQLQuery + " and BTRSLIP.Firm_no = " + FirmNumber.ToString();
                         SQLQuery = SQLQuery + SQLString.AppendCondition(" and CreationTime between ", FromDate);
                         SQLQuery = SQLQuery + SQLString.AppendCondition(" and ", ToDate);
                     }
 
                     if (InstructionType == 0)
                     {
-                        SQLQuery = SQLQuery + " UNION ";
+                        SQLQuery = SQLQuery + " UNION " + UnionSelect;
                     }
 
                     if (InstructionType == 0 || InstructionType == 5)
                     {
                         SQLQuery = SQLQuery + " and BTRSLIP.Trans_Code=955 ";
                         SQLQuery = SQLQuery + " and BTRSLIP.Status=-1 ";
-                        SQLQuery = SQLQuery + " and Firm_no = " + FirmNumber.ToString();
+                        SQLQuery = SQLQuery + " and BTRSLIP.Firm_no = " + FirmNumber.ToString();
                         SQLQuery = SQLQuery + SQLString.AppendCondition(" and CreationTime between ", FromDate);
                         SQLQuery = SQLQuery + SQLString.AppendCondition(" and ", ToDate);
                     }

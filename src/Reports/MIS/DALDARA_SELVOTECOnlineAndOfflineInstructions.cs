@@ -140,7 +140,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQLstring += " and BOSBFIRMNO = " + FirmNumber;
                     SQLstring += " and FILLER1 IN(SELECT FILLER1 FROM WH_TXN_DW_ODS WHERE FILLER3="+ Convert.ToInt32(FirmNumber) +" " +
                                 "and CLT_CUST_KYC_UPDATE_DATE between '"+ FromDate +"' and '"+ ToDate +"' " +
-                                "and  CLT_CUST_STATUS = 'ACTIVE' and trunc(FILLER7)=trunc(order_date)  and  WH_TXN_DW_ODS.REC_TYP in('11','50','51','52','53','54','55','12') ";
+                                "and  CLT_CUST_STATUS = 'ACTIVE' and trunc(FILLER7)=trunc(order_date)  and  WH_TXN_DW_ODS.REC_TYP in('11','50','51','52','53','54','55','12')) ";
 
                 }
                 else if (OffOrOnLine == 2)
@@ -151,7 +151,7 @@ namespace sydaRio.Class.Reports.MIS
                     SQLstring += " and BOSBFIRMNO = " + FirmNumber;
                     SQLstring += " and FILLER1 IN(SELECT FILLER1 FROM WH_TXN_DW_ODS WHERE FILLER3=" + Convert.ToInt32(FirmNumber) + " " +
                                 "and CLT_CUST_KYC_UPDATE_DATE between '" + FromDate + "' and '" + ToDate + "' " +
-                                "and  CLT_CUST_STATUS = 'ACTIVE' and trunc(FILLER7)=trunc(order_date)  and  WH_TXN_DW_ODS.REC_TYP in('11','50','51','52','53','54','55','12') ";
+                                "and  CLT_CUST_STATUS = 'ACTIVE' and trunc(FILLER7)=trunc(order_date)  and  WH_TXN_DW_ODS.REC_TYP in('11','50','51','52','53','54','55','12')) ";
                 }
 
 
@@ -167,12 +167,12 @@ namespace sydaRio.Class.Reports.MIS
                         z = string.Empty;
                         aa = string.Empty;
 
-                        if (DB_String.Contains("0"))
+                        if (Convert.ToString(DebitOrCredit).Contains("0"))
                         {
-                            z = " AND FILLER84=0";
+                            z = " AND F84=0";
                             aa = " AND F65=0";
                         }
-                        if (DB_String.Contains("1"))
+                        if (Convert.ToString(DebitOrCredit).Contains("1"))
                         {
                             if (!string.IsNullOrEmpty(z))
                             {
@@ -186,7 +186,7 @@ namespace sydaRio.Class.Reports.MIS
                             {
                                 aa = " AND F65=1";
                             }
-                            z += " FILLER84=1";
+                            z += " F84=1";
                         }
 
                         SQLstring += " union";
@@ -239,7 +239,7 @@ namespace sydaRio.Class.Reports.MIS
                         SQLstring += z;
                         if (!string.IsNullOrEmpty(DebitOrCredit))
                         {
-                            SQLstring += " and FILLER84 =  " + Convert.ToString(DebitOrCredit);
+                            SQLstring += " and F84 =  " + Convert.ToString(DebitOrCredit);
                         }
                         SQLstring += aa;
                     }                       

@@ -112,7 +112,7 @@ namespace sydaRio.Class.Reports.MIS
                                              when ciif.ciif_id_category = 'A' then 'Normal Demat, DRF, Rights entitlement & suspense demat'
                                              when ciif.ciif_id_category = 'V' then 'UPSTOX'
                             END ) as CATEGORY ";
-                strSQL = strSQL + ",StringUtils.Concat(ciif.ciif_first_name,ciif.ciif_mid_name,ciif.ciif_last_name) as ci_name ,ciif.ciif_panid ";
+                strSQL = strSQL + ",(ciif.ciif_first_name||ciif.ciif_mid_name||ciif.ciif_last_name) as ci_name ,ciif.ciif_panid ";
                 strSQL = strSQL + ",snm.SACCT_CONTACT_PERSON ,snm.SACCT_OFFICE_NUM ,snm.SACCT_RES_NUM ,snm.SACCT_MOBILE ";
                 strSQL = strSQL + ",hold.TRSC_ISIN_CD ,isin.ISIN_FULL_NAME ,hold.TRSC_QTY ,lbox.LBOX_CURR_RATE ,hold.TRSC_QTY * lbox.LBOX_CURR_RATE as MarketValue ";
                 strSQL = strSQL + string.Format(",((hold.TRSC_QTY * lbox.LBOX_CURR_RATE)/{0}) * 100 as Percentage ", Dp_Level);
