@@ -93,7 +93,6 @@ namespace Support
     // ---- Exceptions and environment ----
     internal static partial class SharedInstanceHolder118 { internal static string Apply(Exception e) { return e.Message; } internal static string Call(Exception e) { return e.Message; } }
     internal static partial class SingletonHolder42 { internal static string Call(Exception e) { return e.StackTrace; } }
-    internal static partial class SingletonHolder96 { internal static string Current() { return Environment.NewLine; } }
     internal static partial class SingletonHolder111 { internal static void Invoke(string s) { Console.WriteLine(s); } }
 
     // ---- Files, folders and streams ----
