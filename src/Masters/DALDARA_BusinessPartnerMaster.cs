@@ -1,7 +1,6 @@
 #region NameSpaces
 using sydaRio.Class.Utility;
 using Oracle.ManagedDataAccess.Client;
-using Oracle.ManagedDataAccess.Types;
 using System;
 using System.Data;
 using System.Linq;
@@ -38,9 +37,9 @@ namespace sydaRio.Class.Masters
 
                 #region User Credentials
 
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.DALDARA_Firm = FirmNumber;
 
                 #endregion
@@ -50,7 +49,7 @@ namespace sydaRio.Class.Masters
                 // Access is checked only after the credentials are set, because the check and the
                 // query run on the base connection state set above; a refused request returns an
                 // empty table with the message set by ValidateRequest.
-                if (!ValidateRequest(FiredFrom, FirmNumber, ref RegionMaster_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref RegionMaster_ErrorMessage))
                 {
                     return new DataTable();
                 }
@@ -75,7 +74,7 @@ namespace sydaRio.Class.Masters
 
                 // The whole joined request goes in one call, and the single table that comes back
                 // is what is returned.
-                DT = RunQueryToTable(ServiceResult, ref ServiceMessage);
+                DT = ExecuteQuery(ServiceResult.ToString(), ref ServiceMessage);
 
                 // 0 for No and 1 for Yes  => To check erro occured while processing
                 if(int.Parse(DALDARA_GeneralTasks.DALDARA_GetModelStringByText(ServiceMessage,"IsError")) != 0)

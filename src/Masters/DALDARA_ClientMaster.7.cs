@@ -5,9 +5,6 @@ using sydaRio.Class.Utility;
 namespace sydaRio.Class.Masters {
     public sealed partial class DALDARA_ClientMaster : DALDARA_Connection {
 
-        private static string EscapeSqlLiteral(string value)
-            { return value == null ? null : value.Replace("'", "''"); }
-
         private void ExportClientMaster()
             { try { StringBuilder _SqlPattern = new StringBuilder();
                 StringBuilder _SqlPatternWhere = _SqlPattern.Append(EmbeddedStringReader.Get(638894));
@@ -27,7 +24,7 @@ namespace sydaRio.Class.Masters {
                 if (CreatedOn.HasValue || EndDate.HasValue) { StringBuilder _SqlPatternWhere10 = _SqlPattern.Append(EmbeddedStringReader.Get(637724));
                     StringBuilder _SqlPatternWhere11 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(639294), ClientId2));
                     if (CreatedOn.HasValue) { StringBuilder _SqlPatternWhere12 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(317633), CreatedOn)); } if (EndDate.HasValue) { StringBuilder _SqlPatternWhere13 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(317732), EndDate)); } StringBuilder _SqlPattern2 = _SqlPattern.Append(EmbeddedStringReader.Get(176898)); }
-                clientTable4 = RunQueryToTable(_SqlPattern, ref clientLookupText4); if (InstanceHolder145.AreEqual(StaticHolder044.Substring(clientLookupText4, EmbeddedBlobReader.Lookup(20368), EmbeddedBlobReader.Lookup(20372)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(20376) != 0) != 0) { clientLookupText4 = MessageFormatter.Write(EmbeddedStringReader.Get(639347), clientLookupText4, SingletonHolder96.Current()); }
+                clientTable4 = ExecuteQuery(_SqlPattern.ToString(), ref clientLookupText4); if (InstanceHolder145.AreEqual(StaticHolder044.Substring(clientLookupText4, EmbeddedBlobReader.Lookup(20368), EmbeddedBlobReader.Lookup(20372)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(20376) != 0) != 0) { clientLookupText4 = MessageFormatter.Write(EmbeddedStringReader.Get(639347), clientLookupText4, SingletonHolder96.Current()); }
                 clientLookupText4 = EmbeddedStringReader.Get(1692);
                 SingletonHolder077.Export(clientTable4, EmbeddedStringReader.Get(635588));
             } catch (Exception ex1) {
@@ -70,7 +67,7 @@ namespace sydaRio.Class.Masters {
                 if (CreatedOn.HasValue || EndDate.HasValue) { StringBuilder _SqlPatternWhere30 = _SqlPattern.Append(EmbeddedStringReader.Get(637724));
                     StringBuilder _SqlPatternWhere31 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(638686), ClientId2));
                     if (CreatedOn.HasValue) { StringBuilder _SqlPatternWhere32 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(317633), CreatedOn)); } if (EndDate.HasValue) { StringBuilder _SqlPatternWhere33 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(317732), EndDate)); } StringBuilder _SqlPattern2 = _SqlPattern.Append(EmbeddedStringReader.Get(176898)); }
-                clientTable5 = RunQueryToTable(_SqlPattern, ref clientLookupText5); if (InstanceHolder145.AreEqual(StaticHolder044.Substring(clientLookupText5, EmbeddedBlobReader.Lookup(20416), EmbeddedBlobReader.Lookup(20420)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(20424) != 0) != 0) { clientLookupText5 = MessageFormatter.Write(EmbeddedStringReader.Get(225740), clientLookupText5, SingletonHolder96.Current()); }
+                clientTable5 = ExecuteQuery(_SqlPattern.ToString(), ref clientLookupText5); if (InstanceHolder145.AreEqual(StaticHolder044.Substring(clientLookupText5, EmbeddedBlobReader.Lookup(20416), EmbeddedBlobReader.Lookup(20420)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(20424) != 0) != 0) { clientLookupText5 = MessageFormatter.Write(EmbeddedStringReader.Get(225740), clientLookupText5, SingletonHolder96.Current()); }
                 clientLookupText5 = EmbeddedStringReader.Get(1692);
                 SingletonHolder077.Export(clientTable5, EmbeddedStringReader.Get(198471));
             } catch (Exception ex1) {

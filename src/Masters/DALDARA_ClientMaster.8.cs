@@ -47,7 +47,7 @@ namespace sydaRio.Class.Masters
                     strBld.Append(EmbeddedStringReader.ReadString(176898));
                 }
 
-                PrimaryTable = RunQueryToTable(strBld, ref PrimaryStatus);
+                PrimaryTable = ExecuteQuery(strBld.ToString(), ref PrimaryStatus);
 
                 if (string.Compare(PrimaryStatus.Substring(EmbeddedBlobReader.ReadInt(20432), EmbeddedBlobReader.ReadInt(20436)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20440) != 0) != 0)
                 {
@@ -93,7 +93,7 @@ namespace sydaRio.Class.Masters
                     strBld.Append(EmbeddedStringReader.ReadString(176898));
                 }
 
-                SecondaryTable = RunQueryToTable(strBld, ref SecondaryStatus);
+                SecondaryTable = ExecuteQuery(strBld.ToString(), ref SecondaryStatus);
 
                 if (string.Compare(SecondaryStatus.Substring(EmbeddedBlobReader.ReadInt(20480), EmbeddedBlobReader.ReadInt(20484)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20488) != 0) != 0)
                 {
@@ -142,7 +142,7 @@ namespace sydaRio.Class.Masters
                     strBld.Append(EmbeddedStringReader.ReadString(176898));
                 }
 
-                TertiaryTable = RunQueryToTable(strBld, ref TertiaryStatus);
+                TertiaryTable = ExecuteQuery(strBld.ToString(), ref TertiaryStatus);
 
                 if (string.Compare(TertiaryStatus.Substring(EmbeddedBlobReader.ReadInt(20528), EmbeddedBlobReader.ReadInt(20532)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20536) != 0) != 0)
                 {

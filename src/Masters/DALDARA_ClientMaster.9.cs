@@ -3,10 +3,8 @@ using System.Web;
 using System.Collections;
 using System.Data.OleDb;
 using System.Security.Cryptography;
-using sydaRio.Domain;
 using sydaRio.Class.Utility;
 using System.Web.UI;
-using sydaRio.Domain.Masters;
 using Support;
 
 

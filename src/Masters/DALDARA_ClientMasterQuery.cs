@@ -63,11 +63,11 @@ namespace sydaRio.Class.Masters
             try
             {
                 result = new DataTable();
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
-                if (!this.CheckUserAuthorization(FiredFrom, FirmNumber, ref ClientMasterQuery_ErrorMessage))
+                if (!this.MethodCheck(FiredFrom, FirmNumber, ref ClientMasterQuery_ErrorMessage))
                 {
                     return null;
                 }
@@ -79,7 +79,7 @@ namespace sydaRio.Class.Masters
                     sbQuery.Append(EmbeddedStringReader.ReadString(queryPart));
                 }
 
-                result = RunQueryToTable(sbQuery, ref ClientMasterQuery_ErrorMessage);
+                result = ExecuteQuery(sbQuery.ToString(), ref ClientMasterQuery_ErrorMessage);
 
                 // Success is judged only by the first two characters of the error message. This
                 // assumes RunQueryToTable always leaves a message of at least two characters,
@@ -157,7 +157,7 @@ namespace sydaRio.Class.Masters
                 // other literal.
                 sbQuery.Append(EmbeddedStringReader.ReadString(658958) + EscapeSqlValue(SELVOTECDataSecurity.Encrypt(UserName)) + EmbeddedStringReader.ReadString(8258));
 
-                var Temp2 = RunQueryToTable(sbQuery, ref ClientMasterQuery_ErrorMessage);
+                var Temp2 = ExecuteQuery(sbQuery.ToString(), ref ClientMasterQuery_ErrorMessage);
 
                 try
                 {
@@ -254,11 +254,11 @@ namespace sydaRio.Class.Masters
                 string ErrorMessage = string.Empty;
 
                 StringBuilder SbQuery = new StringBuilder();
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
-                if(!this.CheckUserAuthorization(FiredFrom, FirmNumber, ref ClientMasterQuery_ErrorMessage))
+                if(!this.MethodCheck(FiredFrom, FirmNumber, ref ClientMasterQuery_ErrorMessage))
                 {
                     return null;
                 }
@@ -387,7 +387,7 @@ namespace sydaRio.Class.Masters
 
                 // A local error string is used here so that the caller's message keeps no stale
                 // value. Only the error built from it is copied out.
-                var FqueryRes = RunQueryToTable(SbQuery, ref ErrorMessage);
+                var FqueryRes = ExecuteQuery(SbQuery.ToString(), ref ErrorMessage);
                 dt = FqueryRes;
 
                 if (string.Compare(ErrorMessage.Substring(0, 2), EmbeddedStringReader.ReadString(1692)) != 0)
@@ -416,6 +416,12 @@ namespace sydaRio.Class.Masters
             // Doubles every single quote so a value can sit inside a single-quoted SQL literal. A
             // null value is returned as null.
             return value == null ? null : value.Replace("'", "''");
+        }
+
+        private static string GetStackTrace()
+        {
+            // Where the failure was met, for the error message.
+            return Environment.StackTrace;
         }
     }
 }

@@ -43,12 +43,12 @@ namespace sydaRio.Class.Masters
 
                     // These assignments must come before Validation and ExecuteQuery, which work
                     // from the instance fields rather than the parameters.
-                    this.UserName = UserName;
-                    this.Password = Password;
-                    this.DataString = DataString;
+                    this.OraUserName = UserName;
+                    this.OraPassword = Password;
+                    this.OraDataString = DataString;
                     // When validation fails, the empty table created above is returned. The error
                     // text is whatever Validation wrote into the ref parameter.
-                    if (!this.Validation(FiredFrom,FirmNumber, ref ClientModification_ErrorMessage))
+                    if (!this.MethodCheck(FiredFrom,FirmNumber, ref ClientModification_ErrorMessage))
 	                {
 		                return DT_Output;
 	                }
@@ -230,12 +230,12 @@ namespace sydaRio.Class.Masters
                     string ChildNodeList = string.Empty;
                     string SELVOTEC_ExString = string.Empty;
 
-                    this.UserName = UserName;
-                    this.Password = Password;
-                    this.DataString = DataString;
+                    this.OraUserName = UserName;
+                    this.OraPassword = Password;
+                    this.OraDataString = DataString;
                     // When validation fails, the empty table is returned and the service is never
                     // called.
-                    if (!this.Validation(FiredFrom,FirmNumber, ref ClientModification_ErrorMessage))
+                    if (!this.MethodCheck(FiredFrom,FirmNumber, ref ClientModification_ErrorMessage))
 	                {
 		                return DT_Output;
 	                }
@@ -506,9 +506,9 @@ namespace sydaRio.Class.Masters
         {
             try {
                 string result = string.Empty;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 // The list order is significant. Entries are added in a fixed sequence, and
                 // ExecuteParameterizedQuery receives them in exactly that order.
                 ArrayList list = new ArrayList();

@@ -28,11 +28,11 @@ namespace sydaRio.Class.Masters
         {
             string ReturnMessage = string.Empty;
             string STR = string.Empty;
-            SetUserName(UserName);
-            SetPassword(Password);
-            SetDataString(DataString);
+            OraUserName = UserName;
+            OraPassword = Password;
+            OraDataString = DataString;
 
-            if (!ValidateLogin(FiredFrom, FirmNumber, ref ClientPasswordMailer_ErrorMessage))
+            if (!MethodCheck(FiredFrom, FirmNumber, ref ClientPasswordMailer_ErrorMessage))
                 return EmptyResult.Failure;
 
             STR = "";

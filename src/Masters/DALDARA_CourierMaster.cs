@@ -4,7 +4,6 @@ using System.Data;
 using String = System.String;
 using sydaRio;
 using sydaRio.Class.Utility;
-using sydaRio.Class.Common;
 using sydaRio.Class.Masters;
 using System.Data.Common;
 using System.Data.Odbc;
@@ -38,12 +37,12 @@ namespace sydaRio.Class.Masters
                 DataTable CourierMasterRequestXML_ErrorTable;
                 String ReturnString = string.Empty;
                 String Xml_To_Fetch = String.Empty;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.firmNumber = FirmNumber;
 
-                if (!CheckValidation(FiredFrom, FirmNumber, ref CourierMaster_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref CourierMaster_ErrorMessage))
                 {
                     // A failed validation returns null, unlike the other failure paths, which
                     // return an empty table. Callers must handle both.
@@ -113,9 +112,9 @@ namespace sydaRio.Class.Masters
             try
             {
                 String MITErrorMessage = string.Empty;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.firmNumber = FirmNumber;
 
                 ArrayList CourierMasterAddArrayList = new ArrayList();

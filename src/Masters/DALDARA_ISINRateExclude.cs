@@ -17,9 +17,9 @@ namespace sydaRio.Class.Masters
                 DataTable tempKYC = new DataTable();
                 string ErrorText = string.Empty;
                 string Query = string.Empty;
-                base.UserName = UserName;
-                base.Password = Password;
-                base.DataString = DataString;
+                base.OraUserName = UserName;
+                base.OraPassword = Password;
+                base.OraDataString = DataString;
                 this.FirmNo_ = FirmNumber;
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ISINRateExclude_ErrorMessage))
                 {
@@ -54,9 +54,9 @@ namespace sydaRio.Class.Masters
             {
                 string XMLString = string.Empty;
                 string ReturnMessage = string.Empty;
-                base.UserName = UserName;
-                base.Password = Password;
-                base.DataString = DataString;
+                base.OraUserName = UserName;
+                base.OraPassword = Password;
+                base.OraDataString = DataString;
                 this.FirmNo_ = FirmNumber;
                 System.Collections.ArrayList tempXMLString = new ArrayList();
                 tempXMLString.Add(EmbeddedStringReader.Get(630447));
