@@ -8,7 +8,6 @@ namespace Support
 {
     // Ordinary calls behind the proxy names that the client files of src/Masters use.
 
-    internal static partial class SingletonHolder96 { internal static DateTime Current() { return DateTime.Now; } }
     internal static partial class MessageFormatter { internal static string Write(string Format, object Value1, object Value2) { return string.Format(Format, Value1, Value2); } }
     internal static partial class ParameterBuilder { internal static string Build(string Format, object Value) { return string.Format(Format, Value); } }
     internal static partial class StaticHolder044 { internal static string Substring(string Text, int StartIndex, int Length) { return Text.Substring(StartIndex, Length); } }

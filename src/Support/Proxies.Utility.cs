@@ -22,9 +22,6 @@ namespace Support
     internal static partial class InstanceHolder083 { internal static string Invoke(DALDARA_Connection c) { return c.BranchOperator; } }
     internal static partial class InstanceHolder100 { internal static string Invoke(DALDARA_Connection c) { return c.DataResult; } }
     internal static partial class StaticHolder142 { internal static void Invoke(DALDARA_Connection c, string v) { c.DataResult = v; } }
-    internal static partial class BothInstanceHolder064 { internal static void Validate(DALDARA_Connection c, string v) { c.OraUserName = v; } }
-    internal static partial class SingletonHolder80 { internal static void Validate(DALDARA_Connection c, string v) { c.OraPassword = v; } }
-    internal static partial class SingletonHolder24 { internal static void Validate(DALDARA_Connection c, string v) { c.OraDataString = v; } }
     internal static partial class SharedInstanceHolder134 { internal static void Invoke(DALDARA_Connection c, bool v) { c.IsBranchUser = v; } }
     internal static partial class StaticHolder29 { internal static bool Invoke(DALDARA_Connection c) { return c.IsBranchUser; } }
     internal static partial class InstanceHolder10 { internal static void Invoke(DALDARA_Connection c, bool v) { c.IsViewOnly = v; } }
@@ -46,20 +43,14 @@ namespace Support
     internal static partial class UserDetailReader { internal static string Call(UserComputerDetails u) { return u.Processor; } }
 
     // ---- Strings, formatting and conversion ----
-    internal static partial class InstanceHolder1372 { internal static bool IsSet(string s) { return string.IsNullOrEmpty(s); } }
     internal static partial class InstanceHolder006 { internal static string Apply(string s) { return s.Trim(); } internal static string Call(string s) { return s.Trim(); } }
     internal static partial class Base64Codec { internal static string Apply(string s) { return Convert.ToString(s); } internal static string Call(string s) { return Convert.ToString(s); } }
     internal static partial class SingletonHolder19 { internal static string Call(string s) { return s.ToUpper(); } }
     internal static partial class SharedInstanceHolder90 { internal static string Append(string a, string b) { return a + b; } }
     internal static partial class SingletonHolder1302 { internal static string Invoke(string a, string b, string c, string d) { return string.Concat(a, b, c, d); } }
     internal static partial class SharedInstanceHolder28 { internal static string Format(string f, object a, object b) { return string.Format(f, a, b); } }
-    internal static partial class MessageFormatter { internal static string Write(string f, object a, object b) { return string.Format(f, a, b); } }
     internal static partial class SingletonHolder1312 { internal static string Invoke(string f, object a, object b, object c) { return string.Format(f, a, b, c); } }
-    internal static partial class ParameterBuilder { internal static string Build(string f, object a) { return string.Format(f, a); } }
     internal static partial class InstanceHolder068 { internal static string Invoke(string f, object[] args) { return string.Format(f, args); } }
-    internal static partial class StaticHolder039 { internal static string Replace(string s, string oldValue, string newValue) { return s.Replace(oldValue, newValue); } }
-    internal static partial class StaticHolder044 { internal static string Substring(string s, int start, int length) { return s.Substring(start, length); } }
-    internal static partial class InstanceHolder145 { internal static int AreEqual(string a, string b, bool ignoreCase) { return string.Compare(a, b, ignoreCase); } }
     internal static partial class SharedInstanceHolder162 { internal static bool Invoke(string a, string b) { return a == b; } }
     internal static partial class SingletonHolder049 { internal static bool Invoke(string a, string b) { return a != b; } }
     internal static partial class SingletonHolder047 { internal static int Invoke(string s) { return s.Length; } }
@@ -75,7 +66,6 @@ namespace Support
     internal static partial class SharedInstanceHolder202 { internal static int Invoke(double d) { return Convert.ToInt32(d); } }
     internal static partial class StaticHolder25 { internal static string Invoke(string s) { return Global.TrimAll(s); } }
     internal static partial class StringArrayLength { internal static int GetLength(string[] a) { return a.Length; } }
-    internal static partial class StringArrayFactory { internal static string[] CreateArray(int n) { return new string[n]; } }
     internal static partial class ObjectArrayFactory { internal static object[] CreateArray(int n) { return new object[n]; } }
     internal static partial class DBNullAs { internal static DBNull AsDBNull(object o) { return o as DBNull; } }
     internal static partial class ByteArrayCast { internal static byte[] CastToByteArray(object o) { return (byte[])o; } }

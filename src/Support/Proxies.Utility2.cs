@@ -14,7 +14,6 @@ namespace Support
     // (UploadLinkRecord for Activate, RefreshLinkState(string) for RefreshLinkState()).
 
     // Text and lists
-    internal static partial class SharedInstanceHolder124 { internal static bool IsBlank(string Text) { return string.IsNullOrEmpty(Text); } }
     internal static partial class InstanceHolder006 { internal static string Invoke(string Text) { return Text.Trim(); } }
     internal static partial class SingletonHolder069 { internal static string ToText(ref int Value) { return Value.ToString(); } }
     internal static partial class InstanceHolder029 { internal static string Invoke(string[] Parts) { return string.Concat(Parts); } }
@@ -23,7 +22,6 @@ namespace Support
     internal static partial class SingletonHolder50 { internal static int Invoke(ArrayList List, string Item) { return List.Add(Item); } }
     internal static partial class SingletonHolder109 { internal static DateTime Invoke() { return DateTime.Now; } }
     internal static partial class SingletonHolder120 { internal static DataTable Create() { return new DataTable(); } }
-    internal static partial class EmptyResult { internal static DataTable Failure { get { return new DataTable(); } } }
 
     // Exceptions, methods and the log
     internal static partial class SharedInstanceHolder118
@@ -51,7 +49,6 @@ namespace Support
     internal static partial class ValueFormatter { internal static string Invoke(FileInfo File) { return File.Name; } }
 
     // Credentials and the gate
-    internal static partial class FirmAccessChecker { internal static bool Authorize(DALDARA_Connection Job, string FiredFrom, int FirmNumber, ref string ErrorMsg) { return Job.MethodCheck(FiredFrom, FirmNumber, ref ErrorMsg); } }
 
     // The link's own settings (DALDARA_LDLink.cs properties)
     internal static partial class SingletonHolder51
