@@ -4,7 +4,7 @@ using System.Data;
 using System.IO;
 using System.Xml.Linq;
 using System.Linq;
-using sydaRio.Class.General;
+using Support;
 using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Imports
@@ -66,9 +66,9 @@ namespace sydaRio.Class.Imports
             {
                 // These are set before Authorize runs, so the credentials and firm number of this
                 // call are already in place when it is checked.
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 // The FirmNumber parameter hides the field of the same name, so "this." is needed
                 // to store it; the field is what is used for the firm parameter and for
                 // DownloadFile.
@@ -76,7 +76,7 @@ namespace sydaRio.Class.Imports
 
                 // When authorization fails, null is returned and the message is left as Authorize
                 // set it; no query is run.
-                if (!this.Authorize(
+                if (!this.MethodCheck(
                         FiredFrom,
                         FirmNumber,
                         ref ImportBankStatementErrorMessage))
@@ -94,35 +94,35 @@ namespace sydaRio.Class.Imports
                 int FirmNumberId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("Firm_" + this.FirmNumber));
+                                    ("Firm=" + this.FirmNumber));
                 int BankNameId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("BankName_" + BankName));
+                                    ("BankName=" + BankName));
                 int FileTypeId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("FileType_" + FileType));
+                                    ("FileType=" + FileType));
                 int BankCodeId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("BankCode_" + BankCode));
+                                    ("BankCode=" + BankCode));
                 int ImportFileId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("ImportFile_" + ImportFile));
+                                    ("ImportFile=" + ImportFile));
                 int IsHeaderPresentId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("IsHeaderPresent_" + CE.Encrypt("N")));
+                                    ("IsHeaderPresent=" + CE.Encrypt("N")));
                 int BankAccountNumberId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("BankAccountNumber_" + BankAccountNumber));
+                                    ("BankAccountNumber=" + BankAccountNumber));
                 int FileDateTimeId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("FileDateTime_" + FileTime));
+                                    ("FileDateTime=" + FileTime));
                 int FileTypeTrailerIndexId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
@@ -161,7 +161,7 @@ namespace sydaRio.Class.Imports
                             LocalOutPutPath = LocalOutPutPath + @"\";
                         }
 
-                        HTTP = this.DownloadFile(this.FirmNumber, LocalOutPutPath, "xml");
+                        HTTP = this.DownloadFile(this.FirmNumber, LocalOutPutPath, "DocumentElement");
                         if (CF.AnyError("err", HTTP, null))
                         {
                             ImportBankStatementErrorMessage = HTTP;

@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using sydaRio.Class.Utility;
-using sydaRio.Class.Imports.Model;
-using sydaRio.Class.DataOperation;
 
 namespace sydaRio.Class.Imports
 {
@@ -22,14 +20,14 @@ namespace sydaRio.Class.Imports
         {
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.FirmNumber = FirmNumber;
 
                 // Stops with null, not an empty table, when the access check fails, so callers
                 // must handle both results.
-                if (!PreReadParameters(FiredFrom, FirmNumber, ref ClientPoaMappingErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ClientPoaMappingErrorMessage))
                 {
                     return null;
                 }
@@ -38,25 +36,25 @@ namespace sydaRio.Class.Imports
 
                 ArrayList arrPara = new ArrayList();
 
-                // Each parameter is added as a name, or a name and value joined by an underscore,
+                // Each parameter is added as a name, or a name and value joined by "=",
                 // in this fixed order; the returned index positions are not read afterwards.
                 int colInd_Para_FirmNumber = arrPara.Add(Constants.strFirmNumber);
-                int colInd_Para_InitiatedBy = arrPara.Add(Constants.strInitiatedBy + "_" + DPID);
-                int colInd_Para_FileName = arrPara.Add("FILE_NAME" + "_" + FirmNumber.ToString());
-                int colInd_Para_SourceFileDateTime = arrPara.Add(Constants.strSourceFileDateTime + "_" + Filename);
-                int colInd_Para_Version = arrPara.Add(Constants.strVersion + "_" + Helper.CurrentDate);
-                int colInd_Para_SourceFileName = arrPara.Add(Constants.strSourceFileName + "_" + SourceFileName);
-                int colInd_Para_File_Date_Time = arrPara.Add(Constants.strFile_Date_Time + "_" + SourceFileDateTime);
+                int colInd_Para_InitiatedBy = arrPara.Add(Constants.strInitiatedBy + "=" + DPID);
+                int colInd_Para_FileName = arrPara.Add("FILE_NAME" + "=" + Filename);
+                int colInd_Para_SourceFileDateTime = arrPara.Add(Constants.strSourceFileDateTime + "=" + SourceFileDateTime);
+                int colInd_Para_Version = arrPara.Add(Constants.strVersion + "=" + Support.CurrentDateProvider.Today);
+                int colInd_Para_SourceFileName = arrPara.Add(Constants.strSourceFileName + "=" + SourceFileName);
+                int colInd_Para_File_Date_Time = arrPara.Add(Constants.strFile_Date_Time + "=" + SourceFileDateTime);
                 int colInd_Para_ApplicationServerName = arrPara.Add(Constants.strApplicationServerName);
-                int colInd_Para_SourceFileDirectoy = arrPara.Add(Constants.strSourceFileDirectory + "_" + SourceFileDirectory);
+                int colInd_Para_SourceFileDirectoy = arrPara.Add(Constants.strSourceFileDirectory + "=" + SourceFileDirectory);
 
                 sErrorMessage = ExecuteParameterizedQuery(Constants.DALDARA_CLIENT_POA_MAPPING_PROCEDURE, arrPara, ref sErrorMessage);
 
-                // The procedure's reply starts with a status code; when that code equals
+                // The procedure's reply starts with a status code; when that code differs from
                 // strErrorNumber the reply is passed back as the error message and an empty ROOT
                 // table is returned. A reply shorter than the code span throws and is reported
                 // through the catch.
-                if (sErrorMessage.Substring(Constants.intErrorCodeStart, Constants.intErrorCodeLength) == Constants.strErrorNumber)
+                if (sErrorMessage.Substring(Constants.intErrorCodeStart, Constants.intErrorCodeLength) != Constants.strErrorNumber)
                 {
                     ClientPoaMappingErrorMessage = sErrorMessage;
                     return new System.Data.DataTable(Constants.strROOT);
@@ -85,7 +83,7 @@ namespace sydaRio.Class.Imports
 
                     sErrorMessage = DownloadFile(this.FirmNumber, LocalOutPutPath, Constants.strcsv);
 
-                    if (sErrorMessage.Substring(Constants.intErrorCodeStart, Constants.intErrorCodeLength) == Constants.strErrorNumber)
+                    if (sErrorMessage.Substring(0, 9) != "Error: $$")
                     {
                         ClientPoaMappingErrorMessage = sErrorMessage;
                         return new System.Data.DataTable(Constants.strROOT);

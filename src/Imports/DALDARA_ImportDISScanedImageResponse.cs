@@ -29,11 +29,11 @@ namespace sydaRio.Class.Imports
             {
 
                 DirectoryInfo di=Directory.CreateDirectory(xmlFilesDestination);
-                UserName1 = UserName;
-                Password1 = Password;
-                DataString1 = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
 
-                if (!CheckUserNameAndPassword(FiredFrom, FirmNumber, ref ImportDISScanedImageResponseErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ImportDISScanedImageResponseErrorMessage))
                 {
                     ZipFileDataTable = null;
                     return ZipFileDataTable;

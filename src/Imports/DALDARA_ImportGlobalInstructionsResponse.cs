@@ -41,7 +41,7 @@ namespace sydaRio.Class.Imports
                 _iFirmNumber = FirmNumber;
 
                 // Returns null, not an empty table, when firm access is refused.
-                if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ImportMasterErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ImportMasterErrorMessage))
                 {
                     return null;
                 }
@@ -54,17 +54,17 @@ namespace sydaRio.Class.Imports
                 prm.Add("P_RESULT");
                 prm.Add("P_DESCRIPTION");
 
-                prm.Add("P_FIRMNUMBER" + _iFirmNumber.ToString());
-                prm.Add("P_IMPORTDATE" + DateTime.Now.ToString());
-                prm.Add("P_FILENAME" + FileName);
+                prm.Add("P_FIRMNUMBER=" + _iFirmNumber.ToString());
+                prm.Add("P_IMPORTDATE=" + DateTime.Now.ToString());
+                prm.Add("P_FILENAME=" + FileName);
                 prm.Add("P_FIRMFILEID");
 
                 sResult = ExecuteParameterizedQuery("NSDLDPM.Pkg_Acs_Set_Importprocess.p_InsrtImportFile_RTA", prm, ref sResult);
 
-                // A leading "1" in the procedure result marks failure. The import stops before any
-                // file is read and returns an empty "Root" table. An empty sResult would make
+                // A result not starting with "Success" marks failure. The import stops before any
+                // file is read and returns an empty "Root" table. A shorter sResult makes
                 // Substring throw.
-                if (sResult.Substring(0, 1) == "1")
+                if (sResult.Substring(0, 7) != "Success")
                 {
                     ImportMasterErrorMessage = sResult;
                     return new DataTable("Root");
@@ -94,7 +94,7 @@ namespace sydaRio.Class.Imports
 
                     sResult = DownloadFile(_iFirmNumber, LocalOutPutPath, "GlobalInstructionsResponse.txt");
 
-                    if (sResult.Substring(0, 1) == "1")
+                    if (sResult.Substring(0, 9) != "Error: $$")
                     {
                         ImportMasterErrorMessage = sResult;
                         return new DataTable("Root");

@@ -42,15 +42,15 @@ namespace sydaRio.Class.Imports
             try
             {
                 SetDBServerCredential(DBServerUserName + DBServerUserPassword);
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
                 this._FirmNumber = FirmNumber;
 
                 // The connection check must pass before the package runs. When it fails, the error
                 // text is whatever that check wrote into ImportMasterErrorMessage.
-                if (!(CheckDatabaseConnectionType(FiredFrom, FirmNumber, ref ImportMasterErrorMessage)))
+                if (!(MethodCheck(FiredFrom, FirmNumber, ref ImportMasterErrorMessage)))
                 {
                     return new DataTable();
                 }
@@ -63,7 +63,7 @@ namespace sydaRio.Class.Imports
                 int PARAMETER_VALUE = ParameterFilter.Add("@PARAMETER_VALUE=" + InstructionType);
                 int CLIENTMASTER_CODE = ParameterFilter.Add("@CLIENTMASTER_CODE=" + Convert.ToString(this._FirmNumber));
                 int STANDARDIZATION = ParameterFilter.Add("@STANDARDIZATION=" + (IsStandardization == true ? "1" : "0"));
-                int FILE_NAME = ParameterFilter.Add("@FILE_NAME" + FileName);
+                int FILE_NAME = ParameterFilter.Add("@FILE_NAME=" + FileName);
                 int APPLICATIONDB_CONFIGRATION = ParameterFilter.Add("@APPLICATIONDB_CONFIGRATION");
                 int PRODUCTION_CONFIGRATION = ParameterFilter.Add("@PRODUCTION_CONFIGRATION");
                 int ISSPEEDE = ParameterFilter.Add("@ISSPEEDE=" + (IsSpeede == true ? "'SPEEDE'" : "'NON-SPEEDE'"));
@@ -72,9 +72,9 @@ namespace sydaRio.Class.Imports
 
                 ReturnResult = ExecuteParameterizedQuery("PCAPEXCEDATCOR_KG.LD_DOWNLOAD_INSTRUCTIONS_RESPONSE", t, ref ReturnResult);
                 // Only the first seven characters are compared, so any result beginning with
-                // "SUCCESS" passes. A result shorter than seven characters throws here, and the
+                // "Success" passes. A result shorter than seven characters throws here, and the
                 // catch block turns that into an error message and an empty table.
-                if (ReturnResult.Substring(0, 7) != "SUCCESS")
+                if (ReturnResult.Substring(0, 7) != "Success")
                 {
                     ImportMasterErrorMessage = ReturnResult;
 
@@ -97,7 +97,7 @@ namespace sydaRio.Class.Imports
                     if (!LocalOutPutPath.EndsWith("\\"))
                         LocalOutPutPath = string.Concat(LocalOutPutPath, "\\");
                     ReturnResult = DownloadFile(_FirmNumber, LocalOutPutPath, "IMPORT_FILE_SENT_PATH");
-                    if (ReturnResult.Substring(0, 7) != "SUCCESS")
+                    if (ReturnResult.Substring(0, 9) != "Error: $$")
                     {
                         ImportMasterErrorMessage = ReturnResult;
                         return new DataTable("ROWS");

@@ -23,10 +23,10 @@ namespace sydaRio.Class.Imports
             try
             {
                 RowWriter writer = new RowWriter();
-                SingletonHolder111.Run(DBServerUserName + DBServerUserPassword);
-                Uname = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                SetDBServerCredential(DBServerUserName + DBServerUserPassword);
+                OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 // pendingCount carries the firm number from here on. It is the firm value in every
                 // parameter list, the FirmID of the link object and the firm argument of
                 // DownloadFile.
@@ -34,7 +34,7 @@ namespace sydaRio.Class.Imports
 
                 // This check runs before any parameter is built or any query is sent, so a refused
                 // run leaves the database untouched.
-                if (!CheckRunningApp(FiredFrom, FirmNumber, ref ImportMasterErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ImportMasterErrorMessage))
                 {
                     return null;
                 }
@@ -114,7 +114,7 @@ namespace sydaRio.Class.Imports
                     AddParameter(parameters, 726791, ImportOption);
                     AddParameter(parameters, 62076, FileName);
                     AddParameter(parameters, 62107, CurrentDateProvider.Today);
-                    AddParameter(parameters, 641644, ldConnect);
+                    AddParameter(parameters, 641644, LDConnectionString);
                     AddParameter(parameters, 722482, SourceFileName);
                     AddParameter(parameters, 722102, SourceFileDateTime);
                     AddParameter(parameters, 726710, ImportOption);
@@ -137,7 +137,7 @@ namespace sydaRio.Class.Imports
                     AddParameter(parameters, 62076, FileName);
                     AddParameter(parameters, 62107, CurrentDateProvider.Today);
                     AddParameter(parameters, 722482, SourceFileName);
-                    AddParameter(parameters, 641644, ldConnect);
+                    AddParameter(parameters, 641644, LDConnectionString);
                     AddParameter(parameters, 722102, SourceFileDateTime);
                     AddParameter(parameters, 726710, ImportOption);
                     AddParameter(parameters, 722558, SourceFileDirectory);
@@ -210,11 +210,11 @@ namespace sydaRio.Class.Imports
                     if (ImportOption == Text(727492))
                     {
                         DALDARA_LDLink obj = new DALDARA_LDLink();
-                        obj.FirmID = pendingCount;
-                        obj.LDConnectionString = LDConnectionString;
-                        obj.DataString = DataString;
-                        obj.UserName = UserName;
-                        obj.Password = Password;
+                        obj.SELVOTECFirmNumber = pendingCount;
+                        obj.LDConnectString = LDConnectionString;
+                        obj.SELVOTECDataString = DataString;
+                        obj.SELVOTECUserName = UserName;
+                        obj.SELVOTECPassword = Password;
                         obj.GetSELVOTECShareData(GetSELVOTECShareByCustID());
                         obj.RefreshLinkState();
                         // A link failure replaces the message set just above, so only the link
@@ -241,7 +241,7 @@ namespace sydaRio.Class.Imports
                         // its own spacing. Several options share the same leading parts.
                         AppendText(sql, 727557, 33889, 727668, 727751, 34046, 727840, 727927, 728075, 728233, 728391, 728543, 728624, 728691, 728770, 728851, 728956, 729029, 729124, 729235, 729354);
                         message = string.Empty;
-                        using (writer.Table = RunQueryToTable(sql, ref message))
+                        using (writer.Table = ExecuteQuery(sql.ToString(), ref message))
                         {
                             if (!IsSuccess(message, 22612, 22616))
                             {
@@ -256,7 +256,7 @@ namespace sydaRio.Class.Imports
                     {
                         AppendText(sql, 727557, 33889, 727668, 727751, 34046, 727840, 729425, 729601, 729755, 729842, 729897, 729968, 729354);
                         message = string.Empty;
-                        using (writer.Table = RunQueryToTable(sql, ref message))
+                        using (writer.Table = ExecuteQuery(sql.ToString(), ref message))
                         {
                             if (!IsSuccess(message, 22620, 22624))
                             {
@@ -269,7 +269,7 @@ namespace sydaRio.Class.Imports
                     {
                         AppendText(sql, 730080, 33889, 727668, 730183, 34046, 730266, 730347, 730551, 730697, 730867, 730978, 731029, 731104, 731234, 731307, 731344, 731417, 731454, 731527, 731564, 731637, 731674, 731747, 731784, 731857, 34046, 731894, 731931, 731960, 732033, 732090, 729354);
                         message = string.Empty;
-                        using (writer.Table = RunQueryToTable(sql, ref message))
+                        using (writer.Table = ExecuteQuery(sql.ToString(), ref message))
                         {
                             if (!IsSuccess(message, 22628, 22632))
                             {
@@ -282,7 +282,7 @@ namespace sydaRio.Class.Imports
                     {
                         AppendText(sql, 727557, 33889, 727668, 727751, 34046, 727840, 732176, 732348, 732506, 732601, 732654, 732735, 732842, 729354);
                         message = string.Empty;
-                        using (writer.Table = RunQueryToTable(sql, ref message))
+                        using (writer.Table = ExecuteQuery(sql.ToString(), ref message))
                         {
                             if (!IsSuccess(message, 22636, 22640))
                             {
@@ -295,7 +295,7 @@ namespace sydaRio.Class.Imports
                     {
                         AppendText(sql, 732988, 733180, 733330, 733470, 733533, 733598);
                         message = string.Empty;
-                        using (writer.Table = RunQueryToTable(sql, ref message))
+                        using (writer.Table = ExecuteQuery(sql.ToString(), ref message))
                         {
                             if (!IsSuccess(message, 22644, 22648))
                             {

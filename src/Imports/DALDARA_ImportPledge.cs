@@ -45,7 +45,7 @@ namespace sydaRio.Class.Imports
 
                 // When authorization fails, the error message is set through the ref argument and
                 // the fixed failure table is returned. No database call is made.
-                bool flag1 = FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ImportPledgeInstructionsErrorMessage);
+                bool flag1 = MethodCheck(FiredFrom, FirmNumber, ref ImportPledgeInstructionsErrorMessage);
                 if (!flag1)
                 {
                     return EmptyResult.Failure;
@@ -157,7 +157,7 @@ namespace sydaRio.Class.Imports
 
                 SingletonHolder24.Validate(this, DataString);
 
-                bool flag1 = FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ImportPledgeStatusErrorMessage);
+                bool flag1 = MethodCheck(FiredFrom, FirmNumber, ref ImportPledgeStatusErrorMessage);
                 if (!flag1)
                 {
                     return EmptyResult.Failure;
@@ -206,7 +206,7 @@ namespace sydaRio.Class.Imports
 
                 // Any error text from running the query goes into ExceptionErrorMessage and is not
                 // copied to the caller's message.
-                objPledgeDetailsStatusDataTable = RunQueryToTable(objSqlBuilder, ref ExceptionErrorMessage);
+                objPledgeDetailsStatusDataTable = ExecuteQuery(objSqlBuilder.ToString(), ref ExceptionErrorMessage);
                 SingletonHolder077.Export(objPledgeDetailsStatusDataTable, EmbeddedStringReader.ReadString(725018));
 
                 return objPledgeDetailsStatusDataTable;

@@ -21,6 +21,7 @@ namespace sydaRio.Class.Imports
         int mfirmnumber;
         string mLDConnectionString;
         string mSourceFileName;
+        string FiredFrom;
         /// <summary>
         /// Written by the background link task and read by the main thread only after Task.WaitAll;
         /// it stays empty when the link reports no failure.
@@ -63,19 +64,20 @@ namespace sydaRio.Class.Imports
             try
             {
                 //Set Non Login Database Credentials
-                SetNonLoginDBCredentials(DBServerUserName + DBServerUserPassword);
+                SetDBServerCredential(DBServerUserName + DBServerUserPassword);
 
                 //Set Values to Global variables
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 mfirmnumber = FirmNumber;
                 mLDConnectionString = LDConnectionString;
                 mSourceFileName = SourceFileName;
+                this.FiredFrom = FiredFrom;
 
                 //validate the FiredFrom
 
-                if (!ValidateAppName(FiredFrom, FirmNumber, ref ImportMasterErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ImportMasterErrorMessage))
                     return null;
 
                 lstr_ProcReturnMessage = string.Empty;
@@ -103,18 +105,18 @@ namespace sydaRio.Class.Imports
                         // separator, so the name text must stay exactly as the procedure expects.
                         // The first entry is a bare name with no value.
                         lal_Parameters.Add("p_DealType");
-                        lal_Parameters.Add("p_ImportOption" + ImportOption);
-                        lal_Parameters.Add("p_firmnumber" + mfirmnumber.ToString());
-                        lal_Parameters.Add("p_ImportOptionType" + ImportOptionType);
-                        lal_Parameters.Add("p_CreatedBy" + this.UserName);
-                        lal_Parameters.Add("p_ImportFile" + FileName);
-                        lal_Parameters.Add(DALDARA_Constants.const_ImportDateParameter + DALDARA_Constants.const_CurrentDate);
-                        lal_Parameters.Add("p_SourceFileName" + SourceFileName);
-                        lal_Parameters.Add("p_SourceFileDateTime" + SourceFileDateTime);
-                        lal_Parameters.Add("p_LoginLevel" + ImportOption);
-                        lal_Parameters.Add("p_outputformat" + ImportFormat);
-                        lal_Parameters.Add("p_PaymentOption" + PayOutType.ToString());
-                        lal_Parameters.Add("p_DealSource" + (IsSpeedorSpice ? DALDARA_Constants.const_Yes : DALDARA_Constants.const_No));
+                        lal_Parameters.Add("p_ImportOption=" + ImportOption);
+                        lal_Parameters.Add("p_firmnumber=" + mfirmnumber.ToString());
+                        lal_Parameters.Add("p_ImportOptionType=" + ImportOptionType);
+                        lal_Parameters.Add("p_CreatedBy=" + this.OraUserName);
+                        lal_Parameters.Add("p_ImportFile=" + FileName);
+                        lal_Parameters.Add(DALDARA_Constants.const_ImportDateParameter + "=" + DALDARA_Constants.const_CurrentDate);
+                        lal_Parameters.Add("p_SourceFileName=" + SourceFileName);
+                        lal_Parameters.Add("p_SourceFileDateTime=" + SourceFileDateTime);
+                        lal_Parameters.Add("p_LoginLevel=" + ImportOption);
+                        lal_Parameters.Add("p_outputformat=" + ImportFormat);
+                        lal_Parameters.Add("p_PaymentOption=" + PayOutType.ToString());
+                        lal_Parameters.Add("p_DealSource=" + (IsSpeedorSpice ? DALDARA_Constants.const_Yes : DALDARA_Constants.const_No));
                         break;
 
                     case DALDARA_Constants.const_ImportTransactions:
@@ -123,29 +125,29 @@ namespace sydaRio.Class.Imports
                         // With standardization on, the standardization constant replaces the
                         // import option in this parameter, while p_LoginLevel still receives the
                         // raw option.
-                        lal_Parameters.Add("p_ImportOption" + (IsStandardization ? DALDARA_Constants.cst_Standardization : ImportOption));
-                        lal_Parameters.Add("p_firmnumber" + mfirmnumber.ToString());
-                        lal_Parameters.Add("p_ImportFile" + FileName);
-                        lal_Parameters.Add(DALDARA_Constants.const_ImportDateParameter + DALDARA_Constants.const_CurrentDate);
-                        lal_Parameters.Add("p_SourceFileName" + SourceFileName);
-                        lal_Parameters.Add("p_SourceFileDateTime" + SourceFileDateTime);
-                        lal_Parameters.Add("p_LoginLevel" + ImportOption);
+                        lal_Parameters.Add("p_ImportOption=" + (IsStandardization ? DALDARA_Constants.cst_Standardization : ImportOption));
+                        lal_Parameters.Add("p_firmnumber=" + mfirmnumber.ToString());
+                        lal_Parameters.Add("p_ImportFile=" + FileName);
+                        lal_Parameters.Add(DALDARA_Constants.const_ImportDateParameter + "=" + DALDARA_Constants.const_CurrentDate);
+                        lal_Parameters.Add("p_SourceFileName=" + SourceFileName);
+                        lal_Parameters.Add("p_SourceFileDateTime=" + SourceFileDateTime);
+                        lal_Parameters.Add("p_LoginLevel=" + ImportOption);
                         break;
 
                     default:
                         lal_Parameters.Add("p_DealType");
                         // Here the option parameter only carries the standardization or normal
                         // mode; the actual option travels as p_ImportOptionType and p_LoginLevel.
-                        lal_Parameters.Add("p_ImportOption" + (IsStandardization ? DALDARA_Constants.cst_Standardization : DALDARA_Constants.cst_Normal));
-                        lal_Parameters.Add("p_firmnumber" + mfirmnumber.ToString());
-                        lal_Parameters.Add("p_ImportOptionType" + ImportOption);
-                        lal_Parameters.Add("p_ImportFile" + FileName);
-                        lal_Parameters.Add(DALDARA_Constants.const_ImportDateParameter + DALDARA_Constants.const_CurrentDate);
-                        lal_Parameters.Add("p_CreatedBy" + this.UserName);
-                        lal_Parameters.Add("p_SourceFileName" + SourceFileName);
-                        lal_Parameters.Add("p_SourceFileDateTime" + SourceFileDateTime);
-                        lal_Parameters.Add("p_LoginLevel" + ImportOption);
-                        lal_Parameters.Add("p_SourceFileDirectory" + SourceFileDirectory);
+                        lal_Parameters.Add("p_ImportOption=" + (IsStandardization ? DALDARA_Constants.cst_Standardization : DALDARA_Constants.cst_Normal));
+                        lal_Parameters.Add("p_firmnumber=" + mfirmnumber.ToString());
+                        lal_Parameters.Add("p_ImportOptionType=" + ImportOption);
+                        lal_Parameters.Add("p_ImportFile=" + FileName);
+                        lal_Parameters.Add(DALDARA_Constants.const_ImportDateParameter + "=" + DALDARA_Constants.const_CurrentDate);
+                        lal_Parameters.Add("p_CreatedBy=" + this.OraUserName);
+                        lal_Parameters.Add("p_SourceFileName=" + SourceFileName);
+                        lal_Parameters.Add("p_SourceFileDateTime=" + SourceFileDateTime);
+                        lal_Parameters.Add("p_LoginLevel=" + ImportOption);
+                        lal_Parameters.Add("p_SourceFileDirectory=" + SourceFileDirectory);
                         break;
                 }
 
@@ -196,11 +198,11 @@ namespace sydaRio.Class.Imports
                 // returns the failure table instead of a result.
                 if (lstr_ProcReturnMessage.Substring(0, DALDARA_Constants.const_StatusLength) != DALDARA_Constants.const_Successful)
                 {
-                    WriteLogFile(DateTime.Now.ToString() + DALDARA_Constants.const_ImportTransactionsLogTitle,
+                    LogMessage(DateTime.Now.ToString() + DALDARA_Constants.const_ImportTransactionsLogTitle +
                                  string.Concat(lstr_ProcReturnMessage, DALDARA_Constants.const_FileNameSeparator, FileName));
                     ImportMasterErrorMessage = lstr_ProcReturnMessage;
                 }
-
+                else
                 //Set ErrorMessgae which is used for archive
                 ImportMasterErrorMessage = DALDARA_Constants.const_Successful + lstr_ProcReturnMessage.Substring(DALDARA_Constants.const_StatusLength);
 
@@ -239,12 +241,12 @@ namespace sydaRio.Class.Imports
                             sydaRio.Class.Utility.DALDARA_LDLink lobj_LDLink = new Class.Utility.DALDARA_LDLink();
 
                             //Set the Parameter
-                            lobj_LDLink.p_FirmNumber = mfirmnumber;
-                            lobj_LDLink.p_LDConnectionString = LDConnectionString;
-                            lobj_LDLink.p_DataString = DataString;
-                            lobj_LDLink.p_UserName = UserName;
-                            lobj_LDLink.p_Password = Password;
-                            lobj_LDLink.p_AppName = this.FiredFrom;
+                            lobj_LDLink.SELVOTECFirmNumber = mfirmnumber;
+                            lobj_LDLink.LDConnectString = LDConnectionString;
+                            lobj_LDLink.SELVOTECDataString = DataString;
+                            lobj_LDLink.SELVOTECUserName = UserName;
+                            lobj_LDLink.SELVOTECPassword = Password;
+                            lobj_LDLink.FiredFrom = this.FiredFrom;
 
                             // This refresh runs synchronously after the procedure has succeeded,
                             // unlike the background link tasks. A non-empty FailureText replaces
@@ -278,7 +280,7 @@ namespace sydaRio.Class.Imports
 
                     // A failed download returns the failure table right away and keeps the
                     // download reply appended to the message.
-                    if (lstr_ProcReturnMessage.Substring(0, DALDARA_Constants.const_StatusLength) != DALDARA_Constants.const_Successful)
+                    if (lstr_ProcReturnMessage.Substring(0, 9) != "Error: $$")
                     {
                         ImportMasterErrorMessage = string.Concat(ImportMasterErrorMessage, Environment.NewLine, lstr_ProcReturnMessage);
                         return DALDARA_CommonAppDataAccess.GetInfrastructureDTResult(DALDARA_Constants.cst_failure);
@@ -481,7 +483,7 @@ namespace sydaRio.Class.Imports
                               .ForEach(row => ldtbl_Result.Rows.Add(row));
 
                 // The export name is the import option with the cst_Normal text removed.
-                ExportDataTable(ldtbl_Result, ImportOption.Replace(DALDARA_Constants.cst_Normal, ""));
+                Support.SingletonHolder077.Export(ldtbl_Result, ImportOption.Replace(DALDARA_Constants.cst_Normal, ""));
 
                 return ldtbl_Result;
             }
@@ -534,7 +536,7 @@ namespace sydaRio.Class.Imports
                 ln_Option2 = 0;
 
                 lsb_Query.Append(string.Format(DALDARA_Constants.const_LDLinkSettingsQuery, (object)mfirmnumber));
-                ldtbl_Settings = RunQueryToTable(lsb_Query, ref lstr_Error);
+                ldtbl_Settings = ExecuteQuery(lsb_Query.ToString(), ref lstr_Error);
 
                 // Settings are read only on a successful status; otherwise both flags stay No and
                 // nothing is activated. An empty settings table makes Rows[0] throw, which is
@@ -567,15 +569,15 @@ namespace sydaRio.Class.Imports
                     sydaRio.Class.Utility.DALDARA_LDLink lobj_LDLink = new Class.Utility.DALDARA_LDLink();
 
                     //Set the Parameter
-                    lobj_LDLink.p_FirmNumber = mfirmnumber;
-                    lobj_LDLink.p_LDConnectionString = mLDConnectionString;
-                    lobj_LDLink.p_DataString = this.DataString;
-                    lobj_LDLink.p_UserName = this.UserName;
-                    lobj_LDLink.p_Password = this.Password;
-                    lobj_LDLink.p_AppName = this.FiredFrom;
-                    lobj_LDLink.p_ServerPath = lstr_ServerPath;
+                    lobj_LDLink.SELVOTECFirmNumber = mfirmnumber;
+                    lobj_LDLink.LDConnectString = mLDConnectionString;
+                    lobj_LDLink.SELVOTECDataString = this.OraDataString;
+                    lobj_LDLink.SELVOTECUserName = this.OraUserName;
+                    lobj_LDLink.SELVOTECPassword = this.OraPassword;
+                    lobj_LDLink.FiredFrom = this.FiredFrom;
+                    lobj_LDLink.ServerPath = lstr_ServerPath;
 
-                    lobj_LDLink.Activate(lstr_LinkFlag, lstr_UploadFlag, ldt_SourceFileDateTime, mSourceFileName, this.AccountType, ln_Option1, ln_Option2);
+                    lobj_LDLink.Activate(lstr_LinkFlag, lstr_UploadFlag, ldt_SourceFileDateTime, mSourceFileName, this.ResponseCode, ln_Option1, ln_Option2);
 
                     // The failure text is stored in a field for the main thread, which reads it
                     // only after waiting on this task.
@@ -587,7 +589,7 @@ namespace sydaRio.Class.Imports
             {
                 // Exceptions are logged and swallowed so the task never faults and the import
                 // continues without the link result.
-                ApplicationLogGeneration(DateTime.Now.ToString() + DALDARA_Constants.const_LogTitleSuffix, le_All.Message + Environment.NewLine);
+                LogMessage(DateTime.Now.ToString() + DALDARA_Constants.const_LogTitleSuffix + le_All.Message + Environment.NewLine);
             }
         }
 
@@ -651,36 +653,36 @@ namespace sydaRio.Class.Imports
                     sydaRio.Class.Utility.DALDARA_LDLink lobj_LDLink = new Class.Utility.DALDARA_LDLink();
 
                     //Set the Parameter
-                    lobj_LDLink.p_FirmNumber = mfirmnumber;
-                    lobj_LDLink.p_LDConnectionString = mLDConnectionString;
-                    lobj_LDLink.p_DataString = this.DataString;
-                    lobj_LDLink.p_UserName = this.UserName;
-                    lobj_LDLink.p_Password = this.Password;
-                    lobj_LDLink.p_AppName = this.FiredFrom;
-                    lobj_LDLink.p_ServerPath = lstr_ServerPath;
+                    lobj_LDLink.SELVOTECFirmNumber = mfirmnumber;
+                    lobj_LDLink.LDConnectString = mLDConnectionString;
+                    lobj_LDLink.SELVOTECDataString = this.OraDataString;
+                    lobj_LDLink.SELVOTECUserName = this.OraUserName;
+                    lobj_LDLink.SELVOTECPassword = this.OraPassword;
+                    lobj_LDLink.FiredFrom = this.FiredFrom;
+                    lobj_LDLink.ServerPath = lstr_ServerPath;
 
-                    lobj_LDLink.UploadLinkRecord(lstr_LinkFlag, lstr_UploadFlag, ldt_SourceFileDateTime, mSourceFileName, this.AccountType, ln_Option1, ln_Option2);
+                    lobj_LDLink.UploadLinkRecord(lstr_LinkFlag, lstr_UploadFlag, ldt_SourceFileDateTime, mSourceFileName, this.ResponseCode, ln_Option1, ln_Option2);
 
                     if (!string.IsNullOrEmpty(lobj_LDLink.FailureText))
                         mTransForMLErrorFilePath = lobj_LDLink.FailureText;
 
                     // This log entry is written after every upload attempt, whether or not
                     // FailureText is empty.
-                    ApplicationLogGeneration(DateTime.Now.ToString() + DALDARA_Constants.const_UploadLogTitle,
+                    LogMessage(DateTime.Now.ToString() + DALDARA_Constants.const_UploadLogTitle +
                                              string.Concat(DALDARA_Constants.const_UploadFailedMessage, lobj_LDLink.FailureText, Environment.NewLine));
                 }
                 else
                 {
                     // When both flags are not Yes, including when the settings query failed, the
                     // skip is logged rather than raised.
-                    ApplicationLogGeneration(DateTime.Now.ToString() + DALDARA_Constants.const_UploadLogTitle, DALDARA_Constants.const_UploadSkippedMessage + Environment.NewLine);
+                    LogMessage(DateTime.Now.ToString() + DALDARA_Constants.const_UploadLogTitle + DALDARA_Constants.const_UploadSkippedMessage + Environment.NewLine);
                 }
             }
             catch (Exception le_All)
             {
                 // Exceptions are logged and swallowed, so the wait in ImportTransactions never
                 // sees a faulted task from here.
-                ApplicationLogGeneration(DateTime.Now.ToString() + DALDARA_Constants.const_UploadLogTitle, le_All.Message + Environment.NewLine);
+                LogMessage(DateTime.Now.ToString() + DALDARA_Constants.const_UploadLogTitle + le_All.Message + Environment.NewLine);
             }
         }
 
