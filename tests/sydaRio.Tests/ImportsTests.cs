@@ -1,0 +1,148 @@
+using System;
+using System.IO;
+using System.Linq;
+using sydaRio.Class.Imports;
+using Xunit;
+
+namespace sydaRio.Tests
+{
+    /// <summary>
+    /// Each import runs its procedure on the stand-in, then fetches its output file from the FTP
+    /// stand-in (table p4056) into a local folder and reads it.
+    /// </summary>
+    [Collection("Behind the gate")]
+    public class ImportsTests
+    {
+        private const int Firm = 41;
+
+        private static string Serve(string fileName, params string[] lines)
+        {
+            StandIn.Execute("DELETE FROM p4056 WHERE Company_Code = " + Firm + "; INSERT INTO p4056 (Company_Code, FTPServerPath, FTPUserName, FTPPassword) VALUES (" + Firm + ", '" + StandIn.FtpServerPath + "', '', '')");
+            File.WriteAllLines(Path.Combine(StandIn.FtpRoot, fileName), lines);
+            string local = Path.Combine(Path.GetTempPath(), "sydario-imports-" + Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(local);
+            return local;
+        }
+
+        [Fact]
+        public void BankStatementRegistersTheFileAndReadsTheStatementLines()
+        {
+            StandIn.Execute("DELETE FROM bank_statement_import");
+            string local = Serve("DocumentElement", "01-04-2026|NEFT-UTR123|SALARY|000123|0.00|1500.00|98500.00|01-04-2026|REF9|extra", "02-04-2026|CHQ-77|RENT|000124|700.00|0.00|97800.00|02-04-2026|REF10");
+            string message = string.Empty;
+
+            var lines = new DALDARA_ImportBankStatement().ImportBankStatement(StandIn.UserName, StandIn.Password, StandIn.DataSource, "HDFC Bank", "HDFC", "HDFC01",
+                @"D:\in\stmt.txt", "5010001", "01-04-2026 10:00", Firm, StandIn.FiredFrom, "", local, "dbuser", "dbpass", ref message);
+
+            Assert.Equal("", message);
+            Assert.Equal("DocumentElement", lines.TableName);
+            Assert.Equal(new[] { "01-04-2026", "02-04-2026" }, lines.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Column1"]));
+            Assert.Equal("REF9", lines.Rows[0]["Column9"]);
+            var row = StandIn.Query("SELECT * FROM bank_statement_import").Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal(new object[] { "41", "HDFC Bank", "HDFC", "HDFC01", @"D:\in\stmt.txt", "N", "5010001", "01-04-2026 10:00", "NA" },
+                new[] { row["Firm"], row["BankName"], row["FileType"], row["BankCode"], row["ImportFile"], row["IsHeaderPresent"], row["BankAccountNumber"], row["FileDateTime"], row["FileTypeTrailer"] });
+        }
+
+        [Fact]
+        public void GlobalInstructionsResponseRegistersTheFileAndReadsTheResponses()
+        {
+            StandIn.Execute("DELETE FROM NSDLDPM.import_file_rta");
+            string fields = string.Join(",", Enumerable.Range(0, 81).Select(i => "f" + i));
+            string local = Serve("GlobalInstructionsResponse.txt", "S,x,Accepted,R01,x,x,OK,x,x,x,IN1234" + fields.Substring(fields.IndexOf(",f11")).Replace(",f80", ",BR01"));
+            string message = string.Empty;
+
+            var responses = new DALDARA_ImportGlobalInstructionsResponse().ImportGlobalInstructionsResponse(StandIn.UserName, StandIn.Password, StandIn.DataSource,
+                "GIR_0104.txt", "", Firm, StandIn.FiredFrom, local, "dbuser", "dbpass", ref message);
+
+            Assert.Equal("1", message);
+            Assert.Equal("Root", responses.TableName);
+            Assert.Equal(new object[] { "S", "Accepted", "R01", "OK", "IN1234", "BR01" }, responses.Rows[0].ItemArray);
+            var row = StandIn.Query("SELECT FirmNumber, FileName FROM NSDLDPM.import_file_rta").Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal(new object[] { "41", "GIR_0104.txt" }, row.ItemArray);
+        }
+
+        [Fact]
+        public void InstructionsResponseDownloadsTheResponseAndReadsItsRows()
+        {
+            StandIn.Execute("DELETE FROM instructions_response_download");
+            string local = Serve("IMPORT_FILE_SENT_PATH", "CLIENT_MASTER~CLIENT_ID~=~1201090000012345~A~B~ignored", "CLIENT_MASTER~STATUS~=~ACTIVE~C~D");
+            string message = string.Empty;
+
+            var rows = new DALDARA_ImportInstructionsResponse().ImportInstructionsResponse(StandIn.UserName, StandIn.Password, StandIn.DataSource, "DIS", true,
+                "IR_0104.txt", "server-out", local, Firm, StandIn.FiredFrom, "dbuser", "dbpass", false, ref message);
+
+            Assert.Equal("SUCCESS", message);
+            Assert.Equal("ROWS", rows.TableName);
+            Assert.Equal(new object[] { "CLIENT_MASTER", "CLIENT_ID", "=", "1201090000012345", "A", "B" }, rows.Rows[0].ItemArray);
+            Assert.Equal("ACTIVE", rows.Rows[1]["VALUE"]);
+            var row = StandIn.Query("SELECT * FROM instructions_response_download").Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal(new object[] { "DIS", "41", "0", "IR_0104.txt", "'SPEEDE'" }, row.ItemArray);
+        }
+
+        [Fact]
+        public void ClientPOAMappingRegistersTheFileButItsListingRestsOnHiddenPositions()
+        {
+            StandIn.Execute("DELETE FROM client_poa_mapping_import");
+            string server = "sydario-poa-" + Guid.NewGuid().ToString("N") + @"\";
+            string listed = @"\\" + server + "ROOT";
+            Directory.CreateDirectory(listed);
+            File.WriteAllText(Path.Combine(listed, "POA_0104.csv"), "");
+            string message = string.Empty;
+            try
+            {
+                var files = new DALDARA_ImportClientPOAMapping().ClientPOAMapping(StandIn.UserName, StandIn.Password, StandIn.DataSource, Firm, "IN300123",
+                    "POA_0104.csv", "01-04-2026 09:30", @"D:\poa", "POA_SRC.csv", server, "", StandIn.FiredFrom, "dbuser", "dbpass", ref message);
+
+                Assert.Equal("ROOT", files.TableName);
+                Assert.Empty(files.Rows);
+            }
+            finally
+            {
+                Directory.Delete(listed, true);
+            }
+            Assert.Contains("not part of this source", message);
+            var row = StandIn.Query("SELECT * FROM client_poa_mapping_import").Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal(new object[] { "IN300123", "POA_0104.csv", "01-04-2026 09:30", DateTime.Today.ToString("dd/MM/yyyy"), "POA_SRC.csv", "01-04-2026 09:30", "APPLICATION_SERVER_NAME", @"D:\poa" }, row.ItemArray);
+        }
+
+#if WITH_TRANSACTIONS
+        [Fact]
+        public void TransactionsRunTheSegmentImportButTheOutputLayoutIsHidden()
+        {
+            StandIn.Execute("DELETE FROM transactions_import");
+            string local = Serve("ImportFPTransactionsWalking", "IN1|CL1|D1|N|x");
+            string message = string.Empty;
+
+            var result = new DALDARA_ImportTransactions().ImportTransactions(StandIn.UserName, StandIn.Password, StandIn.DataSource, "ImportFPTransactions", "FP",
+                "FP_0104.txt", "FP_SRC.txt", "01-04-2026 11:00", @"D:\fp", "TXT", 2, true, Firm, StandIn.FiredFrom, "", local, "dbuser", "dbpass", "", false, ref message);
+
+            Assert.Equal("Failure", result.TableName);
+            Assert.Contains("not part of this source", message);
+            Assert.True(File.Exists(local + @"\ImportFPTransactionsWalking"));
+            var row = StandIn.Query("SELECT * FROM transactions_import").Rows.Cast<System.Data.DataRow>().Single();
+            Assert.Equal(new object[] { "ImportSegmentTransactions", "ImportFPTransactions", "41", "FP", StandIn.UserName, "FP_0104.txt", DateTime.Today.ToString("dd/MM/yyyy"),
+                "FP_SRC.txt", "01-04-2026 11:00", "ImportFPTransactions", "TXT", "2", "Y", DBNull.Value }, row.ItemArray);
+        }
+
+#endif
+        [Fact]
+        public void AFailedProcedureStopsTheImportWithItsMessage()
+        {
+            string local = Serve("GlobalInstructionsResponse.txt", "never read");
+            StandIn.Execute("DROP TABLE IF EXISTS NSDLDPM.import_file_rta_gone; RENAME TABLE NSDLDPM.import_file_rta TO NSDLDPM.import_file_rta_gone");
+            string message = string.Empty;
+            try
+            {
+                var responses = new DALDARA_ImportGlobalInstructionsResponse().ImportGlobalInstructionsResponse(StandIn.UserName, StandIn.Password, StandIn.DataSource,
+                    "GIR_0104.txt", "", Firm, StandIn.FiredFrom, local, "dbuser", "dbpass", ref message);
+                Assert.Equal("Root", responses.TableName);
+                Assert.Empty(responses.Rows);
+            }
+            finally
+            {
+                StandIn.Execute("RENAME TABLE NSDLDPM.import_file_rta_gone TO NSDLDPM.import_file_rta");
+            }
+            Assert.Contains("import_file_rta", message);
+        }
+    }
+}
