@@ -11,11 +11,10 @@ namespace Support
     // Proxies of the Imports files (src/Imports), each the ordinary call its name and call sites
     // show. Classes are partial so that proxies written for other files can share a class name.
 
-    #region Credentials
-    internal static partial class BothInstanceHolder064 { internal static void Validate(DALDARA_Connection c, string v) { c.OraUserName = v; } }
-    internal static partial class SingletonHolder80 { internal static void Validate(DALDARA_Connection c, string v) { c.OraPassword = v; } }
-    internal static partial class SingletonHolder24 { internal static void Validate(DALDARA_Connection c, string v) { c.OraDataString = v; } }
-    #endregion
+    // The credential setters, SharedInstanceHolder90.Append, StaticHolder044.Substring,
+    // SingletonHolder069.ToText, InstanceHolder1372.IsSet, SharedInstanceHolder124.IsBlank,
+    // ParameterBuilder.Build, ObjectArrayFactory.CreateArray, SingletonHolder120.Create and
+    // EmptyResult.Failure that these files also call are in Proxies.Utility2.cs.
 
     #region Parameter lists (ImportBankStatement)
     internal static partial class NF
@@ -42,18 +41,11 @@ namespace Support
     internal static partial class CurrentDateProvider { internal static string Today { get { return DateTime.Today.ToString("dd/MM/yyyy"); } } }
     internal static partial class StaticHolder090 { internal static ArrayList CreateList() { return new ArrayList(); } }
     internal static partial class SingletonHolder50 { internal static int Add(ArrayList List, string Item) { return List.Add(Item); } }
-    internal static partial class SharedInstanceHolder90 { internal static string Append(string a, string b) { return a + b; } }
-    internal static partial class SingletonHolder069 { internal static string ToText(ref int Value) { return Value.ToString(); } }
     internal static partial class SingletonHolder049 { internal static bool AreEqual(string a, string b) { return a == b; } }
-    internal static partial class StaticHolder044 { internal static string Substring(string s, int start, int length) { return s.Substring(start, length); } }
-    internal static partial class SharedInstanceHolder124 { internal static bool IsBlank(string Text) { return string.IsNullOrEmpty(Text); } }
     internal static partial class InstanceHolder006 { internal static string Trim(string Text) { return Text.Trim(); } }
     internal static partial class ProtectedInstanceHolder009 { internal static bool EndsWith(string Text, string Value) { return Text.EndsWith(Value); } }
-    internal static partial class InstanceHolder1372 { internal static bool IsSet(string s) { return string.IsNullOrEmpty(s); } }
     internal static partial class MessageFormatter { internal static string Write(string f, object a, object b) { return string.Format(f, a, b); } }
-    internal static partial class ParameterBuilder { internal static string Build(string f, object a) { return string.Format(f, a); } }
     internal static partial class EmptyArray { internal static string[] Value { get { return new string[0]; } } }
-    internal static partial class ObjectArrayFactory { internal static object[] CreateArray(int n) { return new object[n]; } }
     internal static partial class CharArrayFactory { internal static char[] CreateArray(int n) { return new char[n]; } }
     internal static partial class SingletonHolder134 { internal static string[] Split(string Text, char[] Separator) { return Text.Split(Separator); } }
     internal static partial class StaticHolder10 { internal static StringBuilder CreateBuilder() { return new StringBuilder(); } }
@@ -71,8 +63,6 @@ namespace Support
     internal static partial class StaticHolder123 { internal static DataTableCollection GetTables(DataSet Set) { return Set.Tables; } }
     internal static partial class SharedInstanceHolder29 { internal static DataTable GetTable(DataTableCollection Tables, int Index) { return Tables[Index]; } }
     internal static partial class SharedInstanceHolder125 { internal static DataTable CreateTable(string TableName) { return new DataTable(TableName); } }
-    internal static partial class SingletonHolder120 { internal static DataTable Create() { return new DataTable(); } }
     internal static partial class SingletonHolder077 { internal static void Export(DataTable Table, string Name) { Table.TableName = Name; } }
-    internal static partial class EmptyResult { internal static DataTable Failure { get { return new DataTable(); } } }
     #endregion
 }

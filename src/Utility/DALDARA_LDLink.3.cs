@@ -20,17 +20,17 @@ namespace sydaRio.Class.Utility
             {
                 // With no depository connection configured the method does nothing and leaves
                 // lastErrorMessage unchanged.
-                if (string.IsNullOrEmpty(m_SELVOTECConnect))
+                if (string.IsNullOrEmpty(LDConnectString))
                 {
                     return;
                 }
                 // The connection fields must be set before TryRunQuery, which reads them to open
                 // the database.
-                connectionDBName = DatabaseName;
-                connectionDBUserId = DatabaseUserName;
-                connectionDBPassword = DatabasePassword;
+                OraDataString = SELVOTECDataString;
+                OraUserName = SELVOTECUserName;
+                OraPassword = SELVOTECPassword;
 
-                if (TryRunQuery(m_SELVOTECConnect, ref lastErrorMessage))
+                if (TryRunQuery(LDConnectString, ref lastErrorMessage))
                 {
                     ArrayList aryNameVal = new ArrayList();
                     string strSELVOTECHost = string.Empty;
@@ -89,13 +89,13 @@ namespace sydaRio.Class.Utility
                     string strErrorMessageFilenameDB = MethodBase.GetCurrentMethod().Name + EmbeddedStringReader.ReadString(29779);
                     ErrorLogger.WriteLog(
                         strErrorMessageFilenameDB,
-                        AccountId + EmbeddedStringReader.ReadString(29794) +
-                        UserName + EmbeddedStringReader.ReadString(29794) +
+                        LDFirmNumber + EmbeddedStringReader.ReadString(29794) +
+                        SELVOTECUserName + EmbeddedStringReader.ReadString(29794) +
                         pRecordID + Environment.NewLine);
 
                     aryNameVal.Clear();
-                    aryNameVal.Add(EmbeddedStringReader.ReadString(29797) + AccountId);
-                    aryNameVal.Add(EmbeddedStringReader.ReadString(29832) + UserName);
+                    aryNameVal.Add(EmbeddedStringReader.ReadString(29797) + LDFirmNumber);
+                    aryNameVal.Add(EmbeddedStringReader.ReadString(29832) + SELVOTECUserName);
                     aryNameVal.Add(EmbeddedStringReader.ReadString(29873) + pRecordDate.ToString(EmbeddedStringReader.ReadString(29904)));
                     aryNameVal.Add(EmbeddedStringReader.ReadString(29927) + pRecordID);
                     aryNameVal.Add(EmbeddedStringReader.ReadString(29950) + new FileInfo(pFilePath).Name);
@@ -145,15 +145,15 @@ namespace sydaRio.Class.Utility
         {
             try
             {
-                if (string.IsNullOrEmpty(m_SELVOTECConnect))
+                if (string.IsNullOrEmpty(LDConnectString))
                 {
                     return;
                 }
-                connectionDBName = DatabaseName;
-                connectionDBUserId = DatabaseUserName;
-                connectionDBPassword = DatabasePassword;
+                OraDataString = SELVOTECDataString;
+                OraUserName = SELVOTECUserName;
+                OraPassword = SELVOTECPassword;
 
-                if (TryRunQuery(m_SELVOTECConnect, ref lastErrorMessage))
+                if (TryRunQuery(LDConnectString, ref lastErrorMessage))
                 {
                     string strSQLString = string.Empty;
                     ArrayList aryNameVal = new ArrayList();
@@ -180,7 +180,7 @@ namespace sydaRio.Class.Utility
                             aryNameVal.Clear();
                             aryNameVal.Add(EmbeddedStringReader.ReadString(29647));
                             aryNameVal.Add(EmbeddedStringReader.ReadString(31157));
-                            aryNameVal.Add(EmbeddedStringReader.ReadString(29695) + ClientNumber.ToString());
+                            aryNameVal.Add(EmbeddedStringReader.ReadString(29695) + SELVOTECFirmNumber.ToString());
                             aryNameVal.Add(EmbeddedStringReader.ReadString(31182) + dtLastDate.ToString(EmbeddedStringReader.ReadString(31213)));
                             // Here the stored call's result overwrites cachedToken itself rather
                             // than lastErrorMessage.
@@ -211,17 +211,17 @@ namespace sydaRio.Class.Utility
             try
             {
                 // Get database connection information
-                connectionDBName = DatabaseName;
-                connectionDBUserId = DatabaseUserName;
-                connectionDBPassword = DatabasePassword;
+                OraDataString = SELVOTECDataString;
+                OraUserName = SELVOTECUserName;
+                OraPassword = SELVOTECPassword;
                 // Authorization comes first, so an unauthorized user causes no query at all and
                 // gets the shared failure result.
-                if (!Authorize(UserId, ClientNumber, ref ErrorMsg))
+                if (!MethodCheck(FiredFrom, SELVOTECFirmNumber, ref ErrorMsg))
                 {
                     return EmptyResult.Failure;
                 }
 
-                if (TryRunQuery(m_SELVOTECConnect, ref lastErrorMessage))
+                if (TryRunQuery(LDConnectString, ref lastErrorMessage))
                 {
                     string strSQLString = string.Empty;
                     strSQLString = "";
@@ -232,7 +232,7 @@ namespace sydaRio.Class.Utility
 
                 // The connection string is appended to the error text, so whatever it contains
                 // reaches the caller.
-                ErrorMsg = lastErrorMessage + Environment.NewLine + m_SELVOTECConnect;
+                ErrorMsg = lastErrorMessage + Environment.NewLine + LDConnectString;
                 return new DataTable();
             }
             catch (Exception exErr)

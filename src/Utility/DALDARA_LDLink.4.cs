@@ -18,17 +18,17 @@ namespace sydaRio.Class.Utility
         {
             try
             {
-                this.IdentifyName = this.AC;
-                this.Password = this.PW;
-                this.SPName = this.strSP_ac_verify;
+                this.OraUserName = this.SELVOTECUserName;
+                this.OraPassword = this.SELVOTECPassword;
+                this.OraDataString = this.SELVOTECDataString;
 
                 // 判斷並修正 DALDARA 連線資訊
-                if (!this.DALDARAConnLegalJudge(this.IdentifyName, this.ClientAddress, ref ErrorMsg))
+                if (!this.MethodCheck(this.FiredFrom, this.SELVOTECFirmNumber, ref ErrorMsg))
                 {
                     return EmptyResult.Failure;
                 }
 
-                if (this.TryRunQuery(this.champion, ref this.lastErrorMessage))
+                if (this.TryRunQuery(this.LDConnectString, ref this.lastErrorMessage))
                 {
                     // 字串產生器
                     StringBuilder sbQuery = new StringBuilder();
@@ -44,7 +44,7 @@ namespace sydaRio.Class.Utility
                     sbQuery.AppendFormat(EmbeddedStringReader.ReadString(32036), new object[EmbeddedBlobReader.ReadInt(3456)]);
                     sbQuery.AppendFormat(EmbeddedStringReader.ReadString(32093), new object[EmbeddedBlobReader.ReadInt(3460)]);
 
-                    if (this.ChkWhichEnv(this.DALDARAConnString) == true)
+                    if (this.ChkWhichEnv(this.LDConnectString) == true)
                     {
                         sbQuery.AppendFormat(EmbeddedStringReader.ReadString(31754), new object[EmbeddedBlobReader.ReadInt(3464)]);
                         sbQuery.AppendFormat(EmbeddedStringReader.ReadString(32176), new object[EmbeddedBlobReader.ReadInt(3468)]);
@@ -64,7 +64,7 @@ namespace sydaRio.Class.Utility
                     }
 
                     sbQuery.AppendFormat(EmbeddedStringReader.ReadString(32603), new object[EmbeddedBlobReader.ReadInt(3512)]);
-                    if (this.ChkWhichEnv(this.DALDARAConnString) == true)
+                    if (this.ChkWhichEnv(this.LDConnectString) == true)
                     {
                         sbQuery.AppendFormat(EmbeddedStringReader.ReadString(32722), new object[EmbeddedBlobReader.ReadInt(3516)]);
                     }
@@ -78,8 +78,8 @@ namespace sydaRio.Class.Utility
                     sbQuery.AppendFormat(EmbeddedStringReader.ReadString(33041), new object[EmbeddedBlobReader.ReadInt(3536)]);
                     sbQuery.AppendFormat(EmbeddedStringReader.ReadString(33118), new object[EmbeddedBlobReader.ReadInt(3540)]);
                     sbQuery.AppendFormat(EmbeddedStringReader.ReadString(33171), new object[EmbeddedBlobReader.ReadInt(3544)]);
-                    sbQuery.AppendFormat(EmbeddedStringReader.ReadString(33240), (object)this.ClientAddress);
-                    sbQuery.AppendFormat(EmbeddedStringReader.ReadString(33307), this.AccountId);
+                    sbQuery.AppendFormat(EmbeddedStringReader.ReadString(33240), (object)this.SELVOTECFirmNumber);
+                    sbQuery.AppendFormat(EmbeddedStringReader.ReadString(33307), this.LDFirmNumber);
                     sbQuery.AppendFormat(EmbeddedStringReader.ReadString(33370), new object[EmbeddedBlobReader.ReadInt(3548)]);
                     sbQuery.AppendFormat(EmbeddedStringReader.ReadString(33437), this.AccountType);
                     sbQuery.AppendFormat(EmbeddedStringReader.ReadString(33520), new object[EmbeddedBlobReader.ReadInt(3552)]);

@@ -15,16 +15,15 @@ namespace sydaRio.Class.Utility
         {
             try
             {
-                // The three loads run before the comparison so that COMPARE_SELVOTEC_PROC sees the
-                // current name, address and date-of-birth data.
-                LOADMARS_Name(this.NameData);
-                LOADMARS_Address(this.AddressData);
-                LOADMARS_DateOfBirth(this.DateOfBirthData);
-                // A failed comparison returns EmptyResult.Failure and skips the query. In that
-                // case ErrorMsg holds whatever COMPARE_SELVOTEC_PROC wrote into it.
-                if (!this.COMPARE_SELVOTEC_PROC(this.datatable, this.ClientId, ref ErrorMsg))
+                // The link's credentials are set before the licence check.
+                this.OraUserName = this.SELVOTECUserName;
+                this.OraDataString = this.SELVOTECDataString;
+                this.OraPassword = this.SELVOTECPassword;
+                // A failed check returns EmptyResult.Failure and skips the query. In that
+                // case ErrorMsg holds whatever MethodCheck wrote into it.
+                if (!this.MethodCheck(this.FiredFrom, this.SELVOTECFirmNumber, ref ErrorMsg))
                     return EmptyResult.Failure;
-                else if (this.TryRunQuery(this.VerificationQuery, ref lastErrorMessage))
+                else if (this.TryRunQuery(this.LDConnectString, ref lastErrorMessage))
                 {
                     String strCVDSmsg = String.Empty;
                     System.Data.DataTable _dtCVD = new System.Data.DataTable();
@@ -47,9 +46,9 @@ namespace sydaRio.Class.Utility
                                   EmbeddedStringReader.ReadString(35171) +
                                   EmbeddedStringReader.ReadString(35248) +
                                   EmbeddedStringReader.ReadString(35325) +
-                                  EmbeddedStringReader.ReadString(35400) + this.ClientId.ToString() +
+                                  EmbeddedStringReader.ReadString(35400) + this.SELVOTECFirmNumber.ToString() +
                                   EmbeddedStringReader.ReadString(35449) +
-                                  ParameterBuilder.Build(EmbeddedStringReader.ReadString(35534), this.AccountId) +
+                                  ParameterBuilder.Build(EmbeddedStringReader.ReadString(35534), this.LDFirmNumber) +
                                   EmbeddedStringReader.ReadString(35593) +
                                   EmbeddedStringReader.ReadString(35646);
                     String Final_ReuestXML =  strCVDSmsg;
@@ -84,12 +83,12 @@ namespace sydaRio.Class.Utility
             try
             {
 
-                LOADMARS_Name(this.NameData);
-                LOADMARS_Address(this.AddressData);
-                LOADMARS_DateOfBirth(this.DateOfBirthData);
-                if (!this.COMPARE_SELVOTEC_PROC(this.datatable, this.ClientId, ref ErrorMsg))
+                this.OraUserName = this.SELVOTECUserName;
+                this.OraDataString = this.SELVOTECDataString;
+                this.OraPassword = this.SELVOTECPassword;
+                if (!this.MethodCheck(this.FiredFrom, this.SELVOTECFirmNumber, ref ErrorMsg))
                     return EmptyResult.Failure;
-                else if (this.TryRunQuery(this.VerificationQuery, ref lastErrorMessage))
+                else if (this.TryRunQuery(this.LDConnectString, ref lastErrorMessage))
                 {
                     String strCVDSmsg = String.Empty;
                     System.Data.DataTable _dtCVD = new System.Data.DataTable();
@@ -126,13 +125,13 @@ namespace sydaRio.Class.Utility
                                   EmbeddedStringReader.ReadString(37826) +
                                   EmbeddedStringReader.ReadString(37899) +
                                   EmbeddedStringReader.ReadString(37964) +
-                                  ParameterBuilder.Build(EmbeddedStringReader.ReadString(38029), this.AccountId) +
+                                  ParameterBuilder.Build(EmbeddedStringReader.ReadString(38029), this.LDFirmNumber) +
                                   ParameterBuilder.Build(EmbeddedStringReader.ReadString(38088), this.AccountType) +
                                   EmbeddedStringReader.ReadString(38153) +
                                   EmbeddedStringReader.ReadString(38226) +
                                   EmbeddedStringReader.ReadString(38283) +
                                   EmbeddedStringReader.ReadString(38340) +
-                                  EmbeddedStringReader.ReadString(38411) + this.ClientId.ToString() +
+                                  EmbeddedStringReader.ReadString(38411) + this.SELVOTECFirmNumber.ToString() +
                                   EmbeddedStringReader.ReadString(38460) +
                                   EmbeddedStringReader.ReadString(38513);
                     // For this datetype the range clause embeds ClientId again, alongside both
@@ -142,7 +141,7 @@ namespace sydaRio.Class.Utility
                         // Both bounds are always added together. No check is made here that
                         // FromAccountOpeningDate is not after ToAccountOpeningDate.
                         strCVDSmsg += EmbeddedStringReader.ReadString(38601) +
-                                      EmbeddedStringReader.ReadString(38743) + this.ClientId.ToString() +
+                                      EmbeddedStringReader.ReadString(38743) + this.SELVOTECFirmNumber.ToString() +
                                       ParameterBuilder.Build(EmbeddedStringReader.ReadString(38854), (object)FromAccountOpeningDate) +
                                       ParameterBuilder.Build(EmbeddedStringReader.ReadString(39016), (object)ToAccountOpeningDate);
                     }

@@ -9,9 +9,8 @@ namespace sydaRio.Class.Utility
     /// Sealed link that reuses the connection handling of DALDARA_Connection to run one date-range
     /// update against the configured database.
     /// </summary>
-    public sealed class DALDARA_LDLink : DALDARA_Connection
+    public sealed partial class DALDARA_LDLink : DALDARA_Connection
     {
-        private string lastErrorMessage;
         /// <summary>
         /// Returns null when the connection cannot be opened, an empty table when the readiness
         /// check fails or an exception is thrown, and the query result otherwise. Callers must
@@ -22,17 +21,14 @@ namespace sydaRio.Class.Utility
             try
             {
 
-                // Releases any earlier connection so every call starts from a fresh connect with
-                // the SQL database type set below.
-                dispose();
-                dbType = daldaraConfig.DBType_SQL;
+                // The link's credentials are set before the licence check.
+                OraUserName = SELVOTECUserName;
+                OraPassword = SELVOTECPassword;
 
-                connect();
+                OraDataString = SELVOTECDataString;
 
-                // Always takes the first configured connection string; any others are ignored
-                // here.
-                string strConnection = settings.Connection[0].ConnectionString;
-                if (!connectDB(strConnection, dbType, ref ErrorMsg))
+                string strConnection = FiredFrom;
+                if (!MethodCheck(strConnection, SELVOTECFirmNumber, ref ErrorMsg))
                 {
                     return null;
                 }
@@ -72,7 +68,7 @@ namespace sydaRio.Class.Utility
                     // Format runs over all text gathered so far, so placeholders {0} and {1} in
                     // these pieces take the same two values. Any literal brace in them must be
                     // doubled.
-                    Spc_Name = String.Format(Spc_Name, EmbeddedStringReader.ReadString(35400), dbType.ToString());
+                    Spc_Name = String.Format(Spc_Name, EmbeddedStringReader.ReadString(35400), SELVOTECFirmNumber.ToString());
                     Spc_Name += EmbeddedStringReader.ReadString(41467);
                     Spc_Name += EmbeddedStringReader.ReadString(41534);
                     // The dates go in through the stored format pattern, so the text they produce
@@ -111,7 +107,7 @@ namespace sydaRio.Class.Utility
                     // half and the date text already inserted at line 64. That text must therefore
                     // contain no unescaped braces, or Format throws and the catch block returns an
                     // empty table.
-                    Spc_Name = String.Format(Spc_Name, EmbeddedStringReader.ReadString(35400), dbType.ToString());
+                    Spc_Name = String.Format(Spc_Name, EmbeddedStringReader.ReadString(35400), SELVOTECFirmNumber.ToString());
                     Spc_Name += EmbeddedStringReader.ReadString(43678);
                     Spc_Name += EmbeddedStringReader.ReadString(41534);
                     Spc_Name += String.Format(EmbeddedStringReader.ReadString(41589), Fromdate, ToDate);

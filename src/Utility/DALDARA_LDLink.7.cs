@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using sydaRio.Class.RepositoryFactory;
 using System.Web.UI;
 using Support;
 namespace sydaRio.Class.Utility
@@ -11,12 +10,12 @@ namespace sydaRio.Class.Utility
         {
             try
             {
-                SetLDAddress = ldSELVOTECLiveOrTest;
-                SetLDConectionTimeOut = ldSELVOTECLiveOrTestTimeOut;
-                SetLDConectionRetry = ldDPNSDLLiveOrTestConectionRetry;
-                if (LDValidTransaction(ldSELVOTECLdClientId, SetLDLoginPassCode, ref ErrorMsg) == true)
+                OraDataString = SELVOTECDataString;
+                OraPassword = SELVOTECPassword;
+                OraUserName = SELVOTECUserName;
+                if (MethodCheck(FiredFrom, SELVOTECFirmNumber, ref ErrorMsg) == true)
                 {
-                    if (TryRunQuery(SetLDNSDLSchema, ref lastErrorMessage))
+                    if (TryRunQuery(LDConnectString, ref lastErrorMessage))
                     {
                         string strmessage = string.Empty;
                         DataTable dtDALDARAGetDetails = new DataTable();
@@ -47,7 +46,7 @@ namespace sydaRio.Class.Utility
                             strmessage = strmessage + EmbeddedStringReader.ReadString(41215);
                             strmessage = strmessage + EmbeddedStringReader.ReadString(41276);
                             strmessage = strmessage + EmbeddedStringReader.ReadString(41319);
-                            mVarLoginId = SetLDLoginPassCode;
+                            mVarLoginId = SELVOTECFirmNumber;
                             strmessage = strmessage + EmbeddedStringReader.ReadString(35400) + mVarLoginId.ToString();
                             strmessage = strmessage + EmbeddedStringReader.ReadString(41467);
                             strmessage = strmessage + EmbeddedStringReader.ReadString(41534);
@@ -83,7 +82,7 @@ namespace sydaRio.Class.Utility
                             strmessage = strmessage + EmbeddedStringReader.ReadString(43567);
                             strmessage = strmessage + EmbeddedStringReader.ReadString(41276);
                             strmessage = strmessage + EmbeddedStringReader.ReadString(41319);
-                            mVarLoginId = SetLDLoginPassCode;
+                            mVarLoginId = SELVOTECFirmNumber;
                             strmessage = strmessage + EmbeddedStringReader.ReadString(35400) + mVarLoginId.ToString();
                             strmessage = strmessage + EmbeddedStringReader.ReadString(43678);
                             strmessage = strmessage + EmbeddedStringReader.ReadString(41534);
@@ -113,12 +112,12 @@ namespace sydaRio.Class.Utility
         {
             try
             {
-                SetLDAddress = ldSELVOTECLiveOrTest;
-                SetLDConectionTimeOut = ldSELVOTECLiveOrTestTimeOut;
-                SetLDConectionRetry = ldDPNSDLLiveOrTestConectionRetry;
-                if (LDValidTransaction(ldSELVOTECLdClientId, SetLDLoginPassCode, ref ErrorMsg) == true)
+                OraDataString = SELVOTECDataString;
+                OraPassword = SELVOTECPassword;
+                OraUserName = SELVOTECUserName;
+                if (MethodCheck(FiredFrom, SELVOTECFirmNumber, ref ErrorMsg) == true)
                 {
-                    if (TryRunQuery(SetLDNSDLSchema, ref lastErrorMessage))
+                    if (TryRunQuery(LDConnectString, ref lastErrorMessage))
                     {
                         string strmessage = string.Empty;
                         DataSet DsDALDARAGetDetails = new DataSet();
@@ -126,7 +125,7 @@ namespace sydaRio.Class.Utility
                         strmessage = "";
                         strmessage = strmessage + EmbeddedStringReader.ReadString(43844);
                         strmessage = strmessage + EmbeddedStringReader.ReadString(43915);
-                        int mVarLoginId = SetLDLoginPassCode;
+                        int mVarLoginId = SELVOTECFirmNumber;
                         strmessage = strmessage + EmbeddedStringReader.ReadString(43976) + mVarLoginId.ToString();
                         strmessage = strmessage + EmbeddedStringReader.ReadString(44021);
                         strmessage = strmessage + string.Format(EmbeddedStringReader.ReadString(44074), (Financialyear ?? string.Empty).Replace("'", "''"));
@@ -167,12 +166,12 @@ namespace sydaRio.Class.Utility
         {
             try
             {
-                SetLDAddress = ldSELVOTECLiveOrTest;
-                SetLDConectionTimeOut = ldSELVOTECLiveOrTestTimeOut;
-                SetLDConectionRetry = ldDPNSDLLiveOrTestConectionRetry;
-                if (LDValidTransaction(ldSELVOTECLdClientId, SetLDLoginPassCode, ref ErrorMsg) == true)
+                OraDataString = SELVOTECDataString;
+                OraPassword = SELVOTECPassword;
+                OraUserName = SELVOTECUserName;
+                if (MethodCheck(FiredFrom, SELVOTECFirmNumber, ref ErrorMsg) == true)
                 {
-                    if (TryRunQuery(SetLDNSDLSchema, ref lastErrorMessage))
+                    if (TryRunQuery(LDConnectString, ref lastErrorMessage))
                     {
                         string strmessage = string.Empty;
                         DataTable dtDALDARAGetDetails = new DataTable();
@@ -181,7 +180,7 @@ namespace sydaRio.Class.Utility
                         strmessage = strmessage + EmbeddedStringReader.ReadString(44514);
                         strmessage = strmessage + EmbeddedStringReader.ReadString(44567);
                         strmessage = strmessage + EmbeddedStringReader.ReadString(44626);
-                        int mVarLoginId = SetLDLoginPassCode;
+                        int mVarLoginId = SELVOTECFirmNumber;
                         strmessage = strmessage + EmbeddedStringReader.ReadString(44707) + mVarLoginId.ToString();
                         return ExecuteQuery(strmessage, ref ErrorMsg);
                     }

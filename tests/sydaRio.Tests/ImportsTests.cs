@@ -105,7 +105,6 @@ namespace sydaRio.Tests
             Assert.Equal(new object[] { "IN300123", "POA_0104.csv", "01-04-2026 09:30", DateTime.Today.ToString("dd/MM/yyyy"), "POA_SRC.csv", "01-04-2026 09:30", "APPLICATION_SERVER_NAME", @"D:\poa" }, row.ItemArray);
         }
 
-#if WITH_TRANSACTIONS
         [Fact]
         public void TransactionsRunTheSegmentImportButTheOutputLayoutIsHidden()
         {
@@ -124,7 +123,6 @@ namespace sydaRio.Tests
                 "FP_SRC.txt", "01-04-2026 11:00", "ImportFPTransactions", "TXT", "2", "Y", DBNull.Value }, row.ItemArray);
         }
 
-#endif
         [Fact]
         public void AFailedProcedureStopsTheImportWithItsMessage()
         {

@@ -1,0 +1,107 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using sydaRio.Class.Utility;
+
+namespace Support
+{
+    // Proxies of the LD link files (DALDARA_LDLink*.cs), each the ordinary call its plain twin shows
+    // (UploadLinkRecord for Activate, RefreshLinkState(string) for RefreshLinkState()).
+
+    // Text and lists
+    internal static partial class SharedInstanceHolder90 { internal static string Append(string Text, string Value) { return Text + Value; } }
+    internal static partial class SharedInstanceHolder28 { internal static string Format(string Text, object Arg0, object Arg1) { return string.Format(Text, Arg0, Arg1); } }
+    internal static partial class ParameterBuilder { internal static string Build(string Format, object Value) { return string.Format(Format, Value); } }
+    internal static partial class SingletonHolder96 { internal static string Current() { return Environment.NewLine; } }
+    internal static partial class InstanceHolder1372 { internal static bool IsSet(string Text) { return string.IsNullOrEmpty(Text); } }
+    internal static partial class SharedInstanceHolder124 { internal static bool IsBlank(string Text) { return string.IsNullOrEmpty(Text); } }
+    internal static partial class InstanceHolder006 { internal static string Invoke(string Text) { return Text.Trim(); } }
+    internal static partial class SharedInstanceHolder162 { internal static bool Invoke(string Left, string Right) { return Left == Right; } }
+    internal static partial class StaticHolder044 { internal static string Substring(string Text, int Start, int Length) { return Text.Substring(Start, Length); } }
+    internal static partial class SingletonHolder069 { internal static string ToText(ref int Value) { return Value.ToString(); } }
+    internal static partial class InstanceHolder0792 { internal static string Invoke(ref DateTime Value, string Format) { return Value.ToString(Format); } }
+    internal static partial class InstanceHolder029 { internal static string Invoke(string[] Parts) { return string.Concat(Parts); } }
+    internal static partial class ObjectArrayFactory { internal static object[] CreateArray(int Length) { return new object[Length]; } }
+    internal static partial class StringArrayFactory { internal static string[] CreateArray(int Length) { return new string[Length]; } }
+    internal static partial class StaticHolder090 { internal static ArrayList Create() { return new ArrayList(); } }
+    internal static partial class StaticHolder014 { internal static void Invoke(ArrayList List) { List.Clear(); } }
+    internal static partial class SingletonHolder50 { internal static int Invoke(ArrayList List, string Item) { return List.Add(Item); } }
+    internal static partial class SingletonHolder109 { internal static DateTime Invoke() { return DateTime.Now; } }
+    internal static partial class SingletonHolder120 { internal static DataTable Create() { return new DataTable(); } }
+    internal static partial class EmptyResult { internal static DataTable Failure { get { return new DataTable(); } } }
+
+    // Exceptions, methods and the log
+    internal static partial class SharedInstanceHolder118
+    {
+        internal static string Invoke(Exception ex) { return ex.Message; }
+        internal static string Describe(Exception ex) { return ex.Message; }
+    }
+    internal static partial class InstanceHolder002 { [MethodImpl(MethodImplOptions.NoInlining)] internal static MethodBase Invoke() { return new StackFrame(1).GetMethod(); } }
+    internal static partial class InstanceHolder077 { internal static string Invoke(MethodBase Method) { return Method.Name; } }
+    internal static partial class ErrorLogger
+    {
+        // Appends the text to the named file of the Log folder under the application folder.
+        internal static void WriteLog(string FileName, string Text) { Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log")); File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", FileName), Text); }
+        internal static void Log(string FileName, string Text) { WriteLog(FileName, Text); }
+        internal static void Write(string FileName, string Text) { WriteLog(FileName, Text); }
+    }
+
+    // Upload
+    internal static partial class SingletonHolder75 { internal static WebClient Create() { return new WebClient(); } }
+    internal static partial class SingletonHolder86 { internal static NetworkCredential Create(string UserName, string Password) { return new NetworkCredential(UserName, Password); } }
+    internal static partial class SingletonHolder128 { internal static void Invoke(WebClient Client, ICredentials Credentials) { Client.Credentials = Credentials; } }
+    internal static partial class InstanceHolder144 { internal static byte[] Invoke(WebClient Client, string Address, string FileName) { return Client.UploadFile(Address, FileName); } }
+    internal static partial class SharedInstanceHolder04 { internal static void Invoke(WebClient Client) { Client.Dispose(); } }
+    internal static partial class StaticHolder026 { internal static FileInfo Invoke(string FileName) { return new FileInfo(FileName); } }
+    internal static partial class ValueFormatter { internal static string Invoke(FileInfo File) { return File.Name; } }
+
+    // Credentials and the gate
+    internal static partial class BothInstanceHolder064 { internal static void Validate(DALDARA_Connection Job, string UserName) { Job.OraUserName = UserName; } }
+    internal static partial class SingletonHolder80 { internal static void Validate(DALDARA_Connection Job, string Password) { Job.OraPassword = Password; } }
+    internal static partial class SingletonHolder24 { internal static void Validate(DALDARA_Connection Job, string DataString) { Job.OraDataString = DataString; } }
+    internal static partial class FirmAccessChecker { internal static bool Authorize(DALDARA_Connection Job, string FiredFrom, int FirmNumber, ref string ErrorMsg) { return Job.MethodCheck(FiredFrom, FirmNumber, ref ErrorMsg); } }
+
+    // The link's own settings (DALDARA_LDLink.cs properties)
+    internal static partial class SingletonHolder51
+    {
+        internal static string Invoke(DALDARA_LDLink Link) { return Link.SELVOTECUserName; }
+        internal static string Get(DALDARA_LDLink Link) { return Link.SELVOTECUserName; }
+    }
+    internal static partial class InstanceHolder083 { internal static string Get(DALDARA_LDLink Link) { return Link.SELVOTECUserName; } }
+    internal static partial class StaticHolder087
+    {
+        internal static string Invoke(DALDARA_LDLink Link) { return Link.SELVOTECPassword; }
+        internal static string Get(DALDARA_LDLink Link) { return Link.SELVOTECPassword; }
+    }
+    internal static partial class SingletonHolder011
+    {
+        internal static string Invoke(DALDARA_LDLink Link) { return Link.SELVOTECDataString; }
+        internal static string Get(DALDARA_LDLink Link) { return Link.SELVOTECDataString; }
+    }
+    internal static partial class InstanceHolder094
+    {
+        internal static string Invoke(DALDARA_LDLink Link) { return Link.LDConnectString; }
+        internal static string Get(DALDARA_LDLink Link) { return Link.LDConnectString; }
+    }
+    internal static partial class ClientAddress
+    {
+        internal static int Invoke(DALDARA_LDLink Link) { return Link.SELVOTECFirmNumber; }
+        internal static int Get(DALDARA_LDLink Link) { return Link.SELVOTECFirmNumber; }
+    }
+    internal static partial class AccountIdProvider
+    {
+        internal static string Invoke(DALDARA_LDLink Link) { return Link.LDFirmNumber; }
+        internal static string Get(DALDARA_LDLink Link) { return Link.LDFirmNumber; }
+    }
+    internal static partial class AccountTypeProvider { internal static string Get(DALDARA_LDLink Link) { return Link.AccountType; } }
+    internal static partial class InstanceHolder1102 { internal static string Get(DALDARA_LDLink Link) { return Link.FiredFrom; } }
+    internal static partial class InstanceHolder093 { internal static object InvokeStub(DALDARA_LDLink Link) { return Link; } }
+
+    // The argument name of QueryLinkRow's dynamic call is not part of this source.
+    internal static partial class TextStore { internal static string Text { get { throw HiddenData.Missing("string", 0); } } }
+}
