@@ -8,7 +8,6 @@ namespace Support
 {
     // Ordinary calls behind the proxy names that the client files of src/Masters use.
 
-    internal static partial class MessageFormatter { internal static string Write(string Format, object Value1, object Value2) { return string.Format(Format, Value1, Value2); } }
     internal static partial class ParameterBuilder { internal static string Build(string Format, object Value) { return string.Format(Format, Value); } }
     internal static partial class StaticHolder044 { internal static string Substring(string Text, int StartIndex, int Length) { return Text.Substring(StartIndex, Length); } }
     internal static partial class InstanceHolder145 { internal static int AreEqual(string Text1, string Text2, bool IgnoreCase) { return string.Compare(Text1, Text2, IgnoreCase); } }
@@ -26,7 +25,6 @@ namespace Support
     internal static partial class ProtectedInstanceHolder052 { internal static int Count(DataRowCollection Rows) { return Rows.Count; } }
     internal static partial class Base64Codec { internal static string Encode(string Text) { return Convert.ToBase64String(Encoding.UTF8.GetBytes(Text ?? string.Empty)); } }
     internal static partial class ProtectedInstanceHolder036 { internal static bool Matches(string Text1, string Text2) { return string.Equals(Text1, Text2); } }
-    internal static partial class SingletonHolder077 { internal static void Export(DataTable Table, string TableName) { Table.TableName = TableName; } }
     internal static partial class EmptyResult { internal static DataTable Failure { get { return new DataTable(); } } }
 
     // The licence gate and the credential hand-off, as DALDARA_Connection holds them.
