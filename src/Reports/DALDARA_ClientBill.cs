@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using sydaRio.Class.Utility;
-using sydaRio.Class.ValidationManager;
-using DataAccessLayer.Class.Report.RetrieveOutput;
 using sydaRio.Class.Reports;
 
 namespace sydaRio.Class.Reports

@@ -1,13 +1,9 @@
 using System;
-using sydaRio.Class.Table;
 using sydaRio.Class.Utility;
 using System.Data;
 using System.Data.SqlClient;
-using sydaRio.Class.Table.Collections;
-using sydaRio.Class.ReportModel;
 using sydaRio.Class.Reports;
 using Oracle.ManagedDataAccess.Client;
-using Oracle.ManagedDataAccess.Types;
 using Oracle.ManagedDataAccess;
 using Support;
 

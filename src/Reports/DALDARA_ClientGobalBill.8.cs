@@ -4,7 +4,6 @@ using System.Linq;
 using Oracle.ManagedDataAccess.Client;
 using System.IO;
 
-using sydaRio.Class.Entity;
 using Support;
 
 namespace sydaRio.Class.Reports

@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Threading;
 using Support;
 using sydaRio.Class.Utility;
-using sydaRio.Class.Objects;
 namespace sydaRio.Class.Reports
 {
     public sealed partial class DALDARA_ClientInformation : DALDARA_Connection
@@ -41,13 +40,13 @@ namespace sydaRio.Class.Reports
                     ErrorLogger.Log(string.Format("{0} : {1}===>>{2}", MethodBase.GetCurrentMethod().Name, this.clientCode, DateTime.Now), string.Format("Batch Process Start.===>>{0}", DateTime.Now));
 
                 Thread thrOne = new Thread(thrProcOne);
-                Thread thrTwo = new Thread(thrProcTwo);
-                Thread thrThree = new Thread(thrProcThree);
-                Thread thrFour = new Thread(thrProcFour);
-                Thread thrFive = new Thread(thrProcFive);
+                Thread thrTwo = new Thread(RunReport);
+                Thread thrThree = new Thread(FetchClientLedger);
+                Thread thrFour = new Thread(FetchClientTransactions);
+                Thread thrFive = new Thread(GenerateReport);
                 Thread thrSix = new Thread(thrProcSix);
-                Thread thrSeven = new Thread(thrProcSeven);
-                Thread thrEight = new Thread(thrProcEight);
+                Thread thrSeven = new Thread(LoadClientDetails);
+                Thread thrEight = new Thread(LoadClientTable);
                 // The remat section runs through RefreshClientInformation and the services section
                 // through ReloadClientState, not through a numbered thrProc method.
                 Thread thrNine = new Thread(RefreshClientInformation);

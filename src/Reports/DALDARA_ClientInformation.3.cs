@@ -19,7 +19,7 @@ namespace sydaRio.Class.Reports
             210993, 211261, 211419, 211717, 211925, 212073
         };
 
-        private void LoadClientInformation()
+        private void thrProcOne()
         {
             string status = string.Empty;
             string textQuery = string.Empty;

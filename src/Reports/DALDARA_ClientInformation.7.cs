@@ -8,7 +8,7 @@ namespace sydaRio.Class.Reports
 {
 	public sealed partial class DALDARA_ClientInformation : DALDARA_Connection
 	{
-		private void LoadClientInformation()
+		private void thrProcSix()
 		{
 			string error = string.Empty;
 			string query = string.Empty;

@@ -9,12 +9,12 @@ namespace sydaRio.Class.Reports
         /// </summary>
         private void RefreshClientInformation()
         {
-            this.FetchClientInformation();
+            this.LoadAccountTable();
         }
 
         private void ReloadClientState()
         {
-            this.FetchClientState();
+            this.LoadContactTable();
         }
     }
 }

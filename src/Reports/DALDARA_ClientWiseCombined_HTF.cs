@@ -15,46 +15,7 @@ using Oracle.ManagedDataAccess.Client;
 using sydaRio.Class.Utility;
 using sydaRio.Class.Reports;
 using sydaRio.Class.Masters;
-using sydaRio.Class.Tables;
 
-using sydaRio.Class.Accounting;
-using sydaRio.Class.Calculation;
-using sydaRio.Class.Rounding;
-using sydaRio.Class.Logging;
-using sydaRio.Class.Initial;
-using sydaRio.Class.Rights;
-using sydaRio.Class.Printing;
-using sydaRio.Class.Client;
-using sydaRio.Class.BackUpDataBase;
-using sydaRio.Class.Trnsaction;
-using sydaRio.Class.Bill;
-using sydaRio.Class.Injunction;
-using sydaRio.Class.BILT;
-using sydaRio.Class.Curruncy;
-using sydaRio.Class.Call;
-using sydaRio.Class.GlobalData;
-using sydaRio.Class.Password;
-using sydaRio.Class.BAD;
-using sydaRio.Class.Pledge;
-using sydaRio.Class.Email;
-using sydaRio.Class.Mobile;
-using sydaRio.Class.eCom;
-using sydaRio.Class.DPM;
-using sydaRio.Class.DPMInstruction;
-using sydaRio.Class.Schedule;
-using sydaRio.Class.TCom;
-using sydaRio.Class.SMS;
-using sydaRio.Class.SIM;
-using sydaRio.Class.Balance;
-using sydaRio.Class.Efiling;
-using sydaRio.Class.ExcelDownload;
-using sydaRio.Class.Category;
-using sydaRio.Class.ERP;
-using sydaRio.Class.SMSBounce;
-using sydaRio.Class.Service;
-using sydaRio.Class.MasterFromCDSL;
-using sydaRio.Validation;
-using sydaRio.Others;
 
 namespace sydaRio.Class.Reports
 {

@@ -10,7 +10,7 @@ namespace sydaRio.Class.Reports
     /// Builds the client ledger rows for one voucher or settlement number. It uses the connection
     /// credentials inherited from DALDARA_Connection, which are set from the arguments on each call.
     /// </summary>
-    public sealed class DALDARA_ClientWiseLedger : sydaRio.Class.Utility.DALDARA_Connection
+    public sealed partial class DALDARA_ClientWiseLedger : sydaRio.Class.Utility.DALDARA_Connection
     {
         /// <summary>
         /// Failures never throw to the caller. They come back as an empty table plus ErrorMessage,

@@ -1,7 +1,6 @@
 namespace sydaRio.Class.Reports
 {
     using sydaRio.Class.Utility;
-    using sydaRio.Class.Validations;
     using Support;
     using System;
     using System.Data;

@@ -1,13 +1,9 @@
 using System;
 using System.Data;
-using sydaRio.Class.MasterClientPertains;
-using sydaRio.Class.Task;
 using sydaRio.Class.Utility;
 using sydaRio.Class.Masters;
-using sydaRio.Class.Reports.MIS;
 using sydaRio.Properties;
 using System.Threading.Tasks;
-using sydaRio.Class.Transaction;
 namespace sydaRio.Class.Reports
 {
     public sealed class DALDARA_TrialBalance : Utility.DALDARA_Connection

@@ -1,0 +1,217 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using sydaRio.Class.Reports;
+using sydaRio.Class.Utility;
+
+namespace Support
+{
+    // Reports, client-wise: the ordinary calls behind the proxy names these files use.
+
+    #region credentials, gate, shared connection
+    internal static partial class BothInstanceHolder064 { internal static void Validate(DALDARA_Connection Owner, string Value) { Owner.OraUserName = Value; } }
+    internal static partial class SingletonHolder80 { internal static void Validate(DALDARA_Connection Owner, string Value) { Owner.OraPassword = Value; } }
+    internal static partial class SingletonHolder24 { internal static void Validate(DALDARA_Connection Owner, string Value) { Owner.OraDataString = Value; } }
+    internal static partial class InstanceHolder053
+    {
+        internal static string Get(DALDARA_Connection Owner) { return Owner.OraUserName; }
+        internal static string Invoke(DALDARA_Connection Owner) { return Owner.OraUserName; }
+    }
+    internal static partial class CredentialProvider
+    {
+        internal static string Get(DALDARA_Connection Owner) { return Owner.OraPassword; }
+        internal static string Invoke(DALDARA_Connection Owner) { return Owner.OraPassword; }
+    }
+    internal static partial class InstanceHolder0082
+    {
+        internal static string Get(DALDARA_Connection Owner) { return Owner.OraDataString; }
+        internal static string Invoke(DALDARA_Connection Owner) { return Owner.OraDataString; }
+    }
+    internal static partial class FirmAccessChecker
+    {
+        internal static bool Authorize(DALDARA_Connection Owner, string FiredFrom, int FirmNumber, ref string ErrorMsg) { return Owner.MethodCheck(FiredFrom, FirmNumber, ref ErrorMsg); }
+    }
+    // A child report runs on its parent's connection.
+    internal static partial class InstanceHolder093 { internal static DALDARA_DbConnection InvokeStub(DALDARA_Connection Owner) { return Owner.DBConnection; } }
+    internal static partial class InstanceHolder020 { internal static void InvokeStubVirtual(DALDARA_Connection Child, DALDARA_DbConnection Connection) { Child.DBConnection = Connection; } }
+    internal static partial class SharedInstanceHolder04 { internal static void Release(DALDARA_Connection Child) { Child.Dispose(); } }
+    #endregion
+
+    #region child reports
+    internal static partial class SingletonHolder105 { internal static DALDARA_ClientWiseLedger CreateLedger() { return new DALDARA_ClientWiseLedger(); } }
+    internal static partial class SingletonHolder112 { internal static DALDARA_ClientWiseTransaction CreateTransaction() { return new DALDARA_ClientWiseTransaction(); } }
+    internal static partial class LedgerQueryProxy
+    {
+        internal static DataSet Fetch(DALDARA_ClientWiseLedger Ledger, string UserName, string Password, string DataString, DateTime FromLedgerDate, DateTime ToLedgerDate, bool EntireClient, string BranchCode, string FromFamilyCode, string ToFamilyCode, string GroupCode, string UDSClientId, string FromClientName, string ToClientName, string FromClientCode, string ToClientCode, int FirmNumber, long SortOrder, string FinancialYear, string FiredFrom, bool IsScreen, string ScreenClientcode, bool sTemp, bool IsPrintSysAccounts)
+        { return Ledger.ClientWiseLedger(UserName, Password, DataString, FromLedgerDate, ToLedgerDate, EntireClient, BranchCode, FromFamilyCode, ToFamilyCode, GroupCode, UDSClientId, FromClientName, ToClientName, FromClientCode, ToClientCode, FirmNumber, SortOrder, FinancialYear, FiredFrom, IsScreen, ScreenClientcode, sTemp, IsPrintSysAccounts); }
+    }
+    internal static partial class ProtectedInstanceHolder096
+    {
+        internal static DataSet Fetch(DALDARA_ClientWiseTransaction Transaction, string UserName, string Password, string DataString, DateTime FromTransactionDate, DateTime ToTransactionDate, bool EntireClient, string BranchCode, string FromFamilyCode, string ToFamilyCode, string GroupCode, string UDSClientId, string FromClientName, string ToClientName, string FromClientCode, string ToClientCode, int FirmNumber, int SortOrder, string FinancialYear, string FiredFrom, bool IsLedgerBalance, bool UnBilledClient, bool AllHolding, bool SELVOTECFormat, bool OmitTransaction, string ReportOption, string IsinCode, bool IsIncludeClosedAccount, bool IsBounce, DateTime BounceDateFrom, DateTime BounceDateTo, ref string ErrorMessage)
+        { return Transaction.ClientWiseTransaction(UserName, Password, DataString, FromTransactionDate, ToTransactionDate, EntireClient, BranchCode, FromFamilyCode, ToFamilyCode, GroupCode, UDSClientId, FromClientName, ToClientName, FromClientCode, ToClientCode, FirmNumber, SortOrder, FinancialYear, FiredFrom, IsLedgerBalance, UnBilledClient, AllHolding, SELVOTECFormat, OmitTransaction, ReportOption, IsinCode, IsIncludeClosedAccount, IsBounce, BounceDateFrom, BounceDateTo, ref ErrorMessage); }
+        internal static DataSet Invoke(DALDARA_ClientWiseTransaction Transaction, string UserName, string Password, string DataString, DateTime FromTransactionDate, DateTime ToTransactionDate, bool EntireClient, string BranchCode, string FromFamilyCode, string ToFamilyCode, string GroupCode, string UDSClientId, string FromClientName, string ToClientName, string FromClientCode, string ToClientCode, int FirmNumber, int SortOrder, string FinancialYear, string FiredFrom, bool IsLedgerBalance, bool UnBilledClient, bool AllHolding, bool SELVOTECFormat, bool OmitTransaction, string ReportOption, string IsinCode, bool IsIncludeClosedAccount, bool IsBounce, DateTime BounceDateFrom, DateTime BounceDateTo, ref string ErrorMessage)
+        { return Fetch(Transaction, UserName, Password, DataString, FromTransactionDate, ToTransactionDate, EntireClient, BranchCode, FromFamilyCode, ToFamilyCode, GroupCode, UDSClientId, FromClientName, ToClientName, FromClientCode, ToClientCode, FirmNumber, SortOrder, FinancialYear, FiredFrom, IsLedgerBalance, UnBilledClient, AllHolding, SELVOTECFormat, OmitTransaction, ReportOption, IsinCode, IsIncludeClosedAccount, IsBounce, BounceDateFrom, BounceDateTo, ref ErrorMessage); }
+    }
+    internal static partial class SingletonHolder103
+    {
+        internal static DataSet Invoke(DALDARA_ClientWiseHolding Holding, string UserName, string Password, string DataString, DateTime HoldingDate, DateTime ClosingDate, bool IsClosingDate, bool EntireClient, string BranchCode, string FromFamilyCode, string ToFamilyCode, string GroupCode, string UDSClientId, string FromClientName, string ToClientName, string FromClientCode, string ToClientCode, int FirmNumber, long SortOrder, string FinancialYear, string FiredFrom, bool IsLedgerBalance, bool NoHolding, string ReportOption, bool sTemp, bool IsIncludeClosedAccount, bool IsBounce, DateTime BounceDateFrom, DateTime BounceDateTo)
+        { return Holding.ClientWiseHolding(UserName, Password, DataString, HoldingDate, ClosingDate, IsClosingDate, EntireClient, BranchCode, FromFamilyCode, ToFamilyCode, GroupCode, UDSClientId, FromClientName, ToClientName, FromClientCode, ToClientCode, FirmNumber, SortOrder, FinancialYear, FiredFrom, IsLedgerBalance, NoHolding, ReportOption, sTemp, IsIncludeClosedAccount, IsBounce, BounceDateFrom, BounceDateTo); }
+    }
+    #endregion
+
+    #region text
+    internal static partial class SharedInstanceHolder90 { internal static string Append(string Text, string Value) { return Text + Value; } }
+    internal static partial class SharedInstanceHolder28 { internal static string Format(string Text, string Fragment, string Value) { return Text + Fragment + Value; } }
+    internal static partial class ParameterBuilder { internal static string Build(string Format, params object[] Values) { return string.Format(Format, Values); } }
+    internal static partial class MessageFormatter { internal static string Write(string Format, params object[] Values) { return string.Format(Format, Values); } }
+    internal static partial class SingletonHolder1312
+    {
+        internal static string Compose(string Format, params object[] Values) { return string.Format(Format, Values); }
+        internal static string Format(string Format, params object[] Values) { return string.Format(Format, Values); }
+        internal static string FormatMessage(string Format, params object[] Values) { return string.Format(Format, Values); }
+    }
+    internal static partial class SingletonHolder069 { internal static string ToText(ref int Value) { return Value.ToString(); } }
+    internal static partial class SingletonHolder96 { internal static string Current() { return Environment.NewLine; } }
+    internal static partial class StaticHolder044 { internal static string Substring(string Text, int Start, int Length) { return Text.Substring(Start, Length); } }
+    internal static partial class StaticHolder094 { internal static string Remainder(string Text, int Start) { return Text.Substring(Start); } }
+    internal static partial class StaticHolder039 { internal static string Replace(string Text, string OldValue, string NewValue) { return Text.Replace(OldValue, NewValue); } }
+    // Named IsSet, but every caller reads it as "has no value": string.IsNullOrEmpty.
+    internal static partial class InstanceHolder1372 { internal static bool IsSet(string Text) { return string.IsNullOrEmpty(Text); } }
+    internal static partial class SharedInstanceHolder124 { internal static bool IsBlank(string Text) { return string.IsNullOrWhiteSpace(Text); } }
+    internal static partial class InstanceHolder145 { internal static int AreEqual(string Left, string Right, bool IgnoreCase) { return string.Compare(Left, Right, IgnoreCase); } }
+    // Named IsMatch, but its callers take the true branch as the failure of a status check.
+    internal static partial class SingletonHolder049 { internal static bool IsMatch(string Status, string Marker) { return string.Compare(Status, Marker, true) != 0; } }
+    internal static partial class SharedInstanceHolder162
+    {
+        internal static bool IsEqual(string Left, string Right) { return string.Equals(Left, Right); }
+        internal static bool Invoke(string Left, string Right) { return string.Equals(Left, Right); }
+    }
+    internal static partial class SharedInstanceHolder86 { internal static DateTime ToDate(object Value) { return Convert.ToDateTime(Value); } }
+    internal static partial class ProtectedInstanceHolder092 { internal static string Convert(object Value) { return System.Convert.ToString(Value); } }
+    #endregion
+
+    #region time and logging
+    internal static partial class SingletonHolder109
+    {
+        internal static DateTime GetValue() { return DateTime.Now; }
+        internal static DateTime Now() { return DateTime.Now; }
+        internal static DateTime Value() { return DateTime.Now; }
+    }
+    internal static partial class InstanceHolder080
+    {
+        internal static DateTime GetValue() { return DateTime.Now; }
+        internal static DateTime Now() { return DateTime.Now; }
+        internal static DateTime Value() { return DateTime.Now; }
+    }
+    // The method that asks: the caller of the proxy.
+    internal static partial class InstanceHolder002
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static MethodBase Current() { return new StackFrame(1).GetMethod(); }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static MethodBase GetCurrent() { return new StackFrame(1).GetMethod(); }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static MethodBase Value() { return new StackFrame(1).GetMethod(); }
+    }
+    internal static partial class InstanceHolder077
+    {
+        internal static string GetName(MethodBase Method) { return Method.Name; }
+        internal static string Convert(MethodBase Method) { return Method.Name; }
+    }
+    internal static partial class ErrorLogger { internal static void Log(string Header, string Text) { Trace.WriteLine(Header + " " + Text); } }
+    internal static partial class InstanceHolder1112
+    {
+        internal static void Log(string Header, string Text) { ErrorLogger.Log(Header, Text); }
+        internal static void Show(string Header, string Text) { ErrorLogger.Log(Header, Text); }
+        internal static void Write(string Header, string Text) { ErrorLogger.Log(Header, Text); }
+        internal static void WriteEntry(string Header, string Text) { ErrorLogger.Log(Header, Text); }
+    }
+    internal static partial class SingletonHolder057
+    {
+        internal static StackTrace Capture(Exception Error, bool FileInfo) { return new StackTrace(Error, FileInfo); }
+        internal static StackTrace Create(Exception Error, bool FileInfo) { return new StackTrace(Error, FileInfo); }
+        internal static StackTrace CreateStackTrace(Exception Error, bool FileInfo) { return new StackTrace(Error, FileInfo); }
+    }
+    internal static partial class SingletonHolder61
+    {
+        internal static int Count(StackTrace Trace) { return Trace.FrameCount; }
+        internal static int CountFrames(StackTrace Trace) { return Trace.FrameCount; }
+        internal static int FrameCount(StackTrace Trace) { return Trace.FrameCount; }
+        internal static int GetFrameCount(StackTrace Trace) { return Trace.FrameCount; }
+    }
+    internal static partial class ProtectedInstanceHolder062
+    {
+        internal static StackFrame FrameAt(StackTrace Trace, int Index) { return Trace.GetFrame(Index); }
+        internal static StackFrame GetFrame(StackTrace Trace, int Index) { return Trace.GetFrame(Index); }
+    }
+    internal static partial class SharedInstanceHolder07
+    {
+        internal static int GetLineNumber(StackFrame Frame) { return Frame.GetFileLineNumber(); }
+        internal static int LineOf(StackFrame Frame) { return Frame.GetFileLineNumber(); }
+    }
+    #endregion
+
+    #region tables
+    internal static partial class SingletonHolder120 { internal static DataTable Create() { return new DataTable(); } }
+    internal static partial class SingletonHolder077 { internal static void Export(DataTable Table, string Name) { Table.TableName = Name; } }
+    internal static partial class SingletonHolder130 { internal static DataTable CopyTable(DataTable Table) { return Table.Copy(); } }
+    internal static partial class StaticHolder115
+    {
+        internal static void Discard(DataTable Table) { Table.Dispose(); }
+        internal static void Invoke(DataTable Table) { Table.Dispose(); }
+    }
+    internal static partial class StaticHolder123
+    {
+        internal static DataTableCollection GetTables(DataSet Set) { return Set.Tables; }
+        internal static DataTableCollection Invoke(DataSet Set) { return Set.Tables; }
+    }
+    internal static partial class SharedInstanceHolder139
+    {
+        internal static DataTable GetItem(DataTableCollection Tables, string Name) { return Tables[Name]; }
+        internal static DataTable Invoke(DataTableCollection Tables, string Name) { return Tables[Name]; }
+    }
+    internal static partial class SingletonHolder029
+    {
+        internal static DataRowCollection GetRows(DataTable Table) { return Table.Rows; }
+        internal static DataRowCollection Rows(DataTable Table) { return Table.Rows; }
+        internal static DataRowCollection Invoke(DataTable Table) { return Table.Rows; }
+    }
+    internal static partial class ProtectedInstanceHolder052
+    {
+        internal static int Count(DataRowCollection Rows) { return Rows.Count; }
+        internal static int GetCount(DataRowCollection Rows) { return Rows.Count; }
+    }
+    internal static partial class RowAccessor
+    {
+        internal static DataRow GetRow(DataRowCollection Rows, int Index) { return Rows[Index]; }
+        internal static DataRow Invoke(DataRowCollection Rows, int Index) { return Rows[Index]; }
+    }
+    internal static partial class SingletonHolder033
+    {
+        internal static object GetField(DataRow Row, string Column) { return Row[Column]; }
+        internal static object GetItem(DataRow Row, string Column) { return Row[Column]; }
+        internal static object GetValue(DataRow Row, string Column) { return Row[Column]; }
+    }
+    internal static partial class StaticHolder082 { internal static void SetValue(DataRow Row, string Column, object Value) { Row[Column] = Value; } }
+    internal static partial class SingletonHolder67 { internal static DataRow CreateRow(DataTable Table) { return Table.NewRow(); } }
+    internal static partial class SingletonHolder98 { internal static int CountRows(IEnumerable<DataRow> Rows) { return Rows.Count(); } }
+    internal static partial class ColumnsAccessor { internal static DataColumnCollection GetColumns(DataTable Table) { return Table.Columns; } }
+    internal static partial class ColumnCollection { internal static DataColumn GetColumn(DataColumnCollection Columns, string Name) { return Columns[Name]; } }
+    internal static partial class SharedInstanceHolder22 { internal static void Assign(DataColumn Column, string Name) { Column.ColumnName = Name; } }
+    internal static partial class InstanceHolder085 { internal static void Assign(DataColumn Column, string Caption) { Column.Caption = Caption; } }
+    internal static partial class SingletonHolder116 { internal static DataColumn Create(string Name, Type DataType, string Expression) { return new DataColumn(Name, DataType, Expression); } }
+    internal static partial class InstanceHolder103 { internal static Type FromHandle(RuntimeTypeHandle Handle) { return Type.GetTypeFromHandle(Handle); } }
+    internal static partial class DoubleTypeHandle { internal static RuntimeTypeHandle GetTypeHandle() { return typeof(double).TypeHandle; } }
+    internal static partial class ProtectedInstanceHolder029 { internal static void Add(DataColumnCollection Columns, DataColumn Column) { Columns.Add(Column); } }
+    internal static partial class InstanceHolder1082 { internal static DALDARA_ClientGobalBill.ColumnSelectors Create() { return new DALDARA_ClientGobalBill.ColumnSelectors(); } }
+    #endregion
+}
+
+namespace sydaRio.Properties
+{
+    // The product's resource strings: hidden, every member throws.
+    internal static partial class Resources
+    {
+    }
+}
