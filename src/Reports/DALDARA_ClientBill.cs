@@ -24,21 +24,22 @@ namespace sydaRio.Class.Reports
             try 
             {
                 DataSet dsRet = new DataSet();
+                ClientBill_ErrorMessage = string.Empty;
                 // BillDate is passed twice, as both ends of the date range. The three false
                 // arguments, built from Convert.ToBoolean(0), switch off those options for this
                 // entry point, and the argument order must match the wrapped signature.
-                return new DALDARA_ClientGobalBill().ClientBill(UserName, Password, DataString, FirmNumber, BillDate, BillDate, FinancialYear, EntireClient,
+                return new DALDARA_ClientGobalBill().ClientGobalBill(UserName, Password, DataString, FirmNumber, BillDate, BillDate, FinancialYear, EntireClient,
                                BranchCode, FromFamilyCode, ToFamilyCode, GroupCode, UDSClientId, FromClientName, ToClientName, FromClientCode,
                                ToClientCode, AccountingInformation, TransactionStatementCharged, TransactionStatementAll, SELVOTECFormatTransactionStatement,
                                FinancialStatement, HoldingStatement, Convert.ToBoolean(StringConversion.NumberZero), ReportOption, FiredFrom,
                                Convert.ToBoolean(StringConversion.NumberZero), InculeZeroBillAmount, IsBounce, BounceDateFrom, BounceDateTo, UnBilledClient,
-                               Convert.ToBoolean(StringConversion.NumberZero), IsGSTBill, IsIncludeClosedAccount, out ClientBill_ErrorMessage);
+                               Convert.ToBoolean(StringConversion.NumberZero), IsGSTBill, IsIncludeClosedAccount, ref ClientBill_ErrorMessage);
             }
             catch (Exception ex) 
             {
                 // Only exceptions thrown by the call itself land here. Errors that the wrapped
                 // method reports come back through its own out message.
-                ClientBill_ErrorMessage = StandardErrorMessage(ex, out string TheErrDescription, "MSG000001", "CLIENTBILL : ") + DateTimeString(); 
+                ClientBill_ErrorMessage = BuildErrorMessage(ex, 0, "MSG000001", "CLIENTBILL : ") + DateTime.Now.ToString(); 
                 return new DataSet(); 
             }
         }

@@ -18,7 +18,7 @@ namespace sydaRio.Class.Reports
             try
             {
                 DALDARA_ClientWiseHolding _daldaraHolding = new DALDARA_ClientWiseHolding();
-                _daldaraHolding.DALDARA_ClientWiseHolding_OpenCrma(this);
+                _daldaraHolding.DBConnection = this.DBConnection;
                 string _er;
                 DataSet _datasetDaldara = new DataSet();
                 _daldaraHolding.clientFilter = _strClientFilter;

@@ -23,9 +23,9 @@ namespace sydaRio.Class.Reports
             DataSet dssss1 = new DataSet();
             try
             {
-                AppUserName = UserName;
-                AppPassword = Password;
-                AppDataString = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
                 ClientNumber = FiredFrom;
                 recordCount = FirmNumber;
                 branchCode = ReportOption;
@@ -46,7 +46,7 @@ namespace sydaRio.Class.Reports
                 #region GlbDMATDetails
 
 
-                if (!GetDMATDetails(FiredFrom, FirmNumber, ref ClientGobalBill_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ClientGobalBill_ErrorMessage))
                 {
                     return null;
                 }

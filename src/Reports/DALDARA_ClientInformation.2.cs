@@ -19,9 +19,9 @@ namespace sydaRio.Class.Reports
             string ClientInformation_ErrorMessage = string.Empty;
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.recordCount = FirmNumber;
                 this.clientCode2 = FinancialYear;
                 this.branchCode = FiredFrom;
@@ -30,7 +30,7 @@ namespace sydaRio.Class.Reports
                     ErrorLogger.Log(string.Format("{0} : {1}===>>{2}", MethodBase.GetCurrentMethod().Name, this.clientCode, DateTime.Now), string.Format("Start===>>{0}", DateTime.Now));
                 // On failed login an empty DataSet is returned; the login error stays in the local
                 // message and is not passed to the caller.
-                if (!this.Reports_LogIn(FiredFrom, FirmNumber, out ClientInformation_ErrorMessage))
+                if (!this.MethodCheck(FiredFrom, FirmNumber, ref ClientInformation_ErrorMessage))
                 {
                     return dstClientInformation;
                 }

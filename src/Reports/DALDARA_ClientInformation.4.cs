@@ -23,7 +23,7 @@ namespace sydaRio.Class.Reports
             try
             {
                 if (loggingEnabled)
-                    GLogWrite(string.Format(EmbeddedStringReader.Get(213850), MethodBase.GetCurrentMethod().Name, clientCode, DateTime.Now), string.Format(EmbeddedStringReader.Get(213939), Environment.TickCount));
+                    ErrorLogger.Log(string.Format(EmbeddedStringReader.Get(213850), MethodBase.GetCurrentMethod().Name, clientCode, DateTime.Now), string.Format(EmbeddedStringReader.Get(213939), Environment.TickCount));
                 // Both dates start as the current time and are overwritten from the query results
                 // before use.
                 DateTime d_StartDate = DateTime.Now;
@@ -63,8 +63,8 @@ namespace sydaRio.Class.Reports
 
                 using (DALDARA_ClientWiseHolding l_DALDARA_ClientWiseHolding = new DALDARA_ClientWiseHolding())
                 {
-                    l_DALDARA_ClientWiseHolding.ClientWiseHolding_CompanyId = Conn_CMpanyID;
-                    DataSet l_DSReportData = l_DALDARA_ClientWiseHolding.ClientWiseHolding_ListClientWisePortifolioSummary(Conn_Pr_Str_ConnectivityString, Conn_Pr_Credential, Connection_ClientID
+                    l_DALDARA_ClientWiseHolding.DBConnection = DBConnection;
+                    DataSet l_DSReportData = l_DALDARA_ClientWiseHolding.ClientWiseHolding(OraUserName, OraPassword, OraDataString
                         , d_StartDate, d_EndDate, EmbeddedBlobReader.Lookup(7100) != 0, EmbeddedBlobReader.Lookup(7104) != 0, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty
                         , clientCode, clientCode, recordCount, EmbeddedBlobReader.Lookup(7108), clientCode2, branchCode
                         , EmbeddedBlobReader.Lookup(7112) != 0, EmbeddedBlobReader.Lookup(7116) != 0, EmbeddedStringReader.Get(133856)
@@ -87,12 +87,12 @@ namespace sydaRio.Class.Reports
                     accountTable2.Merge(l_DSReportData.Tables[EmbeddedStringReader.Get(194000)].Copy());
                 }
                 if (loggingEnabled)
-                    GLogWriteLine(string.Format(EmbeddedStringReader.Get(213850), MethodBase.GetCurrentMethod().Name, clientCode, DateTime.Now), string.Format(EmbeddedStringReader.Get(214590), Environment.TickCount));
+                    ErrorLogger.Log(string.Format(EmbeddedStringReader.Get(213850), MethodBase.GetCurrentMethod().Name, clientCode, DateTime.Now), string.Format(EmbeddedStringReader.Get(214590), Environment.TickCount));
             }
             catch (Exception L_Err)
             {
                 if (loggingEnabled)
-                    GLogWriteLine(string.Format(EmbeddedStringReader.Get(213850), MethodBase.GetCurrentMethod().Name, clientCode, DateTime.Now), string.Format(EmbeddedStringReader.Get(214653), Environment.TickCount));
+                    ErrorLogger.Log(string.Format(EmbeddedStringReader.Get(213850), MethodBase.GetCurrentMethod().Name, clientCode, DateTime.Now), string.Format(EmbeddedStringReader.Get(214653), Environment.TickCount));
                 errorMessage2 = BuildErrorMessage(L_Err, EmbeddedBlobReader.Lookup(7144), EmbeddedStringReader.Get(198580), EmbeddedStringReader.Get(214718));
                 // The stack trace is built from the exception, and one of its frames supplies the
                 // line number appended to the message.

@@ -24,7 +24,7 @@ namespace sydaRio.Class.Reports
     /// and merges their tables into one DataSet. Each worker writes only its own DataSet and error
     /// field, so the tasks share no output state.
     /// </summary>
-    public sealed class DALDARA_ClientWiseCombined_HTF : DALDARA_Connection
+    public sealed partial class DALDARA_ClientWiseCombined_HTF : DALDARA_Connection
     {
 
 	private int iFirmNumber=0;
@@ -87,9 +87,9 @@ namespace sydaRio.Class.Reports
 		DataSet ds = new DataSet();
 		try
 		{
-			sUserName = AC2(UserName);
-			sPassword = ABC(Password);
-			sDataString = DALDARA(DataString) ;
+			sUserName = OraUserName = UserName;
+			sPassword = OraPassword = Password;
+			sDataString = OraDataString = DataString ;
 
 			sUserName = UserName; sPassword = Password; sDataString = DataString ;
 			iFirmNumber = FirmNumber;
@@ -104,7 +104,7 @@ namespace sydaRio.Class.Reports
 
 			// The service check runs before any task starts, so a refused call does no database
 			// work.
-			if(!IsServiceValidInNSDLDLL(FiredFrom,FirmNumber,ref ClientWiseCombined_HTF_ErrorMessage))
+			if(!MethodCheck(FiredFrom,FirmNumber,ref ClientWiseCombined_HTF_ErrorMessage))
 				return DALDARA_GlobalVariable.gdsBlankDataSet;
 
 			List<Task> lstTasks = new List<Task>();

@@ -23,17 +23,17 @@ namespace sydaRio.Class.Reports
                 bool DaysForInterest = (FrameworkUtilities.ValueToInt("DALDARA_DaysForInterest", "DaysForInterest") == 0) ? false : true;
               
                 DALDARA_TrialBalance objInterfaceBase = new DALDARA_TrialBalance();
-                objInterfaceBase.DALDARA_ClosingDate = ClosingDate;
-                objInterfaceBase.DALDARA_HoldingDate = HoldingDate;
+                objInterfaceBase.ClosingDate = ClosingDate;
+                objInterfaceBase.HoldingDate = HoldingDate;
                 objInterfaceBase.AFl_IncludeCrAndDrBalanceSeparately = (FrameworkUtilities.ValueToInt("AFF_IncludeCrAndDrBalanceSeparately ", "IncludeCrAndDrBalanceSeparately ") == 0) ? false : true;
                 objInterfaceBase.AFl_ShowAccountsWithNoBalance = (FrameworkUtilities.ValueToInt("DALDARA_ShowAccountsWith ", "ShowAccountsWith ") == 0) ? false : true;
-                objInterfaceBase.AFl_o_CalculateHoldingValuation = IsHoldingValuation;
-                objInterfaceBase.AFl_o_ShowAccountDetails = IsShowAccountDetails;
-                objInterfaceBase.AFl_o_ExcludeZeroBalance = ExcludeZeroBalance;
-                objInterfaceBase.InvokeStubVirtual(base.InvokeStub());
+                objInterfaceBase.IsHoldingValuation = IsHoldingValuation;
+                objInterfaceBase.IsShowAccountDetails = IsShowAccountDetails;
+                objInterfaceBase.ExcludeZeroBalance = ExcludeZeroBalance;
+                objInterfaceBase.DBConnection = base.DBConnection;
                 #endregion
 
-                objDataTable = objInterfaceBase.Execute(UserName, Password, DataString, FirmNumber, FromDate, ToDate, DaysForInterest, FinancialYear, BranchCode, FiredFrom,ref ClientWiseFinancialStatus_ErrorMessage);
+                objDataTable = objInterfaceBase.TrialBalance(UserName, Password, DataString, FirmNumber, FromDate, ToDate, DaysForInterest, FinancialYear, BranchCode, FiredFrom,ref ClientWiseFinancialStatus_ErrorMessage);
 
                 objDataTable.TableName = DALDARA_Constant.DALDARA_DataSetTableName;
                 return objDataTable;

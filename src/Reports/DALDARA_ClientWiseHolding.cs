@@ -5,7 +5,7 @@ using Support;
 
 namespace sydaRio.Class.Reports
 {
-    public sealed class DALDARA_ClientWiseHolding : Utility.DALDARA_Connection
+    public sealed partial class DALDARA_ClientWiseHolding : Utility.DALDARA_Connection
     {
         public string ClientWiseHolding_ErrorMessage = string.Empty;
         private int intFirmNumber;
@@ -73,9 +73,9 @@ namespace sydaRio.Class.Reports
             string strClientCondition = string.Empty;
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 intFirmNumber = FirmNumber;
                 intSortOrder = SortOrder;
                 dtHoldingDate = HoldingDate;
@@ -87,7 +87,7 @@ namespace sydaRio.Class.Reports
                 blnIsLedgerBalance = IsLedgerBalance;
 
                 #region "Firm Setup"
-                if (!FirmSetup(FiredFrom, FirmNumber, ref ClientWiseHolding_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ClientWiseHolding_ErrorMessage))
                 {
                     return null;
                 }
@@ -454,15 +454,15 @@ namespace sydaRio.Class.Reports
         {
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 DataTable dtClientCode = new DataTable();
 
                 string strClientCondition = string.Empty;
 
                 #region "Firm Setup"
-                if (!FirmSetup(FiredFrom, FirmNumber, ref ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ErrorMessage))
                 {
                     return null;
                 }
@@ -589,9 +589,9 @@ namespace sydaRio.Class.Reports
         {
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 intFirmNumber = FirmNumber;
                 intSortOrder = SortOrder;
                 dtFromTransactionDate = FromTransactionDate;
@@ -604,7 +604,7 @@ namespace sydaRio.Class.Reports
                 blnIsLedgerBalance = IsLedgerBalance;
 
                 #region "Firm Setup"
-                if (!FirmSetup(FiredFrom, FirmNumber, ref ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ErrorMessage))
                 {
                     return null;
                 }
@@ -839,9 +839,9 @@ namespace sydaRio.Class.Reports
         {
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 intFirmNumber = FirmNumber;
                 intSortOrder = SortOrder;
                 dtFromTransactionDate = FromTransactionDate;
@@ -855,7 +855,7 @@ namespace sydaRio.Class.Reports
                 blnNoHolding = true;
 
                 #region "Firm Setup"
-                if (!FirmSetup(FiredFrom, FirmNumber, ref ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ErrorMessage))
                 {
                     return null;
                 }

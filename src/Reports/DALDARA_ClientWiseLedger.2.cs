@@ -21,17 +21,17 @@ namespace sydaRio.Class.Reports
             try
             {
                 //'gets UserName of App
-                DALDARA_APP = UserName;
+                OraUserName = UserName;
                 //'gets Password of App
-                DALDARA_USS = Password;
+                OraPassword = Password;
                 //'gets Connection string 
-                DALDARA_DSTR = DataString;
+                OraDataString = DataString;
 
                 DataTable dtReportData = new DataTable();
 
                 // The caller's access to this firm is checked before any query is built; a refused
                 // check returns an empty table with ErrorMessage set by the check.
-                if (!DALDARA_CheckUser(FiredFrom, FirmNumber, ref ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ErrorMessage))
                 {
                     return (new DataTable());
                 }

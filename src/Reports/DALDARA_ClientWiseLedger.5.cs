@@ -33,9 +33,9 @@ namespace sydaRio.Class.Reports
                 // The credentials are stored before any query runs, because ExecuteQuery on the
                 // base class reads them. The early return above leaves the previous values in
                 // place.
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 dtReturn = new DataTable();
                 sb_Query = new StringBuilder();
                 // Doubling single quotes keeps the value inside its SQL string literal. For

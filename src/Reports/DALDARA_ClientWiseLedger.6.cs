@@ -16,7 +16,7 @@ namespace sydaRio.Class.Reports
 
             internal void ProcessClientLedger()
             {
-                Owner.ProcessLedgerData(ClientName);
+                Owner.GenerateLedgerReport(ClientName);
             }
 
             internal void ExportClientLedger()

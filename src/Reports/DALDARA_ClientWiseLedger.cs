@@ -32,9 +32,9 @@ namespace sydaRio.Class.Reports
             string sSqlSTR = String.Empty;
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.firmNumber = FirmNumber;
                 this.GroupId = SortOrder;
                 this.FromDate = FromLedgerDate;
@@ -43,7 +43,7 @@ namespace sydaRio.Class.Reports
                 this.IsExport = IsScreen;
                 this.ClientCode = ScreenClientcode;
                 this.HideOpeningBalance = IsPrintSysAccounts;
-                if (!Fn_BrokerAPConfiguration(FiredFrom, FirmNumber, ref ClientWiseLedger_ErrorMessage)) return new DataSet();
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ClientWiseLedger_ErrorMessage)) return new DataSet();
 
                 sSqlSTR = String.Empty;
                 sSqlSTR = "";
@@ -115,9 +115,9 @@ namespace sydaRio.Class.Reports
 
                 if (sTemp == false)
                 {
-                    ThreadStart threadDelegate1 = delegate { ClientWiseLedger_OriginalData(sSqlSTR); };
+                    ThreadStart threadDelegate1 = delegate { UpdateDatabase(sSqlSTR); };
                     ThreadStart threadDelegate2 = delegate { GenerateLedgerReport(sSqlSTR); };
-                    ThreadStart threadDelegate3 = delegate { ClientWiseLedger_OriginalDataPC(sSqlSTR); };
+                    ThreadStart threadDelegate3 = delegate { LoadLedgerData(sSqlSTR); };
                     Thread newThread1 = new Thread(threadDelegate1);
                     Thread newThread2 = new Thread(threadDelegate2);
                     Thread newThread3 = new Thread(threadDelegate3);

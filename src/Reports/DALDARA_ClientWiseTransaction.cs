@@ -7,7 +7,7 @@ namespace sydaRio.Class.Reports
     using System.Text;
     using System.Threading;
 
-    public sealed class DALDARA_ClientWiseTransaction : DALDARA_Connection
+    public sealed partial class DALDARA_ClientWiseTransaction : DALDARA_Connection
     {
         private int _FirmNumber;
         private bool _AllHolding;

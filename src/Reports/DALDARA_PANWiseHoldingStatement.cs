@@ -24,12 +24,12 @@ namespace sydaRio.Class.Reports
             DALDARA_ClientWiseHolding objClientWiseHolding = new DALDARA_ClientWiseHolding();
             // The inner report runs on the same connection as this lookup, so both queries use one
             // session.
-            objClientWiseHolding.SetConnection(this.GetConnection());
+            objClientWiseHolding.DBConnection = this.DBConnection;
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 string PANStr_Out = string.Empty;
                 string responseXmlString = string.Empty;
                 DataTable responseDataTable = new DataTable();
@@ -65,7 +65,7 @@ namespace sydaRio.Class.Reports
                     return ds_Message;
                 }
 
-                ds_Message = objClientWiseHolding.ClientWiseHolding(UserName, Password, DataString, HoldingDate, ClosingDate, false, false, string.Empty, string.Empty, string.Empty, string.Empty, responseXmlString, string.Empty, string.Empty, string.Empty, string.Empty, FirmNumber, 0, string.Empty, FiredFrom, false, false, ReportOption, false, IsIncludeClosedAccount, false, string.Empty, string.Empty);
+                ds_Message = objClientWiseHolding.ClientWiseHolding(UserName, Password, DataString, HoldingDate, ClosingDate, false, false, string.Empty, string.Empty, string.Empty, string.Empty, responseXmlString, string.Empty, string.Empty, string.Empty, string.Empty, FirmNumber, 0, string.Empty, FiredFrom, false, false, ReportOption, false, IsIncludeClosedAccount, false, DateTime.MinValue, DateTime.MinValue);
                 // The inner report puts its status code in the first two characters and the
                 // message text after them, so only the text is passed back.
                 if (objClientWiseHolding.ClientWiseHolding_ErrorMessage.Substring(0, 2) != "00")

@@ -22,12 +22,12 @@ namespace sydaRio.Class.Reports
         {
             DataSet ds_Message = new System.Data.DataSet();
             DALDARA_ClientWiseTransaction objClientWiseTransaction = new DALDARA_ClientWiseTransaction();
-            objClientWiseTransaction.SetConnection(this.GetConnection());
+            objClientWiseTransaction.DBConnection = this.DBConnection;
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 string PANStr_Out = string.Empty;
                 string responseXmlString = string.Empty;
                 DataTable responseDataTable = new DataTable();
@@ -62,7 +62,7 @@ namespace sydaRio.Class.Reports
                 // The inner report writes its status straight into this method's error message
                 // argument. A failure is returned with its full code prefix, unlike the holding
                 // statement.
-                ds_Message = objClientWiseTransaction.ClientWiseTransaction(UserName, Password, DataString, FromTransactionDate, ToTransactionDate, false, string.Empty, string.Empty, string.Empty, string.Empty, responseXmlString, string.Empty, string.Empty, string.Empty, string.Empty, FirmNumber, 0, string.Empty, FiredFrom, false, false, false, false, false, ReportOption, string.Empty, IsIncludeClosedAccount, false, string.Empty, string.Empty, ref PANWiseTransactionStatement_ErrorMessage);
+                ds_Message = objClientWiseTransaction.ClientWiseTransaction(UserName, Password, DataString, FromTransactionDate, ToTransactionDate, false, string.Empty, string.Empty, string.Empty, string.Empty, responseXmlString, string.Empty, string.Empty, string.Empty, string.Empty, FirmNumber, 0, string.Empty, FiredFrom, false, false, false, false, false, ReportOption, string.Empty, IsIncludeClosedAccount, false, DateTime.MinValue, DateTime.MinValue, ref PANWiseTransactionStatement_ErrorMessage);
                 if (PANWiseTransactionStatement_ErrorMessage.Substring(0, 2) != "00")
                 {
                     return ds_Message;

@@ -1,12 +1,13 @@
 using System;
 using System.Data;
+using sydaRio.Class.Reports.MIS;
 using sydaRio.Class.Utility;
 using sydaRio.Class.Masters;
 using sydaRio.Properties;
 using System.Threading.Tasks;
 namespace sydaRio.Class.Reports
 {
-    public sealed class DALDARA_TrialBalance : Utility.DALDARA_Connection
+    public sealed partial class DALDARA_TrialBalance : Utility.DALDARA_Connection
     {
         private bool _bIsClientFinancial;
         private bool _bIsDPAccount;
@@ -55,10 +56,10 @@ namespace sydaRio.Class.Reports
             string _strErrorMessage = string.Empty;
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.Datastring = Datastring;
-                if (!GetClientParameter_IsStatementRequired(FiredFrom, FirmNumber, ref TrialBalance_ErrorMessage))
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = Datastring;
+                if (!MethodCheck(FiredFrom, FirmNumber, ref TrialBalance_ErrorMessage))
                 {
                     return DataTableExtension.Empty_Datatable();
                 }
@@ -187,7 +188,7 @@ namespace sydaRio.Class.Reports
                     _strSelectQry = _strSelectQry.ConcatWithSpace(Resources.ST_USER_PARM2132);
                 }
                 _strSelectQry = _strSelectQry.ConcatWithSpace(Resources.ST_CLIENT_PARM1369, FirmNumber.ToString());
-                if (!BranchCode.IsNullOrEmpty())
+                if (!string.IsNullOrEmpty(BranchCode))
                 {
                     _strSelectQry = _strSelectQry.ConcatWithSpace(string.Format(Resources.ST_SB_PARM1135, EscapeSqlValue(BranchCode)));
                 }
@@ -236,7 +237,7 @@ namespace sydaRio.Class.Reports
                     DALDARA_ClientWiseHoldingPattern _objHoldingPattern = new DALDARA_ClientWiseHoldingPattern();
                     System.Threading.Tasks.Task[] _tasks = new System.Threading.Tasks.Task[2];
                     _tasks[0] = System.Threading.Tasks.Task.Factory.StartNew(() => GetIncomeAndExpenditure(_strSelectQry));
-                    _tasks[1] = System.Threading.Tasks.Task.Factory.StartNew<DataTable>(() => _dtDestination = _objHoldingPattern.ClientWiseHoldingPattern(UserName, Password, Datastring, FirmNumber, HoldingDate, ValuationValue, BranchCode, 0, decimal.Zero, decimal.Zero, decimal.Zero, string.Empty, FiredFrom, ref _strErrorMessage));
+                    _tasks[1] = System.Threading.Tasks.Task.Factory.StartNew<DataTable>(() => _dtDestination = _objHoldingPattern.ClientWiseHoldingPattern(UserName, Password, Datastring, FirmNumber, HoldingDate, ClosingDate, BranchCode, 0, decimal.Zero, decimal.Zero, decimal.Zero, string.Empty, FiredFrom, ref _strErrorMessage));
                     System.Threading.Tasks.Task.WaitAll(_tasks);
                     if (!IsErrorMessage(this._strErrorMessage))
                     {

@@ -119,7 +119,11 @@ namespace Support
         internal static string GetName(MethodBase Method) { return Method.Name; }
         internal static string Convert(MethodBase Method) { return Method.Name; }
     }
-    internal static partial class ErrorLogger { internal static void Log(string Header, string Text) { Trace.WriteLine(Header + " " + Text); } }
+    internal static partial class ErrorLogger
+    {
+        internal static void Log(string Header, string Text) { Trace.WriteLine(Header + " " + Text); }
+        internal static void Write(string Header, string Text) { Trace.WriteLine(Header + " " + Text); }
+    }
     internal static partial class InstanceHolder1112
     {
         internal static void Log(string Header, string Text) { ErrorLogger.Log(Header, Text); }
@@ -153,6 +157,7 @@ namespace Support
     #endregion
 
     #region tables
+    internal static partial class DataSetHolder { internal static DataSet DataSet { get { return new DataSet(); } } }
     internal static partial class SingletonHolder120 { internal static DataTable Create() { return new DataTable(); } }
     internal static partial class SingletonHolder077 { internal static void Export(DataTable Table, string Name) { Table.TableName = Name; } }
     internal static partial class SingletonHolder130 { internal static DataTable CopyTable(DataTable Table) { return Table.Copy(); } }
@@ -213,5 +218,94 @@ namespace sydaRio.Properties
     // The product's resource strings: hidden, every member throws.
     internal static partial class Resources
     {
+        internal static string ST_ANCH_UNION_PARM110 { get { throw Support.HiddenData.Missing("resource ST_ANCH_UNION_PARM110", 0); } }
+        internal static string ST_CLIENT_PARM1 { get { throw Support.HiddenData.Missing("resource ST_CLIENT_PARM1", 0); } }
+        internal static string ST_CLIENT_PARM1369 { get { throw Support.HiddenData.Missing("resource ST_CLIENT_PARM1369", 0); } }
+        internal static string ST_CLIENT_PARM2 { get { throw Support.HiddenData.Missing("resource ST_CLIENT_PARM2", 0); } }
+        internal static string ST_CLIENT_PARM3 { get { throw Support.HiddenData.Missing("resource ST_CLIENT_PARM3", 0); } }
+        internal static string ST_CLIENT_PARM361 { get { throw Support.HiddenData.Missing("resource ST_CLIENT_PARM361", 0); } }
+        internal static string ST_CLIENT_PARM37 { get { throw Support.HiddenData.Missing("resource ST_CLIENT_PARM37", 0); } }
+        internal static string ST_CLIENT_PARM4 { get { throw Support.HiddenData.Missing("resource ST_CLIENT_PARM4", 0); } }
+        internal static string ST_CLIENT_PARM45 { get { throw Support.HiddenData.Missing("resource ST_CLIENT_PARM45", 0); } }
+        internal static string ST_CLIENT_PARM5 { get { throw Support.HiddenData.Missing("resource ST_CLIENT_PARM5", 0); } }
+        internal static string ST_CLIENT_PARM6 { get { throw Support.HiddenData.Missing("resource ST_CLIENT_PARM6", 0); } }
+        internal static string ST_CLIENT_PARM7 { get { throw Support.HiddenData.Missing("resource ST_CLIENT_PARM7", 0); } }
+        internal static string ST_COLUMN_ADVICE_SIGN { get { throw Support.HiddenData.Missing("resource ST_COLUMN_ADVICE_SIGN", 0); } }
+        internal static string ST_COLUMN_TRADEMISC_BUYBROKREBMH { get { throw Support.HiddenData.Missing("resource ST_COLUMN_TRADEMISC_BUYBROKREBMH", 0); } }
+        internal static string ST_COMP_WITH_FROM_DATE { get { throw Support.HiddenData.Missing("resource ST_COMP_WITH_FROM_DATE", 0); } }
+        internal static string ST_CONST_CLIENT_PARM1 { get { throw Support.HiddenData.Missing("resource ST_CONST_CLIENT_PARM1", 0); } }
+        internal static string ST_CONST_CLIENT_PARM2 { get { throw Support.HiddenData.Missing("resource ST_CONST_CLIENT_PARM2", 0); } }
+        internal static string ST_CONST_CLIENT_PARM3 { get { throw Support.HiddenData.Missing("resource ST_CONST_CLIENT_PARM3", 0); } }
+        internal static string ST_CONST_CLIENT_PARM4 { get { throw Support.HiddenData.Missing("resource ST_CONST_CLIENT_PARM4", 0); } }
+        internal static string ST_CONST_LBL_ZERO { get { throw Support.HiddenData.Missing("resource ST_CONST_LBL_ZERO", 0); } }
+        internal static string ST_CONST_TB_PARM1158 { get { throw Support.HiddenData.Missing("resource ST_CONST_TB_PARM1158", 0); } }
+        internal static string ST_CONST_TB_PARM1159 { get { throw Support.HiddenData.Missing("resource ST_CONST_TB_PARM1159", 0); } }
+        internal static string ST_CONST_TB_PARM1160 { get { throw Support.HiddenData.Missing("resource ST_CONST_TB_PARM1160", 0); } }
+        internal static string ST_CONST_TB_PARM1161 { get { throw Support.HiddenData.Missing("resource ST_CONST_TB_PARM1161", 0); } }
+        internal static string ST_CONST_TB_PARM12223 { get { throw Support.HiddenData.Missing("resource ST_CONST_TB_PARM12223", 0); } }
+        internal static string ST_CONST_TB_PARM1235 { get { throw Support.HiddenData.Missing("resource ST_CONST_TB_PARM1235", 0); } }
+        internal static string ST_CONST_TB_PARM16 { get { throw Support.HiddenData.Missing("resource ST_CONST_TB_PARM16", 0); } }
+        internal static string ST_CONST_TB_PARM18 { get { throw Support.HiddenData.Missing("resource ST_CONST_TB_PARM18", 0); } }
+        internal static string ST_CONST_TB_PARM2 { get { throw Support.HiddenData.Missing("resource ST_CONST_TB_PARM2", 0); } }
+        internal static string ST_CONST_TB_PARM22 { get { throw Support.HiddenData.Missing("resource ST_CONST_TB_PARM22", 0); } }
+        internal static string ST_CONST_USERCONT_PARM11 { get { throw Support.HiddenData.Missing("resource ST_CONST_USERCONT_PARM11", 0); } }
+        internal static string ST_CONST_USERCONT_PARM12 { get { throw Support.HiddenData.Missing("resource ST_CONST_USERCONT_PARM12", 0); } }
+        internal static string ST_CONST_USERCONT_PARM13 { get { throw Support.HiddenData.Missing("resource ST_CONST_USERCONT_PARM13", 0); } }
+        internal static string ST_CONST_USERCONT_PARM14 { get { throw Support.HiddenData.Missing("resource ST_CONST_USERCONT_PARM14", 0); } }
+        internal static string ST_CONST_USERCONT_PARM21 { get { throw Support.HiddenData.Missing("resource ST_CONST_USERCONT_PARM21", 0); } }
+        internal static string ST_CONST_USERCONT_PARM48 { get { throw Support.HiddenData.Missing("resource ST_CONST_USERCONT_PARM48", 0); } }
+        internal static string ST_CONST_USERCONT_PARM6 { get { throw Support.HiddenData.Missing("resource ST_CONST_USERCONT_PARM6", 0); } }
+        internal static string ST_CONST_USERCONT_PARM66 { get { throw Support.HiddenData.Missing("resource ST_CONST_USERCONT_PARM66", 0); } }
+        internal static string ST_ERRORLOG_FOR_CLASS_PATH { get { throw Support.HiddenData.Missing("resource ST_ERRORLOG_FOR_CLASS_PATH", 0); } }
+        internal static string ST_MASTER_COLUMN_DESC { get { throw Support.HiddenData.Missing("resource ST_MASTER_COLUMN_DESC", 0); } }
+        internal static string ST_MASTER_COLUMN_FIRMGROUPID { get { throw Support.HiddenData.Missing("resource ST_MASTER_COLUMN_FIRMGROUPID", 0); } }
+        internal static string ST_OPR_ADV_P_02 { get { throw Support.HiddenData.Missing("resource ST_OPR_ADV_P_02", 0); } }
+        internal static string ST_OPR_ADV_P_03 { get { throw Support.HiddenData.Missing("resource ST_OPR_ADV_P_03", 0); } }
+        internal static string ST_OPR_ADV_P_12 { get { throw Support.HiddenData.Missing("resource ST_OPR_ADV_P_12", 0); } }
+        internal static string ST_OPR_ADV_P_34 { get { throw Support.HiddenData.Missing("resource ST_OPR_ADV_P_34", 0); } }
+        internal static string ST_OPR_ADV_P_44 { get { throw Support.HiddenData.Missing("resource ST_OPR_ADV_P_44", 0); } }
+        internal static string ST_PARM11 { get { throw Support.HiddenData.Missing("resource ST_PARM11", 0); } }
+        internal static string ST_PARM1369 { get { throw Support.HiddenData.Missing("resource ST_PARM1369", 0); } }
+        internal static string ST_PARM160 { get { throw Support.HiddenData.Missing("resource ST_PARM160", 0); } }
+        internal static string ST_PARM161 { get { throw Support.HiddenData.Missing("resource ST_PARM161", 0); } }
+        internal static string ST_PARM162 { get { throw Support.HiddenData.Missing("resource ST_PARM162", 0); } }
+        internal static string ST_PARM163 { get { throw Support.HiddenData.Missing("resource ST_PARM163", 0); } }
+        internal static string ST_PARM164 { get { throw Support.HiddenData.Missing("resource ST_PARM164", 0); } }
+        internal static string ST_PARM165 { get { throw Support.HiddenData.Missing("resource ST_PARM165", 0); } }
+        internal static string ST_PARM166 { get { throw Support.HiddenData.Missing("resource ST_PARM166", 0); } }
+        internal static string ST_PARM3 { get { throw Support.HiddenData.Missing("resource ST_PARM3", 0); } }
+        internal static string ST_PARM34 { get { throw Support.HiddenData.Missing("resource ST_PARM34", 0); } }
+        internal static string ST_PARM353 { get { throw Support.HiddenData.Missing("resource ST_PARM353", 0); } }
+        internal static string ST_PARM354 { get { throw Support.HiddenData.Missing("resource ST_PARM354", 0); } }
+        internal static string ST_PARM355 { get { throw Support.HiddenData.Missing("resource ST_PARM355", 0); } }
+        internal static string ST_PARM356 { get { throw Support.HiddenData.Missing("resource ST_PARM356", 0); } }
+        internal static string ST_PARM357 { get { throw Support.HiddenData.Missing("resource ST_PARM357", 0); } }
+        internal static string ST_PARM358 { get { throw Support.HiddenData.Missing("resource ST_PARM358", 0); } }
+        internal static string ST_PARM359 { get { throw Support.HiddenData.Missing("resource ST_PARM359", 0); } }
+        internal static string ST_PARM360 { get { throw Support.HiddenData.Missing("resource ST_PARM360", 0); } }
+        internal static string ST_PARM361 { get { throw Support.HiddenData.Missing("resource ST_PARM361", 0); } }
+        internal static string ST_PARM362 { get { throw Support.HiddenData.Missing("resource ST_PARM362", 0); } }
+        internal static string ST_PARM363 { get { throw Support.HiddenData.Missing("resource ST_PARM363", 0); } }
+        internal static string ST_PARM364 { get { throw Support.HiddenData.Missing("resource ST_PARM364", 0); } }
+        internal static string ST_PARM8 { get { throw Support.HiddenData.Missing("resource ST_PARM8", 0); } }
+        internal static string ST_SB_PARM1135 { get { throw Support.HiddenData.Missing("resource ST_SB_PARM1135", 0); } }
+        internal static string ST_STRING_OPER_ADV { get { throw Support.HiddenData.Missing("resource ST_STRING_OPER_ADV", 0); } }
+        internal static string ST_STRING_OPR_ADVANCED { get { throw Support.HiddenData.Missing("resource ST_STRING_OPR_ADVANCED", 0); } }
+        internal static string ST_TB_CONST_FROM_DATE { get { throw Support.HiddenData.Missing("resource ST_TB_CONST_FROM_DATE", 0); } }
+        internal static string ST_TB_CONST_INCLUDE_TO_DATE { get { throw Support.HiddenData.Missing("resource ST_TB_CONST_INCLUDE_TO_DATE", 0); } }
+        internal static string ST_TB_CONST_ORDER_BY { get { throw Support.HiddenData.Missing("resource ST_TB_CONST_ORDER_BY", 0); } }
+        internal static string ST_TB_CONST_UNION { get { throw Support.HiddenData.Missing("resource ST_TB_CONST_UNION", 0); } }
+        internal static string ST_USER_PARM2132 { get { throw Support.HiddenData.Missing("resource ST_USER_PARM2132", 0); } }
+        internal static string ST_USER_PARM48 { get { throw Support.HiddenData.Missing("resource ST_USER_PARM48", 0); } }
+        internal static string ST_USER_PARM481 { get { throw Support.HiddenData.Missing("resource ST_USER_PARM481", 0); } }
+        internal static string ST_USER_PARM4871 { get { throw Support.HiddenData.Missing("resource ST_USER_PARM4871", 0); } }
+        internal static string ST_UTILITY_BET_CM { get { throw Support.HiddenData.Missing("resource ST_UTILITY_BET_CM", 0); } }
+        internal static string ST_UTILITY_DIS_FIX_SHARE { get { throw Support.HiddenData.Missing("resource ST_UTILITY_DIS_FIX_SHARE", 0); } }
+        internal static string ST_UTILITY_FP_VALIDATE_CONDN { get { throw Support.HiddenData.Missing("resource ST_UTILITY_FP_VALIDATE_CONDN", 0); } }
+        internal static string ST_UTILITY_FP_VALIDATE_DDL_LAST { get { throw Support.HiddenData.Missing("resource ST_UTILITY_FP_VALIDATE_DDL_LAST", 0); } }
+        internal static string ST_UTILITY_FP_VALIDATE_SDDL { get { throw Support.HiddenData.Missing("resource ST_UTILITY_FP_VALIDATE_SDDL", 0); } }
+        internal static string ST_UTILITY_SELECT_BALANCE_MAIN_CLIENT { get { throw Support.HiddenData.Missing("resource ST_UTILITY_SELECT_BALANCE_MAIN_CLIENT", 0); } }
+        internal static string ST_UTILITY_SELECT_BALANCE_MAIN_CLIENT_WHERE_CLAUSE { get { throw Support.HiddenData.Missing("resource ST_UTILITY_SELECT_BALANCE_MAIN_CLIENT_WHERE_CLAUSE", 0); } }
+        internal static string ST_UTILITY_SELECT_DUMP_NEW { get { throw Support.HiddenData.Missing("resource ST_UTILITY_SELECT_DUMP_NEW", 0); } }
     }
 }
