@@ -119,7 +119,7 @@ namespace sydaRio.Class.Reports
                 // any other first character means the query failed and an empty table is returned
                 // instead of partial data. An empty message would make Substring throw, which the
                 // catch below turns into an error result.
-                if (string.Compare(ErrorMessage.Substring(0, 1), "0", true) != 0)
+                if (string.Compare(ErrorMessage.Substring(0, 7), "Success", true) != 0)
                 {
                     return (new DataTable());
                 }

@@ -42,7 +42,7 @@ namespace sydaRio.Class.Reports
                 // Only the first two characters of the status are checked, and "00" means success.
                 // A status shorter than two characters throws and is reported through the catch
                 // block.
-                if (PANStr_Out.Substring(0, 2) != "00")
+                if (PANStr_Out.Substring(0, 7) != "Success")
                 {
                     PANWiseHoldingStatement_ErrorMessage = "Error Code " + PANStr_Out + Environment.NewLine;
                     return ds_Message;

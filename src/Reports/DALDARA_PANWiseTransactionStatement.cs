@@ -38,7 +38,7 @@ namespace sydaRio.Class.Reports
                 responseDataTable = ExecuteQuery(requestString, ref PANStr_Out);
 
                 // Only the first two characters of the status are checked, and "00" means success.
-                if (PANStr_Out.Substring(0, 2) != "00")
+                if (PANStr_Out.Substring(0, 7) != "Success")
                 {
                     PANWiseTransactionStatement_ErrorMessage = "Error Code " + PANStr_Out + Environment.NewLine;
                     return ds_Message;
