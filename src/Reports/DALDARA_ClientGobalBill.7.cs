@@ -1,13 +1,9 @@
 using System;
-using sydaRio.Class.Table;
 using sydaRio.Class.Utility;
 using System.Data;
 using System.Data.SqlClient;
-using sydaRio.Class.Table.Collections;
-using sydaRio.Class.ReportModel;
 using sydaRio.Class.Reports;
 using Oracle.ManagedDataAccess.Client;
-using Oracle.ManagedDataAccess.Types;
 using Oracle.ManagedDataAccess;
 using Support;
 
@@ -22,7 +18,7 @@ namespace sydaRio.Class.Reports
             try
             {
                 DALDARA_ClientWiseHolding _daldaraHolding = new DALDARA_ClientWiseHolding();
-                _daldaraHolding.DALDARA_ClientWiseHolding_OpenCrma(this);
+                _daldaraHolding.DBConnection = this.DBConnection;
                 string _er;
                 DataSet _datasetDaldara = new DataSet();
                 _daldaraHolding.clientFilter = _strClientFilter;

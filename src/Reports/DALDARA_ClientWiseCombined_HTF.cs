@@ -15,46 +15,7 @@ using Oracle.ManagedDataAccess.Client;
 using sydaRio.Class.Utility;
 using sydaRio.Class.Reports;
 using sydaRio.Class.Masters;
-using sydaRio.Class.Tables;
 
-using sydaRio.Class.Accounting;
-using sydaRio.Class.Calculation;
-using sydaRio.Class.Rounding;
-using sydaRio.Class.Logging;
-using sydaRio.Class.Initial;
-using sydaRio.Class.Rights;
-using sydaRio.Class.Printing;
-using sydaRio.Class.Client;
-using sydaRio.Class.BackUpDataBase;
-using sydaRio.Class.Trnsaction;
-using sydaRio.Class.Bill;
-using sydaRio.Class.Injunction;
-using sydaRio.Class.BILT;
-using sydaRio.Class.Curruncy;
-using sydaRio.Class.Call;
-using sydaRio.Class.GlobalData;
-using sydaRio.Class.Password;
-using sydaRio.Class.BAD;
-using sydaRio.Class.Pledge;
-using sydaRio.Class.Email;
-using sydaRio.Class.Mobile;
-using sydaRio.Class.eCom;
-using sydaRio.Class.DPM;
-using sydaRio.Class.DPMInstruction;
-using sydaRio.Class.Schedule;
-using sydaRio.Class.TCom;
-using sydaRio.Class.SMS;
-using sydaRio.Class.SIM;
-using sydaRio.Class.Balance;
-using sydaRio.Class.Efiling;
-using sydaRio.Class.ExcelDownload;
-using sydaRio.Class.Category;
-using sydaRio.Class.ERP;
-using sydaRio.Class.SMSBounce;
-using sydaRio.Class.Service;
-using sydaRio.Class.MasterFromCDSL;
-using sydaRio.Validation;
-using sydaRio.Others;
 
 namespace sydaRio.Class.Reports
 {
@@ -63,7 +24,7 @@ namespace sydaRio.Class.Reports
     /// and merges their tables into one DataSet. Each worker writes only its own DataSet and error
     /// field, so the tasks share no output state.
     /// </summary>
-    public sealed class DALDARA_ClientWiseCombined_HTF : DALDARA_Connection
+    public sealed partial class DALDARA_ClientWiseCombined_HTF : DALDARA_Connection
     {
 
 	private int iFirmNumber=0;
@@ -126,9 +87,9 @@ namespace sydaRio.Class.Reports
 		DataSet ds = new DataSet();
 		try
 		{
-			sUserName = AC2(UserName);
-			sPassword = ABC(Password);
-			sDataString = DALDARA(DataString) ;
+			sUserName = OraUserName = UserName;
+			sPassword = OraPassword = Password;
+			sDataString = OraDataString = DataString ;
 
 			sUserName = UserName; sPassword = Password; sDataString = DataString ;
 			iFirmNumber = FirmNumber;
@@ -143,7 +104,7 @@ namespace sydaRio.Class.Reports
 
 			// The service check runs before any task starts, so a refused call does no database
 			// work.
-			if(!IsServiceValidInNSDLDLL(FiredFrom,FirmNumber,ref ClientWiseCombined_HTF_ErrorMessage))
+			if(!MethodCheck(FiredFrom,FirmNumber,ref ClientWiseCombined_HTF_ErrorMessage))
 				return DALDARA_GlobalVariable.gdsBlankDataSet;
 
 			List<Task> lstTasks = new List<Task>();

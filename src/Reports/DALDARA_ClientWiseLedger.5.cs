@@ -10,7 +10,7 @@ namespace sydaRio.Class.Reports
     /// Builds the client ledger rows for one voucher or settlement number. It uses the connection
     /// credentials inherited from DALDARA_Connection, which are set from the arguments on each call.
     /// </summary>
-    public sealed class DALDARA_ClientWiseLedger : sydaRio.Class.Utility.DALDARA_Connection
+    public sealed partial class DALDARA_ClientWiseLedger : sydaRio.Class.Utility.DALDARA_Connection
     {
         /// <summary>
         /// Failures never throw to the caller. They come back as an empty table plus ErrorMessage,
@@ -33,9 +33,9 @@ namespace sydaRio.Class.Reports
                 // The credentials are stored before any query runs, because ExecuteQuery on the
                 // base class reads them. The early return above leaves the previous values in
                 // place.
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 dtReturn = new DataTable();
                 sb_Query = new StringBuilder();
                 // Doubling single quotes keeps the value inside its SQL string literal. For

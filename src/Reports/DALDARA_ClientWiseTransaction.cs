@@ -1,14 +1,13 @@
 namespace sydaRio.Class.Reports
 {
     using sydaRio.Class.Utility;
-    using sydaRio.Class.Validations;
     using Support;
     using System;
     using System.Data;
     using System.Text;
     using System.Threading;
 
-    public sealed class DALDARA_ClientWiseTransaction : DALDARA_Connection
+    public sealed partial class DALDARA_ClientWiseTransaction : DALDARA_Connection
     {
         private int _FirmNumber;
         private bool _AllHolding;
