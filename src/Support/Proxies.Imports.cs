@@ -54,7 +54,7 @@ namespace Support
     internal static partial class InstanceHolder0042 { internal static string[] ReadAllLines(string Path) { return File.ReadAllLines(Path); } }
     internal static partial class StaticHolder055 { internal static StringReader Reader { get { return new StringReader(string.Empty); } } }
     internal static partial class StaticHolder25 { internal static StringReader CreateReader(string Text) { return new StringReader(Text); } }
-    internal static partial class ProtectedInstanceHolder092 { internal static string Serialize(object Value) { return Convert.ToString(Value); } }
+    internal static partial class ProtectedInstanceHolder092 { internal static string Serialize(object Value) { return System.Convert.ToString(Value); } }
     internal static partial class SingletonHolder1032 { internal static XName GetName(string Name) { return XName.Get(Name); } }
     internal static partial class XAttributeFactory { internal static XAttribute Create(XName Name, object Value) { return new XAttribute(Name, Value); } }
     internal static partial class InstanceHolder136 { internal static XElement CreateElement(XName Name, object[] Content) { return new XElement(Name, Content); } }

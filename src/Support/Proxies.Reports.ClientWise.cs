@@ -13,9 +13,6 @@ namespace Support
     // Reports, client-wise: the ordinary calls behind the proxy names these files use.
 
     #region credentials, gate, shared connection
-    internal static partial class BothInstanceHolder064 { internal static void Validate(DALDARA_Connection Owner, string Value) { Owner.OraUserName = Value; } }
-    internal static partial class SingletonHolder80 { internal static void Validate(DALDARA_Connection Owner, string Value) { Owner.OraPassword = Value; } }
-    internal static partial class SingletonHolder24 { internal static void Validate(DALDARA_Connection Owner, string Value) { Owner.OraDataString = Value; } }
     internal static partial class InstanceHolder053
     {
         internal static string Get(DALDARA_Connection Owner) { return Owner.OraUserName; }
@@ -30,10 +27,6 @@ namespace Support
     {
         internal static string Get(DALDARA_Connection Owner) { return Owner.OraDataString; }
         internal static string Invoke(DALDARA_Connection Owner) { return Owner.OraDataString; }
-    }
-    internal static partial class FirmAccessChecker
-    {
-        internal static bool Authorize(DALDARA_Connection Owner, string FiredFrom, int FirmNumber, ref string ErrorMsg) { return Owner.MethodCheck(FiredFrom, FirmNumber, ref ErrorMsg); }
     }
     // A child report runs on its parent's connection.
     internal static partial class InstanceHolder093 { internal static DALDARA_DbConnection InvokeStub(DALDARA_Connection Owner) { return Owner.DBConnection; } }
@@ -65,7 +58,6 @@ namespace Support
 
     #region text
     internal static partial class SharedInstanceHolder90 { internal static string Append(string Text, string Value) { return Text + Value; } }
-    internal static partial class SharedInstanceHolder28 { internal static string Format(string Text, string Fragment, string Value) { return Text + Fragment + Value; } }
     internal static partial class ParameterBuilder { internal static string Build(string Format, params object[] Values) { return string.Format(Format, Values); } }
     internal static partial class MessageFormatter { internal static string Write(string Format, params object[] Values) { return string.Format(Format, Values); } }
     internal static partial class SingletonHolder1312
@@ -75,14 +67,8 @@ namespace Support
         internal static string FormatMessage(string Format, params object[] Values) { return string.Format(Format, Values); }
     }
     internal static partial class SingletonHolder069 { internal static string ToText(ref int Value) { return Value.ToString(); } }
-    internal static partial class SingletonHolder96 { internal static string Current() { return Environment.NewLine; } }
-    internal static partial class StaticHolder044 { internal static string Substring(string Text, int Start, int Length) { return Text.Substring(Start, Length); } }
     internal static partial class StaticHolder094 { internal static string Remainder(string Text, int Start) { return Text.Substring(Start); } }
-    internal static partial class StaticHolder039 { internal static string Replace(string Text, string OldValue, string NewValue) { return Text.Replace(OldValue, NewValue); } }
     // Named IsSet, but every caller reads it as "has no value": string.IsNullOrEmpty.
-    internal static partial class InstanceHolder1372 { internal static bool IsSet(string Text) { return string.IsNullOrEmpty(Text); } }
-    internal static partial class SharedInstanceHolder124 { internal static bool IsBlank(string Text) { return string.IsNullOrWhiteSpace(Text); } }
-    internal static partial class InstanceHolder145 { internal static int AreEqual(string Left, string Right, bool IgnoreCase) { return string.Compare(Left, Right, IgnoreCase); } }
     // Named IsMatch, but its callers take the true branch as the failure of a status check.
     internal static partial class SingletonHolder049 { internal static bool IsMatch(string Status, string Marker) { return string.Compare(Status, Marker, true) != 0; } }
     internal static partial class SharedInstanceHolder162
@@ -119,11 +105,6 @@ namespace Support
         internal static string GetName(MethodBase Method) { return Method.Name; }
         internal static string Convert(MethodBase Method) { return Method.Name; }
     }
-    internal static partial class ErrorLogger
-    {
-        internal static void Log(string Header, string Text) { Trace.WriteLine(Header + " " + Text); }
-        internal static void Write(string Header, string Text) { Trace.WriteLine(Header + " " + Text); }
-    }
     internal static partial class InstanceHolder1112
     {
         internal static void Log(string Header, string Text) { ErrorLogger.Log(Header, Text); }
@@ -159,7 +140,6 @@ namespace Support
     #region tables
     internal static partial class DataSetHolder { internal static DataSet DataSet { get { return new DataSet(); } } }
     internal static partial class SingletonHolder120 { internal static DataTable Create() { return new DataTable(); } }
-    internal static partial class SingletonHolder077 { internal static void Export(DataTable Table, string Name) { Table.TableName = Name; } }
     internal static partial class SingletonHolder130 { internal static DataTable CopyTable(DataTable Table) { return Table.Copy(); } }
     internal static partial class StaticHolder115
     {
@@ -168,7 +148,6 @@ namespace Support
     }
     internal static partial class StaticHolder123
     {
-        internal static DataTableCollection GetTables(DataSet Set) { return Set.Tables; }
         internal static DataTableCollection Invoke(DataSet Set) { return Set.Tables; }
     }
     internal static partial class SharedInstanceHolder139
@@ -179,12 +158,10 @@ namespace Support
     internal static partial class SingletonHolder029
     {
         internal static DataRowCollection GetRows(DataTable Table) { return Table.Rows; }
-        internal static DataRowCollection Rows(DataTable Table) { return Table.Rows; }
         internal static DataRowCollection Invoke(DataTable Table) { return Table.Rows; }
     }
     internal static partial class ProtectedInstanceHolder052
     {
-        internal static int Count(DataRowCollection Rows) { return Rows.Count; }
         internal static int GetCount(DataRowCollection Rows) { return Rows.Count; }
     }
     internal static partial class RowAccessor

@@ -15,9 +15,6 @@ namespace Support
 
     // ---- Members of DALDARA_Connection (getters and setters) ----
     internal static partial class InstanceHolder062 { internal static string Invoke(DALDARA_Connection c) { return c.Clientid; } }
-    internal static partial class InstanceHolder053 { internal static string Invoke(DALDARA_Connection c) { return c.OraUserName; } }
-    internal static partial class InstanceHolder0082 { internal static string Invoke(DALDARA_Connection c) { return c.OraDataString; } }
-    internal static partial class CredentialProvider { internal static string Invoke(DALDARA_Connection c) { return c.OraPassword; } }
     internal static partial class AccountTypeProvider { internal static string Invoke(DALDARA_Connection c) { return c.ResponseCode; } }
     internal static partial class InstanceHolder083 { internal static string Invoke(DALDARA_Connection c) { return c.BranchOperator; } }
     internal static partial class InstanceHolder100 { internal static string Invoke(DALDARA_Connection c) { return c.DataResult; } }
@@ -46,12 +43,10 @@ namespace Support
     internal static partial class InstanceHolder006 { internal static string Apply(string s) { return s.Trim(); } internal static string Call(string s) { return s.Trim(); } }
     internal static partial class Base64Codec { internal static string Apply(string s) { return Convert.ToString(s); } internal static string Call(string s) { return Convert.ToString(s); } }
     internal static partial class SingletonHolder19 { internal static string Call(string s) { return s.ToUpper(); } }
-    internal static partial class SharedInstanceHolder90 { internal static string Append(string a, string b) { return a + b; } }
     internal static partial class SingletonHolder1302 { internal static string Invoke(string a, string b, string c, string d) { return string.Concat(a, b, c, d); } }
     internal static partial class SharedInstanceHolder28 { internal static string Format(string f, object a, object b) { return string.Format(f, a, b); } }
     internal static partial class SingletonHolder1312 { internal static string Invoke(string f, object a, object b, object c) { return string.Format(f, a, b, c); } }
     internal static partial class InstanceHolder068 { internal static string Invoke(string f, object[] args) { return string.Format(f, args); } }
-    internal static partial class SharedInstanceHolder162 { internal static bool Invoke(string a, string b) { return a == b; } }
     internal static partial class SingletonHolder049 { internal static bool Invoke(string a, string b) { return a != b; } }
     internal static partial class SingletonHolder047 { internal static int Invoke(string s) { return s.Length; } }
     internal static partial class InstanceHolder036 { internal static char Invoke(string s, int index) { return s[index]; } }

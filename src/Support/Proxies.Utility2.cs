@@ -15,13 +15,11 @@ namespace Support
 
     // Text and lists
     internal static partial class InstanceHolder006 { internal static string Invoke(string Text) { return Text.Trim(); } }
-    internal static partial class SingletonHolder069 { internal static string ToText(ref int Value) { return Value.ToString(); } }
     internal static partial class InstanceHolder029 { internal static string Invoke(string[] Parts) { return string.Concat(Parts); } }
     internal static partial class StaticHolder090 { internal static ArrayList Create() { return new ArrayList(); } }
     internal static partial class StaticHolder014 { internal static void Invoke(ArrayList List) { List.Clear(); } }
     internal static partial class SingletonHolder50 { internal static int Invoke(ArrayList List, string Item) { return List.Add(Item); } }
     internal static partial class SingletonHolder109 { internal static DateTime Invoke() { return DateTime.Now; } }
-    internal static partial class SingletonHolder120 { internal static DataTable Create() { return new DataTable(); } }
 
     // Exceptions, methods and the log
     internal static partial class SharedInstanceHolder118
