@@ -86,5 +86,11 @@ namespace sydaRio.Class.Exports
             get { return _VROutFileName; }
             set { _VROutFileName = value; }
         }
+
+        public string StatusMessage { get; set; }
+        public string Key { get; set; }
+        public string Iv { get; set; }
+        public string RejectedRecords { get; set; }
+        public string ErrorRecords { get; set; }
     }
 }

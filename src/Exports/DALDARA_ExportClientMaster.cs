@@ -50,13 +50,13 @@ namespace sydaRio.Class.Exports
             StringBuilder StrSql = new StringBuilder();
             try
             {
-                this.MyUserName = UserName;
-                this.MyPassword = Password;
-                this.MyDataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.FirNumber = FirmNumber;
                 // The credentials must be stored on this instance before authenticating, because
-                // AuthenticateUser and RunQueryToTable read them from the base class.
-                if (!this.AuthenticateUser(FiredFrom, FirmNumber, ref ExportMasterErrorMessage))
+                // MethodCheck and ExecuteQuery read them from the base class.
+                if (!this.MethodCheck(FiredFrom, FirmNumber, ref ExportMasterErrorMessage))
                 {
                     return EmptyResult.Failure;
                 }
@@ -104,9 +104,9 @@ namespace sydaRio.Class.Exports
                         // check the message.
                         return new DataTable(EmbeddedStringReader.ReadString(740480));
                 }
-                DataTable dtb = RunQueryToTable(StrSql, ref ExportMasterErrorMessage);
+                DataTable dtb = ExecuteQuery(StrSql.ToString(), ref ExportMasterErrorMessage);
                 // The table is renamed after the query, so every returned table carries this one
-                // name whatever RunQueryToTable called it.
+                // name whatever ExecuteQuery called it.
                 dtb.TableName = EmbeddedStringReader.ReadString(740480);
                 StrSql.Clear();
                 return dtb;
@@ -143,13 +143,13 @@ namespace sydaRio.Class.Exports
             try
             {
                 Console.WriteLine(DBServerUserName);
-                this.MyUserName = UserName;
-                this.MyPassword = Password;
-                this.MyDataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.FirNumber = FirmNumber;
                 // If authentication fails, the method returns TextStore.Text and the reason is
                 // left in ExportMasterErrorMessage.
-                if (!this.AuthenticateUser(FiredFrom, FirmNumber, ref ExportMasterErrorMessage))
+                if (!this.MethodCheck(FiredFrom, FirmNumber, ref ExportMasterErrorMessage))
                     return TextStore.Text;
                 string cErrorMessage = string.Empty;
                 ArrayList MyParameterList = new ArrayList();
@@ -508,9 +508,9 @@ namespace sydaRio.Class.Exports
                         // The API object receives this connection's state and the same credentials
                         // before any upload.
                         InstanceHolder020.InvokeStubVirtual(daldaraSelvotecApi, InstanceHolder093.InvokeStub(this));
-                        daldaraSelvotecApi.MyDataString = this.MyDataString;
-                        daldaraSelvotecApi.MyPassword = this.MyPassword;
-                        daldaraSelvotecApi.MyUserName = this.MyUserName;
+                        daldaraSelvotecApi.OraDataString = this.OraDataString;
+                        daldaraSelvotecApi.OraPassword = this.OraPassword;
+                        daldaraSelvotecApi.OraUserName = this.OraUserName;
                         // If the upload fails, the archive still exists locally, so the message
                         // falls back to the archive name instead of an error.
                         if (daldaraSelvotecApi.UploadFile(archivePath))

@@ -35,12 +35,12 @@ namespace sydaRio.Class.Exports
             StringBuilder sbLogFileBuilder = new StringBuilder();
             try
             {
-                this.DALDARAUserName = UserName;
-                this.DALDARAUserPassword = Password;
-                this.DALDARADataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this._iFirmNumber = FirmNumber;
 
-                if (!base.VerifyUserAuthentication(FiredFrom, FirmNumber, ref ExportModificationErrorMessage))
+                if (!base.MethodCheck(FiredFrom, FirmNumber, ref ExportModificationErrorMessage))
                 {
                     return (new DataTable());
                 }
@@ -55,7 +55,7 @@ namespace sydaRio.Class.Exports
 
                 // The builder collects the log text passed to the query; it is cleared after the
                 // query because nothing else reads it.
-                DataTable dtClientModificationData = RunQueryToTable(sbLogFileBuilder, ref ExportModificationErrorMessage);
+                DataTable dtClientModificationData = ExecuteQuery(sbLogFileBuilder.ToString(), ref ExportModificationErrorMessage);
 
                 dtClientModificationData.TableName = "ClientModification";
                 sbLogFileBuilder.Clear();
@@ -83,13 +83,13 @@ namespace sydaRio.Class.Exports
                 // when the user check fails and the method returns early.
                 cls_Connection.SetDBServerUserDetails(EncryptionDecryption.EncryptText(DBServerUserName, DBServerUserPassword));
 
-                this.DALDARAUserName = UserName;
-                this.DALDARAUserPassword = Password;
-                this.DALDARADataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this._iFirmNumber = FirmNumber;                
 
                 //** Authenticate User for Authorized Use of DALDARA API **//
-                if (!base.VerifyUserAuthentication(FiredFrom, FirmNumber, ref ExportModificationErrorMessage))
+                if (!base.MethodCheck(FiredFrom, FirmNumber, ref ExportModificationErrorMessage))
                 {
                     return ExportModificationErrorMessage;
                 }
@@ -98,13 +98,13 @@ namespace sydaRio.Class.Exports
 
                 ArrayList alInputParameters = new ArrayList();
                 alInputParameters.Add("p_userName");
-                // Each parameter name is joined directly to its value with no separator, so a
-                // "p_firmnumber" entry for firm 12 reads "p_firmnumber12".
-                alInputParameters.Add("p_userRemarks" + UserRemarks);
-                alInputParameters.Add("p_firmnumber" + FirmNumber.ToString());
-                alInputParameters.Add("p_filename" + FileName);
-                alInputParameters.Add("p_standerdization" + (IsStandardization ? "1" : "0"));
-                alInputParameters.Add("p_transactionno" + TransactionNo);
+                // Each parameter name is joined to its value by "=", so a "p_firmnumber" entry
+                // for firm 12 reads "p_firmnumber=12".
+                alInputParameters.Add("p_userRemarks=" + UserRemarks);
+                alInputParameters.Add("p_firmnumber=" + FirmNumber.ToString());
+                alInputParameters.Add("p_filename=" + FileName);
+                alInputParameters.Add("p_standerdization=" + (IsStandardization ? "1" : "0"));
+                alInputParameters.Add("p_transactionno=" + TransactionNo);
 
                 //** Generating Log For Modification Export **// 
                 sFileName = base.ExecuteParameterizedQuery("PROCEDURE_CLIENTMODIFICATIONEXPORT", alInputParameters, ref sFileName);
@@ -144,9 +144,9 @@ namespace sydaRio.Class.Exports
 
                         String[] fileList = ListFiles(FirmNumber, "", "", ref outputMsg);
 
-                        // ListFiles and DownloadFile report status as '~'-separated text; a first
-                        // field of "0" marks failure.
-                        if(outputMsg.Split('~')[0] == "0")
+                        // ListFiles and DownloadFile report success with their own marker,
+                        // "Error: $$"; any other first field marks failure.
+                        if(outputMsg.Split('~')[0] != "Error: $$")
                         {
                             ExportModificationErrorMessage = outputMsg;
                             return ExportModificationErrorMessage;
@@ -165,7 +165,7 @@ namespace sydaRio.Class.Exports
                                 // On a failed download the message is formatted with the server
                                 // path and file name, and the loop stops; the method still ends
                                 // with the standardization return below.
-                                if(outputMsg.Split('~')[0] == "0")
+                                if(outputMsg.Split('~')[0] != "Error: $$")
                                 {
                                     ExportModificationErrorMessage = String.Format(outputMsg, ServerOutPutPath, sPathString);
                                     break;
@@ -245,7 +245,7 @@ namespace sydaRio.Class.Exports
 
                         String[] fileList = ListFiles(FirmNumber, "", "", ref outputMsg);
 
-                        if (outputMsg.Split('~')[0] == "0")
+                        if (outputMsg.Split('~')[0] != "Error: $$")
                         {
                             ExportModificationErrorMessage = outputMsg;
                             return ExportModificationErrorMessage;
@@ -254,8 +254,8 @@ namespace sydaRio.Class.Exports
                         foreach (String sPathString in fileList)
                         {
                             // Files match when the text before the first dot equals the returned
-                            // name, so every extension of the same base name is downloaded.
-                            if (sPathString.Split('.').First() == sFileName)
+                            // name's, so every extension of the same base name is downloaded.
+                            if (sPathString.Split('.').First() == sFileName.Split('.').First())
                             {
                                 outputMsg = DownloadFile(FirmNumber, LocalOutPutPath, sPathString);
                             }
@@ -263,7 +263,7 @@ namespace sydaRio.Class.Exports
                             // This check runs for every listed file, but outputMsg changes only
                             // after a download, so a single failed download stops the loop and
                             // replaces sFileName with the error.
-                            if (outputMsg.Split('~')[0] == "0")
+                            if (outputMsg.Split('~')[0] != "Error: $$")
                             { 
                                 sFileName = outputMsg;
                                 break;
@@ -341,7 +341,7 @@ namespace sydaRio.Class.Exports
                         if (((long)OutPutFunction) == 0) return "Invalid API Call";
 
                         oLDApi = new DALDARA_SELVOTECApi((SELVOTECApiTypes)(long)OutPutFunction, FirmNumber, this.GetDebugFlag(),
-                                                    Convert.ToString((long)OutPutFunction));
+                                                    (long)OutPutFunction);
 
                         // The finally block disposes the API object on every path out of this
                         // block, including exceptions.
@@ -351,9 +351,9 @@ namespace sydaRio.Class.Exports
 
                             oLDApi.AssignSaveData(this.GetClientModification(oLDApi));
 
-                            oLDApi.SetDALDARAUserName(this.DALDARAUserName);
+                            oLDApi.SetDALDARAUserName(this.OraUserName);
 
-                            oLDApi.SetDALDARAUserPassword(this.DALDARAUserPassword);
+                            oLDApi.SetDALDARAUserPassword(this.OraPassword);
 
                             oLDApi.SetDALDARAUserRemarks(this.DALDARAUserRemarks);
 
@@ -387,6 +387,37 @@ namespace sydaRio.Class.Exports
                 ExportModificationErrorMessage = base.BuildErrorMessage(ex, 7, "ExportClientModification", "ExportClientModification");
                 return ExportModificationErrorMessage;
             }
+        }
+
+        /// <summary>
+        /// Gets or sets the call id the API logs its calls under
+        /// </summary>
+        internal string EFS_DALDARA_Call_ID { get; set; }
+
+        /// <summary>
+        /// Gets or sets the remarks the API sends with the modification
+        /// </summary>
+        internal string DALDARAUserRemarks { get; set; }
+
+        /// <summary>
+        /// Whether a debugger runs this process, as text
+        /// </summary>
+        private string GetDebugFlag()
+        {
+            return Convert.ToString(System.Diagnostics.Debugger.IsAttached);
+        }
+
+        /// <summary>
+        /// The modification data the API saves; nothing in this source shows what it gathers.
+        /// </summary>
+        private object GetClientModification(DALDARA_SELVOTECApi Api)
+        {
+            throw Support.HiddenData.Missing("member", 0);
+        }
+
+        private void WriteEventLog(string Message)
+        {
+            LogMessage(Message);
         }
     }
 }

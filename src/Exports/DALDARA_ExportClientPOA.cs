@@ -29,13 +29,13 @@ namespace sydaRio.Class.Exports
             StringBuilder objWebSeriveStringBuilder = new StringBuilder();
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.intFirmNumber = FirmNumber;
                 // Credentials and firm number are stored on the instance first because validation
                 // and the later query read them from there.
-                if (!this.ValidateCredentials(FiredFrom, FirmNumber, ref ExportMasterErrorMessage))
+                if (!this.MethodCheck(FiredFrom, FirmNumber, ref ExportMasterErrorMessage))
                 {
                     return new DataTable();
                 }
@@ -63,15 +63,15 @@ namespace sydaRio.Class.Exports
 
                 // The firm number is part of the schema name, so each firm reads its own
                 // HOLDING_DETAILS table; firm 7, for example, reads DCMSDP7.HOLDING_DETAILS.
-                StringBuilder objWebSeriveSelectL = objWebSeriveStringBuilder.Append(String.Format(" ,(SELECT TABLEDATA FROM DCMSDP{0}.HOLDING_DETAILS WHERE H.H_HOLDING_ACT_PRIORTY = 1) ACCOUNT_A1  ", intFirmNumber));
+                StringBuilder objWebSeriveSelectL = objWebSeriveStringBuilder.Append(String.Format(" ,(SELECT TABLEDATA FROM DCMSDP{0}.HOLDING_DETAILS H WHERE H.H_HOLDING_ACT_PRIORTY = 1 AND H.DEMAT_ACCT_NO = DP.DEMAT_ACCT_NO) ACCOUNT_A1  ", intFirmNumber));
 
                 StringBuilder objWebSeriveSelectQ = objWebSeriveStringBuilder.Append(" ,DP.DP_DELIVERY_TYPE ");
 
-                StringBuilder objWebSeriveSelectR = objWebSeriveStringBuilder.Append(" ,DP.DP_INTRODUCER");
+                StringBuilder objWebSeriveSelectR = objWebSeriveStringBuilder.Append(String.Format(" ,DP.DP_INTRODUCER FROM DCMSDP{0}.DP_DETAILS DP JOIN DCMSDP{0}.POA_DETAILS POADTL ON POADTL.DEMAT_ACCT_NO = DP.DEMAT_ACCT_NO", intFirmNumber));
 
                 DataTable objAddPOADetail = new DataTable();
 
-                DataTable objWebServiceDataTable = RunQueryToTable(objWebSeriveStringBuilder, ref ExportMasterErrorMessage);
+                DataTable objWebServiceDataTable = ExecuteQuery(objWebSeriveStringBuilder.ToString(), ref ExportMasterErrorMessage);
 
                 // The flat file is written before the table is returned, so a failure while
                 // writing it discards the rows and returns an empty table.
@@ -95,11 +95,11 @@ namespace sydaRio.Class.Exports
             var strErrorRemarks = string.Empty;
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 this.intFirmNumber = FirmNumber;
-                if (!this.ValidateCredentials(FiredFrom, FirmNumber, ref ExportMasterErrorMessage))
+                if (!this.MethodCheck(FiredFrom, FirmNumber, ref ExportMasterErrorMessage))
                 {
                     return (ExportMasterErrorMessage);
                 }
@@ -109,11 +109,11 @@ namespace sydaRio.Class.Exports
 
                  ArrayList alParamList = new ArrayList();
                  alParamList.Add(DbType.String);
-                 alParamList.Add(string.Concat("DPID", DPID));
-                 alParamList.Add(string.Concat("FIRMNUMBER", intFirmNumber.ToString()));
-                 alParamList.Add(string.Concat("FILENAME", FileName));
+                 alParamList.Add(string.Concat("DPID=", DPID));
+                 alParamList.Add(string.Concat("FIRMNUMBER=", intFirmNumber.ToString()));
+                 alParamList.Add(string.Concat("FILENAME=", FileName));
                  // The RET_REMARKS entry carries the current local time on every request.
-                 alParamList.Add(string.Concat("RET_REMARKS", DateTime.Now));
+                 alParamList.Add(string.Concat("RET_REMARKS=", DateTime.Now));
 
                  strExecutionStatus = ExecuteParameterizedQuery("DALDARA_WS_CLIENT_POA_EXPORT_REQUEST", alParamList, ref strExecutionStatus);
 
@@ -137,6 +137,37 @@ namespace sydaRio.Class.Exports
                 ExportMasterErrorMessage = this.BuildErrorMessage(o_Exception, 27536, string.Empty, string.Empty);
                 return ExportMasterErrorMessage;
             }
+        }
+
+        /// <summary>
+        /// Writes the table to FileName in the application folder, one [section] per row with a
+        /// COLUMN=value line per column, after deleting the file an earlier export left there.
+        /// </summary>
+        private static void FlatFileCreateAndDelete(DataTable Table, string FileName)
+        {
+            string strPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, FileName);
+            if (System.IO.File.Exists(strPath))
+            {
+                System.IO.File.Delete(strPath);
+            }
+            StringBuilder sbFile = new StringBuilder();
+            for (int i = 0; i < Table.Rows.Count; i++)
+            {
+                sbFile.AppendLine("[" + (i + 1) + "]");
+                foreach (DataColumn dc in Table.Columns)
+                {
+                    sbFile.AppendLine(dc.ColumnName + "=" + Convert.ToString(Table.Rows[i][dc]));
+                }
+            }
+            System.IO.File.WriteAllText(strPath, sbFile.ToString());
+        }
+
+        /// <summary>
+        /// Whether Entry is listed in Directory
+        /// </summary>
+        private static bool DirectoryExist(string Entry, string Directory)
+        {
+            return Directory.Contains(Entry);
         }
     }
 }

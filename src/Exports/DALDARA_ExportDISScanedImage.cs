@@ -20,11 +20,11 @@ namespace sydaRio.Class.Exports
         {
             try
             {
-                GetUserName(UserName);
-                GetPassword(Password);
-                GetDataString(DataString);
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
 
-                if (!CheckUserNameAndPassword(FiredFrom, FirmNumber, ref ExportDISScanedImageErrorMessage)) return null;
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ExportDISScanedImageErrorMessage)) return null;
 
 
                 StringBuilder lvSQLString = null;
@@ -35,7 +35,7 @@ namespace sydaRio.Class.Exports
                 lvSQLString = new StringBuilder();
                 lvSQLString.Append(EmbeddedStringReader.ReadString(744987));
 
-                DataTable lvCM_DP_DISINSTDT = RunQueryToTable(lvSQLString, ref lvErrorMessage);
+                DataTable lvCM_DP_DISINSTDT = ExecuteQuery(lvSQLString.ToString(), ref lvErrorMessage);
 
                 if (lvErrorMessage.Substring(EmbeddedBlobReader.ReadInt(23508), EmbeddedBlobReader.ReadInt(23512)) != "")
                 {
@@ -59,7 +59,7 @@ namespace sydaRio.Class.Exports
                 lvSQLString.Append(EmbeddedStringReader.ReadString(745090));
                 lvSQLString.Append(String.Format(EmbeddedStringReader.ReadString(60708), FirmNumber));
                 lvSQLString.Append(EmbeddedStringReader.ReadString(745141));
-                lvCM_DP_DISINSTDT = RunQueryToTable(lvSQLString, ref lvErrorMessage);
+                lvCM_DP_DISINSTDT = ExecuteQuery(lvSQLString.ToString(), ref lvErrorMessage);
 
                 if (lvErrorMessage.Substring(EmbeddedBlobReader.ReadInt(23528), EmbeddedBlobReader.ReadInt(23532)) != "")
                 {
@@ -72,7 +72,7 @@ namespace sydaRio.Class.Exports
                 lvSQLString.Append(EmbeddedStringReader.ReadString(745245));
                 lvSQLString.Append(String.Format(EmbeddedStringReader.ReadString(60708), FirmNumber));
                 lvSQLString.Append(EmbeddedStringReader.ReadString(745141));
-                DataTable lvClientDT = RunQueryToTable(lvSQLString, ref lvErrorMessage);
+                DataTable lvClientDT = ExecuteQuery(lvSQLString.ToString(), ref lvErrorMessage);
 
                 Int64 lvTransactionNumber = Convert.ToInt64(lvCM_DP_DISINSTDT.Rows[0][EmbeddedStringReader.ReadString(4232)]) + EmbeddedBlobReader.ReadInt(23540);
 
@@ -110,7 +110,7 @@ namespace sydaRio.Class.Exports
                         break;
                 }
 
-                lvCM_DP_DISINSTDT = RunQueryToTable(lvSQLString, ref lvErrorMessage);
+                lvCM_DP_DISINSTDT = ExecuteQuery(lvSQLString.ToString(), ref lvErrorMessage);
 
                 if (lvErrorMessage.Substring(EmbeddedBlobReader.ReadInt(23548), EmbeddedBlobReader.ReadInt(23552)) != "")
                 {
@@ -243,7 +243,7 @@ namespace sydaRio.Class.Exports
                     lvHoldingString = lvHoldingString.Substring(0, lvHoldingString.Length - 1);
                     lvSQLString.Clear();
                     lvSQLString.AppendFormat(String.Format(EmbeddedStringReader.ReadString(746505), lvTransactionNumber, lvHoldingString));
-                    DataTable lvUpdateDT = RunQueryToTable(lvSQLString, ref lvErrorMessage);
+                    DataTable lvUpdateDT = ExecuteQuery(lvSQLString.ToString(), ref lvErrorMessage);
                 }
 
                 ExportDISScanedImageErrorMessage = "";

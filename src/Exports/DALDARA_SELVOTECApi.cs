@@ -17,7 +17,7 @@ namespace sydaRio.Class.Exports
     /// <summary>
     /// gets and uploads bene txn and pledge/rep file to selvotec
     /// </summary>
-    public sealed class DALDARA_SELVOTECApi : DALDARA_Connection
+    public sealed partial class DALDARA_SELVOTECApi : DALDARA_Connection
     {
         /// <summary>
         /// Type of api
@@ -61,21 +61,21 @@ namespace sydaRio.Class.Exports
             // before the proxy is built below.
             if (Debugger.IsAttached)
             {
-                this.ProxyUrl = EmbeddedStringReader.ReadString(749241);
-                this.ProxyUserName = EmbeddedStringReader.ReadString(749288);
-                this.ProxyPassword = EmbeddedStringReader.ReadString(749288);
+                this.ProxyURL = EmbeddedStringReader.ReadString(749241);
+                this.ProxyUser = EmbeddedStringReader.ReadString(749288);
+                this.ProxPass = EmbeddedStringReader.ReadString(749288);
             }
             // A proxy is created only when a proxy URL is set, and credentials are attached only
             // when a user name is also set.
-            if (!string.IsNullOrEmpty(this.ProxyUrl))
+            if (!string.IsNullOrEmpty(this.ProxyURL))
             {
-                this.proxy = new WebProxy(this.ProxyUrl);
-                if (!string.IsNullOrEmpty(this.ProxyUserName))
+                this.proxy = new WebProxy(this.ProxyURL);
+                if (!string.IsNullOrEmpty(this.ProxyUser))
                 {
                     WebProxy webProxy = this.proxy;
                     NetworkCredential credential = new NetworkCredential();
-                    credential.UserName = this.ProxyUserName;
-                    credential.Password = this.ProxyPassword;
+                    credential.UserName = this.ProxyUser;
+                    credential.Password = this.ProxPass;
                     webProxy.Credentials = credential;
                 }
             }

@@ -1,6 +1,3 @@
-using Oracle.ManagedDataAccess.Client;
-using System.Web.Script.Serialization;
-
 namespace sydaRio.Class.Exports
 {
     /// <summary>
@@ -8,6 +5,7 @@ namespace sydaRio.Class.Exports
     /// </summary>
     public enum SELVOTECApiTypes
     { 
-        CLM
+        CLM,
+        uploadbene
     }
 }

@@ -22,10 +22,10 @@ namespace sydaRio.Class.Reconcile
             DataTable objDSet = new DataTable();
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
-                if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref SlipReconciliation_ErrorMessage))
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
+                if (!MethodCheck(FiredFrom, FirmNumber, ref SlipReconciliation_ErrorMessage))
                 {
                     return EmptyResult.Failure;
                 }
@@ -427,7 +427,7 @@ namespace sydaRio.Class.Reconcile
                     SlipReconciliation_ErrorMessage = EmbeddedStringReader.ReadString(311500) + InstructionType.ToString();
                     return EmptyResult.Failure;
                 }
-                objDSet = RunQueryToTable(sbQry, ref strQueryMessage);
+                objDSet = ExecuteQuery(sbQry.ToString(), ref strQueryMessage);
                 if (string.Compare(strQueryMessage.Substring(EmbeddedBlobReader.ReadInt(19892), EmbeddedBlobReader.ReadInt(19896)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19900) != 0) != 0)
                 {
                     SlipReconciliation_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(311592), strQueryMessage, SingletonHolder96.Current());
@@ -449,9 +449,9 @@ namespace sydaRio.Class.Reconcile
             try
             {
                 string ErrorMsg = string.Empty;
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 ArrayList aryParams = new System.Collections.ArrayList();
                 aryParams.Add(EmbeddedStringReader.ReadString(630447));
                 aryParams.Add(EmbeddedStringReader.ReadString(29672) + Remarks);

@@ -17,6 +17,14 @@ namespace sydaRio.Class.Reconcile
         private int firmNumber;
 
         /// <summary>
+        /// Runs the firm's system procedures on this connection
+        /// </summary>
+        private DBInterface DBInterface
+        {
+            get { return new DBInterface(this); }
+        }
+
+        /// <summary>
         /// Returns the parsed report, or null when the access check fails.
         /// </summary>
         public DataTable RecoTransactionHolding(string UserName, string Password, string DataString, int FirmNumber, DateTime AsonDate, string FiredFrom, string ServerOutPutPath, string LocalOutPutPath, string DBServerUserName, string DBServerUserPassword, ref string TransactionHoldingErrorMessage)
@@ -24,15 +32,15 @@ namespace sydaRio.Class.Reconcile
             try
             {
                 //Transaction Holding Reconciliation
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
                 this.firmNumber = FirmNumber;
 
 
                 // Stops with null when the firm's access check fails, before any procedure runs.
-                if (ACMCStatus(FiredFrom, FirmNumber, ref TransactionHoldingErrorMessage) == false)
+                if (MethodCheck(FiredFrom, FirmNumber, ref TransactionHoldingErrorMessage) == false)
                 {
                     return null;
                 }
@@ -58,7 +66,7 @@ namespace sydaRio.Class.Reconcile
 
                 // Substring(0, 3) assumes the returned message has at least three characters. A
                 // shorter or null message throws here and goes to the catch block.
-                if (strErrorMessage.Substring(0, 3) == DALDARA_Enum.ErrorType.ED.ToString())
+                if (strErrorMessage.Substring(0, 2) == DALDARA_Enum.ErrorType.ED.ToString())
                 {
                     TransactionHoldingErrorMessage = strErrorMessage;
                     // On failure, the match-details result is returned in place of the report
@@ -83,7 +91,7 @@ namespace sydaRio.Class.Reconcile
 
                     strErrorMessage = DownloadFile(this.firmNumber, LocalOutPutPath, string.Concat(strOutputFileName, "_TransactionHolding.txt"));
 
-                    if (strErrorMessage.Substring(0, 3) == DataStringLib.ED)
+                    if (strErrorMessage.Substring(0, 9) != "Error: $$")
                     {
                         TransactionHoldingErrorMessage = strErrorMessage;
                         return DBInterface.EXEC_DALDARA_SYSTEM_SP("SYMEREL.DALDARA_GET_MATCH_DTLS");

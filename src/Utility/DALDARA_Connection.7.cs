@@ -188,7 +188,7 @@ namespace sydaRio.Class.Utility
             }
         }
 
-        private string EncryptWithKey(string strValue, string strKey)
+        internal static string EncryptWithKey(string strValue, string strKey)
         {
             try
             {

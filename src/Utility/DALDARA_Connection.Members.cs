@@ -39,6 +39,11 @@ namespace sydaRio.Class.Utility
         internal string ApplicationName { get; set; }
 
         /// <summary>
+        /// Gets or sets the firm's account type (Bank, Cash ...)
+        /// </summary>
+        internal string AccountType { get; set; }
+
+        /// <summary>
         /// Gets or sets a wrapper connection; while it is null every executor takes the Oracle path
         /// </summary>
         internal DALDARA_DbConnection DBConnection { get; set; }

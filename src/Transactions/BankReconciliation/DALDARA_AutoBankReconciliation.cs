@@ -33,10 +33,10 @@ namespace sydaRio.Class.Transactions.BankReconciliation
         {
             try
             {
-                this.pC_GetDALDARA_UserName(UserName);
-                this.pC_GetDALDARA_Password(Password);
-                this.pC_GetDALDARA_DataString(DataString);
-                if (!this.pF_CheckDALDARA_Parameter(FiredFrom, FirmNumber, ref AutoBankReconciliationErrorMessage))
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
+                if (!this.MethodCheck(FiredFrom, FirmNumber, ref AutoBankReconciliationErrorMessage))
                 {
                     return null;
                 }
@@ -108,7 +108,7 @@ namespace sydaRio.Class.Transactions.BankReconciliation
             this.aDALDARA_ReconciliiedData = this.ExecuteQuery(text, ref text2);
             // Only the first 11 characters are compared, so any message that starts with
             // "Successfull" counts as success.
-            if (text2.Substring(0, 11) != "Successfull")
+            if (text2.Substring(0, 7) != "Success")
             {
                 this.aDALDARA_ErrorMessage = text2 + Environment.NewLine;
                 return;
@@ -158,7 +158,7 @@ namespace sydaRio.Class.Transactions.BankReconciliation
             // ABS makes these columns sort by numeric magnitude within each book type.
             text = text + "           ORDER BY ABS(EX.BOOKTYPE),ABS(EXTERNAL_UID)												" + Environment.NewLine;
             this.aDALDARA_UnReconciliiedData = this.ExecuteQuery(text, ref text2);
-            if (text2.Substring(0, 11) != "Successfull")
+            if (text2.Substring(0, 7) != "Success")
             {
                 this.aDALDARA_ErrorMessage = text2 + Environment.NewLine;
                 return;

@@ -11,6 +11,14 @@ namespace sydaRio.Class.Transactions.Bill
 {
     public class DALDARA_BillGeneration : DALDARA_Connection
     {
+        /// <summary>
+        /// How a failure is reported
+        /// </summary>
+        private enum ErrorTypeEnum
+        {
+            NormalErrorAbortWithMessageBox
+        }
+
         public DALDARA_BillGeneration()
         { }
 
@@ -28,12 +36,12 @@ namespace sydaRio.Class.Transactions.Bill
         {
             try
             {
-                GetUserNameDAL(UserName);
-                GetPasswordDAL(Password);
-                GetDataString(DataString);
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
                 // A null return means the firm check failed. Every other failure returns an empty
                 // table named "BillGeneration", so callers must handle both.
-                if (!GetFirmNumber(FiredFrom, FirmNumber, ref BillGenerationErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref BillGenerationErrorMessage))
                     return null;
                 string SPResult = string.Empty;
                 ArrayList ArrayLst = new ArrayList();
@@ -44,18 +52,18 @@ namespace sydaRio.Class.Transactions.Bill
                 // "05032024" and the file "05032024.txt". The caller must read on the same
                 // calendar day the procedure wrote it, or the file is not found.
                 string FileStamp = string.Format("{0:ddMMyyyy}", CurrentDateTime.Date);
-                ArrayLst.Add("BillType#SELVOTEC");
+                ArrayLst.Add("BillType=SELVOTEC");
                 // "ALL" bills every client. ObligatedBill passes a client code here instead.
-                ArrayLst.Add("CLN#ALL");
-                ArrayLst.Add(Convert.ToString("FirmNumber" + "#" + FirmNumber));
-                ArrayLst.Add(Convert.ToString("BillFrequency" + "#" + BillFrequency));
-                ArrayLst.Add(Convert.ToString("LedgerPostingDate" + "#" + LedgerPostingDate.ToString("ddMMMyyyy")));
-                ArrayLst.Add(Convert.ToString("AsOnDate" + "#" + AsonDate.ToString("ddMMMyyyy")));
-                ArrayLst.Add(Convert.ToString("FinancialYear" + "#" + FinancialYear));
-                ArrayLst.Add(Convert.ToString("FileName" + "#" + FileStamp));
-                ArrayLst.Add(Convert.ToString("BillFiredFrom" + "#" + string.Empty));
+                ArrayLst.Add("CLN=ALL");
+                ArrayLst.Add(Convert.ToString("FirmNumber" + "=" + FirmNumber));
+                ArrayLst.Add(Convert.ToString("BillFrequency" + "=" + BillFrequency));
+                ArrayLst.Add(Convert.ToString("LedgerPostingDate" + "=" + LedgerPostingDate.ToString("ddMMMyyyy")));
+                ArrayLst.Add(Convert.ToString("AsOnDate" + "=" + AsonDate.ToString("ddMMMyyyy")));
+                ArrayLst.Add(Convert.ToString("FinancialYear" + "=" + FinancialYear));
+                ArrayLst.Add(Convert.ToString("FileName" + "=" + FileStamp));
+                ArrayLst.Add(Convert.ToString("BillFiredFrom" + "=" + string.Empty));
                 // The tax option is sent as the text "ST" or "NON-ST".
-                ArrayLst.Add(Convert.ToString("ST" + "#" + (STonNet == true ? "ST" : "NON-ST")));
+                ArrayLst.Add(Convert.ToString("ST" + "=" + (STonNet == true ? "ST" : "NON-ST")));
                 SPResult = ExecuteParameterizedQuery("firm_bill_inv.bill_gen_selvotec", ArrayLst, ref SPResult);
                 BillGenerationErrorMessage = SPResult;
 
@@ -83,7 +91,7 @@ namespace sydaRio.Class.Transactions.Bill
 
                     SPResult = DownloadFile(FirmNumber, LocalOutPutPath, FileStamp + ".txt");
 
-                    if (SPResult.Substring(0, 1) == "1")
+                    if (SPResult.Substring(0, 9) != "Error: $$")
                     {
                         // The download error is appended to the procedure result already held in
                         // the message, so the caller sees both.
@@ -160,10 +168,10 @@ namespace sydaRio.Class.Transactions.Bill
         {
             try
             {
-                GetUserNameDAL(UserName);
-                GetPasswordDAL(Password);
-                GetDataString(DataString);
-                if (!GetFirmNumber(FiredFrom, FirmNumber, ref BillGenerationErrorMessage))
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
+                if (!MethodCheck(FiredFrom, FirmNumber, ref BillGenerationErrorMessage))
                     return null;
                 string SPResult = string.Empty;
                 string LedgerPostingDate = string.Empty;
@@ -179,18 +187,18 @@ namespace sydaRio.Class.Transactions.Bill
                 ArrayLst = new ArrayList();
                 DateTime CurrentDateTime = DateTime.Now;
                 FileStamp = string.Format("{0:ddMMyyyy}", CurrentDateTime.Date);
-                ArrayLst.Add("BillType#SELVOTEC");
-                // A null or empty client code is sent as "CLN#" with nothing after the marker.
-                ArrayLst.Add(Convert.ToString("CLN" + "#" + Cln));
-                ArrayLst.Add(Convert.ToString("FirmNumber" + "#" + FirmNumber));
-                ArrayLst.Add(Convert.ToString("BillFrequency" + "#" + BillFrequency));
-                // This value is always empty here, so the procedure receives "LedgerPostingDate#".
-                ArrayLst.Add(Convert.ToString("LedgerPostingDate" + "#" + LedgerPostingDate));
-                ArrayLst.Add(Convert.ToString("AsOnDate" + "#" + AsonDate.ToString("ddMMMyyyy")));
-                ArrayLst.Add(Convert.ToString("FinancialYear" + "#" + FinancialYear));
-                ArrayLst.Add(Convert.ToString("FileName" + "#" + FileStamp));
-                ArrayLst.Add(Convert.ToString("BillFiredFrom" + "#" + string.Empty));
-                ArrayLst.Add(Convert.ToString("ST" + "#" + (STonNet == true ? "ST" : "NON-ST")));
+                ArrayLst.Add("BillType=SELVOTEC");
+                // A null or empty client code is sent as "CLN=" with nothing after the marker.
+                ArrayLst.Add(Convert.ToString("CLN" + "=" + Cln));
+                ArrayLst.Add(Convert.ToString("FirmNumber" + "=" + FirmNumber));
+                ArrayLst.Add(Convert.ToString("BillFrequency" + "=" + BillFrequency));
+                // This value is always empty here, so the procedure receives "LedgerPostingDate=".
+                ArrayLst.Add(Convert.ToString("LedgerPostingDate" + "=" + LedgerPostingDate));
+                ArrayLst.Add(Convert.ToString("AsOnDate" + "=" + AsonDate.ToString("ddMMMyyyy")));
+                ArrayLst.Add(Convert.ToString("FinancialYear" + "=" + FinancialYear));
+                ArrayLst.Add(Convert.ToString("FileName" + "=" + FileStamp));
+                ArrayLst.Add(Convert.ToString("BillFiredFrom" + "=" + string.Empty));
+                ArrayLst.Add(Convert.ToString("ST" + "=" + (STonNet == true ? "ST" : "NON-ST")));
                 SPResult = ExecuteParameterizedQuery("firm_bill_inv.bill_gen_selvotec", ArrayLst, ref SPResult);
 
                 BillGenerationErrorMessage = SPResult;
@@ -212,7 +220,7 @@ namespace sydaRio.Class.Transactions.Bill
                     // locally is still accepted below.
                     SPResult = DownloadFile(FirmNumber, LocalOutPutPath, FileStamp + ".log");
 
-                    if (SPResult.Substring(0, 1) == "1")
+                    if (SPResult.Substring(0, 9) != "Error: $$")
                     {
                         // Unlike BillGeneration, this replaces the procedure result rather than
                         // appending to it.
@@ -237,9 +245,9 @@ namespace sydaRio.Class.Transactions.Bill
                 {
                     QAry = File.ReadAllLines(string.Format("{0}{1}.log", ServerOutPutPath, FileStamp));
                 }
-                else if (File.Exists(string.Format("{0}{1}.txt", LocalOutPutPath, FileStamp)))
+                else if (File.Exists(string.Format("{0}{1}.txt", ServerOutPutPath, FileStamp)))
                 {
-                    QAry = File.ReadAllLines(string.Format("{0}{1}.txt", LocalOutPutPath, FileStamp));
+                    QAry = File.ReadAllLines(string.Format("{0}{1}.txt", ServerOutPutPath, FileStamp));
                 }
                 else
                 {

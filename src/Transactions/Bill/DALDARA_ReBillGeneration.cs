@@ -18,6 +18,19 @@ namespace sydaRio.Class.Transactions.Bill
         }
 
         /// <summary>
+        /// What a job returns when the licence check refuses it
+        /// </summary>
+        private static readonly DataTable DataTableNull = null;
+
+        /// <summary>
+        /// Writes a routine's failure to the log, after its time stamp
+        /// </summary>
+        private void WriteDALDARALog(string Title, string Message)
+        {
+            LogMessage(Title + Message);
+        }
+
+        /// <summary>
         /// Lists the firm's bills for the given date as a table, or an empty table named
         /// "ReBillGeneration" with a message on failure.
         /// </summary>
@@ -25,13 +38,13 @@ namespace sydaRio.Class.Transactions.Bill
         {
             try
             {
-                user.UserName = UserName;
-                user.Password = Password;
+                OraUserName = UserName;
+                OraPassword = Password;
 
-                logstring = DataString;
+                OraDataString = DataString;
                 // If logging is refused, DataTableNull is returned, unlike the exception path,
                 // which returns an empty named table.
-                if (!Logs(FiredFrom, FirmNumber, ref ReBillGenerationErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ReBillGenerationErrorMessage))
                 {
                     return DataTableNull;
                 }
@@ -42,16 +55,16 @@ namespace sydaRio.Class.Transactions.Bill
                 myQuery = myQuery + o.Generated_GETDISTINCT_BILL_BILTRA_BILTD_BILTM_BILED_CASE_WHEN_FSSAITT_BILTM_FSSAITT_402_COLUMN_3;
                 myQuery = myQuery + o.Generated_GETDISTINCT_BILL_BILTRA_BILTD_BILTM_BILED_CASE_WHEN_FSSAITT_BILTM_FSSAITT_402_WHERE + FirmNumber;
 
-                myQuery = myQuery + string.Format(" BILTD_BILLNO mIN (select DALDARA_TO_CHAR(BILTD_BILLNO) from" +
+                myQuery = myQuery + string.Format(" AND BILTD_BILLNO IN (select DALDARA_TO_CHAR(BILTD_BILLNO) from" +
                    " (select BILTD_FIRMNO , BILTD_BILLNO, BILTM_BILLDT, BILTM_FSSAITT,  max(case when( bilted_taxcode = taxtab_taxcode and taxtab_invacccode = 'BRAT') then bilted_amt end) as taxamt1," +
                    " max(case when( bilted_taxcode = taxtab_taxcode and taxtab_invacccode = 'ST') then bilted_amt  end) as taxamt2," +
                    " max(case when( bilted_taxcode = taxtab_taxcode and taxtab_invacccode = 'SC') then bilted_amt end) as taxamt3," +
                    " max(case when( bilted_taxcode = taxtab_taxcode and taxtab_invacccode = 'SHEC') then bilted_amt end) as taxamt4" +
-                   " from billed, taxtab,billt,billm where bilttd_firmno = " +
+                   " from billed, taxtab,billt,billm where biltd_firmno = {1}" +
                    " and bilted_taxcode = taxtab_taxcode  AND (CASE WHEN BILTM_FSSAITT = '402' THEN billd_testcmpflag = 'T' END)" +
 
                    " group by BILTD_FIRMNO , BILTD_BILLNO, BILTM_BILLDT, BILTM_FSSAITT) where (CASE WHEN BILTM_FSSAITT = '402' THEN" +
-                   " taxamt2 > 0 END) and BILTM_BILLDT = DALDARA_TO_DATE('{0}','DD/MM/YYYY')", AsonDate);
+                   " taxamt2 > 0 END) and BILTM_BILLDT = DALDARA_TO_DATE('{0:dd/MM/yyyy}','DD/MM/YYYY')", AsonDate, FirmNumber);
                 // Rows come back in ascending bill number order, and at most five of them.
                 myQuery = myQuery + " ORDER BY BILTD_BILLNO ASC  FETCH FIRST 5 ROWS ONLY ";
 
@@ -80,11 +93,11 @@ namespace sydaRio.Class.Transactions.Bill
                 // The password is written as asterisks so it never reaches the trace output.
                 Trace.WriteLine(string.Format(startMessage, DBServerUserName, AsonDate, "********", BillFrequency));
 
-                user.UserName = UserName;
-                user.Password = Password;
+                OraUserName = UserName;
+                OraPassword = Password;
 
-                logstring = DataString;
-                if (!Logs(FiredFrom, FirmNumber, ref ReBillGenerationErrorMessage))
+                OraDataString = DataString;
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ReBillGenerationErrorMessage))
                 {
                     return DataTableNull;
                 }
@@ -97,11 +110,11 @@ namespace sydaRio.Class.Transactions.Bill
                 ArrayList listKey = new ArrayList();
                 listKey.Add("T_er_FIRMNO");
                 listKey.Add("T_er_BILLDATE");
-                listKey.Add("FN_ER_FIRMNO" + FirmNumber);
-                listKey.Add("FN_ER_FILENAME" + FileName);
-                listKey.Add("AD_BILL_FREQUENCY" + string.Empty);
-                listKey.Add("AD_FINANCIAL_YEAR" + FinancialYear);
-                listKey.Add("AD_STonNET" + STonNet.ToString());
+                listKey.Add("FN_ER_FIRMNO=" + FirmNumber);
+                listKey.Add("FN_ER_FILENAME=" + FileName);
+                listKey.Add("AD_BILL_FREQUENCY=" + string.Empty);
+                listKey.Add("AD_FINANCIAL_YEAR=" + FinancialYear);
+                listKey.Add("AD_STonNET=" + STonNet.ToString());
 
                 ArrayList listValue = listKey;                
 
@@ -129,10 +142,10 @@ namespace sydaRio.Class.Transactions.Bill
                         LocalOutPutPath = LocalOutPutPath + @"\";
                     }
 
-                    // When the download does not report "SUCCESS", its result becomes the error
-                    // message and an empty table is returned.
-                    resultstr = DownloadFile(FirmNumber, LocalOutPutPath, txnfle + @".PDF");
-                    if ("SUCCESS" != resultstr.Substring(0, 7))
+                    // When the download does not report its success marker, its result becomes the
+                    // error message and an empty table is returned.
+                    resultstr = DownloadFile(FirmNumber, LocalOutPutPath, txnfle);
+                    if ("Error: $$" != resultstr.Substring(0, 9))
                     {
                         ReBillGenerationErrorMessage = resultstr;
                         return new DataTable("ReBillGeneration");
@@ -159,10 +172,10 @@ namespace sydaRio.Class.Transactions.Bill
                 DataColumn CGSTColumn = dt.Columns.Add("CGSTAmount");
                 DataColumn HSCGSTColumn = dt.Columns.Add("HSCGSTAmount");
 
-                // Each line is split on '.' and fields 12 to 20 fill the nine columns in order. A
+                // Each line is split on '^' and fields 12 to 20 fill the nine columns in order. A
                 // line with fewer than 21 fields throws, and the catch below returns an empty
                 // table.
-                resultstr11.Select(z => z.Split(new char[] {'.'})).ToList().ForEach(a =>
+                resultstr11.Select(z => z.Split(new char[] {'^'})).ToList().ForEach(a =>
                 {
                     DataRow row;
                     row = dt.Rows.Add(

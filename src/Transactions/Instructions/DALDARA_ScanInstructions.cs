@@ -53,12 +53,12 @@ namespace sydaRio.Class.Transactions.Instructions
         {
             try
             {
-                UserNameFU = UserName;
-                PasswordFU = Password;
-                DataStringFU = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
                 // The credentials must be set before this check, since the user validation is run
                 // against the fields just assigned.
-                if (!this.IsUserOKFU(FiredFrom, FirmNumber, ref ScanInstructionsErrorMessage))
+                if (!this.MethodCheck(FiredFrom, FirmNumber, ref ScanInstructionsErrorMessage))
                 {
                     return null;
                 }
@@ -91,8 +91,8 @@ namespace sydaRio.Class.Transactions.Instructions
                 strSql = strSql.Append("AND S1.ID IS NOT NULL ");
                 // BETWEEN includes both ends, so instructions run on the From and To dates are
                 // both returned.
-                strSql = strSql.AppendFormat("AND T2.RUN_DATE BETWEEN DATE('{0}') ", FromDate);
-                strSql = strSql.AppendFormat("AND DATE('{0}') ", ToDate);
+                strSql = strSql.AppendFormat("AND T2.RUN_DATE BETWEEN DATE('{0:yyyy-MM-dd}') ", FromDate);
+                strSql = strSql.AppendFormat("AND DATE('{0:yyyy-MM-dd}') ", ToDate);
                 // An empty or null tag adds no filter. Single quotes are doubled so a quote in the
                 // value does not end the SQL literal.
                 if (!string.IsNullOrEmpty(SlipBookTag))
@@ -159,10 +159,10 @@ namespace sydaRio.Class.Transactions.Instructions
             string strSql;
             try
             {
-                UserNameFU = UserName;
-                PasswordFU = Password;
-                DataStringFU = DataString;
-                if (!this.IsUserOKFU(FiredFrom, FirmNumber, ref ScanInstructionsErrorMessage))
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
+                if (!this.MethodCheck(FiredFrom, FirmNumber, ref ScanInstructionsErrorMessage))
                 {
                     return false;
                 }
@@ -189,7 +189,8 @@ namespace sydaRio.Class.Transactions.Instructions
                         try
                         {
                             DbCommand Cmd = connect.CreateCommand();
-                            Cmd.CommandText = strSql;
+                            Cmd.CommandText = strSql.Substring(0, strSql.IndexOf('('));
+                            Cmd.CommandType = CommandType.StoredProcedure;
                             Cmd.Transaction = trans;
                             objDbParameter = Cmd.CreateParameter();
                             objDbParameter.Direction = ParameterDirection.Input;
@@ -269,5 +270,23 @@ namespace sydaRio.Class.Transactions.Instructions
         }
         #endregion
 
+        #region Connection
+        /// <summary>
+        /// A new, unopened connection of the Oracle client
+        /// </summary>
+        private DbConnection GetConnection()
+        {
+            return new Oracle.ManagedDataAccess.Client.OracleConnection();
+        }
+
+        /// <summary>
+        /// Points the connection at the caller's data source and opens it
+        /// </summary>
+        private void ConnectOpen(ref DbConnection Connection, string UserName, string Password, string DataString)
+        {
+            Connection.ConnectionString = string.Format("Data Source={0};User Id={1};Password={2};", DataString, UserName, Password);
+            Connection.Open();
+        }
+        #endregion
     }
 }
