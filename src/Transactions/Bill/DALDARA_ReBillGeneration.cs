@@ -60,11 +60,11 @@ namespace sydaRio.Class.Transactions.Bill
                    " max(case when( bilted_taxcode = taxtab_taxcode and taxtab_invacccode = 'ST') then bilted_amt  end) as taxamt2," +
                    " max(case when( bilted_taxcode = taxtab_taxcode and taxtab_invacccode = 'SC') then bilted_amt end) as taxamt3," +
                    " max(case when( bilted_taxcode = taxtab_taxcode and taxtab_invacccode = 'SHEC') then bilted_amt end) as taxamt4" +
-                   " from billed, taxtab,billt,billm where biltd_firmno = {1}" +
+                   " from billed, taxtab,billt,billm where biltd_firmno = {1} and BILTD_BILLNO = BILTM_BILLNO" +
                    " and bilted_taxcode = taxtab_taxcode  AND (CASE WHEN BILTM_FSSAITT = '402' THEN billd_testcmpflag = 'T' END)" +
 
                    " group by BILTD_FIRMNO , BILTD_BILLNO, BILTM_BILLDT, BILTM_FSSAITT) where (CASE WHEN BILTM_FSSAITT = '402' THEN" +
-                   " taxamt2 > 0 END) and BILTM_BILLDT = DALDARA_TO_DATE('{0:dd/MM/yyyy}','DD/MM/YYYY')", AsonDate, FirmNumber);
+                   " taxamt2 > 0 END) and BILTM_BILLDT = DALDARA_TO_DATE('{0:dd/MM/yyyy}','DD/MM/YYYY'))", AsonDate, FirmNumber);
                 // Rows come back in ascending bill number order, and at most five of them.
                 myQuery = myQuery + " ORDER BY BILTD_BILLNO ASC  FETCH FIRST 5 ROWS ONLY ";
 
