@@ -85,5 +85,4 @@ namespace Support
     internal static partial class InstanceHolder093 { internal static object InvokeStub(DALDARA_LDLink Link) { return Link; } }
 
     // The argument name of QueryLinkRow's dynamic call is not part of this source.
-    internal static partial class TextStore { internal static string Text { get { throw HiddenData.Missing("string", 0); } } }
 }
