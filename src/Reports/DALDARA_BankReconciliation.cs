@@ -40,15 +40,15 @@ namespace sydaRio.Class.Reports
             decimal DecimalTotalAmount = default;
             try
             {
-                this.Username = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 _FirmNumber = FirmNumber;
                 _BankCode = BankCode;
                 _AsonDate = AsonDate;
                 _FinancialYear = FinancialYear;
 
-                if (Get_ValidateUserAndOthers(FiredFrom, FirmNumber, ref BankReconciliation_ErrorMessage) == false)
+                if (MethodCheck(FiredFrom, FirmNumber, ref BankReconciliation_ErrorMessage) == false)
                 {
                     return new DataSet();
                 }

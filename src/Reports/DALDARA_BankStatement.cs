@@ -27,10 +27,10 @@ namespace sydaRio.Class.Reports
             {
                 // Credentials and machine id are stored on the instance before ValidateClient, so
                 // validation sees the values for this call.
-                this.m_UserName = string.Copy(UserName);
-                this.m_Password = string.Copy(Password);
-                this.Machine_ID = string.Copy(DataString);
-                if (!(ValidateClient(FiredFrom, FirmNumber, ref BankStatement_ErrorMessage)))
+                this.OraUserName = string.Copy(UserName);
+                this.OraPassword = string.Copy(Password);
+                this.OraDataString = string.Copy(DataString);
+                if (!(MethodCheck(FiredFrom, FirmNumber, ref BankStatement_ErrorMessage)))
                 {
                     return null;
                 }

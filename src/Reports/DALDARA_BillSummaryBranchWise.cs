@@ -12,7 +12,7 @@ using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports {//Bill Summary Branchwise
 
-    public sealed class DALDARA_BillSummaryBranchWise : DALDARA_Connection {
+    public sealed partial class DALDARA_BillSummaryBranchWise : DALDARA_Connection {
 
         public DALDARA_BillSummaryBranchWise() {
 
@@ -26,17 +26,17 @@ namespace sydaRio.Class.Reports {//Bill Summary Branchwise
 
                 //===========Authenticate User
 
-                Authenticate(UserName);
+                OraUserName = UserName;
 
                 //===========Authenticate Password
 
-                Authenticate_Password(Password);
+                OraPassword = Password;
 
                 //===========Authenticate Datastring
 
-                Authenticate_Datastring(DataString);
+                OraDataString = DataString;
 
-                if (!FormFirm(FiredFrom, FirmNumber, ref BillSummaryBranchWise_ErrorMessage)) {
+                if (!MethodCheck(FiredFrom, FirmNumber, ref BillSummaryBranchWise_ErrorMessage)) {
 
                     return null;
 

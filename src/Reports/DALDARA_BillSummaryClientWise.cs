@@ -9,17 +9,17 @@ using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports
 {
-    public sealed class DALDARA_BillSummaryClientWise : DALDARA_Connection
+    public sealed partial class DALDARA_BillSummaryClientWise : DALDARA_Connection
     {
         public DataTable BillSummaryClientWise(string UserName,string Password,string DataString, Int32 FirmNumber, bool IsBillDate, DateTime BillDate, DateTime FromTranDate, DateTime ToTranDate, string BranchCode, bool UnBilledClients, string FiredFrom, ref string BillSummaryClientWise_ErrorMessage)
         {
             DataTable dtResult = new DataTable();
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
-                if (!new DALDARA_Login().Login(this, FiredFrom, FirmNumber, ref BillSummaryClientWise_ErrorMessage))
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
+                if (!MethodCheck(FiredFrom, FirmNumber, ref BillSummaryClientWise_ErrorMessage))
                 {
                     return blankDataTable;
                 }

@@ -30,12 +30,12 @@ namespace sydaRio.Class.Reports
             DataTable quiResult = new DataTable();            
             try
             {
-                this.QUIS = UserName;
-                this.QUIP = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
                 #region Fired From Validation
-                if (!this.ValidateFiredFrom(FiredFrom, FirmNumber, ref BillSummaryFamilyWise_ErrorMessage))
+                if (!this.MethodCheck(FiredFrom, FirmNumber, ref BillSummaryFamilyWise_ErrorMessage))
                 {
                     return new DataTable();
                 }

@@ -22,10 +22,10 @@ namespace sydaRio.Class.Reports
             DataTable dtTable = new DataTable();
             try
             {
-                this.m_UserName = string.Copy(UserName);
-                this.m_Password = string.Copy(Password);
-                this.Machine_ID = string.Copy(DataString);
-                if (!(ValidateClient(FiredFrom, FirmNumber, ref BillSummaryFeesCodeWise_ErrorMessage)))
+                this.OraUserName = string.Copy(UserName);
+                this.OraPassword = string.Copy(Password);
+                this.OraDataString = string.Copy(DataString);
+                if (!(MethodCheck(FiredFrom, FirmNumber, ref BillSummaryFeesCodeWise_ErrorMessage)))
                 {
                     return null;
                 }

@@ -25,12 +25,12 @@ namespace sydaRio.Class.Reports
         {
             try
             {
-                this.m_UserName = string.Copy(UserName);
-                this.m_Password = string.Copy(Password);
-                this.Machine_ID = string.Copy(DataString);
+                this.OraUserName = string.Copy(UserName);
+                this.OraPassword = string.Copy(Password);
+                this.OraDataString = string.Copy(DataString);
                 DataTable dtTable = new DataTable();
                 string strSQLQuery = string.Empty;
-                if (!(ValidateClient(FiredFrom, FirmNumber, ref BranchWiseHoldingSummary_ErrorMessage)))
+                if (!(MethodCheck(FiredFrom, FirmNumber, ref BranchWiseHoldingSummary_ErrorMessage)))
                 {
                     return null;
                 }

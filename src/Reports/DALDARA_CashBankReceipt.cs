@@ -35,12 +35,12 @@ namespace sydaRio.Class.Reports
             DataTable quiResult = new DataTable();            
             try
             {
-                this.QUIS = UserName;
-                this.QUIP = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
                 #region Fired From Validation
-                if (!this.ValidateFiredFrom(FiredFrom, FirmNumber, ref CashBankReceipt_ErrorMessage))
+                if (!this.MethodCheck(FiredFrom, FirmNumber, ref CashBankReceipt_ErrorMessage))
                 {
                     return new DataTable();
                 }

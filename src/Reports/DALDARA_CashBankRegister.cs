@@ -2,13 +2,11 @@ using System;
 using System.Data;
 using System.Security;
 using sydaRio.Class.Utility;
-using sydaRio.Class.ValidationManager;
-using DataAccessLayer.Class.Report.RetrieveOutput;
 using sydaRio.Class.Reports;
 
 namespace sydaRio.Class.Reports
 {
-    public sealed class DALDARA_CashBankRegister : DALDARA_Connection
+    public sealed partial class DALDARA_CashBankRegister : DALDARA_Connection
     {
         public DALDARA_CashBankRegister()
         {
@@ -35,7 +33,8 @@ namespace sydaRio.Class.Reports
                 Password = Password.Trim();
                 DataString = DataString.Trim();
 
-                bool CheckConnection = CheckDBConnection(DataString, FirmNumber, out CashBankRegister_ErrorMessage);
+                CashBankRegister_ErrorMessage = string.Empty;
+                bool CheckConnection = MethodCheck(FiredFrom, FirmNumber, ref CashBankRegister_ErrorMessage);
 
                 if (!CheckConnection)
                 {
@@ -66,7 +65,7 @@ namespace sydaRio.Class.Reports
 
                 XMLNodes = XMLNodes + "<CBCODE VALUE='" + SecurityElement.Escape(CBCode) + "' />";
 
-                DataTable _tableCashBankRegister = this.ExecuteQuery(XMLNodes, out TheErrDescription);
+                DataTable _tableCashBankRegister = this.ExecuteQuery(XMLNodes, ref TheErrDescription);
 
                 // The first four characters of the status are a numeric code, and zero means
                 // success; the text after them is the message. A status shorter than four
@@ -101,7 +100,7 @@ namespace sydaRio.Class.Reports
                 {
                     XMLNodes = XMLNodes + "<BRANCH VALUE='" + SecurityElement.Escape(BranchCode) + "' />";
                 }
-                DataTable table1 = this.ExecuteQuery(XMLNodes, out TheErrDescription);
+                DataTable table1 = this.ExecuteQuery(XMLNodes, ref TheErrDescription);
 
                 if (Convert.ToInt32(TheErrDescription.Substring(StringConversion.NumberZero, StringConversion.NumberFour))
                     != StringConversion.NumberZero)

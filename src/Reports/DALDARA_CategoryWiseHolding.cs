@@ -13,15 +13,15 @@ namespace sydaRio.Class.Reports
         {
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 DataTable dtbl_CategoryWiseHolding = new DataTable();
                 String CategoryWiseHolding_sql = String.Empty;
                 String CategoryWiseHolding_Catgeory = String.Join(",", Categorys);
                 bool CategoryWiseHolding_ShowNegativeBalance = false;
                 bool CategoryWiseHolding_AllCategory = false;
-                if (!base.isValidFiredfrom(FiredFrom, FirmNumber, ref CategoryWiseHolding_ErrorMessage))
+                if (!base.MethodCheck(FiredFrom, FirmNumber, ref CategoryWiseHolding_ErrorMessage))
                 {
                     return dtbl_CategoryWiseHolding;
                 }

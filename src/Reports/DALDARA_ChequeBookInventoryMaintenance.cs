@@ -8,7 +8,7 @@ namespace sydaRio.Class.Reports
     /// <summary>
     /// The DALDARA_ChequeBookInventoryMaintenance class provides the cheque book inventory maintenance report.
     /// </summary>
-    public sealed class DALDARA_ChequeBookInventoryMaintenance : Utility.DALDARA_Connection
+    public sealed partial class DALDARA_ChequeBookInventoryMaintenance : Utility.DALDARA_Connection
     {
         /// <summary>
         /// initializes a new instance of DALDARA_ChequeBookInventoryMaintenance class

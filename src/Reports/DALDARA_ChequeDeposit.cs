@@ -2,12 +2,10 @@ using System;
 using System.Data;
 using System.Security;
 using sydaRio.Class.Utility;
-using sydaRio.Class.ValidationManager;
-using DataAccessLayer.Class.Report.RetrieveOutput;
 
 namespace sydaRio.Class.Reports
 {
-    public sealed class DALDARA_ChequeDeposit : DALDARA_Connection
+    public sealed partial class DALDARA_ChequeDeposit : DALDARA_Connection
     {
 
         public DALDARA_ChequeDeposit() { }
@@ -28,7 +26,8 @@ namespace sydaRio.Class.Reports
 				
 				    // When the check fails, the out message has already been set by
 				    // CheckDBConnection.
-				    bool CheckConnection = CheckDBConnection(DataString, FirmNumber, out ChequeDeposit_ErrorMessage);
+				    ChequeDeposit_ErrorMessage = string.Empty;
+				    bool CheckConnection = MethodCheck(FiredFrom, FirmNumber, ref ChequeDeposit_ErrorMessage);
 
 				    if (!CheckConnection)
 				    {
@@ -75,7 +74,7 @@ namespace sydaRio.Class.Reports
 
                     XMLNodes = XMLNodes + "</REQUEST>";
 
-				    TheDataTable = ExecuteQuery(XMLNodes, out TheErrDescription);
+				    TheDataTable = ExecuteQuery(XMLNodes, ref TheErrDescription);
 
 				    // On a non-zero status code, the table returned by ExecuteQuery is still
 				    // handed back, but the message carries the error text.

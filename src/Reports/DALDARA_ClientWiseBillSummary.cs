@@ -18,7 +18,7 @@ namespace sydaRio.Class.Reports
     /// DALDARA_Connection. Results land in instance fields, so a single instance should not serve
     /// overlapping calls.
     /// </summary>
-    public sealed class DALDARA_ClientWiseBillSummary : sydaRio.Class.Utility.DALDARA_Connection
+    public sealed partial class DALDARA_ClientWiseBillSummary : sydaRio.Class.Utility.DALDARA_Connection
     {
         
         private string sClientWiseBillReport_ErrorMessage = string.Empty;
@@ -71,12 +71,12 @@ namespace sydaRio.Class.Reports
 
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 // Failed validation leaves its text in the ref parameter and returns null, so no
                 // query is run.
-                if (!ClientWiseBillSummary_Validations(FiredFrom, FirmNumber, ref ClientWiseBillSummary_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ClientWiseBillSummary_ErrorMessage))
                 {
                     return null;
                 }

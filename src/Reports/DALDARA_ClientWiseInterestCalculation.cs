@@ -20,11 +20,11 @@ namespace sydaRio.Class.Reports
             try
             {
                 #region Validation
-                HelperUserName = UserName;
-                HelperPassword = Password;
-                HelperPublisherDataString = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
                 #endregion Validation
-                if (HelperOutDataConnectionAvailiableStatus(FiredFrom, FirmNumber,ref ClientWiseInterestCalculation_ErrorMessage) == false)
+                if (MethodCheck(FiredFrom, FirmNumber,ref ClientWiseInterestCalculation_ErrorMessage) == false)
                 {
                     return (new DataTable());
                 }

@@ -18,16 +18,16 @@ namespace sydaRio.Class.Reports {
             try {
 
                 //connection
-                User = UserName;
-                Psw = Password;
-                ConnectionString = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
 
                 //datatable
                 DataTable ds = new DataTable();
 
                 string strQry = string.Empty;
 
-                if (!Check_TerminalVersion(FiredFrom, FirmNumber, ref FamilyWiseHoldingSummary_ErrorMessage)) { return new DataTable(); }
+                if (!MethodCheck(FiredFrom, FirmNumber, ref FamilyWiseHoldingSummary_ErrorMessage)) { return new DataTable(); }
 
                 strQry = string.Empty;
 

@@ -1,11 +1,10 @@
 using System;
 using System.Data;
 using sydaRio.Class.Utility;
-using sydaRio.Class.Query;
 
 namespace sydaRio.Class.Reports
 {
-    public sealed class DALDARA_GeneralAccountMaster : DALDARA_Connection
+    public sealed partial class DALDARA_GeneralAccountMaster : DALDARA_Connection
     {
         public DALDARA_GeneralAccountMaster() { }
 
@@ -14,10 +13,10 @@ namespace sydaRio.Class.Reports
             DataTable dt = new DataTable();
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
-                if (!CheckLogin(FiredFrom, FirmNumber, ref GeneralAccountMaster_ErrorMessage)) return null;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
+                if (!MethodCheck(FiredFrom, FirmNumber, ref GeneralAccountMaster_ErrorMessage)) return null;
 
                 string _SQLQueryString = string.Empty;
                 string _ErrorMessage = string.Empty;

@@ -20,10 +20,10 @@ namespace sydaRio.Class.Reports {
 
             DataTable dtHolding = new DataTable();
             try {
-                SetUserName(UserName); SetPassword(Password); SetDataString(DataString);
+                OraUserName = UserName; OraPassword = Password; OraDataString = DataString;
                 // The version check runs before any query; if it fails, the caller gets an empty
                 // table and the message that CheckVersion set.
-                if (!CheckVersion(FiredFrom, FirmNumber, ref (GlobalHolding_ErrorMessage))) {
+                if (!MethodCheck(FiredFrom, FirmNumber, ref (GlobalHolding_ErrorMessage))) {
                     return dtHolding;
                 }
                 string _SelectQuery = string.Empty;

@@ -34,9 +34,9 @@ namespace sydaRio.Class.Reports
             {
                 // The credentials go onto the inherited connection before authorization, because
                 // FirmAccessChecker.Authorize receives this instance.
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref GroupwiseTrialBalance_ErrorMessage))
                 {

@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 
 namespace sydaRio.Class.Reports
 {
-    public sealed class DALDARA_IPOAllotmentDetails:sydaRio.Class.Utility.DALDARA_Connection
+    public sealed partial class DALDARA_IPOAllotmentDetails:sydaRio.Class.Utility.DALDARA_Connection
     {
         public DALDARA_IPOAllotmentDetails()
         {
@@ -16,12 +16,12 @@ namespace sydaRio.Class.Reports
         {
             try
             {
-                userName = UserName;
-                password = Password;
-                dataSource = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
                 DataTable ISINIPOAllotmentDetailsTbl = new DataTable();
                 string sSQL = string.Empty;
-                if (!VerifyLogin(FiredFrom, FirmNumber, ref ISINIPOAllotmentDetails_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ISINIPOAllotmentDetails_ErrorMessage))
                 {
                     return new DataTable();
                 }
@@ -64,12 +64,12 @@ namespace sydaRio.Class.Reports
         {
             try
             {
-                userName = UserName;
-                password = Password;
-                dataSource = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
                 DataTable IPOAllotmentDetailsTbl = new DataTable();
                 string sSQL = string.Empty;
-                if (!VerifyLogin(FiredFrom, FirmNumber, ref IPOAllotmentDetails_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref IPOAllotmentDetails_ErrorMessage))
                 {
                     return new DataTable();
                 }

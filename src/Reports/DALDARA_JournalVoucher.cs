@@ -54,10 +54,10 @@ namespace sydaRio.Class.Reports
 
             try
             {
-                this.UserName = UserName;                   //Set Username for the Connection                
-                this.Password = Password;                   //Set Password for the Connection                
-                this.DataString = DataString;               //Set Datastring for the Connection                
-                if (!InitliseConnection(FiredFrom, FirmNumber, ref JournalVoucher_ErrorMessage))
+                this.OraUserName = UserName;                   //Set Username for the Connection                
+                this.OraPassword = Password;                   //Set Password for the Connection                
+                this.OraDataString = DataString;               //Set Datastring for the Connection                
+                if (!MethodCheck(FiredFrom, FirmNumber, ref JournalVoucher_ErrorMessage))
                 {                    
                     return null;
                 }

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Oracle.ManagedDataAccess.Client;
-using sydaRio.Class.Constants;
 using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports
@@ -40,11 +39,11 @@ namespace sydaRio.Class.Reports
             DataTable POAInstructionsList_dtbPOAInstructions = new DataTable();
             try
             {
-                Fill(UserName);
-                Fill(Password);
-                Fill(DataString);
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
                 //Check App Access
-                if (!CheckAppAccess(FiredFrom, FirmNumber, ref POAInstructionsList_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref POAInstructionsList_ErrorMessage))
                 {
                     return POAInstructionsList_dtbPOAInstructions;
                 }

@@ -28,11 +28,11 @@ namespace sydaRio.Class.Reports
             DataTable ReturnDataTable = new DataTable();
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
-                if (!GetFromKindOfData(FiredFrom, FirmNumber, ref PledgeInformation_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref PledgeInformation_ErrorMessage))
                     return null;
 
                 string ErrorMsg_CheckDB = string.Empty;

@@ -22,13 +22,13 @@ namespace sydaRio.Class.Reports
             {
                 // The credentials are stored on the base class before OpenConnection is called, so
                 // that call runs with the values passed in here.
-                base.UserName = UserName;
-                base.Password = Password;
-                base.DataString = DataString;
+                base.OraUserName = UserName;
+                base.OraPassword = Password;
+                base.OraDataString = DataString;
 
                 // The error text is written straight into the caller's ref parameter, and an empty
                 // table goes back without a query being run.
-                if (!base.OpenConnection(FiredFrom, FirmNumber, ref ProfitAndLossAccount_ErrorMessage))
+                if (!base.MethodCheck(FiredFrom, FirmNumber, ref ProfitAndLossAccount_ErrorMessage))
                 {
                     return dtReturn;
                 }

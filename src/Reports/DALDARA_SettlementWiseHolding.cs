@@ -10,7 +10,7 @@ using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports {
 
-    public sealed class DALDARA_SettlementWiseHolding : DALDARA_Connection {
+    public sealed partial class DALDARA_SettlementWiseHolding : DALDARA_Connection {
 
         public DALDARA_SettlementWiseHolding() {
 
@@ -23,15 +23,15 @@ namespace sydaRio.Class.Reports {
 
                 //===========Authenticate User
 
-                Authenticate(UserName);
+                OraUserName = UserName;
 
                 //===========Authenticate Password
 
-                Authenticate_Password(Password);
+                OraPassword = Password;
 
                 //===========Authenticate Datastring
 
-                Authenticate_Datastring(DataString);
+                OraDataString = DataString;
 
                 DataTable dtTable = new DataTable();
 
@@ -39,7 +39,7 @@ namespace sydaRio.Class.Reports {
 
     
 
-                if (!FormFirm(FiredFrom, FirmNumber, ref SettlementWiseHolding_ErrorMessage)) {
+                if (!MethodCheck(FiredFrom, FirmNumber, ref SettlementWiseHolding_ErrorMessage)) {
 
                     return null;
 

@@ -29,12 +29,12 @@ namespace sydaRio.Class.Reports
                 // Credentials must be stored on the instance before CheckAuthentication runs,
                 // because the check and the later ExecuteQuery use the instance fields rather than
                 // the arguments.
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataBaseString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 // Nothing is built or queried when this check fails; the check itself fills the
                 // error message through the ref argument.
-                if (!this.CheckAuthentication(FiredFrom, FirmNumber, ref SlipReconciliationDetail_ErrorMessage))
+                if (!this.MethodCheck(FiredFrom, FirmNumber, ref SlipReconciliationDetail_ErrorMessage))
                     return EmptyResult.Failure;
                 String str = String.Empty;
                 String strQueryError = String.Empty;

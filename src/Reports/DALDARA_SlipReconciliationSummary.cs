@@ -55,10 +55,10 @@ namespace sydaRio.Class.Reports
 			
 			try
 			{
-				this.UserName = UserName;
-				this.Password = Password;
-				this.DataString = DataString;
-				if (!this.Check_Whether_Authorised_User(FiredFrom, FirmNumber, ref SlipReconciliationSummary_ErrorMessage))
+				this.OraUserName = UserName;
+				this.OraPassword = Password;
+				this.OraDataString = DataString;
+				if (!this.MethodCheck(FiredFrom, FirmNumber, ref SlipReconciliationSummary_ErrorMessage))
 				{
 					return null;
 				}

@@ -45,11 +45,11 @@ namespace sydaRio.Class.Reports
             try
             {
                 #region Verify Username/Password
-                this._UserName = UserName;
-                this._Password = Password;
-                this._DatabaseConfirmation = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
-                if (!Verify_Credentials(FiredFrom, FirmNumber, ref VoucherSeriesMaster_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref VoucherSeriesMaster_ErrorMessage))
                 {
                     return ls_dtVoucherSeriesMaster;
                 }
