@@ -64,8 +64,8 @@ namespace sydaRio.Class.Reports
                     InnerSQL = InnerSQL + string.Format("  {0} ", this.CombinedText.Replace("ALIAS.", "SM."));
                 }
                 InnerSQL = InnerSQL + "  AND SM.TRAN_DATE BETWEEN ";
-                InnerSQL = InnerSQL + string.Format("  TO_DATE('{0:dd-MMM-yyyy}') ", FromTranDate);
-                InnerSQL = InnerSQL + string.Format("  AND TO_DATE('{0:dd-MMM-yyyy}') ", ToTranDate);
+                InnerSQL = InnerSQL + string.Format("  TO_DATE('{0:dd-MMM-yyyy}','DD-MON-YYYY') ", FromTranDate);
+                InnerSQL = InnerSQL + string.Format("  AND TO_DATE('{0:dd-MMM-yyyy}','DD-MON-YYYY') ", ToTranDate);
                 if (!string.IsNullOrWhiteSpace(FromFamilyCode))
                 {                    
                     InnerSQL = InnerSQL + string.Format("  AND SM.FAMILY_CODE >= '{0}' ", SqlText(FromFamilyCode));
@@ -87,8 +87,9 @@ namespace sydaRio.Class.Reports
                     InnerSQL = InnerSQL + string.Format("  AND SM.FAMILY_CODE LIKE '{0}' ", SqlText(USDFamilyCode));
                 }
 
+                InnerSQL = InnerSQL + "  GROUP BY SM.SERIES_CODE, SM.SERIES_TYPE, SM.BILL_NUMBER, SM.BILL_DATE, SM.CR_ORG_FRM, SM.FINALYEAR ";
                 quiResult = this.ExecuteQuery(InnerSQL, ref QUIERR);
-                if ((string.IsNullOrEmpty(QUIERR) == false) && (QUIERR.IndexOf("SUCCESS", 0) < 0))
+                if ((string.IsNullOrEmpty(QUIERR) == false) && (QUIERR.IndexOf("Success", 0) < 0))
                 {
                     BillSummaryFamilyWise_ErrorMessage = Class_CatchBlock.SQLParameters + " " + QUIERR;
                     return new DataTable();

@@ -37,6 +37,7 @@ namespace sydaRio.Class.Reports
                 rcptTranFactory.TransactionType = "P";
                 quiResult = rcptTranFactory.CashBankReceipt(UserName, Password, DataString, FirmNumber, FromCBDate,ToCBDate, FromAccountNumber, ToAccountNumber, FromAccountName, ToAccountName,
                     FromVoucherNumber, ToVoucherNumber, UDSAccountNumber,FinancialYear, FiredFrom, ref CashBankPayment_ErrorMessage);                
+                if (CashBankPayment_ErrorMessage != "SUCCESS") return quiResult;
                 quiResult.TableName = "SUCCESS";                
                 CashBankPayment_ErrorMessage = "SUCCESS";
                 return quiResult;

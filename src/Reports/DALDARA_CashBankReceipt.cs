@@ -72,8 +72,8 @@ namespace sydaRio.Class.Reports
                 }
                 InnerSQL = InnerSQL + string.Format("  AND TL.CB_TYPE = '{0}' ", SqlText(TransactionType));
                 InnerSQL = InnerSQL + string.Format("  AND TL.CB_YEARFIN = '{0}' ", SqlText(FinancialYear));
-                InnerSQL = InnerSQL + string.Format("  AND TL.CB_DATE BETWEEN TO_DATE('{0:dd-MMM-yyyy}') ", FromCBDate);
-                InnerSQL = InnerSQL + string.Format("  AND TO_DATE('{0:dd-MMM-yyyy}') ", ToCBDate);
+                InnerSQL = InnerSQL + string.Format("  AND TL.CB_DATE BETWEEN TO_DATE('{0:dd-MMM-yyyy}','DD-MON-YYYY') ", FromCBDate);
+                InnerSQL = InnerSQL + string.Format("  AND TO_DATE('{0:dd-MMM-yyyy}','DD-MON-YYYY') ", ToCBDate);
                 if (!string.IsNullOrEmpty(UDSAccountNumber))
                 {                    
                     InnerSQL = InnerSQL + string.Format("  AND TL.CB_ACCCODE LIKE '{0}' ", SqlText(UDSAccountNumber));
@@ -112,7 +112,7 @@ namespace sydaRio.Class.Reports
                 InnerSQL = InnerSQL + "  TL.INS_DATE DESC ";
 
                 quiResult = this.ExecuteQuery(InnerSQL, ref QUIERR);
-                if ((string.IsNullOrEmpty(QUIERR) == false) && (QUIERR.IndexOf("SUCCESS", 0) < 0))
+                if ((string.IsNullOrEmpty(QUIERR) == false) && (QUIERR.IndexOf("Success", 0) < 0))
                 {
                     CashBankReceipt_ErrorMessage = Class_CatchBlock.SQLParameters + " " + QUIERR;
                     return new DataTable();

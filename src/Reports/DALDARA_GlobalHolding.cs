@@ -37,9 +37,9 @@ namespace sydaRio.Class.Reports {
                 _SelectQuery += "BEGIN ";
                 // This call's result table supplies the DESCRIPTION used to caption the value
                 // column further down, so it must succeed before the main query runs.
-                _SelectQuery += string.Format("PKG_RPTNSDL_HOLDINGVALUE.PRC_SEARCHINVESTOR_NOFILTER ( '{0}', :1 ); END;", _MultiClient);
+                _SelectQuery += string.Format("PKG_RPTNSDL_HOLDINGVALUE.PRC_SEARCHINVESTOR_NOFILTER ( '{0}' ); END;", _MultiClient);
                 _dtReturn = ExecuteQuery(_SelectQuery, ref _ErrorMesssage);
-                if (string.Compare(_ErrorMesssage.Substring(0, 8), "NO ERROR", true) != 0) {
+                if (string.Compare(_ErrorMesssage.Substring(0, 7), "Success", true) != 0) {
                     GlobalHolding_ErrorMessage = string.Format("GlobalHolding Error  {0}: {1}", _ErrorMesssage, DateTime.Now);
                     return dtHolding;
                 }
@@ -57,7 +57,7 @@ namespace sydaRio.Class.Reports {
                 _SelectQuery += "SUM(H.QUANTITY) * NVL(MAX(R.CLOSINGRATE), 0) AS HOLDINGVALUE ";
                 _SelectQuery += "FROM SELVOTEC_HOLDING H, ";
                 _SelectQuery += "SCRIPMASTER S, ";
-                _SelectQuery += "( SELECT ISIN, CLOSINGRATE ";
+                _SelectQuery += "( SELECT ISIN, MAX(CLOSINGRATE) CLOSINGRATE ";
                 _SelectQuery += "FROM SELVOTEC_CLOSINGRATE CR ";
                 // For each ISIN, picks the latest closing rate (type 'C', primary exchange, this
                 // firm and financial year) dated on or before ClosingDate.
@@ -71,7 +71,7 @@ namespace sydaRio.Class.Reports {
                 _SelectQuery += "FROM EXCHANGEMASTER ";
                 _SelectQuery += "WHERE PRIMARYFLAG = 'Y' ) ";
                 _SelectQuery += string.Format("AND RATEDATE <= TO_DATE('{0:yyyyMMdd}', 'YYYYMMDD') ) ", ClosingDate);
-                _SelectQuery += ") R ";
+                _SelectQuery += "GROUP BY ISIN ) R ";
                 _SelectQuery += "WHERE H.ISIN = S.ISIN ";
                 // The outer join keeps holdings that have no rate. NVL then gives them a rate of 0
                 // and a value of 0 instead of dropping them.
@@ -121,7 +121,7 @@ namespace sydaRio.Class.Reports {
                 }
 
                 dtHolding = ExecuteQuery(_SelectQuery, ref _ErrorMesssage);
-                if (string.Compare(_ErrorMesssage.Substring(0, 8), "NO ERROR", true) != 0) {
+                if (string.Compare(_ErrorMesssage.Substring(0, 7), "Success", true) != 0) {
                     GlobalHolding_ErrorMessage = string.Format("GlobalHolding Error  {0}: {1}", _ErrorMesssage, DateTime.Now);
                     return dtHolding;
                 }
@@ -134,11 +134,11 @@ namespace sydaRio.Class.Reports {
                         // The caption of the value column comes from the DESCRIPTION row that the
                         // first call returned for that column name. The fixed text is used if that
                         // description is empty.
-                        dtHolding.Columns[i].Caption = _dtReturn.Select("COLUMNNAME = " + dtHolding.Columns[i].Caption)[0]["DESCRIPTION"].ToString();
+                        dtHolding.Columns[i].Caption = _dtReturn.Select("COLUMNNAME = '" + dtHolding.Columns[i].Caption + "'")[0]["DESCRIPTION"].ToString();
                         if (string.IsNullOrEmpty(dtHolding.Columns[i].Caption)) {
                             dtHolding.Columns[i].Caption = "Holding Value";
                         }
-                        _TotalExpression += string.Format("[{0}] + ", dtHolding.Columns[i].Caption);
+                        _TotalExpression += string.Format("[{0}] + ", dtHolding.Columns[i].ColumnName);
                     }
                 }
                 if (!string.IsNullOrEmpty(_TotalExpression)) {

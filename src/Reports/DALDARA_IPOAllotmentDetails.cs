@@ -37,7 +37,7 @@ namespace sydaRio.Class.Reports
                 sSQL = sSQL + " Acc.OS_NO_SHARE Fill,Acc.WASTE Reject,Acc.FINAL_NO_SHARE NIS,Acc.FINAL_AMOUNT AllottedAmount,";
                 sSQL = sSQL + " Shr.STATE_NAME State,POC.BANK_ACNO_NOT_MATCH BankAcnoMatchFlag,POC.INCOMPLETE_FLAG IncompleteFlag";
                 sSQL = sSQL + " FROM ism_ipo_pc Comp,ism_ipo_account Acc,ism_ipo_client Cl,state_m Shr,ism_ipo_pay_chk POC";
-                sSQL = sSQL + " WHERE Acc.DPM_ID = " + FirmNumber + " AND Acc.END_DATE BETWEEN TO_DATE('" + FromDate + "','DD/MM/YYYY HH:MI:SS AM') AND TO_DATE('" + ToDate + "','DD/MM/YYYY HH:MI:SS AM')";
+                sSQL = sSQL + " WHERE Acc.DPM_ID = " + FirmNumber + " AND Acc.END_DATE BETWEEN TO_DATE('" + FromDate.ToString("dd/MM/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) + "','DD/MM/YYYY HH:MI:SS AM') AND TO_DATE('" + ToDate.ToString("dd/MM/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) + "','DD/MM/YYYY HH:MI:SS AM')";
                 sSQL = sSQL + " AND Comp.IPON_NO = Acc.IPON_NO AND Cl.ACC_NO = Acc.ACC_NO AND Cl.IPON_NO = Acc.IPON_NO AND Cl.APPLICATION_NO = Acc.APPLICATION_NO";
                 sSQL = sSQL + " and nvl(Cl.CLIENT_STATUS,'I')='A' AND nvl(Cl.MARK_BONUS_FLAG,'N')!='H'";
                 sSQL = sSQL + " AND Shr.STATE_CODE = Cl.STATE_CODE AND POC.IPON_NO = Cl.IPON_NO AND POC.ACC_NO = Cl.ACC_NO AND POC.CLIENT_NO = Cl.CLIENT_NO AND POC.APPLICATION_NO = Cl.APPLICATION_NO AND POC.APPL_CLIENT_NO = Cl.APPL_CLIENT_NO"; 
@@ -84,7 +84,7 @@ namespace sydaRio.Class.Reports
                 sSQL = sSQL + " Acc.WASTE Reject,Shr.STATE_NAME State,Acc.FINAL_NO_SHARE NIS,Acc.FINAL_AMOUNT AllottedAmount,";
                 sSQL = sSQL + " Acc.FINAL_AMOUNT AllottedAmount,POC.BANK_ACNO_NOT_MATCH BankAcnoMatchFlag,POC.INCOMPLETE_FLAG IncompleteFlag";
                 sSQL = sSQL + " FROM ISM_IPO_PC Comp,ISM_IPO_ACCOUNT Acc,ISM_IPO_CLIENT Cl,state_m Shr,ISM_IPO_PAY_CHK POC";
-                sSQL = sSQL + " WHERE Acc.DPM_ID = " + FirmNumber + " AND Acc.END_DATE BETWEEN TO_DATE('" + FromDate + "','DD/MM/YYYY HH:MI:SS AM') AND TO_DATE('" + ToDate + "','DD/MM/YYYY HH:MI:SS AM')";
+                sSQL = sSQL + " WHERE Acc.DPM_ID = " + FirmNumber + " AND Acc.END_DATE BETWEEN TO_DATE('" + FromDate.ToString("dd/MM/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) + "','DD/MM/YYYY HH:MI:SS AM') AND TO_DATE('" + ToDate.ToString("dd/MM/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) + "','DD/MM/YYYY HH:MI:SS AM')";
                 sSQL = sSQL + " AND ACC.ISIN = '" + (ISINCode ?? string.Empty).Replace("'", "''") + "'";
                 if (!string.IsNullOrEmpty(CombinedText))
                 {

@@ -1,0 +1,147 @@
+using System;
+using System.Data;
+using System.Linq;
+using sydaRio.Class.Reports;
+using Xunit;
+
+namespace sydaRio.Tests
+{
+    [Collection("Behind the gate")]
+    public class ReportsTests
+    {
+        private static readonly DateTime April1 = new DateTime(2026, 4, 1);
+        private static readonly DateTime April30 = new DateTime(2026, 4, 30);
+
+        private static string[] Column(DataTable table, string name)
+        {
+            return table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[name])).OrderBy(v => v).ToArray();
+        }
+
+        private static void WriteIpoRows()
+        {
+            StandIn.Execute("DELETE FROM ism_ipo_pc; DELETE FROM ism_ipo_account; DELETE FROM ism_ipo_client; DELETE FROM state_m; DELETE FROM ism_ipo_pay_chk;" +
+                "INSERT INTO ism_ipo_pc (IPON_NO, SHORT_NAME) VALUES (1, 'ACME'), (2, 'BETA');" +
+                "INSERT INTO state_m (STATE_CODE, STATE_NAME) VALUES ('MH', 'Maharashtra');" +
+                "INSERT INTO ism_ipo_account (DPM_ID, IPON_NO, ACC_NO, APPLICATION_NO, ISIN, IPO_NAME, END_DATE, FINAL_AMOUNT) VALUES " +
+                "(5, 1, 10, 'A1', 'INE000A01011', 'Acme IPO', DATE '2026-04-10', 1500), (5, 2, 20, 'B1', 'INE000B01011', 'Beta IPO', DATE '2026-04-20', 900), " +
+                "(5, 1, 30, 'A2', 'INE000A01011', 'Acme IPO', DATE '2026-05-10', 700), (6, 1, 40, 'A3', 'INE000A01011', 'Acme IPO', DATE '2026-04-10', 800);" +
+                "INSERT INTO ism_ipo_client (IPON_NO, ACC_NO, CLIENT_NO, APPLICATION_NO, APPL_CLIENT_NO, CLIENT_CODE, CLIENT_STATUS, MARK_BONUS_FLAG, STATE_CODE) VALUES " +
+                "(1, 10, 1, 'A1', 1, 'C1', 'A', 'N', 'MH'), (2, 20, 2, 'B1', 1, 'C2', 'I', 'N', 'MH'), (1, 30, 3, 'A2', 1, 'C3', 'A', 'N', 'MH'), (1, 40, 4, 'A3', 1, 'C4', 'A', 'N', 'MH');" +
+                "INSERT INTO ism_ipo_pay_chk (IPON_NO, ACC_NO, CLIENT_NO, APPLICATION_NO, APPL_CLIENT_NO, BANK_ACCOUNT) VALUES " +
+                "(1, 10, 1, 'A1', 1, 'BK1'), (2, 20, 2, 'B1', 1, 'BK2'), (1, 30, 3, 'A2', 1, 'BK3'), (1, 40, 4, 'A3', 1, 'BK4')");
+        }
+
+        [Fact]
+        public void ISINIPOAllotmentDetailsListsActiveClientsOfTheFirmInTheDates()
+        {
+            WriteIpoRows();
+            string message = string.Empty;
+
+            var rows = new DALDARA_IPOAllotmentDetails().ISINIPOAllotmentDetails(StandIn.UserName, StandIn.Password, StandIn.DataSource, April1, April30, 5, StandIn.FiredFrom, ref message);
+
+            Assert.StartsWith("Success", message);
+            Assert.Equal(new[] { "C1" }, Column(rows, "BOID"));
+            Assert.Equal("ACME", rows.Rows[0]["PC"]);
+        }
+
+        [Fact]
+        public void IPOAllotmentDetailsNarrowsToTheIsin()
+        {
+            WriteIpoRows();
+            string message = string.Empty;
+
+            var rows = new DALDARA_IPOAllotmentDetails().IPOAllotmentDetails(StandIn.UserName, StandIn.Password, StandIn.DataSource, April1, April30, "INE000B01011", 5, StandIn.FiredFrom, ref message);
+
+            Assert.StartsWith("Success", message);
+            Assert.Equal(new[] { "BK2" }, Column(rows, "ASBA_ACCT_NO"));
+        }
+
+        [Fact]
+        public void BillSummaryFamilyWiseGivesOneRowPerBillOfTheFamilies()
+        {
+            StandIn.Execute("DELETE FROM TRAN_BILLSUMMARY; DELETE FROM NETP_ORG.TBIL_COMPANY; INSERT INTO NETP_ORG.TBIL_COMPANY VALUES ('Sydario DP');" +
+                "INSERT INTO TRAN_BILLSUMMARY VALUES (5, 'F1', 'Shah', 'S', 'B', 1, DATE '2026-04-02', 100, 1, '2026', DATE '2026-04-02'), " +
+                "(5, 'F1', 'Shah', 'S', 'B', 2, DATE '2026-04-03', 40, 0, '2026', DATE '2026-04-03'), (5, 'F2', 'Iyer', 'S', 'B', 3, DATE '2026-04-03', 70, 1, '2026', DATE '2026-04-03'), " +
+                "(5, 'F1', 'Shah', 'S', 'B', 4, DATE '2026-05-03', 10, 1, '2026', DATE '2026-05-03')");
+            string message = string.Empty;
+
+            var rows = new DALDARA_BillSummaryFamilyWise().BillSummaryFamilyWise(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, April1, April30, "F1", "F1", "", "", "", StandIn.FiredFrom, ref message);
+
+            Assert.Equal("SUCCESS", message);
+            Assert.Equal(new[] { -40m, 100m }, rows.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["FINAL_AMOUNT"])).OrderBy(v => v));
+            Assert.Equal("0000000001", Column(rows, "BILL_NUMBER")[0]);
+            Assert.Equal("Sydario DP", rows.Rows[0]["COMPANY_NAME"]);
+        }
+
+        [Fact]
+        public void BillSummaryBranchWiseSumsTheBillsOfTheBranch()
+        {
+            StandIn.Execute("DELETE FROM bill_hdr_new_eq; DELETE FROM bill_hdr_new;" +
+                "INSERT INTO bill_hdr_new_eq VALUES (1, 100, 90, 5, 2, 'N', 'INE000A01011', 'Acme', 'B1', 'C1', 'S1', 'Asha');" +
+                "INSERT INTO bill_hdr_new VALUES (2, 30, 25, 1, 1, 'N', 'INF000A01011', 'Fund', 'B1', 'C1', 'S1', 'Asha'), (2, 20, 15, 1, 1, 'N', 'INF000A01011', 'Fund', 'B1', 'C1', 'S1', 'Asha'), " +
+                "(3, 70, 60, 1, 1, 'N', 'INE000B01011', 'Beta', 'B2', 'C2', 'S1', 'Ravi')");
+            string message = string.Empty;
+
+            var rows = new DALDARA_BillSummaryBranchWise().BillSummaryBranchWise(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, April1, April30, "", "", "", "", "B1", StandIn.FiredFrom, ref message);
+
+            Assert.Equal("Success", message);
+            Assert.Equal(new[] { "1", "2" }, Column(rows, "hdrid"));
+            Assert.Equal(new[] { 50m, 100m }, rows.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["sum_GROSS"])).OrderBy(v => v));
+            Assert.Equal(new[] { "C1", "C1" }, Column(rows, "clientid"));
+        }
+
+        private static void WriteCashBankRows()
+        {
+            StandIn.Execute("DELETE FROM TRAN_CASHBANK; DELETE FROM NETP_ORG.TBIL_COMPANY; DELETE FROM TSEC_AUTHENTICATION; INSERT INTO NETP_ORG.TBIL_COMPANY VALUES ('Sydario DP'); INSERT INTO TSEC_AUTHENTICATION VALUES ('Admin');" +
+                "INSERT INTO TRAN_CASHBANK (FIRM_NUMBER, CB_TYPE, CB_VOUCHERNO, CB_DATE, INS_DATE, CB_ACCCODE, CB_ACCNAME, CB_LINEAMT, CB_YEARFIN, CB_BALANCE, DC) VALUES " +
+                "(5, 'R', 'V1', DATE '2026-04-02', DATE '2026-04-02', 'A1', 'Asha', 60, '2026', 0, 'C'), (5, 'R', 'V1', DATE '2026-04-02', DATE '2026-04-02', 'A1', 'Asha', 40, '2026', 0, 'C'), " +
+                "(5, 'R', 'V2', DATE '2026-04-03', DATE '2026-04-03', 'A2', 'Ravi', 25, '2026', 0, 'C'), (5, 'P', 'V3', DATE '2026-04-04', DATE '2026-04-04', 'A1', 'Asha', 30, '2026', 0, 'D')");
+        }
+
+        [Fact]
+        public void CashBankReceiptSumsTheReceiptsOfTheAccount()
+        {
+            WriteCashBankRows();
+            string message = string.Empty;
+
+            var rows = new DALDARA_CashBankReceipt().CashBankReceipt(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, April1, April30, "A1", "A1", "", "", "", "", "", "2026", StandIn.FiredFrom, ref message);
+
+            Assert.Equal("SUCCESS", message);
+            Assert.Equal(1, rows.Rows.Count);
+            Assert.Equal(100m, Convert.ToDecimal(rows.Rows[0]["CB_LINEAMT"]));
+        }
+
+        [Fact]
+        public void CashBankPaymentListsThePaymentsAndPassesFailuresOn()
+        {
+            WriteCashBankRows();
+            string message = string.Empty;
+
+            var rows = new DALDARA_CashBankPayment().CashBankPayment(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, April1, April30, "", "", "", "", "", "", "", "2026", StandIn.FiredFrom, ref message);
+
+            Assert.Equal("SUCCESS", message);
+            Assert.Equal(new[] { "V3" }, Column(rows, "CB_VOUCHERNO"));
+
+            rows = new DALDARA_CashBankPayment().CashBankPayment(StandIn.UserName, "wrong", StandIn.DataSource, 5, April1, April30, "", "", "", "", "", "", "", "2026", StandIn.FiredFrom, ref message);
+
+            Assert.NotEqual("SUCCESS", message);
+            Assert.Empty(rows.Rows);
+        }
+
+        [Fact]
+        public void CashBankRegisterAndChequeDepositRequestsFindNoServer()
+        {
+            string message = string.Empty;
+
+            var register = new DALDARA_CashBankRegister().CashBankRegister(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, April1, April30, "CB1", "B1", "2026", StandIn.FiredFrom, out message);
+
+            Assert.Empty(register.Rows);
+            Assert.StartsWith("CASHBANKREGISTER : ", message);
+
+            var deposit = new DALDARA_ChequeDeposit().ChequeDeposit(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, April1, April30, "CB1", "", "", "2026", StandIn.FiredFrom, out message);
+
+            Assert.Empty(deposit.Rows);
+            Assert.StartsWith("CHEQUEDEPOSIT : ", message);
+        }
+    }
+}
