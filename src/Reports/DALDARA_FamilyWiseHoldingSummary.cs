@@ -18,16 +18,16 @@ namespace sydaRio.Class.Reports {
             try {
 
                 //connection
-                User = UserName;
-                Psw = Password;
-                ConnectionString = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
 
                 //datatable
                 DataTable ds = new DataTable();
 
                 string strQry = string.Empty;
 
-                if (!Check_TerminalVersion(FiredFrom, FirmNumber, ref FamilyWiseHoldingSummary_ErrorMessage)) { return new DataTable(); }
+                if (!MethodCheck(FiredFrom, FirmNumber, ref FamilyWiseHoldingSummary_ErrorMessage)) { return new DataTable(); }
 
                 strQry = string.Empty;
 
@@ -145,7 +145,7 @@ namespace sydaRio.Class.Reports {
 
 
                 ds = ExecuteQuery(strQry, ref FamilyWiseHoldingSummary_ErrorMessage);
-                if (string.Compare(FamilyWiseHoldingSummary_ErrorMessage.Substring(0, 1), "0", false) != 0) {
+                if (string.Compare(FamilyWiseHoldingSummary_ErrorMessage.Substring(0, 1), "S", false) != 0) {
                     return new DataTable();
                 }
 
