@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using Oracle.ManagedDataAccess.Client;
 using sydaRio.Class.Utility;
+using sydaRio.Properties;
 
 namespace sydaRio.Class.Reports
 {

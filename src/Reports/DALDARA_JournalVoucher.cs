@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 
 using sydaRio.Class.Utility;
+using sydaRio.Properties;
 
 namespace sydaRio.Class.Reports
 {

@@ -180,7 +180,6 @@ namespace sydaRio.Class.Reports
     internal static partial class StringConversion
     {
         internal const int DQuote = 34;
-        internal const int NumberZero = 0;
         internal const int NumberFour = 4;
     }
 
@@ -284,14 +283,6 @@ namespace sydaRio.Class.Reports
         internal const int DALDARA_0 = 0;
     }
 
-    internal static class FrameworkGlobalModules
-    {
-        internal enum FrameworkModules
-        {
-            ClientWise
-        }
-    }
-
     internal static class StringHelper
     {
         internal static bool CheckNull(object objValue)
@@ -349,19 +340,6 @@ namespace sydaRio.Class.Reports
     }
 
 
-    internal static class Resources
-    {
-        internal static class ResourceManager
-        {
-            internal static string GetString(string strName) { throw HiddenData.Missing("resource " + strName, 0); }
-        }
-
-        internal static class Messages
-        {
-            internal static string Error_In_Running_Report { get { throw HiddenData.Missing("resource Messages.Error_In_Running_Report", 0); } }
-            internal static string Code_Location { get { throw HiddenData.Missing("resource Messages.Code_Location", 0); } }
-        }
-    }
     internal static partial class Constants
     {
         internal static string ACCOUNT_NAME { get { throw HiddenData.Missing("constant Constants.ACCOUNT_NAME", 0); } }
@@ -553,12 +531,6 @@ namespace sydaRio.Class.Reports
         internal static int AINT_CONNTACT_SYSTEM_ADMIN { get { throw HiddenData.Missing("constant ERR.AINT_CONNTACT_SYSTEM_ADMIN", 0); } }
         internal static string ASTR_REASONS_CANNOT_FOLLOW_OPERATION { get { throw HiddenData.Missing("constant ERR.ASTR_REASONS_CANNOT_FOLLOW_OPERATION", 0); } }
         internal const string ASTR_SPACE = " ";
-    }
-
-    internal static partial class DALDARA_Constant
-    {
-        internal static string DALDARA_Contact_Support { get { throw HiddenData.Missing("constant DALDARA_Constant.DALDARA_Contact_Support", 0); } }
-        internal static string DALDARA_DataSetTableName { get { throw HiddenData.Missing("constant DALDARA_Constant.DALDARA_DataSetTableName", 0); } }
     }
 
     internal static partial class DALDARA_DatabaseConstants

@@ -195,6 +195,16 @@ namespace sydaRio.Properties
     // The product's resource strings: hidden, every member throws.
     internal static partial class Resources
     {
+        internal static class ResourceManager
+        {
+            internal static string GetString(string strName) { throw Support.HiddenData.Missing("resource " + strName, 0); }
+        }
+
+        internal static class Messages
+        {
+            internal static string Error_In_Running_Report { get { throw Support.HiddenData.Missing("resource Messages.Error_In_Running_Report", 0); } }
+            internal static string Code_Location { get { throw Support.HiddenData.Missing("resource Messages.Code_Location", 0); } }
+        }
         internal static string ST_ANCH_UNION_PARM110 { get { throw Support.HiddenData.Missing("resource ST_ANCH_UNION_PARM110", 0); } }
         internal static string ST_CLIENT_PARM1 { get { throw Support.HiddenData.Missing("resource ST_CLIENT_PARM1", 0); } }
         internal static string ST_CLIENT_PARM1369 { get { throw Support.HiddenData.Missing("resource ST_CLIENT_PARM1369", 0); } }

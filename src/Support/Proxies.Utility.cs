@@ -44,7 +44,6 @@ namespace Support
     internal static partial class Base64Codec { internal static string Apply(string s) { return Convert.ToString(s); } internal static string Call(string s) { return Convert.ToString(s); } }
     internal static partial class SingletonHolder19 { internal static string Call(string s) { return s.ToUpper(); } }
     internal static partial class SingletonHolder1302 { internal static string Invoke(string a, string b, string c, string d) { return string.Concat(a, b, c, d); } }
-    internal static partial class SharedInstanceHolder28 { internal static string Format(string f, object a, object b) { return string.Format(f, a, b); } }
     internal static partial class SingletonHolder1312 { internal static string Invoke(string f, object a, object b, object c) { return string.Format(f, a, b, c); } }
     internal static partial class InstanceHolder068 { internal static string Invoke(string f, object[] args) { return string.Format(f, args); } }
     internal static partial class SingletonHolder049 { internal static bool Invoke(string a, string b) { return a != b; } }
@@ -61,7 +60,6 @@ namespace Support
     internal static partial class SharedInstanceHolder202 { internal static int Invoke(double d) { return Convert.ToInt32(d); } }
     internal static partial class StaticHolder25 { internal static string Invoke(string s) { return Global.TrimAll(s); } }
     internal static partial class StringArrayLength { internal static int GetLength(string[] a) { return a.Length; } }
-    internal static partial class ObjectArrayFactory { internal static object[] CreateArray(int n) { return new object[n]; } }
     internal static partial class DBNullAs { internal static DBNull AsDBNull(object o) { return o as DBNull; } }
     internal static partial class ByteArrayCast { internal static byte[] CastToByteArray(object o) { return (byte[])o; } }
     internal static partial class EncodingProvider { internal static Encoding Invoke() { return Encoding.UTF8; } }
