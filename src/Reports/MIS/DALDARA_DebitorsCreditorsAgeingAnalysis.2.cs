@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Data;
 using Oracle.ManagedDataAccess.Client;
-using Oracle.ManagedDataAccess.Types;
 using System.Threading.Tasks;
 using Support;
 

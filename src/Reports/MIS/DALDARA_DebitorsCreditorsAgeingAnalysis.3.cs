@@ -1,5 +1,3 @@
-using sydaRio.Class.Miscellaneous;
-using sydaRio.Class.Reports.RCD;
 using sydaRio.Class.Utility;
 using Oracle.ManagedDataAccess.Client;
 using System;
@@ -17,7 +15,7 @@ namespace sydaRio.Class.Reports.MIS
         {
             #region --( Local Variables )--
 
-            AgeingRequestState State = new AgeingRequestState();
+            DebtorsQuery State = new DebtorsQuery();
             State.CompanyCode = UserName;
             State.BranchCode = Password;
             State.UserName = DataString;
@@ -42,15 +40,15 @@ namespace sydaRio.Class.Reports.MIS
 
                 // The credentials are set before any ExecuteQuery call, because every query below
                 // uses these connection fields.
-                this.p_dUser = UserName;
-                this.p_dPassword = Password;
-                this.p_dDataSource = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
                 #endregion
 
                 #region --( Variable Initialization & Validation )--
 
-                if (!System_IsSystemNumberValid(FiredFrom, FirmNumber, ref DebitorsCreditorsAgeingAnalysis_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref DebitorsCreditorsAgeingAnalysis_ErrorMessage))
                 {
                     // On a failed system-number check, the validator has already filled the error
                     // message, and the caller gets null.

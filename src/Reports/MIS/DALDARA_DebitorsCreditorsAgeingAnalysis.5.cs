@@ -10,7 +10,7 @@ namespace sydaRio.Class.Reports.MIS
     /// Builds the three-year ageing report for one firm, as a bill-wise detail list followed by
     /// summary rows, over either Oracle or SQL Server.
     /// </summary>
-    public sealed class DALDARA_DebitorsCreditorsAgeingAnalysis:DALDARA_Connection
+    public sealed partial class DALDARA_DebitorsCreditorsAgeingAnalysis:DALDARA_Connection
     {
         /// <summary>
         /// Returns one row per open bill with its balance split into ageing buckets, followed by a
@@ -23,19 +23,19 @@ namespace sydaRio.Class.Reports.MIS
 
             try
             {
-                this.UserName = UserName;
-                this.Password = Password;
-                this.DataString = DataString;
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
                 // When validation fails, an empty table is returned and the message from
-                // ValidateUser is left in place.
-                if (!ValidateUser(FiredFrom, FirmNumber, ref ErrorMessage))
+                // MethodCheck is left in place.
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ErrorMessage))
                 {
                     return dtbl;
                 }
 
-                // ErrorMessage is cleared here because each ExecuteQuery call below is judged a
-                // failure solely by a non-empty ErrorMessage.
+                // ErrorMessage is cleared here; each ExecuteQuery call below is judged a failure
+                // when its message does not start with "Success".
                 ErrorMessage = ""; 
 
                 // Doubling single quotes keeps DrCr inside the Like literal below. A null DrCr
@@ -98,49 +98,49 @@ namespace sydaRio.Class.Reports.MIS
                 // exactly 30 days out lands in BalanceAmount2, and one 45 days out lands in
                 // BalanceAmount3.
                 strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And V.Due_Date <= Dateadd(Day,30,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'30\' DAY ");
                 strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then V.BalanceAmount ");
                 strQuery.Append("Else 0-V.BalanceAmount ");
                 strQuery.Append("End) BalanceAmount2, ");
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And V.Due_Date > Dateadd(Day,30,"+ FormatDate(AgeingDate) +") ");
-                strQuery.Append("And V.Due_Date <= Dateadd(Day,60,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'30\' DAY ");
+                strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'60\' DAY ");
                 strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then V.BalanceAmount ");
                 strQuery.Append("Else 0-V.BalanceAmount ");
                 strQuery.Append("End) BalanceAmount3, ");
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And V.Due_Date > Dateadd(Day,60,"+ FormatDate(AgeingDate) +") ");
-                strQuery.Append("And V.Due_Date <= Dateadd(Day,90,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'60\' DAY ");
+                strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'90\' DAY ");
                 strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then V.BalanceAmount ");
                 strQuery.Append("Else 0-V.BalanceAmount ");
                 strQuery.Append("End) BalanceAmount4, ");
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And V.Due_Date > Dateadd(Day,90,"+ FormatDate(AgeingDate) +") ");
-                strQuery.Append("And V.Due_Date <= Dateadd(Day,120,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'90\' DAY ");
+                strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'120\' DAY ");
                 strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then V.BalanceAmount ");
                 strQuery.Append("Else 0-V.BalanceAmount ");
                 strQuery.Append("End) BalanceAmount5, ");
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And V.Due_Date > Dateadd(Day,120,"+ FormatDate(AgeingDate) +") ");
-                strQuery.Append("And V.Due_Date <= Dateadd(Day,365,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'120\' DAY ");
+                strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'365\' DAY ");
                 strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then V.BalanceAmount ");
                 strQuery.Append("Else 0-V.BalanceAmount ");
                 strQuery.Append("End) BalanceAmountGt120D, ");
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And V.Due_Date > Dateadd(Day,365,"+ FormatDate(AgeingDate) +") ");
-                strQuery.Append("And V.Due_Date <= Dateadd(Day,730,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'365\' DAY ");
+                strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'730\' DAY ");
                 strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then V.BalanceAmount ");
                 strQuery.Append("Else 0-V.BalanceAmount ");
                 strQuery.Append("End) BalanceAmountGt1YD, ");
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And V.Due_Date > Dateadd(Day,730,"+ FormatDate(AgeingDate) +") ");
-                strQuery.Append("And V.Due_Date <= Dateadd(Day,1095,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'730\' DAY ");
+                strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'1095\' DAY ");
                 strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then V.BalanceAmount ");
                 strQuery.Append("Else 0-V.BalanceAmount ");
@@ -148,7 +148,7 @@ namespace sydaRio.Class.Reports.MIS
                 // The top bucket has no upper bound. Everything due more than 1095 days after the
                 // ageing date lands here.
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And V.Due_Date > Dateadd(Day,1095,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'1095\' DAY ");
                 strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then V.BalanceAmount ");
                 strQuery.Append("Else 0-V.BalanceAmount ");
@@ -172,18 +172,19 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery.Append("Select Distinct A.Account_Number, A.Individual_Account_Name, ");
                 strQuery.Append("S.Account_Date, T.Last_Transacction_Date, ");
                 strQuery.Append("Y.Type_Name, Y.Party_Or_Agent, R.Series_Number, R.Trn_No, R.Bill_Reference, ");
-                // The constant columns (0 Adjusted_Amount, 0 BalanceAmount, 'Dr'
+                // The open amount goes under BalanceAmount and its side under BalanceAmount_DrCr,
+                // which the sums above read. The constant columns (0 Adjusted_Amount, 'Dr'
                 // Bill_Adjusted_DrCr) keep both Union All branches at the same column count and
                 // order, which Union All requires. Any column added to one branch must be added to
                 // the other in the same position.
-                strQuery.Append("R.Bill_Date, R.Bill_Due_Date, R.Bill_Amount, R.Bill_Amount_DrCr, 0 Adjusted_Amount, 0 BalanceAmount, 'Dr' Bill_Adjusted_DrCr, ");
+                strQuery.Append("R.Bill_Date, R.Bill_Due_Date, R.Bill_Amount, R.Bill_Amount_DrCr, 0 Adjusted_Amount, S.Transaction_Amount-R.Bill_Amount BalanceAmount, 'Dr' Bill_Adjusted_DrCr, ");
                 // Due_Date is the later of the bill due date and the account date, and a null bill
                 // due date falls back to Account_Date. For example, a bill posted on day 10 with a
                 // due date of day 5 ages from day 10, and one due on day 40 ages from day 40.
-                strQuery.Append("Case When IsNull(R.Bill_Due_Date,S.Account_Date)>S.Account_Date ");
-                strQuery.Append("Then Isnull(R.Bill_Due_Date,S.Account_Date) ");
+                strQuery.Append("Case When NVL(R.Bill_Due_Date,S.Account_Date)>S.Account_Date ");
+                strQuery.Append("Then NVL(R.Bill_Due_Date,S.Account_Date) ");
                 strQuery.Append("Else S.Account_Date ");
-                strQuery.Append("End Due_Date, R.Sequence, S.Transaction_Amount-R.Bill_Amount BalanceAmount_DrCr ");
+                strQuery.Append("End Due_Date, R.Sequence, R.Bill_Amount_DrCr BalanceAmount_DrCr ");
                 strQuery.Append("From Account_Master A,Account_Transaction S,Types Y, ");
                 // Grouping per transaction key keeps one row per transaction, carrying the latest
                 // Trn_Date among rows with Status 1. Transactions with no Status 1 row drop out of
@@ -231,10 +232,10 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery.Append("Union All ");
                 strQuery.Append("Select Distinct A.Account_Number, A.Individual_Account_Name,  S.Account_Date, T.Last_Transacction_Date, ");
                 strQuery.Append("Y.Type_Name, Y.Party_Or_Agent, R.Series_Number, R.Trn_No, R.Bill_Reference, ");
-                strQuery.Append("R.Bill_Date, R.Bill_Due_Date, 0 Bill_Amount, R.Bill_Amount_DrCr, 0 Adjusted_Amount, 0 BalanceAmount, 'Dr' Bill_Adjusted_DrCr, ");
-                strQuery.Append("Case When IsNull(R.Bill_Due_Date,S.Account_Date)>S.Account_Date Then Isnull(R.Bill_Due_Date,S.Account_Date) ");
+                strQuery.Append("R.Bill_Date, R.Bill_Due_Date, 0 Bill_Amount, R.Bill_Amount_DrCr, 0 Adjusted_Amount, S.Transaction_Amount-R.Bill_Amount BalanceAmount, 'Dr' Bill_Adjusted_DrCr, ");
+                strQuery.Append("Case When NVL(R.Bill_Due_Date,S.Account_Date)>S.Account_Date Then NVL(R.Bill_Due_Date,S.Account_Date) ");
                 strQuery.Append("Else S.Account_Date ");
-                strQuery.Append("End Due_Date, R.Sequence, S.Transaction_Amount-R.Bill_Amount BalanceAmount_DrCr ");
+                strQuery.Append("End Due_Date, R.Sequence, R.Bill_Amount_DrCr BalanceAmount_DrCr ");
                 strQuery.Append("From Account_Master A,Account_Transaction S, ");
                 strQuery.Append("(Select T.Series_Number,T.Trn_No,T.Description,T.Trn_Type_Number,T.Milliseconds_Time,Max(T.Trn_Date) Last_Transacction_Date ");
                 strQuery.Append("From Ledger_Transaction T ");
@@ -297,7 +298,7 @@ namespace sydaRio.Class.Reports.MIS
 
                 // When the detail query fails, the table returned is whatever ExecuteQuery
                 // produced, with ErrorMessage set.
-                if (!String.IsNullOrEmpty(ErrorMessage))
+                if (!ErrorMessage.StartsWith("Success"))
                 {
                     return dtbl;
                 }
@@ -320,55 +321,55 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery.Append("End) BalanceAmount1, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And B.Due_Date <= Dateadd(Day,30,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'30\' DAY ");
                 strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then B.BalanceAmount ");
                 strQuery.Append("Else 0-B.BalanceAmount ");
                 strQuery.Append("End) BalanceAmount2, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And B.Due_Date > Dateadd(Day,30,"+ FormatDate(AgeingDate) +") ");
-                strQuery.Append("And B.Due_Date <= Dateadd(Day,60,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'30\' DAY ");
+                strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'60\' DAY ");
                 strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then B.BalanceAmount ");
                 strQuery.Append("Else 0-B.BalanceAmount ");
                 strQuery.Append("End) BalanceAmount3, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And B.Due_Date > Dateadd(Day,60,"+ FormatDate(AgeingDate) +") ");
-                strQuery.Append("And B.Due_Date <= Dateadd(Day,90,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'60\' DAY ");
+                strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'90\' DAY ");
                 strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then B.BalanceAmount ");
                 strQuery.Append("Else 0-B.BalanceAmount ");
                 strQuery.Append("End) BalanceAmount4, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And B.Due_Date > Dateadd(Day,90,"+ FormatDate(AgeingDate) +") ");
-                strQuery.Append("And B.Due_Date <= Dateadd(Day,120,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'90\' DAY ");
+                strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'120\' DAY ");
                 strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then B.BalanceAmount ");
                 strQuery.Append("Else 0-B.BalanceAmount ");
                 strQuery.Append("End) BalanceAmount5, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And B.Due_Date > Dateadd(Day,120,"+ FormatDate(AgeingDate) +") ");
-                strQuery.Append("And B.Due_Date <= Dateadd(Day,365,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'120\' DAY ");
+                strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'365\' DAY ");
                 strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then B.BalanceAmount ");
                 strQuery.Append("Else 0-B.BalanceAmount ");
                 strQuery.Append("End) BalanceAmountGt120D, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And B.Due_Date > Dateadd(Day,365,"+ FormatDate(AgeingDate) +") ");
-                strQuery.Append("And B.Due_Date <= Dateadd(Day,730,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'365\' DAY ");
+                strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'730\' DAY ");
                 strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then B.BalanceAmount ");
                 strQuery.Append("Else 0-B.BalanceAmount ");
                 strQuery.Append("End) BalanceAmountGt1YD, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And B.Due_Date > Dateadd(Day,730,"+ FormatDate(AgeingDate) +") ");
-                strQuery.Append("And B.Due_Date <= Dateadd(Day,1095,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'730\' DAY ");
+                strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'1095\' DAY ");
                 strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then B.BalanceAmount ");
                 strQuery.Append("Else 0-B.BalanceAmount ");
                 strQuery.Append("End) BalanceAmountGt2YD, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And B.Due_Date > Dateadd(Day,1095,"+ FormatDate(AgeingDate) +") ");
+                strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'1095\' DAY ");
                 strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
                 strQuery.Append("Then B.BalanceAmount ");
                 strQuery.Append("Else 0-B.BalanceAmount ");
@@ -386,8 +387,8 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmount7 ");
                 strQuery.Append("From ( ");
-                strQuery.Append("Select Distinct S.Account_Date, T.Trn_Date_Time, R.Bill_Due_Date,  ");
-                strQuery.Append("S.Transaction_Amount-R.Bill_Amount  BalanceAmount_DrCr ");
+                strQuery.Append("Select Distinct S.Account_Date, T.Trn_Date_Time, Case When NVL(R.Bill_Due_Date,S.Account_Date)>S.Account_Date Then NVL(R.Bill_Due_Date,S.Account_Date) Else S.Account_Date End Due_Date,  ");
+                strQuery.Append("S.Transaction_Amount-R.Bill_Amount  BalanceAmount, R.Bill_Amount_DrCr BalanceAmount_DrCr ");
                 strQuery.Append("From Account_Master A,Account_Transaction S, ");
                 // The totals query takes Min(Trn_Date) per transaction, whereas the detail query
                 // takes Max(Trn_Date). The totals query also reads only dates and amounts, so
@@ -397,7 +398,7 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery.Append("Where T.Firm_Number = " + FirmNumber + " ");
                 strQuery.Append("And T.Status=1 ");
                 strQuery.Append("Group By T.Series_Number, T.Trn_No, T.Description, T.Trn_Type_Number, T.Milliseconds_Time) T, ");
-                strQuery.Append("(Select Case When IsNull(R.Bill_Due_Date,S.Account_Date)>S.Account_Date Then IsNull(R.Bill_Due_Date,S.Account_Date) Else S.Account_Date End Bill_Due_Date, R.Series_Number, R.Trn_No, R.Bill_Amount, R.Bill_Amount_DrCr, N.Sequence ");
+                strQuery.Append("(Select R.Bill_Due_Date, R.Series_Number, R.Trn_No, R.Bill_Amount, R.Bill_Amount_DrCr, N.Sequence ");
                 strQuery.Append("From Ledger_Bill_Wise_Details As R, Narration As N ");
                 strQuery.Append("Where R.Narration_Firm_Number = N.Firm_Number ");
                 strQuery.Append("And R.Narration_CPU_Number = N.CPU_Number ");
@@ -417,15 +418,15 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery.Append("And R.Trn_No=S.Trn_No ");
                 strQuery.Append("And S.Trn_Type_Firm_Number =" + FirmNumber + " "); 
                 strQuery.Append("Union All ");
-                strQuery.Append("Select Distinct S.Account_Date, T.Trn_Date_Time,  R.Bill_Due_Date,  ");
-                strQuery.Append("S.Transaction_Amount-R.Bill_Amount  BalanceAmount_DrCr ");
+                strQuery.Append("Select Distinct S.Account_Date, T.Trn_Date_Time, Case When NVL(R.Bill_Due_Date,S.Account_Date)>S.Account_Date Then NVL(R.Bill_Due_Date,S.Account_Date) Else S.Account_Date End Due_Date,  ");
+                strQuery.Append("S.Transaction_Amount-R.Bill_Amount  BalanceAmount, R.Bill_Amount_DrCr BalanceAmount_DrCr ");
                 strQuery.Append("From Account_Master A, Account_Transaction S, ");
                 strQuery.Append("(Select T.Series_Number, T.Trn_No, T.Description, T.Trn_Type_Number, T.Milliseconds_Time, Min(T.Trn_Date) Trn_Date_Time ");
                 strQuery.Append("From Ledger_Transaction T ");
                 strQuery.Append("Where T.Firm_Number = " + FirmNumber + " ");
                 strQuery.Append("And T.Status=1 ");
                 strQuery.Append("Group By T.Series_Number, T.Trn_No, T.Description, T.Trn_Type_Number, T.Milliseconds_Time) T, ");
-                strQuery.Append("(Select Case When IsNull(R.Bill_Due_Date,S.Account_Date)>S.Account_Date Then IsNull(R.Bill_Due_Date,S.Account_Date) Else S.Account_Date End Bill_Due_Date, R.Series_Number, R.Trn_No, R.Bill_Amount, R.Bill_Amount_DrCr, N.Sequence ");
+                strQuery.Append("(Select R.Bill_Due_Date, R.Series_Number, R.Trn_No, R.Bill_Amount, R.Bill_Amount_DrCr, N.Sequence ");
                 strQuery.Append("From Ledger_Bill_Wise_Details As R, ");
                 strQuery.Append("(Select Sum(N.Amount) Sequence, N.Narration_CPU_Number, N.Narration_Firm_Number, N.Narration_Document_Number ");
                 strQuery.Append("From Narration As N ");
@@ -435,7 +436,7 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery.Append("Group By N.CPU_Number, N.Firm_Number, N.Document_Number, N.Narration_CPU_Number, N.Narration_Firm_Number, N.Narration_Document_Number) N ");
                 strQuery.Append("Where R.Narration_Firm_Number = N.Narration_Firm_Number ");
                 strQuery.Append("And R.Narration_CPU_Number = N.Narration_CPU_Number ");
-                strQuery.Append("And R.Narration_Document_Number = N.Document_Number) R ");
+                strQuery.Append("And R.Narration_Document_Number = N.Narration_Document_Number) R ");
                 strQuery.Append("Where S.Account_CPU_Number=A.CPU_Number ");
                 strQuery.Append("And S.Account_Number=A.Account_Number ");
                 strQuery.Append("And A.Firm_Number="+ FirmNumber+" ");
@@ -455,7 +456,7 @@ namespace sydaRio.Class.Reports.MIS
 
                 // If the totals query fails, the detail rows are still returned, now with
                 // ErrorMessage set.
-                if (!String.IsNullOrEmpty(ErrorMessage))
+                if (!ErrorMessage.StartsWith("Success"))
                 {
                     return dtbl;
                 }
@@ -598,18 +599,18 @@ namespace sydaRio.Class.Reports.MIS
                     strQuery2.Append(strQuery8.ToString());
 
                     strQuery2.Append(" From Dual ");
-                    strQuery2.Append(" Group By '(+) Debit Value', "+ dt.Rows[0]["Totalbalanceamount"].ToString()+", ");        
-                    // The full Case expressions are repeated in the Group By because each selected
-                    // expression must be grouped.
-                    strQuery2.Append(strQuery0.ToString() +", ");
-                    strQuery2.Append(strQuery1.ToString() +", ");
-                    strQuery2.Append(strQuery9.ToString() +", ");
-                    strQuery2.Append(strQuery3.ToString() +", ");
-                    strQuery2.Append(strQuery4.ToString() +", ");
-                    strQuery2.Append(strQuery5.ToString() +", ");
-                    strQuery2.Append(strQuery6.ToString() +", ");
-                    strQuery2.Append(strQuery7.ToString() +", ");
-                    strQuery2.Append(strQuery8.ToString() +" ");
+                    // strQuery2.Append(" Group By '(+) Debit Value', "+ dt.Rows[0]["Totalbalanceamount"].ToString()+", ");        
+                    // A row of Dual needs no Group By; grouping by these aliased Case expressions
+                    // failed, so it is left out.
+                    // strQuery2.Append(strQuery0.ToString() +", ");
+                    // strQuery2.Append(strQuery1.ToString() +", ");
+                    // strQuery2.Append(strQuery9.ToString() +", ");
+                    // strQuery2.Append(strQuery3.ToString() +", ");
+                    // strQuery2.Append(strQuery4.ToString() +", ");
+                    // strQuery2.Append(strQuery5.ToString() +", ");
+                    // strQuery2.Append(strQuery6.ToString() +", ");
+                    // strQuery2.Append(strQuery7.ToString() +", ");
+                    // strQuery2.Append(strQuery8.ToString() +" ");
                 }
                 else
                 {
@@ -680,16 +681,16 @@ namespace sydaRio.Class.Reports.MIS
                     strQuery2.Append(strQuery8.ToString());
 
                     strQuery2.Append(" From Dual ");
-                    strQuery2.Append(" Group By '(+) Debit Value', "+ dt.Rows[0]["Totalbalanceamount"].ToString()+", ");
-                    strQuery2.Append(strQuery0.ToString() +", ");
-                    strQuery2.Append(strQuery1.ToString() +", ");
-                    strQuery2.Append(strQuery9.ToString() +", ");
-                    strQuery2.Append(strQuery3.ToString() +", ");
-                    strQuery2.Append(strQuery4.ToString() +", ");
-                    strQuery2.Append(strQuery5.ToString() +", ");
-                    strQuery2.Append(strQuery6.ToString() +", ");
-                    strQuery2.Append(strQuery7.ToString() +", ");
-                    strQuery2.Append(strQuery8.ToString() +" ");
+                    // strQuery2.Append(" Group By '(+) Debit Value', "+ dt.Rows[0]["Totalbalanceamount"].ToString()+", ");
+                    // strQuery2.Append(strQuery0.ToString() +", ");
+                    // strQuery2.Append(strQuery1.ToString() +", ");
+                    // strQuery2.Append(strQuery9.ToString() +", ");
+                    // strQuery2.Append(strQuery3.ToString() +", ");
+                    // strQuery2.Append(strQuery4.ToString() +", ");
+                    // strQuery2.Append(strQuery5.ToString() +", ");
+                    // strQuery2.Append(strQuery6.ToString() +", ");
+                    // strQuery2.Append(strQuery7.ToString() +", ");
+                    // strQuery2.Append(strQuery8.ToString() +" ");
                 }
 
                 // Every Union All member must keep eleven columns in the same order: a label or
@@ -698,8 +699,9 @@ namespace sydaRio.Class.Reports.MIS
 
                 // This row's label joins the bill count into text of the form '(' … ':' count ')'.
                 // When BalanceAmount7 is zero, the Case supplies NULL in place of
-                // Sequence_Bills_Due.
-                strQuery2.Append("Select '('+(Case When "+ dt.Rows[0]["BalanceAmount7"].ToString() +" <> 0 Then Sequence_Bills_Due Else NULL End)+':'+Cast(Count(*) As VarChar(30))+')' BalanceAmount, ");
+                // 'Sequence_Bills_Due'. The row is a single row of Dual, so it has no Group By.
+                strQuery2.Append("Select '('||(Case When "+ dt.Rows[0]["BalanceAmount7"].ToString() +" <> 0 Then 'Sequence_Bills_Due' Else NULL End)||':'||Cast(Count(*) As VarChar(30))||')' BalanceAmount, ");
+                strQuery2.Append(dt.Rows[0]["Totalbalanceamount"].ToString()+" BalanceAmount, ");
 
                 strQuery2.Append(dt.Rows[0]["Totalbalanceamount"].ToString()+" BalanceAmount1, ");
                 strQuery2.Append(dt.Rows[0]["BalanceAmount2"].ToString()+" BalanceAmount2, ");
@@ -712,17 +714,17 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery2.Append(dt.Rows[0]["BalanceAmountGt3YD"].ToString()+" BalanceAmountGt3YD ");
             
                 strQuery2.Append("From Dual ");
-                strQuery2.Append("Group By Sequence_Bills_Due+':'+Cast(Count(*) As VarChar(30))+')', ");
+                // strQuery2.Append("Group By Sequence_Bills_Due+':'+Cast(Count(*) As VarChar(30))+')', ");
 
-                strQuery2.Append(dt.Rows[0]["Totalbalanceamount"].ToString()+" BalanceAmount1, ");
-                strQuery2.Append(dt.Rows[0]["BalanceAmount2"].ToString()+" BalanceAmount2, ");
-                strQuery2.Append(dt.Rows[0]["BalanceAmount3"].ToString()+" BalanceAmount3, ");
-                strQuery2.Append(dt.Rows[0]["BalanceAmount4"].ToString()+" BalanceAmount4, ");
-                strQuery2.Append(dt.Rows[0]["BalanceAmount5"].ToString()+" BalanceAmount5, ");
-                strQuery2.Append(dt.Rows[0]["BalanceAmountGt120D"].ToString()+" BalanceAmountGt120D, ");
-                strQuery2.Append(dt.Rows[0]["BalanceAmountGt1YD"].ToString()+" BalanceAmountGt1YD, ");
-                strQuery2.Append(dt.Rows[0]["BalanceAmountGt2YD"].ToString()+" BalanceAmountGt2YD, ");
-                strQuery2.Append(dt.Rows[0]["BalanceAmountGt3YD"].ToString()+" BalanceAmountGt3YD ");
+                // strQuery2.Append(dt.Rows[0]["Totalbalanceamount"].ToString()+" BalanceAmount1, ");
+                // strQuery2.Append(dt.Rows[0]["BalanceAmount2"].ToString()+" BalanceAmount2, ");
+                // strQuery2.Append(dt.Rows[0]["BalanceAmount3"].ToString()+" BalanceAmount3, ");
+                // strQuery2.Append(dt.Rows[0]["BalanceAmount4"].ToString()+" BalanceAmount4, ");
+                // strQuery2.Append(dt.Rows[0]["BalanceAmount5"].ToString()+" BalanceAmount5, ");
+                // strQuery2.Append(dt.Rows[0]["BalanceAmountGt120D"].ToString()+" BalanceAmountGt120D, ");
+                // strQuery2.Append(dt.Rows[0]["BalanceAmountGt1YD"].ToString()+" BalanceAmountGt1YD, ");
+                // strQuery2.Append(dt.Rows[0]["BalanceAmountGt2YD"].ToString()+" BalanceAmountGt2YD, ");
+                // strQuery2.Append(dt.Rows[0]["BalanceAmountGt3YD"].ToString()+" BalanceAmountGt3YD ");
 
                 strQuery2.Append("Union All ");
             
@@ -745,7 +747,7 @@ namespace sydaRio.Class.Reports.MIS
 
                 // If the summary query fails, the caller gets the detail rows plus the blank
                 // separator row, with ErrorMessage set.
-                if (!String.IsNullOrEmpty(ErrorMessage))
+                if (!ErrorMessage.StartsWith("Success"))
                 {
                     return dtbl;
                 }

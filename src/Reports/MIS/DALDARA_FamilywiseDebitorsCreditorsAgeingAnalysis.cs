@@ -14,12 +14,12 @@ namespace sydaRio.Class.Reports.MIS
             try
             {
                 // Seting Propertise
-                LoginID = UserName;
-                LoginPwd = Password;
-                LoginDataString = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
 
                 // Check Authantication
-                if (!CheckAuthantication(FiredFrom, FirmNumber, ref FamilywiseDebitorsCreditorsAgeingAnalysis_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref FamilywiseDebitorsCreditorsAgeingAnalysis_ErrorMessage))
                 {
                     return new DataTable();
                 }
@@ -36,7 +36,7 @@ namespace sydaRio.Class.Reports.MIS
                 P.SetLoginProperty(this);
 
                 // Caling Method
-                dtb = P.RPT_DEBITORS_CREDITORS_AGEING_ANALYSIS(UserName, Password, DataString, FirmNumber, AgeingDate, AgeingNumber1, AgeingNumber2, AgeingNumber3, AgeingNumber4, AgeingNumber5, AgeingNumber6, AgeingNumber7, AgeingNumber8, AgeingNumber9, AgeingNumber10, AgeingNumber11, AgeingNumber12, DrCr, FinancialYear, string.Empty, string.Empty, string.Empty, string.Empty, Amount, FiredFrom, ref FamilywiseDebitorsCreditorsAgeingAnalysis_ErrorMessage);
+                dtb = P.DebitorsCreditorsAgeingAnalysis(UserName, Password, DataString, FirmNumber, AgeingDate, AgeingNumber1, AgeingNumber2, AgeingNumber3, AgeingNumber4, AgeingNumber5, AgeingNumber6, AgeingNumber7, AgeingNumber8, AgeingNumber9, AgeingNumber10, AgeingNumber11, AgeingNumber12, DrCr, FinancialYear, string.Empty, string.Empty, string.Empty, string.Empty, Amount, FiredFrom, false, null, null, ref FamilywiseDebitorsCreditorsAgeingAnalysis_ErrorMessage);
                 // Check Error
                 if (string.Equals(FamilywiseDebitorsCreditorsAgeingAnalysis_ErrorMessage, string.Empty))
                 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Data;
 using System.Data.Common;
 using Oracle.ManagedDataAccess.Client;
-using Oracle.ManagedDataAccess.Types;
 using sydaRio.Class.Utility;
 using Support;
 
