@@ -18,11 +18,11 @@ namespace sydaRio.Class.Reports.MIS
 
             try
             {
-                base.UserName = UserName;
-                base.Password = Password;
-                base.DataString = DataString;
+                base.OraUserName = UserName;
+                base.OraPassword = Password;
+                base.OraDataString = DataString;
 
-                if (!CheckRights(FiredFrom, FirmNumber, ref AUMReport_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref AUMReport_ErrorMessage))
                 {
                     return EmptyResult.Failure;
                 }

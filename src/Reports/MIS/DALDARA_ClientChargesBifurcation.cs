@@ -51,21 +51,21 @@ namespace sydaRio.Class.Reports.MIS
                 // The holding amount is read only when a column of the settings row matches a
                 // fixed text; otherwise CurrentHeldAmt keeps the zero set just above, which
                 // decides the branch taken when the report query is assembled.
-                if (SingletonHolder049.Compare(
-                        ProtectedInstanceHolder092.AsString(
+                if (SingletonHolder049.AreEqual(
+                        ProtectedInstanceHolder092.Convert(
                             SingletonHolder033.GetItem(
                                 RowAccessor.GetRow(SingletonHolder029.GetRows(dataTable), EmbeddedBlobReader.Lookup(10512)),
                                 EmbeddedStringReader.Get(163683))),
                         EmbeddedStringReader.Get(109041)))
                     CurrentHeldAmt = SharedInstanceHolder08.ToDecimal(
-                        ProtectedInstanceHolder092.AsString(
+                        ProtectedInstanceHolder092.Convert(
                             SingletonHolder033.GetItem(
                                 RowAccessor.GetRow(SingletonHolder029.GetRows(dataTable), EmbeddedBlobReader.Lookup(10516)),
                                 EmbeddedStringReader.Get(163683))));
                 // The settings table is cleared, disposed and replaced before the report query
                 // runs, so no settings rows or columns leak into the returned report table.
                 StaticHolder015.Clear(dataTable);
-                StaticHolder115.Dispose(dataTable);
+                StaticHolder115.Invoke(dataTable);
                 dataTable = SingletonHolder120.Create();
                 // The report query is assembled piece by piece in a fixed order; the pieces are
                 // SQL fragments, so reordering, dropping or repeating a line changes the statement

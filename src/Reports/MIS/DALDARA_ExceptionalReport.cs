@@ -16,10 +16,10 @@ namespace sydaRio.Class.Reports.MIS
             DataTable dtbl = new DataTable();
             try
             {
-                DALDARA_SetAppInit(UserName);
-                DALDARA_IsUserTest(Password);
-                DALDARA_SetDataString(DataString);
-                if (!DALDARA_CheckExceptionalReportCallersPage(FiredFrom, FirmNumber, ref ExceptionalReport_ErrorMessage))
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
+                if (!MethodCheck(FiredFrom, FirmNumber, ref ExceptionalReport_ErrorMessage))
                     return EmptyResult.Failure;
 
                 string CommandText = string.Empty;

@@ -44,13 +44,13 @@ namespace sydaRio.Class.Reports.MIS
 
 			{
 
-				this.UserName = UserName;
+				this.OraUserName = UserName;
 
-				this.Password = Password;
+				this.OraPassword = Password;
 
-				this.DataString = DataString;
+				this.OraDataString = DataString;
 
-				if (!EstablOraConnection(FiredFrom, FirmNumber, ref FilesImportedExported_ErrorMessage))
+				if (!MethodCheck(FiredFrom, FirmNumber, ref FilesImportedExported_ErrorMessage))
 
 				{
 

@@ -200,3 +200,14 @@ namespace sydaRio.Class.Reports.MIS
         internal static string DALDARA_DebitorsCreditorsAgeingAnalysis_Message { get { throw HiddenData.Missing("message DALDARA_DebitorsCreditorsAgeingAnalysis_Message", 0); } }
     }
 }
+
+namespace sydaRio.Class.Reports.MIS
+{
+    public sealed partial class DALDARA_POARegister
+    {
+        private static bool IsStringEmptyORNull(string Text) { return string.IsNullOrEmpty(Text); }
+
+        // The client name as the name filter takes it: without surrounding blanks.
+        private static string FilterClientName(string ClientName) { return ClientName.Trim(); }
+    }
+}

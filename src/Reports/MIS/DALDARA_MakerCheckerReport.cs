@@ -45,10 +45,10 @@ namespace sydaRio.Class.Reports.MIS {
         public DataTable MakerCheckerReport(string UserName, string Password, string DataString, int FirmNumber, DateTime FromDate, DateTime ToDate, DateTime ClosingDate, InstructionType TypeofInstructions, AccountStatus TypeofAccountStatus, string FiredFrom, ref string MakerCheckerReport_ErrorMessage) {
             DataTable dt = new DataTable();
             try {
-                base.UserName = UserName;
-                base.Password = Password;
-                base.DataString = DataString;
-                if (!IsAnyDALDARA_ConnectionisDefined(FiredFrom, FirmNumber, ref MakerCheckerReport_ErrorMessage)) {
+                base.OraUserName = UserName;
+                base.OraPassword = Password;
+                base.OraDataString = DataString;
+                if (!MethodCheck(FiredFrom, FirmNumber, ref MakerCheckerReport_ErrorMessage)) {
                     return EmptyResult.Failure;
                 }
                 string sql = string.Empty;

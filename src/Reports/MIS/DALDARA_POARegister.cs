@@ -4,7 +4,7 @@ using sydaRio.Class.Utility;
 using Support;
 namespace sydaRio.Class.Reports.MIS
 {
-    public sealed class DALDARA_POARegister : DALDARA_Connection
+    public sealed partial class DALDARA_POARegister : DALDARA_Connection
     {
         public DALDARA_POARegister(){}
 
@@ -17,11 +17,11 @@ namespace sydaRio.Class.Reports.MIS
 
             try
             {
-                Settings_UserName = UserName;
-                Settings_Password = Password;
-                Settings_DataString = DataString;
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
 
-                if (!IsValidRequest(FiredFrom, FirmNumber, ref POARegister_ErrorMessage))
+                if (!MethodCheck(FiredFrom, FirmNumber, ref POARegister_ErrorMessage))
                 {
                     return EmptyResult.Failure;
                 }

@@ -38,13 +38,13 @@ namespace sydaRio.Class.Reports.MIS
             DataTable dtTable = new DataTable();
             try
             {
-                base.Copy_UserName = UserName;
-                base.Copy_Password = Password;
-                base.Copy_DataString = DataString;
+                base.OraUserName = UserName;
+                base.OraPassword = Password;
+                base.OraDataString = DataString;
                 // The connection is created only after the credentials are copied onto the base,
                 // since it is built from them; on failure the base has already filled the error
                 // message, and the caller gets the failure result.
-                if (!base.Create_ConnectionObject(FiredFrom, FirmNumber, ref ServiceTaxRegister_ErrorMessage))
+                if (!base.MethodCheck(FiredFrom, FirmNumber, ref ServiceTaxRegister_ErrorMessage))
                 {return EmptyResult.Failure;}
                 //
                 SqlString = string.Empty;
