@@ -127,7 +127,7 @@ namespace Oracle.ManagedDataAccess.Client
         // Oracle's ":name" binds are MySqlConnector's "@name"; quoted text is left as it is.
         private MySqlCommand Prepared()
         {
-            inner.CommandText = Bind.Replace(CastNumber.Replace(OpenCursor.Replace(CommandText ?? "", "execute immediate "), "AS DECIMAL("), m => m.Groups[1].Success ? m.Value : "@" + m.Groups[2].Value);
+            inner.CommandText = Bind.Replace(CastNumber.Replace(OpenCursor.Replace(OuterJoin.Rewrite(CommandText ?? ""), "execute immediate "), "AS DECIMAL("), m => m.Groups[1].Success ? m.Value : "@" + m.Groups[2].Value);
             foreach (MySqlParameter p in inner.Parameters)
                 if (!p.ParameterName.StartsWith("@")) p.ParameterName = "@" + p.ParameterName;
             return inner;
@@ -147,6 +147,114 @@ namespace Oracle.ManagedDataAccess.Client
         {
             if (disposing && SelectCommand != null) SelectCommand.Connection.Dispose();
             base.Dispose(disposing);
+        }
+    }
+
+    // Oracle's "(+)" outer-join marker, which MariaDB lacks: the marked table leaves the comma list
+    // of its query's FROM and is LEFT JOINed to the rest on its marked conditions.
+    internal static class OuterJoin
+    {
+        private static readonly Regex Marked = new Regex(@"(\w+)\.\w+\s*\(\+\)\s*$");
+        private static readonly Regex Keyword = new Regex(@"\b(FROM|WHERE|AND|OR|GROUP|ORDER|UNION|HAVING|CONNECT)\b", RegexOptions.IgnoreCase);
+
+        public static string Rewrite(string sql)
+        {
+            int mark;
+            while ((mark = IndexOutsideQuotes(sql, "(+)")) >= 0)
+            {
+                string joined = RewriteOne(sql, mark);
+                sql = joined ?? sql.Remove(mark, 3);
+            }
+            return sql;
+        }
+
+        private static string RewriteOne(string sql, int mark)
+        {
+            int[] depth = Depths(sql);
+            int level = depth[mark] - 1;
+            Match column = Marked.Match(sql.Substring(0, mark + 3));
+            Match from = LastKeyword(sql, depth, level, mark, "FROM"), where = LastKeyword(sql, depth, level, mark, "WHERE");
+            if (!column.Success || from == null || where == null || where.Index < from.Index) return null;
+            // The marked condition runs from the keyword before it to the keyword or bracket after it.
+            Match before = LastKeyword(sql, depth, level, mark, "AND", "WHERE");
+            int start = before.Index + before.Length, end = NextKeyword(sql, depth, level, mark);
+            string condition = sql.Substring(start, end - start).Replace("(+)", "").Trim();
+            string alias = column.Groups[1].Value;
+            string list = sql.Substring(from.Index + 4, where.Index - from.Index - 4);
+            int on = list.LastIndexOf(" ON ", StringComparison.OrdinalIgnoreCase);
+            string joinedList;
+            if (on > 0 && Regex.IsMatch(list.Substring(0, on), @"\b" + alias + @"\s*$", RegexOptions.IgnoreCase))
+                joinedList = list.TrimEnd() + " AND " + condition + " ";
+            else
+            {
+                var items = SplitTopLevel(list);
+                int index = items.FindIndex(i => Regex.IsMatch(i, @"\b" + alias + @"\s*$", RegexOptions.IgnoreCase));
+                if (index < 0 || items.Count < 2) return null;
+                string item = items[index];
+                items.RemoveAt(index);
+                joinedList = " (" + string.Join(", ", items) + ") LEFT JOIN " + item.Trim() + " ON " + condition + " ";
+            }
+            sql = sql.Substring(0, start) + " 1 = 1 " + sql.Substring(end);
+            return sql.Substring(0, from.Index + 4) + joinedList + sql.Substring(where.Index);
+        }
+
+        private static int[] Depths(string sql)
+        {
+            var depth = new int[sql.Length + 1];
+            int d = 0;
+            bool quoted = false;
+            for (int i = 0; i < sql.Length; i++)
+            {
+                char c = sql[i];
+                if (c == '\'') quoted = !quoted;
+                else if (!quoted && c == '(') d++;
+                else if (!quoted && c == ')') d--;
+                depth[i] = quoted ? -1 : (c == ')' ? d + 1 : d);
+            }
+            depth[sql.Length] = d;
+            return depth;
+        }
+
+        private static int IndexOutsideQuotes(string sql, string text)
+        {
+            bool quoted = false;
+            for (int i = 0; i < sql.Length; i++)
+            {
+                if (sql[i] == '\'') quoted = !quoted;
+                else if (!quoted && string.CompareOrdinal(sql, i, text, 0, text.Length) == 0) return i;
+            }
+            return -1;
+        }
+
+        private static Match LastKeyword(string sql, int[] depth, int level, int before, params string[] words)
+        {
+            Match found = null;
+            foreach (Match m in Keyword.Matches(sql.Substring(0, before)))
+                if (depth[m.Index] == level && Array.Exists(words, w => w.Equals(m.Value, StringComparison.OrdinalIgnoreCase))) found = m;
+            return found;
+        }
+
+        private static int NextKeyword(string sql, int[] depth, int level, int after)
+        {
+            int close = after;
+            while (close < sql.Length && (depth[close + 1] >= level || depth[close + 1] < 0)) close++;
+            for (Match m = Keyword.Match(sql, after); m.Success && m.Index < close; m = m.NextMatch())
+                if (depth[m.Index] == level) return m.Index;
+            return close;
+        }
+
+        private static List<string> SplitTopLevel(string list)
+        {
+            var items = new List<string>();
+            int d = 0, last = 0;
+            for (int i = 0; i < list.Length; i++)
+            {
+                if (list[i] == '(') d++;
+                else if (list[i] == ')') d--;
+                else if (list[i] == ',' && d == 0) { items.Add(list.Substring(last, i - last)); last = i + 1; }
+            }
+            items.Add(list.Substring(last));
+            return items;
         }
     }
 }

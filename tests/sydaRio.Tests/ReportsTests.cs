@@ -143,5 +143,26 @@ namespace sydaRio.Tests
             Assert.Empty(deposit.Rows);
             Assert.StartsWith("CHEQUEDEPOSIT : ", message);
         }
+
+        [Fact]
+        public void GlobalHoldingValuesTheBranchsHoldingsAndKeepsThoseWithoutARate()
+        {
+            StandIn.Execute("DELETE FROM CLIENTMASTER; DELETE FROM SELVOTEC_HOLDING; DELETE FROM SCRIPMASTER; DELETE FROM SELVOTEC_CLOSINGRATE; DELETE FROM EXCHANGEMASTER; DELETE FROM PKG_RPTNSDL_HOLDINGVALUE.HOLDINGVALUE_CAPTION;" +
+                "INSERT INTO CLIENTMASTER (FIRMNUMBER, CLIENTCODE, CLIENTNAME, BRANCHCODE) VALUES (5, 'C1', 'Asha', 'B1'), (5, 'C2', 'Ravi', 'B2');" +
+                "INSERT INTO SCRIPMASTER VALUES ('INE001', 'Acme'), ('INE002', 'Beta');" +
+                "INSERT INTO EXCHANGEMASTER VALUES ('NSE', 'Y');" +
+                "INSERT INTO PKG_RPTNSDL_HOLDINGVALUE.HOLDINGVALUE_CAPTION VALUES (1, 'HOLDINGVALUE', 'Value at close');" +
+                "INSERT INTO SELVOTEC_CLOSINGRATE VALUES (5, '2026-2027', 'INE001', 'C', 'NSE', DATE '2026-04-28', 12.5);" +
+                "INSERT INTO SELVOTEC_HOLDING VALUES (5, 'C1', 'INE001', 1, DATE '2026-04-29', 10), (5, 'C1', 'INE002', 1, DATE '2026-04-29', 4), (5, 'C2', 'INE001', 1, DATE '2026-04-29', 7)");
+            string message = string.Empty;
+
+            var rows = new DALDARA_GlobalHolding().GlobalHolding(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, April30, April30, new[] { 1 }, "B1", "", "", "", null, "2026-2027", StandIn.FiredFrom, ref message);
+
+            Assert.Equal("NO ERROR", message);
+            Assert.Equal(new[] { "INE001", "INE002" }, Column(rows, "ISIN"));
+            Assert.Equal(125m, rows.Select("ISIN = 'INE001'")[0]["HOLDINGVALUE"]);
+            Assert.Equal(0m, rows.Select("ISIN = 'INE002'")[0]["HOLDINGVALUE"]);
+            Assert.Equal("Value at close", rows.Columns["HOLDINGVALUE"].Caption);
+        }
     }
 }
