@@ -577,7 +577,7 @@ namespace sydaRio.Class.Imports
                     lobj_LDLink.FiredFrom = this.FiredFrom;
                     lobj_LDLink.ServerPath = lstr_ServerPath;
 
-                    lobj_LDLink.Activate(lstr_LinkFlag, lstr_UploadFlag, ldt_SourceFileDateTime, mSourceFileName, this.ResponseCode, ln_Option1, ln_Option2);
+                    lobj_LDLink.Activate(lstr_LinkFlag, lstr_UploadFlag, ldt_SourceFileDateTime, mSourceFileName, this.AccountType, ln_Option1, ln_Option2);
 
                     // The failure text is stored in a field for the main thread, which reads it
                     // only after waiting on this task.
@@ -661,7 +661,7 @@ namespace sydaRio.Class.Imports
                     lobj_LDLink.FiredFrom = this.FiredFrom;
                     lobj_LDLink.ServerPath = lstr_ServerPath;
 
-                    lobj_LDLink.UploadLinkRecord(lstr_LinkFlag, lstr_UploadFlag, ldt_SourceFileDateTime, mSourceFileName, this.ResponseCode, ln_Option1, ln_Option2);
+                    lobj_LDLink.UploadLinkRecord(lstr_LinkFlag, lstr_UploadFlag, ldt_SourceFileDateTime, mSourceFileName, this.AccountType, ln_Option1, ln_Option2);
 
                     if (!string.IsNullOrEmpty(lobj_LDLink.FailureText))
                         mTransForMLErrorFilePath = lobj_LDLink.FailureText;

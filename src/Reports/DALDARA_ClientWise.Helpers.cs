@@ -99,8 +99,6 @@ namespace sydaRio.Class.Reports
 
     public sealed partial class DALDARA_ClientGobalBill
     {
-        internal string AccountType { get { throw HiddenData.Missing("account type", 0); } }
-
         /// <summary>
         /// The bill's SQL text and the loaders each thread runs.
         /// </summary>

@@ -15,7 +15,7 @@ namespace Support
 
     // ---- Members of DALDARA_Connection (getters and setters) ----
     internal static partial class InstanceHolder062 { internal static string Invoke(DALDARA_Connection c) { return c.Clientid; } }
-    internal static partial class AccountTypeProvider { internal static string Invoke(DALDARA_Connection c) { return c.ResponseCode; } }
+    internal static partial class AccountTypeProvider { internal static string Invoke(DALDARA_Connection c) { return c.AccountType; } }
     internal static partial class InstanceHolder083 { internal static string Invoke(DALDARA_Connection c) { return c.BranchOperator; } }
     internal static partial class InstanceHolder100 { internal static string Invoke(DALDARA_Connection c) { return c.DataResult; } }
     internal static partial class StaticHolder142 { internal static void Invoke(DALDARA_Connection c, string v) { c.DataResult = v; } }

@@ -38,7 +38,7 @@ namespace sydaRio.Class.Utility
         internal string ApplicationName { get; set; }
 
         /// <summary>
-        /// Gets or sets the firm's account type (Bank, Cash ...)
+        /// Gets or sets the account type the jobs filter on (Bank, Cash ...)
         /// </summary>
         internal string AccountType { get; set; }
 

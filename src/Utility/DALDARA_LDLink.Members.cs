@@ -29,13 +29,6 @@ namespace sydaRio.Class.Utility
         }
         #endregion
 
-        #region Properties
-        /// <summary>
-        /// Gets or sets the account type the verification queries filter on
-        /// </summary>
-        internal string AccountType { get; set; }
-        #endregion
-
         #region function
         /// <summary>
         /// Tells the live link from the test one by its connection string; the rule is not part of
