@@ -1,4 +1,5 @@
--- Oracle built-ins that the Reports/MIS SQL calls and MariaDB's Oracle mode lacks.
+-- Oracle built-ins that the Reports/MIS SQL calls and MariaDB's Oracle mode lacks, as stored functions of the
+-- stand-in database.
 DELIMITER $$
 
 -- TRUNC(date): the date at midnight.

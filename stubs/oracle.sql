@@ -7,6 +7,7 @@ CREATE OR REPLACE FUNCTION TO_DATE(p_text VARCHAR2, p_mask VARCHAR2) RETURN DATE
   v_mask VARCHAR2(100);
 BEGIN
   v_mask := UPPER(p_mask);
+  v_mask := REPLACE(REPLACE(v_mask, 'AM', '%p'), 'PM', '%p');
   v_mask := REPLACE(v_mask, 'YYYY', '%Y');
   v_mask := REPLACE(v_mask, 'RRRR', '%Y');
   v_mask := REPLACE(v_mask, 'YY', '%y');
