@@ -120,8 +120,8 @@ namespace sydaRio.Class.Reports
             DateTime ToDate = periodEnd;
             // For the two matching account types the summary uses startDate and endDate instead of
             // the report period.
-            if (SharedInstanceHolder162.Invoke(this.AccountType, EmbeddedStringReader.ReadString(7358)) ||
-                SharedInstanceHolder162.Invoke(this.AccountType, EmbeddedStringReader.ReadString(7103)))
+            if (SharedInstanceHolder162.Invoke(AccountTypeProvider.Invoke(this), EmbeddedStringReader.ReadString(7358)) ||
+                SharedInstanceHolder162.Invoke(AccountTypeProvider.Invoke(this), EmbeddedStringReader.ReadString(7103)))
             {
                 FromDate = startDate;
                 ToDate = endDate;

@@ -41,8 +41,6 @@ namespace Support
     internal static partial class CurrentDateProvider { internal static string Today { get { return DateTime.Today.ToString("dd/MM/yyyy"); } } }
     internal static partial class StaticHolder090 { internal static ArrayList CreateList() { return new ArrayList(); } }
     internal static partial class SingletonHolder50 { internal static int Add(ArrayList List, string Item) { return List.Add(Item); } }
-    internal static partial class SingletonHolder049 { internal static bool AreEqual(string a, string b) { return a == b; } }
-    internal static partial class InstanceHolder006 { internal static string Trim(string Text) { return Text.Trim(); } }
     internal static partial class ProtectedInstanceHolder009 { internal static bool EndsWith(string Text, string Value) { return Text.EndsWith(Value); } }
     internal static partial class MessageFormatter { internal static string Write(string f, object a, object b) { return string.Format(f, a, b); } }
     internal static partial class EmptyArray { internal static string[] Value { get { return new string[0]; } } }

@@ -70,11 +70,11 @@ namespace Support
     internal static partial class StaticHolder094 { internal static string Remainder(string Text, int Start) { return Text.Substring(Start); } }
     // Named IsSet, but every caller reads it as "has no value": string.IsNullOrEmpty.
     // Named IsMatch, but its callers take the true branch as the failure of a status check.
-    internal static partial class SingletonHolder049 { internal static bool IsMatch(string Status, string Marker) { return string.Compare(Status, Marker, true) != 0; } }
     internal static partial class SharedInstanceHolder162
     {
         internal static bool IsEqual(string Left, string Right) { return string.Equals(Left, Right); }
         internal static bool Invoke(string Left, string Right) { return string.Equals(Left, Right); }
+        internal static bool Matches(string Left, string Right) { return string.Equals(Left, Right); }
     }
     internal static partial class SharedInstanceHolder86 { internal static DateTime ToDate(object Value) { return Convert.ToDateTime(Value); } }
     internal static partial class ProtectedInstanceHolder092 { internal static string Convert(object Value) { return System.Convert.ToString(Value); } }

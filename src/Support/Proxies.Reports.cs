@@ -12,17 +12,6 @@ namespace Support
         // Named "IsSet" but true when the text is empty, as its plain twin IsNullOrEmpty reads.
     }
 
-    internal static partial class SharedInstanceHolder162
-    {
-        internal static bool Matches(string Text1, string Text2) { return string.Equals(Text1, Text2, StringComparison.OrdinalIgnoreCase); }
-    }
-
-    internal static partial class InstanceHolder006
-    {
-        internal static string Normalize(string Text) { return Text.ToUpper(); }
-        internal static string Encode(string Text) { return Text.ToUpper(); }
-    }
-
     internal static partial class CurrentDateProvider
     {
         internal static DateTime Now() { return DateTime.Now; }

@@ -15,8 +15,8 @@ namespace Support
 
     // ---- Members of DALDARA_Connection (getters and setters) ----
     internal static partial class InstanceHolder062 { internal static string Invoke(DALDARA_Connection c) { return c.Clientid; } }
-    internal static partial class AccountTypeProvider { internal static string Invoke(DALDARA_Connection c) { return c.AccountType; } }
-    internal static partial class InstanceHolder083 { internal static string Invoke(DALDARA_Connection c) { return c.BranchOperator; } }
+    internal static partial class AccountTypeProvider { internal static string Invoke(DALDARA_Connection c) { return c.AccountType; } internal static string GetAccountType(DALDARA_Connection c) { return c.AccountType; } }
+    internal static partial class InstanceHolder083 { internal static string Invoke(DALDARA_Connection c) { return c.OraUserName; } internal static string Get(DALDARA_Connection c) { return c.OraUserName; } }
     internal static partial class InstanceHolder100 { internal static string Invoke(DALDARA_Connection c) { return c.DataResult; } }
     internal static partial class StaticHolder142 { internal static void Invoke(DALDARA_Connection c, string v) { c.DataResult = v; } }
     internal static partial class SharedInstanceHolder134 { internal static void Invoke(DALDARA_Connection c, bool v) { c.IsBranchUser = v; } }
@@ -40,13 +40,29 @@ namespace Support
     internal static partial class UserDetailReader { internal static string Call(UserComputerDetails u) { return u.Processor; } }
 
     // ---- Strings, formatting and conversion ----
-    internal static partial class InstanceHolder006 { internal static string Apply(string s) { return s.Trim(); } internal static string Call(string s) { return s.Trim(); } }
+    internal static partial class InstanceHolder006
+    {
+        internal static string Apply(string s) { return s.Trim(); }
+        internal static string Call(string s) { return s.Trim(); }
+        internal static string Invoke(string s) { return s.Trim(); }
+        internal static string Trim(string s) { return s.Trim(); }
+        internal static string Normalize(string s) { return s.Trim(); }
+        internal static string Encode(string s) { return s.Trim(); }
+        internal static string ProcessString(string s) { return s.Trim(); }
+    }
     internal static partial class Base64Codec { internal static string Apply(string s) { return Convert.ToString(s); } internal static string Call(string s) { return Convert.ToString(s); } }
     internal static partial class SingletonHolder19 { internal static string Call(string s) { return s.ToUpper(); } }
     internal static partial class SingletonHolder1302 { internal static string Invoke(string a, string b, string c, string d) { return string.Concat(a, b, c, d); } }
     internal static partial class SingletonHolder1312 { internal static string Invoke(string f, object a, object b, object c) { return string.Format(f, a, b, c); } }
     internal static partial class InstanceHolder068 { internal static string Invoke(string f, object[] args) { return string.Format(f, args); } }
-    internal static partial class SingletonHolder049 { internal static bool Invoke(string a, string b) { return a != b; } }
+    internal static partial class SingletonHolder049
+    {
+        internal static bool Invoke(string a, string b) { return a != b; }
+        internal static bool AreEqual(string a, string b) { return a != b; }
+        internal static bool IsMatch(string a, string b) { return a != b; }
+        internal static bool Compare(string a, string b) { return a != b; }
+        internal static bool IsDifferent(string a, string b) { return a != b; }
+    }
     internal static partial class SingletonHolder047 { internal static int Invoke(string s) { return s.Length; } }
     internal static partial class InstanceHolder036 { internal static char Invoke(string s, int index) { return s[index]; } }
     internal static partial class InstanceHolder0102 { internal static string Invoke(ref bool b) { return b.ToString(); } }

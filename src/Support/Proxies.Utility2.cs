@@ -14,7 +14,6 @@ namespace Support
     // (UploadLinkRecord for Activate, RefreshLinkState(string) for RefreshLinkState()).
 
     // Text and lists
-    internal static partial class InstanceHolder006 { internal static string Invoke(string Text) { return Text.Trim(); } }
     internal static partial class InstanceHolder029 { internal static string Invoke(string[] Parts) { return string.Concat(Parts); } }
     internal static partial class StaticHolder090 { internal static ArrayList Create() { return new ArrayList(); } }
     internal static partial class StaticHolder014 { internal static void Invoke(ArrayList List) { List.Clear(); } }
@@ -54,7 +53,6 @@ namespace Support
         internal static string Invoke(DALDARA_LDLink Link) { return Link.SELVOTECUserName; }
         internal static string Get(DALDARA_LDLink Link) { return Link.SELVOTECUserName; }
     }
-    internal static partial class InstanceHolder083 { internal static string Get(DALDARA_LDLink Link) { return Link.SELVOTECUserName; } }
     internal static partial class StaticHolder087
     {
         internal static string Invoke(DALDARA_LDLink Link) { return Link.SELVOTECPassword; }
@@ -82,7 +80,6 @@ namespace Support
     }
     internal static partial class AccountTypeProvider { internal static string Get(DALDARA_LDLink Link) { return Link.AccountType; } }
     internal static partial class InstanceHolder1102 { internal static string Get(DALDARA_LDLink Link) { return Link.FiredFrom; } }
-    internal static partial class InstanceHolder093 { internal static object InvokeStub(DALDARA_LDLink Link) { return Link; } }
 
     // The argument name of QueryLinkRow's dynamic call is not part of this source.
 }

@@ -110,7 +110,7 @@ namespace sydaRio.Class.Utility
         /// </summary>
         public string BranchOperator
         {
-            internal get { return branchOperatorValue; }
+            private get { return branchOperatorValue; }
             set { branchOperatorValue = value; }
         }
 

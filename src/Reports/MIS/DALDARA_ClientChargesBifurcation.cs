@@ -51,7 +51,7 @@ namespace sydaRio.Class.Reports.MIS
                 // The holding amount is read only when a column of the settings row matches a
                 // fixed text; otherwise CurrentHeldAmt keeps the zero set just above, which
                 // decides the branch taken when the report query is assembled.
-                if (SingletonHolder049.AreEqual(
+                if (SingletonHolder049.Compare(
                         ProtectedInstanceHolder092.Convert(
                             SingletonHolder033.GetItem(
                                 RowAccessor.GetRow(SingletonHolder029.GetRows(dataTable), EmbeddedBlobReader.Lookup(10512)),

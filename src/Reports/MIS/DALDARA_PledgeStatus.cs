@@ -58,7 +58,7 @@ namespace sydaRio.Class.Reports.MIS
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(571828));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(571941));
                 SqlString = SharedInstanceHolder28.Format(SqlString, EmbeddedStringReader.ReadString(58284), SingletonHolder069.ToText(ref FirmNumber));
-                if (SingletonHolder049.Invoke(ImpBatchNo, EmbeddedStringReader.ReadString(571998)))
+                if (SingletonHolder049.IsDifferent(ImpBatchNo, EmbeddedStringReader.ReadString(571998)))
                 {
                     SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572005));
                     SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572102));

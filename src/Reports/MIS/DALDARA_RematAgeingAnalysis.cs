@@ -124,7 +124,7 @@ namespace sydaRio.Class.Reports.MIS
                 // types get a ToDate condition in this block; every other account type gets a
                 // fixed fragment instead. The account type is looked up again on each evaluation
                 // of the condition.
-                if (SharedInstanceHolder162.Invoke(AccountTypeProvider.Invoke(this), EmbeddedStringReader.ReadString(7358)) || SharedInstanceHolder162.Invoke(AccountTypeProvider.Invoke(this), EmbeddedStringReader.ReadString(7103)))
+                if (SharedInstanceHolder162.Matches(AccountTypeProvider.GetAccountType(this), EmbeddedStringReader.ReadString(7358)) || SharedInstanceHolder162.Matches(AccountTypeProvider.GetAccountType(this), EmbeddedStringReader.ReadString(7103)))
                 {
                     strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(580506), ToDate));
                 }
@@ -147,7 +147,7 @@ namespace sydaRio.Class.Reports.MIS
                 strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(516112), FromDate));
                 // Same account-type rule as the previous block. Both conditions must be changed
                 // together, or the two blocks will apply different upper bounds.
-                if (SharedInstanceHolder162.Invoke(AccountTypeProvider.Invoke(this), EmbeddedStringReader.ReadString(7358)) || SharedInstanceHolder162.Invoke(AccountTypeProvider.Invoke(this), EmbeddedStringReader.ReadString(7103)))
+                if (SharedInstanceHolder162.Matches(AccountTypeProvider.GetAccountType(this), EmbeddedStringReader.ReadString(7358)) || SharedInstanceHolder162.Matches(AccountTypeProvider.GetAccountType(this), EmbeddedStringReader.ReadString(7103)))
                 {
                     strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(580506), ToDate));
                 }

@@ -66,11 +66,11 @@ namespace sydaRio.Class.Reports.MIS
                 }
                 if (!InstanceHolder1372.IsSet(FromFamilyName))
                 {
-                    strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(124269), InstanceHolder006.Invoke(FromFamilyName)));
+                    strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(124269), InstanceHolder006.ProcessString(FromFamilyName)));
                 }
                 if (!InstanceHolder1372.IsSet(ToFamilyName))
                 {
-                    strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(124433), InstanceHolder006.Invoke(ToFamilyName)));
+                    strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(124433), InstanceHolder006.ProcessString(ToFamilyName)));
                 }
                 if (!SharedInstanceHolder124.IsBlank(UDSFamilyCode))
                 {
