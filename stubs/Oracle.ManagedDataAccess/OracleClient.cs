@@ -2,7 +2,7 @@
 // Oracle server runs here. Only the members sydaRio calls, handing on to MySqlConnector against
 // MariaDB started with --sql-mode=ORACLE, which runs the library's Oracle SQL as written.
 // "Data Source=host[:port]" is the server, "User Id" the login and its default schema, ":name"
-// binds are passed on as parameters, and parameters bind by position, as Oracle's do by default.
+// binds are passed on as parameters (matched by name), and a procedure's parameters bind by position.
 using System;
 using System.Collections.Generic;
 using System.Data;
