@@ -143,13 +143,12 @@ namespace sydaRio.Class.Utility
             return objDS;
         }
 
+        internal DbCommand Command { get; private set; }
+
         internal void SetDBCommonProperties(CommandType enmType, string strQuery)
         {
-            using (DbCommand objCommand = GetSqlStringCommand(strQuery))
-            {
-                objCommand.CommandType = enmType;
-                objCommand.ExecuteNonQuery();
-            }
+            Command = GetSqlStringCommand(strQuery);
+            Command.CommandType = enmType;
         }
     }
 
