@@ -91,7 +91,7 @@ namespace sydaRio.Class.Reports {//Bill Summary Branchwise
                 }
 
             } catch (Exception ex) {
-                BillSummaryBranchWise_ErrorMessage = FormExceptionMessage(ex, ExceptionConstants.PRMERROR, setAppMessage.ConstMessageText(MessageConstants.MSG0011));
+                BillSummaryBranchWise_ErrorMessage = BuildErrorMessage(ex, 0, ExceptionConstants.PRMERROR, setAppMessage.ConstMessageText(MessageConstants.MSG0011));
 
                 return dtTable;
 

@@ -64,8 +64,8 @@ namespace sydaRio.Class.Reports
                     InnerSQL = InnerSQL + string.Format("  {0} ", this.CombinedText.Replace("ALIAS.", "SM."));
                 }
                 InnerSQL = InnerSQL + "  AND SM.TRAN_DATE BETWEEN ";
-                InnerSQL = InnerSQL + string.Format("  TO_DATE('{0:dd-MMM-yyyy}','DD-MON-YYYY') ", FromTranDate);
-                InnerSQL = InnerSQL + string.Format("  AND TO_DATE('{0:dd-MMM-yyyy}','DD-MON-YYYY') ", ToTranDate);
+                InnerSQL = InnerSQL + string.Format("  TO_DATE('{0:dd-MMM-yyyy}') ", FromTranDate);
+                InnerSQL = InnerSQL + string.Format("  AND TO_DATE('{0:dd-MMM-yyyy}') ", ToTranDate);
                 if (!string.IsNullOrWhiteSpace(FromFamilyCode))
                 {                    
                     InnerSQL = InnerSQL + string.Format("  AND SM.FAMILY_CODE >= '{0}' ", SqlText(FromFamilyCode));

@@ -72,8 +72,8 @@ namespace sydaRio.Class.Reports
                 }
                 InnerSQL = InnerSQL + string.Format("  AND TL.CB_TYPE = '{0}' ", SqlText(TransactionType));
                 InnerSQL = InnerSQL + string.Format("  AND TL.CB_YEARFIN = '{0}' ", SqlText(FinancialYear));
-                InnerSQL = InnerSQL + string.Format("  AND TL.CB_DATE BETWEEN TO_DATE('{0:dd-MMM-yyyy}','DD-MON-YYYY') ", FromCBDate);
-                InnerSQL = InnerSQL + string.Format("  AND TO_DATE('{0:dd-MMM-yyyy}','DD-MON-YYYY') ", ToCBDate);
+                InnerSQL = InnerSQL + string.Format("  AND TL.CB_DATE BETWEEN TO_DATE('{0:dd-MMM-yyyy}') ", FromCBDate);
+                InnerSQL = InnerSQL + string.Format("  AND TO_DATE('{0:dd-MMM-yyyy}') ", ToCBDate);
                 if (!string.IsNullOrEmpty(UDSAccountNumber))
                 {                    
                     InnerSQL = InnerSQL + string.Format("  AND TL.CB_ACCCODE LIKE '{0}' ", SqlText(UDSAccountNumber));

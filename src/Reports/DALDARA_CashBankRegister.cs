@@ -33,6 +33,9 @@ namespace sydaRio.Class.Reports
                 Password = Password.Trim();
                 DataString = DataString.Trim();
 
+                OraUserName = UserName;
+                OraPassword = Password;
+                OraDataString = DataString;
                 CashBankRegister_ErrorMessage = string.Empty;
                 bool CheckConnection = MethodCheck(FiredFrom, FirmNumber, ref CashBankRegister_ErrorMessage);
 
@@ -72,7 +75,7 @@ namespace sydaRio.Class.Reports
                 // characters, or one that is not numeric, throws and ends in the catch.
                 if (Convert.ToInt32(TheErrDescription.Substring(StringConversion.NumberZero, StringConversion.NumberFour)) != StringConversion.NumberZero)
                 {
-                    CashBankRegister_ErrorMessage = "CASHBANKREGISTER : " + TheErrDescription.Substring(StringConversion.NumberFour) + DateTimeString();
+                    CashBankRegister_ErrorMessage = "CASHBANKREGISTER : " + TheErrDescription.Substring(StringConversion.NumberFour) + DateTime.Now.ToString();
                     return TheDataTable;
                 }
 
@@ -105,7 +108,7 @@ namespace sydaRio.Class.Reports
                 if (Convert.ToInt32(TheErrDescription.Substring(StringConversion.NumberZero, StringConversion.NumberFour))
                     != StringConversion.NumberZero)
                 {
-                    CashBankRegister_ErrorMessage = "CASHBANKREGISTER : " + TheErrDescription.Substring(StringConversion.NumberFour) + DateTimeString();
+                    CashBankRegister_ErrorMessage = "CASHBANKREGISTER : " + TheErrDescription.Substring(StringConversion.NumberFour) + DateTime.Now.ToString();
                     return TheDataTable;
 
                 }
@@ -136,12 +139,12 @@ namespace sydaRio.Class.Reports
 
                 // "EOF" plus a timestamp is the success marker that callers receive; every failure
                 // path returns text with a report prefix instead.
-                CashBankRegister_ErrorMessage = "EOF" + DateTimeString(); return TheDataTable;
+                CashBankRegister_ErrorMessage = "EOF" + DateTime.Now.ToString(); return TheDataTable;
             }
             catch (Exception ex)
             {
-                CashBankRegister_ErrorMessage = StandardErrorMessage(ex, out TheErrDescription, "MSG000001",
-                                                                     "CASHBANKREGISTER : ") + DateTimeString();
+                CashBankRegister_ErrorMessage = BuildErrorMessage(ex, 0, "MSG000001",
+                                                                     "CASHBANKREGISTER : ") + DateTime.Now.ToString();
                 return TheDataTable;
             }
         }

@@ -25,7 +25,10 @@ namespace sydaRio.Class.Reports
 				    DataString = DataString.Trim();
 				
 				    // When the check fails, the out message has already been set by
-				    // CheckDBConnection.
+				    // MethodCheck.
+				    OraUserName = UserName;
+				    OraPassword = Password;
+				    OraDataString = DataString;
 				    ChequeDeposit_ErrorMessage = string.Empty;
 				    bool CheckConnection = MethodCheck(FiredFrom, FirmNumber, ref ChequeDeposit_ErrorMessage);
 
@@ -81,18 +84,18 @@ namespace sydaRio.Class.Reports
 				    if (Convert.ToInt32(TheErrDescription.Substring(StringConversion.NumberZero, StringConversion.NumberFour))
 					    != StringConversion.NumberZero)
 				    {
-					    ChequeDeposit_ErrorMessage = "CHEQUEDEPOSIT : " + TheErrDescription.ToString().Substring(StringConversion.NumberFour) + DateTimeString();
+					    ChequeDeposit_ErrorMessage = "CHEQUEDEPOSIT : " + TheErrDescription.ToString().Substring(StringConversion.NumberFour) + DateTime.Now.ToString();
 					    return TheDataTable;
 				    }
 				    // The table is named only on success; callers can look it up as
 				    // RPTCHEQUEDEPOSITS.
 				    TheDataTable.TableName = "RPTCHEQUEDEPOSITS";
-				    ChequeDeposit_ErrorMessage = "EOF" + DateTimeString();
+				    ChequeDeposit_ErrorMessage = "EOF" + DateTime.Now.ToString();
 				    return TheDataTable;
 			    }
 			    catch (Exception ex)
 			    {
-				    ChequeDeposit_ErrorMessage = StandardErrorMessage(ex, out string TheErrDescription, "MSG000001", "CHEQUEDEPOSIT : ") + DateTimeString();
+				    ChequeDeposit_ErrorMessage = BuildErrorMessage(ex, 0, "MSG000001", "CHEQUEDEPOSIT : ") + DateTime.Now.ToString();
 				    return TheDataTable;
 			    }
 		    }

@@ -87,12 +87,12 @@ namespace sydaRio.Class.Reports
         internal DataTable yDataTable { get; set; }
     }
 
-    // The PAN lookup request: an XML header, then one node per value.
+    // The PAN lookup request: its text is not in the source.
     internal static partial class DALDARA_Utility
     {
-        internal static string LoadXMLHeader() { return "<?xml version='1.0'?>"; }
-        internal static string WriteVoucherNode(int FirmNumber) { return "<FIRMNUMBER VALUE='" + FirmNumber + "' />"; }
-        internal static string WritePANNode(string PAN) { return "<PAN VALUE='" + System.Security.SecurityElement.Escape(PAN) + "' />"; }
+        internal static string LoadXMLHeader() { throw HiddenData.Missing("request text DALDARA_Utility.LoadXMLHeader", 0); }
+        internal static string WriteVoucherNode(int FirmNumber) { throw HiddenData.Missing("request text DALDARA_Utility.WriteVoucherNode", 0); }
+        internal static string WritePANNode(string PAN) { throw HiddenData.Missing("request text DALDARA_Utility.WritePANNode", 0); }
         // Client ids are handed on as a comma-separated list; the caller drops the last comma.
         internal static string WriteClientIDNode(string ClientId) { return ClientId + ","; }
     }
@@ -205,8 +205,9 @@ namespace sydaRio.Class.Reports
     {
         internal bool AFl_IncludeCrAndDrBalanceSeparately { get; set; }
         internal bool AFl_ShowAccountsWithNoBalance { get; set; }
-        // Its callers read true as a message that reports no error: the executors start one with "Success".
-        private static bool IsErrorMessage(string Message) { return Message.StartsWith("Success"); }
+        // Its callers read true as a message that reports no error: the executors start one with
+        // "Success", and the ClientWiseHoldingPattern child leaves it empty.
+        private static bool IsErrorMessage(string Message) { return string.IsNullOrEmpty(Message) || Message.StartsWith("Success"); }
     }
 }
 

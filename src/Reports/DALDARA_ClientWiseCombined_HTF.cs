@@ -87,9 +87,9 @@ namespace sydaRio.Class.Reports
 		DataSet ds = new DataSet();
 		try
 		{
-			sUserName = OraUserName = UserName;
-			sPassword = OraPassword = Password;
-			sDataString = OraDataString = DataString ;
+			OraUserName = UserName;
+			OraPassword = Password;
+			OraDataString = DataString ;
 
 			sUserName = UserName; sPassword = Password; sDataString = DataString ;
 			iFirmNumber = FirmNumber;

@@ -115,8 +115,8 @@ namespace sydaRio.Class.Reports
                 strSQLClientDetails += " ORDER BY SORT_ORD, RPTN_ID, NVL(GL_ACCNT_ID,0), NVL(CLIENT_ID,0), NVL(TRANS_DT,DT_STAMP) ";
 
                 dtReportData = ExecuteQuery(strSQLClientDetails, ref ErrorMessage);
-                // ExecuteQuery reports success by an error message whose first character is "0";
-                // any other first character means the query failed and an empty table is returned
+                // ExecuteQuery reports success by an error message that starts with "Success";
+                // any other start means the query failed and an empty table is returned
                 // instead of partial data. An empty message would make Substring throw, which the
                 // catch below turns into an error result.
                 if (string.Compare(ErrorMessage.Substring(0, 7), "Success", true) != 0)

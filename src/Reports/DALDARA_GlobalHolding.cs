@@ -21,8 +21,8 @@ namespace sydaRio.Class.Reports {
             DataTable dtHolding = new DataTable();
             try {
                 OraUserName = UserName; OraPassword = Password; OraDataString = DataString;
-                // The version check runs before any query; if it fails, the caller gets an empty
-                // table and the message that CheckVersion set.
+                // The check runs before any query; if it fails, the caller gets an empty
+                // table and the message that MethodCheck set.
                 if (!MethodCheck(FiredFrom, FirmNumber, ref (GlobalHolding_ErrorMessage))) {
                     return dtHolding;
                 }
@@ -57,7 +57,7 @@ namespace sydaRio.Class.Reports {
                 _SelectQuery += "SUM(H.QUANTITY) * NVL(MAX(R.CLOSINGRATE), 0) AS HOLDINGVALUE ";
                 _SelectQuery += "FROM SELVOTEC_HOLDING H, ";
                 _SelectQuery += "SCRIPMASTER S, ";
-                _SelectQuery += "( SELECT ISIN, MAX(CLOSINGRATE) CLOSINGRATE ";
+                _SelectQuery += "( SELECT ISIN, CLOSINGRATE ";
                 _SelectQuery += "FROM SELVOTEC_CLOSINGRATE CR ";
                 // For each ISIN, picks the latest closing rate (type 'C', primary exchange, this
                 // firm and financial year) dated on or before ClosingDate.
@@ -71,7 +71,7 @@ namespace sydaRio.Class.Reports {
                 _SelectQuery += "FROM EXCHANGEMASTER ";
                 _SelectQuery += "WHERE PRIMARYFLAG = 'Y' ) ";
                 _SelectQuery += string.Format("AND RATEDATE <= TO_DATE('{0:yyyyMMdd}', 'YYYYMMDD') ) ", ClosingDate);
-                _SelectQuery += "GROUP BY ISIN ) R ";
+                _SelectQuery += ") R ";
                 _SelectQuery += "WHERE H.ISIN = S.ISIN ";
                 // The outer join keeps holdings that have no rate. NVL then gives them a rate of 0
                 // and a value of 0 instead of dropping them.

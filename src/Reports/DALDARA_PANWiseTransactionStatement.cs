@@ -37,7 +37,7 @@ namespace sydaRio.Class.Reports
                 requestString = requestString + DALDARA_Utility.WritePANNode(PANDetails);
                 responseDataTable = ExecuteQuery(requestString, ref PANStr_Out);
 
-                // Only the first two characters of the status are checked, and "00" means success.
+                // The executor's message starts with "Success" on success.
                 if (PANStr_Out.Substring(0, 7) != "Success")
                 {
                     PANWiseTransactionStatement_ErrorMessage = "Error Code " + PANStr_Out + Environment.NewLine;

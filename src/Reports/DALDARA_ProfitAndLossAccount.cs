@@ -20,7 +20,7 @@ namespace sydaRio.Class.Reports
             string ErrorMessage = string.Empty;
             try
             {
-                // The credentials are stored on the base class before OpenConnection is called, so
+                // The credentials are stored on the base class before MethodCheck is called, so
                 // that call runs with the values passed in here.
                 base.OraUserName = UserName;
                 base.OraPassword = Password;

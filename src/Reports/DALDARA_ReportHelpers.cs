@@ -22,53 +22,11 @@ namespace sydaRio.Class.Reports
         }
     }
 
-    public sealed partial class DALDARA_BillSummaryBranchWise
-    {
-        private string FormExceptionMessage(Exception ex, string strCode, string strMessage)
-        {
-            return ReportMessages.FormExceptionMessage(ex, strCode, strMessage);
-        }
-    }
-
-    public sealed partial class DALDARA_SettlementWiseHolding
-    {
-        private string FormExceptionMessage(Exception ex, string strCode, string strMessage)
-        {
-            return ReportMessages.FormExceptionMessage(ex, strCode, strMessage);
-        }
-    }
-
     public sealed partial class DALDARA_BillSummaryClientWise
     {
         private DataTable blankDataTable
         {
             get { return new DataTable(); }
-        }
-    }
-
-    public sealed partial class DALDARA_CashBankRegister
-    {
-        private string DateTimeString()
-        {
-            return ReportMessages.DateTimeString();
-        }
-
-        private string StandardErrorMessage(Exception ex, out string strDescription, string strCode, string strPrefix)
-        {
-            return ReportMessages.StandardErrorMessage(ex, out strDescription, strCode, strPrefix);
-        }
-    }
-
-    public sealed partial class DALDARA_ChequeDeposit
-    {
-        private string DateTimeString()
-        {
-            return ReportMessages.DateTimeString();
-        }
-
-        private string StandardErrorMessage(Exception ex, out string strDescription, string strCode, string strPrefix)
-        {
-            return ReportMessages.StandardErrorMessage(ex, out strDescription, strCode, strPrefix);
         }
     }
 
@@ -112,43 +70,15 @@ namespace sydaRio.Class.Reports
             return strOperand + strName + strValue;
         }
 
-        /// <summary>
-        /// Fills empty cells of the named column with a blank.
-        /// </summary>
-        private void ModifyTable(DataTable objDT, string strColumn)
-        {
-            if (!objDT.Columns.Contains(strColumn)) return;
-            foreach (DataRow objRow in objDT.Rows)
-            {
-                if (objRow[strColumn] == DBNull.Value) objRow[strColumn] = string.Empty;
-            }
-        }
+        // What it does to the named column is not shown anywhere.
+        private void ModifyTable(DataTable objDT, string strColumn) { throw HiddenData.Missing("method DALDARA_GeneralAccountMaster.ModifyTable", 0); }
     }
     #endregion
 
     #region Helpers
-    internal static class ReportMessages
-    {
-        internal static string FormExceptionMessage(Exception ex, string strCode, string strMessage)
-        {
-            return string.Format("{0} {1} {2}", strCode, strMessage, ex.Message);
-        }
-
-        internal static string DateTimeString()
-        {
-            return " [" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "]";
-        }
-
-        internal static string StandardErrorMessage(Exception ex, out string strDescription, string strCode, string strPrefix)
-        {
-            strDescription = ex.Message;
-            return strPrefix + strCode + " " + ex.Message;
-        }
-    }
-
     /// <summary>
     /// The parameter checks of ChequeBookInventoryMaintenance: an empty text when the value is
-    /// fine, else the reason.
+    /// fine, else the reason, whose text nothing shows.
     /// </summary>
     internal sealed class DALDARA_Commen
     {
@@ -161,7 +91,8 @@ namespace sydaRio.Class.Reports
 
         internal string fCheckStringParameter(string strName, string strValue)
         {
-            return string.IsNullOrWhiteSpace(strValue) ? strName + " is blank." : string.Empty;
+            if (string.IsNullOrWhiteSpace(strValue)) throw HiddenData.Missing("message DALDARA_Commen.fCheckStringParameter", 0);
+            return string.Empty;
         }
 
         // The firm check is the licence gate.
@@ -184,8 +115,9 @@ namespace sydaRio.Class.Reports
     }
 
     /// <summary>
-    /// The message catalogue of BillSummaryBranchWise and SettlementWiseHolding. MSG0005 is the
-    /// start of the executor's success message, which both jobs test for.
+    /// The message catalogue of BillSummaryBranchWise and SettlementWiseHolding. Both jobs test
+    /// the executor's message for MSG0005's text as its start, so that text is the executors'
+    /// success marker; the other texts nothing shows.
     /// </summary>
     internal static class MessageConstants
     {
@@ -201,16 +133,14 @@ namespace sydaRio.Class.Reports
             switch (strCode)
             {
                 case MessageConstants.MSG0005: return "Success";
-                case MessageConstants.MSG0011: return "Success";
-                case MessageConstants.MSG0015: return "No record found.";
-                default: return strCode;
+                default: throw HiddenData.Missing("message " + strCode, 0);
             }
         }
     }
 
     internal static class ExceptionConstants
     {
-        internal const string PRMERROR = "PRMERROR";
+        internal static string PRMERROR { get { throw HiddenData.Missing("constant ExceptionConstants.PRMERROR", 0); } }
     }
 
     internal static class Utils

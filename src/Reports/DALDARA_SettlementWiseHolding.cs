@@ -223,7 +223,7 @@ namespace sydaRio.Class.Reports {
 
             } catch (Exception e) {
 
-                SettlementWiseHolding_ErrorMessage = FormExceptionMessage(e, ExceptionConstants.PRMERROR, setAppMessage.ConstMessageText(MessageConstants.MSG0011));
+                SettlementWiseHolding_ErrorMessage = BuildErrorMessage(e, 0, ExceptionConstants.PRMERROR, setAppMessage.ConstMessageText(MessageConstants.MSG0011));
 
                 return new DataTable();
 

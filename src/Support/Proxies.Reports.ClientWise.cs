@@ -68,8 +68,6 @@ namespace Support
     }
     internal static partial class SingletonHolder069 { internal static string ToText(ref int Value) { return Value.ToString(); } }
     internal static partial class StaticHolder094 { internal static string Remainder(string Text, int Start) { return Text.Substring(Start); } }
-    // Named IsSet, but every caller reads it as "has no value": string.IsNullOrEmpty.
-    // Named IsMatch, but its callers take the true branch as the failure of a status check.
     internal static partial class SharedInstanceHolder162
     {
         internal static bool IsEqual(string Left, string Right) { return string.Equals(Left, Right); }

@@ -7,11 +7,6 @@ namespace Support
 {
     // Ordinary calls behind the proxy names that the files of src/Reports use.
 
-    internal static partial class InstanceHolder1372
-    {
-        // Named "IsSet" but true when the text is empty, as its plain twin IsNullOrEmpty reads.
-    }
-
     internal static partial class CurrentDateProvider
     {
         internal static DateTime Now() { return DateTime.Now; }
@@ -41,6 +36,4 @@ namespace Support
     {
         internal static bool Check(decimal Value1, decimal Value2) { return Value1 < Value2; }
     }
-
-    // The licence gate and the credential hand-off, as DALDARA_Connection holds them.
 }

@@ -66,6 +66,10 @@ namespace Oracle.ManagedDataAccess.Client
         private static readonly Regex OpenCursor = new Regex(@"\bopen\s+:\w+\s+for\s+", RegexOptions.IgnoreCase);
         // MariaDB casts to DECIMAL where Oracle casts to NUMBER.
         private static readonly Regex CastNumber = new Regex(@"\bas\s+number\s*\(", RegexOptions.IgnoreCase);
+        // Oracle's one-argument TO_DATE('text') reads the text in the default date format
+        // DD-MON-RR, whose RR takes a four-digit year as it stands; the stand-in's TO_DATE reads a
+        // four-digit year with RRRR.
+        private static readonly Regex DefaultDate = new Regex(@"\bTO_DATE\s*\(\s*('[^']*')\s*\)", RegexOptions.IgnoreCase);
         private readonly MySqlCommand inner = new MySqlCommand();
         private OracleConnection connection;
 
@@ -127,7 +131,8 @@ namespace Oracle.ManagedDataAccess.Client
         // Oracle's ":name" binds are MySqlConnector's "@name"; quoted text is left as it is.
         private MySqlCommand Prepared()
         {
-            inner.CommandText = Bind.Replace(CastNumber.Replace(OpenCursor.Replace(OuterJoin.Rewrite(CommandText ?? ""), "execute immediate "), "AS DECIMAL("), m => m.Groups[1].Success ? m.Value : "@" + m.Groups[2].Value);
+            string text = DefaultDate.Replace(CommandText ?? "", m => "TO_DATE(" + m.Groups[1].Value + (Regex.IsMatch(m.Groups[1].Value, @"\d{4}'$") ? ", 'DD-MON-RRRR')" : ", 'DD-MON-RR')"));
+            inner.CommandText = Bind.Replace(CastNumber.Replace(OpenCursor.Replace(OuterJoin.Rewrite(text), "execute immediate "), "AS DECIMAL("), m => m.Groups[1].Success ? m.Value : "@" + m.Groups[2].Value);
             foreach (MySqlParameter p in inner.Parameters)
                 if (!p.ParameterName.StartsWith("@")) p.ParameterName = "@" + p.ParameterName;
             return inner;

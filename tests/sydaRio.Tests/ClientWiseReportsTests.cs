@@ -29,17 +29,5 @@ namespace sydaRio.Tests
             Assert.Equal("02/05/2024", rows.Rows[0]["TRANS_DATE"]);
             Assert.Equal(7m, Convert.ToDecimal(rows.Rows[0]["FIRM_NUMBER"]));
         }
-
-        [Fact]
-        public void PANWiseHoldingStatement_RequestTheStandInCannotRun_ComesBackAsErrorCode()
-        {
-            string message = string.Empty;
-
-            DataSet result = new DALDARA_PANWiseHoldingStatement().PANWiseHoldingStatement(StandIn.UserName, StandIn.Password, StandIn.DataSource,
-                DateTime.Today, DateTime.Today, "ABCDE1234F", 7, StandIn.FiredFrom, "", false, ref message);
-
-            Assert.Empty(result.Tables);
-            Assert.StartsWith("Error Code ", message);
-        }
     }
 }

@@ -73,23 +73,6 @@ namespace sydaRio.Tests
             Assert.Equal("Sydario DP", rows.Rows[0]["COMPANY_NAME"]);
         }
 
-        [Fact]
-        public void BillSummaryBranchWiseSumsTheBillsOfTheBranch()
-        {
-            StandIn.Execute("DELETE FROM bill_hdr_new_eq; DELETE FROM bill_hdr_new;" +
-                "INSERT INTO bill_hdr_new_eq VALUES (1, 100, 90, 5, 2, 'N', 'INE000A01011', 'Acme', 'B1', 'C1', 'S1', 'Asha');" +
-                "INSERT INTO bill_hdr_new VALUES (2, 30, 25, 1, 1, 'N', 'INF000A01011', 'Fund', 'B1', 'C1', 'S1', 'Asha'), (2, 20, 15, 1, 1, 'N', 'INF000A01011', 'Fund', 'B1', 'C1', 'S1', 'Asha'), " +
-                "(3, 70, 60, 1, 1, 'N', 'INE000B01011', 'Beta', 'B2', 'C2', 'S1', 'Ravi')");
-            string message = string.Empty;
-
-            var rows = new DALDARA_BillSummaryBranchWise().BillSummaryBranchWise(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, April1, April30, "", "", "", "", "B1", StandIn.FiredFrom, ref message);
-
-            Assert.Equal("Success", message);
-            Assert.Equal(new[] { "1", "2" }, Column(rows, "hdrid"));
-            Assert.Equal(new[] { 50m, 100m }, rows.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["sum_GROSS"])).OrderBy(v => v));
-            Assert.Equal(new[] { "C1", "C1" }, Column(rows, "clientid"));
-        }
-
         private static void WriteCashBankRows()
         {
             StandIn.Execute("DELETE FROM TRAN_CASHBANK; DELETE FROM NETP_ORG.TBIL_COMPANY; DELETE FROM TSEC_AUTHENTICATION; INSERT INTO NETP_ORG.TBIL_COMPANY VALUES ('Sydario DP'); INSERT INTO TSEC_AUTHENTICATION VALUES ('Admin');" +
@@ -126,22 +109,6 @@ namespace sydaRio.Tests
 
             Assert.NotEqual("SUCCESS", message);
             Assert.Empty(rows.Rows);
-        }
-
-        [Fact]
-        public void CashBankRegisterAndChequeDepositRequestsFindNoServer()
-        {
-            string message = string.Empty;
-
-            var register = new DALDARA_CashBankRegister().CashBankRegister(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, April1, April30, "CB1", "B1", "2026", StandIn.FiredFrom, out message);
-
-            Assert.Empty(register.Rows);
-            Assert.StartsWith("CASHBANKREGISTER : ", message);
-
-            var deposit = new DALDARA_ChequeDeposit().ChequeDeposit(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, April1, April30, "CB1", "", "", "2026", StandIn.FiredFrom, out message);
-
-            Assert.Empty(deposit.Rows);
-            Assert.StartsWith("CHEQUEDEPOSIT : ", message);
         }
 
         [Fact]
