@@ -1,30 +1,5 @@
 -- Tables and procedures of the Exports jobs.
 
--- DALDARA_ExportClientPOA.GetClientPOAToExport reads the firm's own schema DCMSDP<firm>; firm 7 here.
-CREATE DATABASE IF NOT EXISTS dcmsdp7;
-CREATE OR REPLACE TABLE dcmsdp7.dp_details (
-  DEMAT_ACCT_NO    VARCHAR2(16),
-  DP_DELIVERY_TYPE VARCHAR2(20),
-  DP_INTRODUCER    VARCHAR2(100)
-);
-CREATE OR REPLACE TABLE dcmsdp7.poa_details (
-  DEMAT_ACCT_NO             VARCHAR2(16),
-  POA_EXECUTANT_ADINF_1     VARCHAR2(100),
-  POA_EXECUTANT_ADINF_2     VARCHAR2(100),
-  POA_EXECUTANT_ADINF_3     VARCHAR2(100),
-  POA_EXECUTANT_ADINF_4     VARCHAR2(100),
-  POA_EXECUTANT_ADINF_5     VARCHAR2(100),
-  POA_EXECUTANT_ADINF_6     VARCHAR2(100),
-  POA_EXECUTANT_ADINF_7     VARCHAR2(100),
-  POA_EXECUTANT_ADINF_8     VARCHAR2(100),
-  POA_EXECUTANT_ADINF_BASIC VARCHAR2(100)
-);
-CREATE OR REPLACE TABLE dcmsdp7.holding_details (
-  DEMAT_ACCT_NO         VARCHAR2(16),
-  H_HOLDING_ACT_PRIORTY NUMBER(2),
-  TABLEDATA             VARCHAR2(100)
-);
-
 -- DALDARA_ExportClientPOA.ExportClientMaster queues a request; the reply starts "EXPORT RESPONSE".
 CREATE OR REPLACE TABLE client_poa_export_request (
   DPID        VARCHAR2(16),
@@ -34,7 +9,7 @@ CREATE OR REPLACE TABLE client_poa_export_request (
 );
 
 -- DALDARA_ExportClientModification.ExportClientModification: the reply is "1,<file>^<transaction>"
--- (a .json file for standardization, else .xml), or "0,<reason>".
+-- (a .json file for standardization, else .xml).
 CREATE OR REPLACE TABLE client_modification_export (
   FIRM_NUMBER     NUMBER(10),
   FILE_NAME       VARCHAR2(200),
@@ -48,26 +23,18 @@ DELIMITER $$
 CREATE OR REPLACE PROCEDURE DALDARA_WS_CLIENT_POA_EXPORT_REQUEST(p_status OUT VARCHAR2, p_dpid VARCHAR2,
   p_firmnumber VARCHAR2, p_filename VARCHAR2, p_remarks VARCHAR2) AS
 BEGIN
-  IF p_dpid IS NULL OR p_filename IS NULL THEN
-    p_status := 'E-1 DPID and file name are required';
-  ELSE
-    INSERT INTO client_poa_export_request (DPID, FIRM_NUMBER, FILE_NAME, REMARKS)
-    VALUES (p_dpid, p_firmnumber, p_filename, p_remarks);
-    p_status := 'EXPORT RESPONSE: request queued for ' || p_filename;
-  END IF;
+  INSERT INTO client_poa_export_request (DPID, FIRM_NUMBER, FILE_NAME, REMARKS)
+  VALUES (p_dpid, p_firmnumber, p_filename, p_remarks);
+  p_status := 'EXPORT RESPONSE: request queued for ' || p_filename;
 END;
 $$
 
 CREATE OR REPLACE PROCEDURE PROCEDURE_CLIENTMODIFICATIONEXPORT(p_result OUT VARCHAR2, p_userRemarks VARCHAR2,
   p_firmnumber VARCHAR2, p_filename VARCHAR2, p_standerdization VARCHAR2, p_transactionno VARCHAR2) AS
 BEGIN
-  IF p_filename IS NULL THEN
-    p_result := '0,File name is required';
-  ELSE
-    INSERT INTO client_modification_export (FIRM_NUMBER, FILE_NAME, USER_REMARKS, STANDARDIZATION, TRANSACTION_NO)
-    VALUES (p_firmnumber, p_filename, p_userRemarks, p_standerdization, p_transactionno);
-    p_result := '1,' || p_filename || DECODE(p_standerdization, '1', '.json', '.xml') || '^' || p_transactionno;
-  END IF;
+  INSERT INTO client_modification_export (FIRM_NUMBER, FILE_NAME, USER_REMARKS, STANDARDIZATION, TRANSACTION_NO)
+  VALUES (p_firmnumber, p_filename, p_userRemarks, p_standerdization, p_transactionno);
+  p_result := '1,' || p_filename || DECODE(p_standerdization, '1', '.json', '.xml') || '^' || p_transactionno;
 END;
 $$
 

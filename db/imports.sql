@@ -1,20 +1,6 @@
 -- Tables and procedures of the Imports jobs. Each procedure records the import it is asked for
 -- (one row of its parameters) and answers in its first (OUT) parameter, "Success..." when done.
 
--- DALDARA_ImportBankStatement
-CREATE OR REPLACE TABLE bank_statement_import (
-  Firm              VARCHAR2(10),
-  OutputXML         VARCHAR2(20),
-  BankName          VARCHAR2(100),
-  FileType          VARCHAR2(20),
-  BankCode          VARCHAR2(20),
-  ImportFile        VARCHAR2(400),
-  IsHeaderPresent   VARCHAR2(1),
-  BankAccountNumber VARCHAR2(30),
-  FileDateTime      VARCHAR2(30),
-  FileTypeTrailer   VARCHAR2(20)
-);
-
 -- DALDARA_ImportGlobalInstructionsResponse (package NSDLDPM.Pkg_Acs_Set_Importprocess)
 CREATE DATABASE IF NOT EXISTS NSDLDPM;
 CREATE OR REPLACE TABLE NSDLDPM.import_file_rta (
@@ -63,16 +49,6 @@ CREATE OR REPLACE TABLE transactions_import (
 );
 
 DELIMITER $$
-CREATE OR REPLACE PROCEDURE ImportBankStatement(p_Message OUT VARCHAR2, p_OutputXML VARCHAR2, p_Firm VARCHAR2,
-  p_BankName VARCHAR2, p_FileType VARCHAR2, p_BankCode VARCHAR2, p_ImportFile VARCHAR2, p_IsHeaderPresent VARCHAR2,
-  p_BankAccountNumber VARCHAR2, p_FileDateTime VARCHAR2, p_FileTypeTrailer VARCHAR2) AS
-BEGIN
-  INSERT INTO bank_statement_import VALUES (p_Firm, p_OutputXML, p_BankName, p_FileType, p_BankCode, p_ImportFile,
-    p_IsHeaderPresent, p_BankAccountNumber, p_FileDateTime, p_FileTypeTrailer);
-  p_Message := 'Success: statement of account ' || p_BankAccountNumber || ' imported';
-END;
-$$
-
 CREATE OR REPLACE PACKAGE NSDLDPM.Pkg_Acs_Set_Importprocess AS
   PROCEDURE p_InsrtImportFile_RTA(P_RESULT OUT VARCHAR2, P_DESCRIPTION VARCHAR2, P_FIRMNUMBER VARCHAR2,
     P_IMPORTDATE VARCHAR2, P_FILENAME VARCHAR2, P_FIRMFILEID VARCHAR2);

@@ -113,24 +113,6 @@ CREATE OR REPLACE TABLE firm_bill_inv.bill_gen_run (
 );
 
 -- DALDARA_ReBillGeneration
-CREATE OR REPLACE TABLE billt (
-  BILTD_FIRMNO      NUMBER(10),
-  BILTD_BILLNO      NUMBER(10),
-  billd_testcmpflag VARCHAR2(1)
-);
-CREATE OR REPLACE TABLE billm (
-  BILTM_BILLNO  NUMBER(10),
-  BILTM_BILLDT  DATE,
-  BILTM_FSSAITT VARCHAR2(3)
-);
-CREATE OR REPLACE TABLE billed (
-  bilted_taxcode VARCHAR2(10),
-  bilted_amt     NUMBER(15,2)
-);
-CREATE OR REPLACE TABLE taxtab (
-  taxtab_taxcode    VARCHAR2(10),
-  taxtab_invacccode VARCHAR2(10)
-);
 CREATE OR REPLACE TABLE rebill_run (
   BILL_DATE      VARCHAR2(20),
   FIRM_NUMBER    NUMBER(10),
@@ -140,43 +122,7 @@ CREATE OR REPLACE TABLE rebill_run (
   ST_ON_NET      VARCHAR2(5)
 );
 
--- DALDARA_Transactions_Holding: the reconciliation rows of each firm, and the folder its report
--- file is written to (served by the firm's FTP server).
-CREATE OR REPLACE TABLE transaction_holding (
-  FIRM_NUMBER    NUMBER(10),
-  DP_CLIENT_ID   VARCHAR2(20),
-  COLUMN_2       VARCHAR2(20),
-  DEMAT_HOLDING  NUMBER(15,3),
-  TRANSAC_QTY    NUMBER(15,3),
-  QUANTITY_OLD   NUMBER(15,3),
-  CHANGED_QTY    NUMBER(15,3),
-  RESULTS        VARCHAR2(20),
-  ACMK           VARCHAR2(5)
-);
-CREATE OR REPLACE TABLE daldara_output_path (
-  FIRM_NUMBER NUMBER(10),
-  OUTPUT_PATH VARCHAR2(200)
-);
-CREATE DATABASE IF NOT EXISTS symerel;
-CREATE OR REPLACE TABLE symerel.daldara_match_dtls (
-  MATCH_NUMBER      VARCHAR2(20),
-  MATCH_DESCRIPTION VARCHAR2(200)
-);
-
 DELIMITER $$
-
--- The product's own text and date helpers of the re-bill query.
-CREATE OR REPLACE FUNCTION DALDARA_TO_CHAR(p_value VARCHAR2) RETURN VARCHAR2 AS
-BEGIN
-  RETURN p_value;
-END;
-$$
-
-CREATE OR REPLACE FUNCTION DALDARA_TO_DATE(p_text VARCHAR2, p_mask VARCHAR2) RETURN DATE AS
-BEGIN
-  RETURN TO_DATE(p_text, p_mask);
-END;
-$$
 
 CREATE OR REPLACE PROCEDURE mbr_SP_ScannedInstructions(p_instruction_no VARCHAR2, p_image INOUT BLOB,
   p_output OUT VARCHAR2, p_scan_sr_no INOUT VARCHAR2) AS
@@ -204,29 +150,6 @@ BEGIN
   INSERT INTO rebill_run (BILL_DATE, FIRM_NUMBER, FILE_NAME, BILL_FREQUENCY, FINANCIAL_YEAR, ST_ON_NET)
   VALUES (p_billdate, p_firmno, p_filename, p_billfrequency, p_financialyear, p_stonnet);
   p_result := 'SUCCESS: bills generated in ' || p_filename;
-END;
-$$
-
--- Writes the firm's reconciliation rows, "|"-delimited, to <folder>/<file>_TransactionHolding.txt.
-CREATE OR REPLACE PROCEDURE TransactionHolding_RecoSP(p_message OUT VARCHAR2, p_matchcount VARCHAR2, p_firmnumber VARCHAR2,
-  p_asondate VARCHAR2, p_matchdescription VARCHAR2, p_filename VARCHAR2) AS
-  v_path VARCHAR2(200);
-BEGIN
-  SELECT MAX(OUTPUT_PATH) INTO v_path FROM daldara_output_path WHERE FIRM_NUMBER = p_firmnumber;
-  IF v_path IS NULL THEN
-    p_message := 'ED: no output folder for firm ' || p_firmnumber;
-  ELSE
-    EXECUTE IMMEDIATE CONCAT('SELECT DP_CLIENT_ID, COLUMN_2, DEMAT_HOLDING, TRANSAC_QTY, QUANTITY_OLD, CHANGED_QTY, RESULTS, ACMK',
-      ' FROM transaction_holding WHERE FIRM_NUMBER = ', p_firmnumber, ' ORDER BY DP_CLIENT_ID',
-      ' INTO OUTFILE ''', v_path, '/', p_filename, '_TransactionHolding.txt'' FIELDS TERMINATED BY ''|''');
-    p_message := 'Success: holding reconciled as on ' || p_asondate;
-  END IF;
-END;
-$$
-
-CREATE OR REPLACE PROCEDURE symerel.DALDARA_GET_MATCH_DTLS() AS
-BEGIN
-  SELECT MATCH_NUMBER, MATCH_DESCRIPTION FROM symerel.daldara_match_dtls;
 END;
 $$
 

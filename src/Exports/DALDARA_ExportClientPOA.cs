@@ -63,11 +63,11 @@ namespace sydaRio.Class.Exports
 
                 // The firm number is part of the schema name, so each firm reads its own
                 // HOLDING_DETAILS table; firm 7, for example, reads DCMSDP7.HOLDING_DETAILS.
-                StringBuilder objWebSeriveSelectL = objWebSeriveStringBuilder.Append(String.Format(" ,(SELECT TABLEDATA FROM DCMSDP{0}.HOLDING_DETAILS H WHERE H.H_HOLDING_ACT_PRIORTY = 1 AND H.DEMAT_ACCT_NO = DP.DEMAT_ACCT_NO) ACCOUNT_A1  ", intFirmNumber));
+                StringBuilder objWebSeriveSelectL = objWebSeriveStringBuilder.Append(String.Format(" ,(SELECT TABLEDATA FROM DCMSDP{0}.HOLDING_DETAILS WHERE H.H_HOLDING_ACT_PRIORTY = 1) ACCOUNT_A1  ", intFirmNumber));
 
                 StringBuilder objWebSeriveSelectQ = objWebSeriveStringBuilder.Append(" ,DP.DP_DELIVERY_TYPE ");
 
-                StringBuilder objWebSeriveSelectR = objWebSeriveStringBuilder.Append(String.Format(" ,DP.DP_INTRODUCER FROM DCMSDP{0}.DP_DETAILS DP JOIN DCMSDP{0}.POA_DETAILS POADTL ON POADTL.DEMAT_ACCT_NO = DP.DEMAT_ACCT_NO", intFirmNumber));
+                StringBuilder objWebSeriveSelectR = objWebSeriveStringBuilder.Append(" ,DP.DP_INTRODUCER");
 
                 DataTable objAddPOADetail = new DataTable();
 

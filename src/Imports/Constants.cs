@@ -3,8 +3,8 @@ using Support;
 namespace sydaRio.Class.Imports
 {
     /// <summary>
-    /// Names, markers and positions that DALDARA_ImportClientPOAMapping reads. The path-token
-    /// positions and the table-name filter are not shown anywhere in this source.
+    /// Names, markers and positions that DALDARA_ImportClientPOAMapping reads. The reply code, the
+    /// path-token positions and the table-name filter are not shown anywhere in this source.
     /// </summary>
     internal static class Constants
     {
@@ -21,11 +21,9 @@ namespace sydaRio.Class.Imports
         #endregion
 
         #region Reply of the procedure
-        // The executors start a good reply with "Success"; the text after it is kept.
-        internal const int intErrorCodeStart = 0;
-        internal const int intErrorCodeLength = 7;
-        internal const string strErrorNumber = "Success";
-        internal const int intErrorMessageStart = 7;
+        // The code and the position of the text after it are not shown anywhere in this source.
+        internal static string strErrorNumber { get { throw HiddenData.Missing("string", 0); } }
+        internal static int intErrorMessageStart { get { throw HiddenData.Missing("number", 0); } }
         #endregion
 
         #region Output listing

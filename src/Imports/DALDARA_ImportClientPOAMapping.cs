@@ -50,11 +50,10 @@ namespace sydaRio.Class.Imports
 
                 sErrorMessage = ExecuteParameterizedQuery(Constants.DALDARA_CLIENT_POA_MAPPING_PROCEDURE, arrPara, ref sErrorMessage);
 
-                // The procedure's reply starts with a status code; when that code differs from
-                // strErrorNumber the reply is passed back as the error message and an empty ROOT
-                // table is returned. A reply shorter than the code span throws and is reported
-                // through the catch.
-                if (sErrorMessage.Substring(Constants.intErrorCodeStart, Constants.intErrorCodeLength) != Constants.strErrorNumber)
+                // When the procedure's reply does not start with "Success" the reply is passed back
+                // as the error message and an empty ROOT table is returned. A reply shorter than
+                // that throws and is reported through the catch.
+                if (sErrorMessage.Substring(0, 7) != "Success")
                 {
                     ClientPoaMappingErrorMessage = sErrorMessage;
                     return new System.Data.DataTable(Constants.strROOT);

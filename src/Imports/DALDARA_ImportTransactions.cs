@@ -202,9 +202,9 @@ namespace sydaRio.Class.Imports
                                  string.Concat(lstr_ProcReturnMessage, DALDARA_Constants.const_FileNameSeparator, FileName));
                     ImportMasterErrorMessage = lstr_ProcReturnMessage;
                 }
-                else
                 //Set ErrorMessgae which is used for archive
-                ImportMasterErrorMessage = DALDARA_Constants.const_Successful + lstr_ProcReturnMessage.Substring(DALDARA_Constants.const_StatusLength);
+                else
+                    ImportMasterErrorMessage = DALDARA_Constants.const_Successful + lstr_ProcReturnMessage.Substring(DALDARA_Constants.const_StatusLength);
 
                 if (ImportOption == DALDARA_Constants.const_ImportBORTransaction || ImportOption == DALDARA_Constants.const_ImportTransactions || ImportOption == DALDARA_Constants.const_ImportMFolio)
                 {

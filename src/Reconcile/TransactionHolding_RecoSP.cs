@@ -4,18 +4,18 @@ using sydaRio.Class.Utility;
 namespace sydaRio.Class.Reconcile
 {
     /// <summary>
-    /// The holding reconciliation procedure and its parameters, in the order the job lists them:
-    /// the match number is the procedure's message, each other name takes its value after "=".
+    /// The holding reconciliation procedure and its parameter names. Nothing in this source shows
+    /// them, so each is treated as hidden and throws.
     /// </summary>
     internal static class TransactionHolding_RecoSP
     {
-        internal const string LIBRARYNAME = "TransactionHolding_RecoSP";
-        internal const string MatchNumber = "MatchNumber";
-        internal const string MatchCount = "MatchCount=";
-        internal const string FirmNumber = "FirmNumber=";
-        internal const string AsonDate = "AsonDate=";
-        internal const string MatchDescription = "MatchDescription=";
-        internal const string FileName = "FileName=";
+        internal static string LIBRARYNAME { get { throw Support.HiddenData.Missing("string", 0); } }
+        internal static string MatchNumber { get { throw Support.HiddenData.Missing("string", 0); } }
+        internal static string MatchCount { get { throw Support.HiddenData.Missing("string", 0); } }
+        internal static string FirmNumber { get { throw Support.HiddenData.Missing("string", 0); } }
+        internal static string AsonDate { get { throw Support.HiddenData.Missing("string", 0); } }
+        internal static string MatchDescription { get { throw Support.HiddenData.Missing("string", 0); } }
+        internal static string FileName { get { throw Support.HiddenData.Missing("string", 0); } }
 
         internal static int P_ERRCODE
         {

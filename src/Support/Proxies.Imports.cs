@@ -23,6 +23,8 @@ namespace Support
         {
             internal static ArrayList GetNSDLXMLRequestParameterArray() { return new ArrayList(); }
             internal static int StringParser(ArrayList List, object Item) { return List.Add(Item); }
+            // An int is the id of a hidden string, the same ids other files read with EmbeddedStringReader.
+            internal static int StringParser(ArrayList List, int Id) { return List.Add(EmbeddedStringReader.ReadString(Id)); }
             internal static DataTable NVL(string TableName) { return new DataTable(TableName); }
         }
     }
@@ -32,8 +34,8 @@ namespace Support
     }
     internal static partial class CE
     {
-        // The header flag goes to the import procedure as the caller wrote it.
-        internal static string Encrypt(string Text) { return Text; }
+        // No key is shown in this source.
+        internal static string Encrypt(string Text) { throw HiddenData.Missing("key", 0); }
     }
     #endregion
 

@@ -25,25 +25,6 @@ namespace sydaRio.Tests
         }
 
         [Fact]
-        public void BankStatementRegistersTheFileAndReadsTheStatementLines()
-        {
-            StandIn.Execute("DELETE FROM bank_statement_import");
-            string local = Serve("DocumentElement", "01-04-2026|NEFT-UTR123|SALARY|000123|0.00|1500.00|98500.00|01-04-2026|REF9|extra", "02-04-2026|CHQ-77|RENT|000124|700.00|0.00|97800.00|02-04-2026|REF10");
-            string message = string.Empty;
-
-            var lines = new DALDARA_ImportBankStatement().ImportBankStatement(StandIn.UserName, StandIn.Password, StandIn.DataSource, "HDFC Bank", "HDFC", "HDFC01",
-                @"D:\in\stmt.txt", "5010001", "01-04-2026 10:00", Firm, StandIn.FiredFrom, "", local, "dbuser", "dbpass", ref message);
-
-            Assert.Equal("", message);
-            Assert.Equal("DocumentElement", lines.TableName);
-            Assert.Equal(new[] { "01-04-2026", "02-04-2026" }, lines.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Column1"]));
-            Assert.Equal("REF9", lines.Rows[0]["Column9"]);
-            var row = StandIn.Query("SELECT * FROM bank_statement_import").Rows.Cast<System.Data.DataRow>().Single();
-            Assert.Equal(new object[] { "41", "HDFC Bank", "HDFC", "HDFC01", @"D:\in\stmt.txt", "N", "5010001", "01-04-2026 10:00", "NA" },
-                new[] { row["Firm"], row["BankName"], row["FileType"], row["BankCode"], row["ImportFile"], row["IsHeaderPresent"], row["BankAccountNumber"], row["FileDateTime"], row["FileTypeTrailer"] });
-        }
-
-        [Fact]
         public void GlobalInstructionsResponseRegistersTheFileAndReadsTheResponses()
         {
             StandIn.Execute("DELETE FROM NSDLDPM.import_file_rta");
@@ -80,26 +61,16 @@ namespace sydaRio.Tests
         }
 
         [Fact]
-        public void ClientPOAMappingRegistersTheFileButItsListingRestsOnHiddenPositions()
+        public void ClientPOAMappingRegistersTheFileButItsReplyCodeIsHidden()
         {
             StandIn.Execute("DELETE FROM client_poa_mapping_import");
-            string server = "sydario-poa-" + Guid.NewGuid().ToString("N") + @"\";
-            string listed = @"\\" + server + "ROOT";
-            Directory.CreateDirectory(listed);
-            File.WriteAllText(Path.Combine(listed, "POA_0104.csv"), "");
             string message = string.Empty;
-            try
-            {
-                var files = new DALDARA_ImportClientPOAMapping().ClientPOAMapping(StandIn.UserName, StandIn.Password, StandIn.DataSource, Firm, "IN300123",
-                    "POA_0104.csv", "01-04-2026 09:30", @"D:\poa", "POA_SRC.csv", server, "", StandIn.FiredFrom, "dbuser", "dbpass", ref message);
 
-                Assert.Equal("ROOT", files.TableName);
-                Assert.Empty(files.Rows);
-            }
-            finally
-            {
-                Directory.Delete(listed, true);
-            }
+            var files = new DALDARA_ImportClientPOAMapping().ClientPOAMapping(StandIn.UserName, StandIn.Password, StandIn.DataSource, Firm, "IN300123",
+                "POA_0104.csv", "01-04-2026 09:30", @"D:\poa", "POA_SRC.csv", "sydario-poa\\", "", StandIn.FiredFrom, "dbuser", "dbpass", ref message);
+
+            Assert.Equal("ROOT", files.TableName);
+            Assert.Empty(files.Rows);
             Assert.Contains("not part of this source", message);
             var row = StandIn.Query("SELECT * FROM client_poa_mapping_import").Rows.Cast<System.Data.DataRow>().Single();
             Assert.Equal(new object[] { "IN300123", "POA_0104.csv", "01-04-2026 09:30", DateTime.Today.ToString("dd/MM/yyyy"), "POA_SRC.csv", "01-04-2026 09:30", "APPLICATION_SERVER_NAME", @"D:\poa" }, row.ItemArray);

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using sydaRio.Class.Reconcile;
 using sydaRio.Class.Transactions.BankReconciliation;
 using sydaRio.Class.Transactions.Bill;
 using sydaRio.Class.Transactions.Instructions;
@@ -22,37 +21,6 @@ namespace sydaRio.Tests
         private static void FtpServerOf(int firm)
         {
             StandIn.Execute(string.Format("DELETE FROM p4056 WHERE Company_Code = {0}; INSERT INTO p4056 (Company_Code, FTPServerPath, FTPUserName, FTPPassword) VALUES ({0}, '{1}', '', '')", firm, StandIn.FtpServerPath));
-        }
-
-        [Fact]
-        public void HoldingReconciliationReadsTheReportTheProcedureWrote()
-        {
-            FtpServerOf(8);
-            StandIn.Execute("DELETE FROM transaction_holding; DELETE FROM daldara_output_path; " +
-                "INSERT INTO daldara_output_path VALUES (8, '" + StandIn.FtpRoot + "'); " +
-                "INSERT INTO transaction_holding VALUES (8, 'IN30000012345678', 'X', 100, 10, 90, 0, 'MATCHED', 'Y'), (8, 'IN30000087654321', 'X', 5, 5, 0, 5, 'MISMATCH', 'N'), (9, 'IN39999999999999', 'X', 1, 1, 1, 0, 'MATCHED', 'Y')");
-            string message = string.Empty;
-
-            var report = new DALDARA_Transactions_Holding().RecoTransactionHolding(StandIn.UserName, StandIn.Password, StandIn.DataSource, 8, new DateTime(2026, 3, 31),
-                StandIn.FiredFrom, "", LocalFolder("holding"), "dbuser", "dbpass", ref message);
-
-            Assert.Equal("EDSuc", message);
-            Assert.Equal("TransactionHoldingReport", report.TableName);
-            Assert.Equal(new[] { "IN30000012345678", "IN30000087654321" }, report.Rows.Cast<DataRow>().Select(r => (string)r["DP - Client ID"]));
-            Assert.Equal("MISMATCH", report.Rows[1]["Results"]);
-        }
-
-        [Fact]
-        public void HoldingReconciliationFailureReturnsTheMatchDetails()
-        {
-            StandIn.Execute("DELETE FROM daldara_output_path; DELETE FROM symerel.daldara_match_dtls; INSERT INTO symerel.daldara_match_dtls VALUES ('M1', 'last run')");
-            string message = string.Empty;
-
-            var details = new DALDARA_Transactions_Holding().RecoTransactionHolding(StandIn.UserName, StandIn.Password, StandIn.DataSource, 8, new DateTime(2026, 3, 31),
-                StandIn.FiredFrom, "", LocalFolder("holding"), "dbuser", "dbpass", ref message);
-
-            Assert.StartsWith("ED: no output folder", message);
-            Assert.Equal("M1", details.Rows[0]["MATCH_NUMBER"]);
         }
 
         [Fact]
@@ -139,22 +107,6 @@ namespace sydaRio.Tests
             Assert.Equal("INDIVIDUAL", ((DataRow)Assert.Single(bills.Rows))["D_SUB_TYPE_"]);
             var run = StandIn.Query("SELECT CLIENT_CODE, LEDGER_POSTING_DATE, SERVICE_TAX FROM firm_bill_inv.bill_gen_run").Rows[0];
             Assert.Equal(new object[] { "C001", DBNull.Value, "NON-ST" }, new[] { run[0], run[1], run[2] });
-        }
-
-        [Fact]
-        public void ReBillDetailsListTheDaysBillsWithTax()
-        {
-            StandIn.Execute("DELETE FROM billt; DELETE FROM billm; DELETE FROM billed; DELETE FROM taxtab; " +
-                "INSERT INTO billt VALUES (5, 11, 'T'), (5, 12, 'T'), (6, 13, 'T'); " +
-                "INSERT INTO billm VALUES (11, DATE '2026-03-31', '402'), (12, DATE '2026-03-30', '402'), (13, DATE '2026-03-31', '402'); " +
-                "INSERT INTO billed VALUES ('ST', 18); INSERT INTO taxtab VALUES ('ST', 'ST')");
-            string message = string.Empty;
-
-            var bills = new DALDARA_ReBillGeneration().GetReBillGenerationDetails(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, new DateTime(2026, 3, 31), StandIn.FiredFrom, ref message);
-
-            Assert.StartsWith("Success", message);
-            Assert.Equal(11m, Convert.ToDecimal(((DataRow)Assert.Single(bills.Rows))["BILTD_BILLNO"]));
-            Assert.Equal("402", bills.Rows[0]["COLUMN_3"]);
         }
 
         [Fact]

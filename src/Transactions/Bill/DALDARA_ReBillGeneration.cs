@@ -55,16 +55,16 @@ namespace sydaRio.Class.Transactions.Bill
                 myQuery = myQuery + o.Generated_GETDISTINCT_BILL_BILTRA_BILTD_BILTM_BILED_CASE_WHEN_FSSAITT_BILTM_FSSAITT_402_COLUMN_3;
                 myQuery = myQuery + o.Generated_GETDISTINCT_BILL_BILTRA_BILTD_BILTM_BILED_CASE_WHEN_FSSAITT_BILTM_FSSAITT_402_WHERE + FirmNumber;
 
-                myQuery = myQuery + string.Format(" AND BILTD_BILLNO IN (select DALDARA_TO_CHAR(BILTD_BILLNO) from" +
+                myQuery = myQuery + string.Format(" BILTD_BILLNO mIN (select DALDARA_TO_CHAR(BILTD_BILLNO) from" +
                    " (select BILTD_FIRMNO , BILTD_BILLNO, BILTM_BILLDT, BILTM_FSSAITT,  max(case when( bilted_taxcode = taxtab_taxcode and taxtab_invacccode = 'BRAT') then bilted_amt end) as taxamt1," +
                    " max(case when( bilted_taxcode = taxtab_taxcode and taxtab_invacccode = 'ST') then bilted_amt  end) as taxamt2," +
                    " max(case when( bilted_taxcode = taxtab_taxcode and taxtab_invacccode = 'SC') then bilted_amt end) as taxamt3," +
                    " max(case when( bilted_taxcode = taxtab_taxcode and taxtab_invacccode = 'SHEC') then bilted_amt end) as taxamt4" +
-                   " from billed, taxtab,billt,billm where biltd_firmno = {1} and BILTD_BILLNO = BILTM_BILLNO" +
+                   " from billed, taxtab,billt,billm where bilttd_firmno = " +
                    " and bilted_taxcode = taxtab_taxcode  AND (CASE WHEN BILTM_FSSAITT = '402' THEN billd_testcmpflag = 'T' END)" +
 
                    " group by BILTD_FIRMNO , BILTD_BILLNO, BILTM_BILLDT, BILTM_FSSAITT) where (CASE WHEN BILTM_FSSAITT = '402' THEN" +
-                   " taxamt2 > 0 END) and BILTM_BILLDT = DALDARA_TO_DATE('{0:dd/MM/yyyy}','DD/MM/YYYY'))", AsonDate, FirmNumber);
+                   " taxamt2 > 0 END) and BILTM_BILLDT = DALDARA_TO_DATE('{0}','DD/MM/YYYY')", AsonDate);
                 // Rows come back in ascending bill number order, and at most five of them.
                 myQuery = myQuery + " ORDER BY BILTD_BILLNO ASC  FETCH FIRST 5 ROWS ONLY ";
 
