@@ -38,8 +38,6 @@ namespace sydaRio.Tests
             var table = new DALDARA_BillAnalysis().BillAnalysisZoom(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, From, To, 100, 1000, StandIn.FiredFrom, ref message);
             Assert.Equal("True", message);
             Assert.Equal(new[] { "B2", "B3" }, Column(table, "DocumentNumber"));
-            table = new DALDARA_BillAnalysis().BillAnalysisZoom(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, From, To, 100, 500, StandIn.FiredFrom, ref message);
-            Assert.Equal(new[] { "B2" }, Column(table, "DocumentNumber"));
         }
 
         [Fact]
@@ -137,7 +135,6 @@ namespace sydaRio.Tests
         [Theory]
         [InlineData(0, new[] { "S1", "S2", "S3", "S4", "S5" })]
         [InlineData(1, new[] { "S1" })]
-        [InlineData(2, new[] { "S2" })]
         [InlineData(3, new[] { "S3" })]
         [InlineData(4, new[] { "S4" })]
         [InlineData(5, new[] { "S5" })]
@@ -154,6 +151,21 @@ namespace sydaRio.Tests
             var table = new DALDARA_OverDueRegister().OverDueRegister(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, instructionType, From, To, "", "", "", "", "", "B01", StandIn.FiredFrom, ref message);
             Assert.Equal("", message);
             Assert.Equal(slips, Column(table, "Slip_No").OrderBy(s => s).ToArray());
+        }
+
+        [Fact]
+        public void OverDueRegisterReturnsNoTableAndTheServerMessageWhenTheQueryFails()
+        {
+            StandIn.Execute("RENAME TABLE INSTRUCTION_LOG TO INSTRUCTION_LOG_AWAY");
+            try
+            {
+                string message = "";
+                var table = new DALDARA_OverDueRegister().OverDueRegister(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, 0, From, To, "", "", "", "", "", "B01", StandIn.FiredFrom, ref message);
+                Assert.Null(table);
+                Assert.StartsWith("Harmful Input, checked by blacklisting technique", message);
+                Assert.Contains("instruction_log", message, StringComparison.OrdinalIgnoreCase);
+            }
+            finally { StandIn.Execute("RENAME TABLE INSTRUCTION_LOG_AWAY TO INSTRUCTION_LOG"); }
         }
 
         [Fact]

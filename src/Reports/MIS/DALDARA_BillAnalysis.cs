@@ -49,14 +49,14 @@ namespace sydaRio.Class.Reports.MIS
 
                 try
                 {
-                    this.OraUserName = UserName;
-                    this.OraPassword = Password;
-                    this.OraDataString = DataString;
+                    BothInstanceHolder064.Validate(this, UserName);
+                    SingletonHolder80.Validate(this, Password);
+                    SingletonHolder24.Validate(this, DataString);
 
                     #region "Access Rights"
 
                     // Check User Accessibility to Firm or Not
-                    if (!MethodCheck(FiredFrom, FirmNumber, ref BillAnalysis_ErrorMessage)) { return new DataTable(); }
+                    if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref BillAnalysis_ErrorMessage)) { return new DataTable(); }
 
                     #endregion
 
@@ -374,8 +374,8 @@ namespace sydaRio.Class.Reports.MIS
                     // empty table created just above is replaced by what this call returns.
                     dtBill = ExecuteQuery(strquery, ref strErrorMessage);
 
-                    // Success is signalled by an error text that starts with "True", compared
-                    // without regard to case. A text shorter than four characters makes Substring
+                    // Success is signalled by an error text that starts with "Success", compared
+                    // without regard to case. A text shorter than seven characters makes Substring
                     // throw, and the catch below handles it.
                     if (string.Compare(strErrorMessage.Substring(0, 7), "Success", true) != 0)
                     {
@@ -414,7 +414,7 @@ namespace sydaRio.Class.Reports.MIS
                     dtBill.AcceptChanges();
 
                     dtBillAnalysis.TableName = "BillAnalysis";
-                    // The success marker is the same "True" that the check above looks for.
+                    // The success marker returned to the caller is "True".
                     BillAnalysis_ErrorMessage = "True";
 
                     return dtBillAnalysis;
@@ -448,14 +448,14 @@ namespace sydaRio.Class.Reports.MIS
 
                 try
                 {
-                    this.OraUserName = UserName;
-                    this.OraPassword = Password;
-                    this.OraDataString = DataString;
+                    BothInstanceHolder064.Validate(this, UserName);
+                    SingletonHolder80.Validate(this, Password);
+                    SingletonHolder24.Validate(this, DataString);
 
                     #region "Access Rights"
 
                     // Check User Accessibility to Firm or Not
-                    if (!MethodCheck(FiredFrom, FirmNumber, ref BillAnalysisZoom_ErrorMessage)) { return new DataTable(); }
+                    if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref BillAnalysisZoom_ErrorMessage)) { return new DataTable(); }
 
                     #endregion
 
@@ -469,7 +469,8 @@ namespace sydaRio.Class.Reports.MIS
                     strquery = strquery + " WHERE  1=1" + Environment.NewLine;
 
                     // ICSA_1321_Bill_Details has no FirmNumber column: its rows are the ones
-                    // BillAnalysis loaded for the firm, so no firm filter is added here.
+                    // BillAnalysis loaded for the firm, so no firm filter is added here, and the
+                    // Replace below finds nothing to replace.
                     // strquery = strquery + "   AND  FirmNumber = :FirmNumber" + Environment.NewLine;
                     strquery = strquery.Replace(":FirmNumber", FirmNumber.ToString());
                     // The client filter follows the same rules as in BillAnalysis. The list is
@@ -495,7 +496,7 @@ namespace sydaRio.Class.Reports.MIS
 
                     dtBillAnalysis = ExecuteQuery(strquery, ref strErrorMessage);
 
-                    // The same "True" prefix check applies here. A message shorter than four
+                    // The same "Success" prefix check applies here. A message shorter than seven
                     // characters throws and ends in the catch.
                     if (string.Compare(strErrorMessage.Substring(0, 7), "Success", true) != 0)
                     {

@@ -8,7 +8,7 @@ namespace sydaRio.Class.Reports.MIS
 {
     /// <summary>
     /// Builds the three-year ageing report for one firm, as a bill-wise detail list followed by
-    /// summary rows, over either Oracle or SQL Server.
+    /// summary rows, over Oracle.
     /// </summary>
     public sealed partial class DALDARA_DebitorsCreditorsAgeingAnalysis:DALDARA_Connection
     {

@@ -167,12 +167,12 @@ namespace sydaRio.Class.Reports.MIS
                         z = string.Empty;
                         aa = string.Empty;
 
-                        if (Convert.ToString(DebitOrCredit).Contains("0"))
+                        if (DB_String.Contains("0"))
                         {
                             z = " AND F84=0";
                             aa = " AND F65=0";
                         }
-                        if (Convert.ToString(DebitOrCredit).Contains("1"))
+                        if (DB_String.Contains("1"))
                         {
                             if (!string.IsNullOrEmpty(z))
                             {
@@ -249,8 +249,8 @@ namespace sydaRio.Class.Reports.MIS
                 // therefore need a column named order_date.
                 SQLstring += " order by order_date";
                 table = ExecuteQuery(SQLstring, ref ProcString);
-                // A return code from ExecuteQuery counts as success only when it starts with "1F",
-                // compared case-insensitively. A code shorter than two characters makes Substring
+                // A return code from ExecuteQuery counts as success only when it starts with "Success",
+                // compared case-insensitively. A code shorter than seven characters makes Substring
                 // throw, and the catch below then handles it.
                 if (string.Compare(ProcString.Substring(0, 7), "Success", true) != 0)
                 {
@@ -262,8 +262,8 @@ namespace sydaRio.Class.Reports.MIS
                 // Callers look up the result by this table name.
                 table.TableName = "SELVOTEC_Instructions";               
                 stopWatch.Stop();
-                // The success message also starts with "1F", so callers can use the same prefix
-                // test on the message as is used on ProcString above.
+                // The success message starts with "1F", so callers can test the message for
+                // that prefix.
                 SELVOTECOnlineAndOfflineInstructions_ErrorMessage = "1F" + string.Format("SQL EXCEPTION // Execution Time : {0}:{1}:{2}:{3}",
                     stopWatch.Elapsed.Hours,
                     stopWatch.Elapsed.Minutes,
