@@ -197,13 +197,6 @@ CREATE OR REPLACE TABLE REMISSIER_MASTER (
   REM_ADDRESS3 VARCHAR2(100)
 );
 
--- DALDARA_SMSMessageDetails
-CREATE OR REPLACE TABLE SMSMESSAGEDETAILS (
-  FIRMNUMBER    NUMBER(10),
-  SMSOUTPUTTYPE NUMBER(10),
-  SMSMESSAGE    VARCHAR2(500)
-);
-
 -- DALDARA_CommonMaster
 CREATE OR REPLACE TABLE client_boid (
   bpmasterid NUMBER(10), branchcd VARCHAR2(20), boid_type VARCHAR2(10), defaultrelationno NUMBER(10),
@@ -297,39 +290,28 @@ BEGIN
 END;
 $$
 
--- Values come as the caller writes them ("Action =  'NEW',", "Region_Code = 'R1"): the text after
--- the "=" with its spaces, opening quote and trailing "'," taken off.
-CREATE OR REPLACE FUNCTION SAMPLE_VALUE(p_text VARCHAR2) RETURN VARCHAR2 AS
-BEGIN
-  RETURN TRIM(BOTH '''' FROM TRIM(TRAILING ',' FROM TRIM(p_text)));
-END;
-$$
-
 CREATE OR REPLACE PROCEDURE SAMPLE_REGION_MASTER(p_msg OUT VARCHAR2, p_Action VARCHAR2, p_Firm_No VARCHAR2,
   p_Region_Code VARCHAR2, p_Region_Name VARCHAR2, p_Region_Address1 VARCHAR2, p_Region_Address2 VARCHAR2,
   p_Region_Address3 VARCHAR2, p_Zone_Code VARCHAR2, p_Region_City VARCHAR2, p_Region_State VARCHAR2,
   p_Region_Pin VARCHAR2) AS
-  v_action VARCHAR2(10) := SAMPLE_VALUE(p_Action);
-  v_firm NUMBER(10) := SAMPLE_VALUE(p_Firm_No);
-  v_code VARCHAR2(20) := SAMPLE_VALUE(p_Region_Code);
 BEGIN
-  IF v_action = 'NEW' THEN
-    INSERT INTO Sample_Region_Master VALUES (v_firm, v_code, SAMPLE_VALUE(p_Region_Name), SAMPLE_VALUE(p_Region_Address1),
-      SAMPLE_VALUE(p_Region_Address2), SAMPLE_VALUE(p_Region_Address3), SAMPLE_VALUE(p_Zone_Code),
-      SAMPLE_VALUE(p_Region_City), SAMPLE_VALUE(p_Region_State), SAMPLE_VALUE(p_Region_Pin));
-    p_msg := 'Success: region ' || v_code || ' added';
-  ELSIF v_action = 'MODIFY' THEN
-    UPDATE Sample_Region_Master SET Region_Name = SAMPLE_VALUE(p_Region_Name), Region_Address1 = SAMPLE_VALUE(p_Region_Address1),
-      Region_Address2 = SAMPLE_VALUE(p_Region_Address2), Region_Address3 = SAMPLE_VALUE(p_Region_Address3),
-      Zone_Code = SAMPLE_VALUE(p_Zone_Code), Region_City = SAMPLE_VALUE(p_Region_City),
-      Region_State = SAMPLE_VALUE(p_Region_State), Region_Pin = SAMPLE_VALUE(p_Region_Pin)
-    WHERE Firm_No = v_firm AND Region_Code = v_code;
-    p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: region ' || v_code || ' updated' ELSE 'Region ' || v_code || ' not found' END;
-  ELSIF v_action = 'DELETE' THEN
-    DELETE FROM Sample_Region_Master WHERE Firm_No = v_firm AND Region_Code = v_code;
-    p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: region ' || v_code || ' deleted' ELSE 'Region ' || v_code || ' not found' END;
+  IF p_Action = 'NEW' THEN
+    INSERT INTO Sample_Region_Master VALUES (p_Firm_No, p_Region_Code, p_Region_Name, p_Region_Address1,
+      p_Region_Address2, p_Region_Address3, p_Zone_Code,
+      p_Region_City, p_Region_State, p_Region_Pin);
+    p_msg := 'Success: region ' || p_Region_Code || ' added';
+  ELSIF p_Action = 'MODIFY' THEN
+    UPDATE Sample_Region_Master SET Region_Name = p_Region_Name, Region_Address1 = p_Region_Address1,
+      Region_Address2 = p_Region_Address2, Region_Address3 = p_Region_Address3,
+      Zone_Code = p_Zone_Code, Region_City = p_Region_City,
+      Region_State = p_Region_State, Region_Pin = p_Region_Pin
+    WHERE Firm_No = p_Firm_No AND Region_Code = p_Region_Code;
+    p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: region ' || p_Region_Code || ' updated' ELSE 'Region ' || p_Region_Code || ' not found' END;
+  ELSIF p_Action = 'DELETE' THEN
+    DELETE FROM Sample_Region_Master WHERE Firm_No = p_Firm_No AND Region_Code = p_Region_Code;
+    p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: region ' || p_Region_Code || ' deleted' ELSE 'Region ' || p_Region_Code || ' not found' END;
   ELSE
-    p_msg := 'Unknown action ' || v_action;
+    p_msg := 'Unknown action ' || p_Action;
   END IF;
 END;
 $$
@@ -338,61 +320,54 @@ CREATE OR REPLACE PROCEDURE SAMPLE_SERIES_MASTER(p_msg OUT VARCHAR2, p_Action VA
   p_Series_Code VARCHAR2, p_Series_Description VARCHAR2, p_Branch_Code VARCHAR2, p_Series_Tag VARCHAR2,
   p_Series_Type VARCHAR2, p_Series_Month VARCHAR2, p_Series_Date VARCHAR2, p_Last_No VARCHAR2,
   p_Correlate VARCHAR2, p_Bank_Code VARCHAR2, p_Financial_Year VARCHAR2) AS
-  v_action VARCHAR2(10) := SAMPLE_VALUE(p_Action);
-  v_firm NUMBER(10) := SAMPLE_VALUE(p_Firm_No);
-  v_code VARCHAR2(20) := SAMPLE_VALUE(p_Series_Code);
-  v_year VARCHAR2(10) := SAMPLE_VALUE(p_Financial_Year);
 BEGIN
-  IF v_action = 'NEW' THEN
+  IF p_Action = 'NEW' THEN
     INSERT INTO Sample_Series_Master (Firm_No, Financial_Year, Series_Code, Series_Description, Branch_Code,
       Series_Type, Series_Tag, Series_Month, Series_Date, Last_No, Correlate, Bank_Code)
-    VALUES (v_firm, v_year, v_code, SAMPLE_VALUE(p_Series_Description), SAMPLE_VALUE(p_Branch_Code),
-      SAMPLE_VALUE(p_Series_Type), SAMPLE_VALUE(p_Series_Tag), SAMPLE_VALUE(p_Series_Month), SAMPLE_VALUE(p_Series_Date),
-      SAMPLE_VALUE(p_Last_No), SAMPLE_VALUE(p_Correlate), SAMPLE_VALUE(p_Bank_Code));
-    p_msg := 'Success: series ' || v_code || ' added';
-  ELSIF v_action = 'MODIFY' THEN
-    UPDATE Sample_Series_Master SET Series_Description = SAMPLE_VALUE(p_Series_Description),
-      Branch_Code = SAMPLE_VALUE(p_Branch_Code), Series_Type = SAMPLE_VALUE(p_Series_Type),
-      Series_Tag = SAMPLE_VALUE(p_Series_Tag), Series_Month = SAMPLE_VALUE(p_Series_Month),
-      Series_Date = SAMPLE_VALUE(p_Series_Date), Last_No = SAMPLE_VALUE(p_Last_No),
-      Correlate = SAMPLE_VALUE(p_Correlate), Bank_Code = SAMPLE_VALUE(p_Bank_Code)
-    WHERE Firm_No = v_firm AND Financial_Year = v_year AND Series_Code = v_code;
-    p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: series ' || v_code || ' updated' ELSE 'Series ' || v_code || ' not found' END;
-  ELSIF v_action = 'DELETE' THEN
-    DELETE FROM Sample_Series_Master WHERE Firm_No = v_firm AND Financial_Year = v_year AND Series_Code = v_code;
-    p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: series ' || v_code || ' deleted' ELSE 'Series ' || v_code || ' not found' END;
+    VALUES (p_Firm_No, p_Financial_Year, p_Series_Code, p_Series_Description, p_Branch_Code,
+      p_Series_Type, p_Series_Tag, p_Series_Month, p_Series_Date,
+      p_Last_No, p_Correlate, p_Bank_Code);
+    p_msg := 'Success: series ' || p_Series_Code || ' added';
+  ELSIF p_Action = 'MODIFY' THEN
+    UPDATE Sample_Series_Master SET Series_Description = p_Series_Description,
+      Branch_Code = p_Branch_Code, Series_Type = p_Series_Type,
+      Series_Tag = p_Series_Tag, Series_Month = p_Series_Month,
+      Series_Date = p_Series_Date, Last_No = p_Last_No,
+      Correlate = p_Correlate, Bank_Code = p_Bank_Code
+    WHERE Firm_No = p_Firm_No AND Financial_Year = p_Financial_Year AND Series_Code = p_Series_Code;
+    p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: series ' || p_Series_Code || ' updated' ELSE 'Series ' || p_Series_Code || ' not found' END;
+  ELSIF p_Action = 'DELETE' THEN
+    DELETE FROM Sample_Series_Master WHERE Firm_No = p_Firm_No AND Financial_Year = p_Financial_Year AND Series_Code = p_Series_Code;
+    p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: series ' || p_Series_Code || ' deleted' ELSE 'Series ' || p_Series_Code || ' not found' END;
   ELSE
-    p_msg := 'Unknown action ' || v_action;
+    p_msg := 'Unknown action ' || p_Action;
   END IF;
 END;
 $$
 
--- Modes I, U and D; each value comes with the leading quote the caller puts before it.
+-- Modes I, U and D.
 CREATE OR REPLACE PROCEDURE ACK_SUBFAMILYMASTER(p_msg OUT VARCHAR2, p_mode VARCHAR2, p_firm VARCHAR2,
   p_code VARCHAR2, p_name VARCHAR2, p_famcode VARCHAR2, p_add1 VARCHAR2, p_add2 VARCHAR2, p_add3 VARCHAR2,
   p_city VARCHAR2, p_state VARCHAR2, p_country VARCHAR2, p_pin VARCHAR2) AS
-  v_firm NUMBER(10) := SAMPLE_VALUE(p_firm);
-  v_code VARCHAR2(20) := SAMPLE_VALUE(p_code);
-  v_fam VARCHAR2(20) := SAMPLE_VALUE(p_famcode);
   v_famname VARCHAR2(100);
 BEGIN
-  SELECT MAX(FAMILYNAME) INTO v_famname FROM FamilyMaster WHERE FIRMNUMBER = v_firm AND FAMILYCODE = v_fam;
+  SELECT MAX(FAMILYNAME) INTO v_famname FROM FamilyMaster WHERE FIRMNUMBER = p_firm AND FAMILYCODE = p_famcode;
   IF p_mode = 'I' THEN
     INSERT INTO SUB_FAMILY (sf_firm_no, fam_code, fam_name, sf_prev_code, sf_prev_name, sf_add1, sf_add2, sf_add3,
       sf_city, sf_state, sf_country, sf_pin)
-    VALUES (v_firm, v_fam, v_famname, v_code, SAMPLE_VALUE(p_name), SAMPLE_VALUE(p_add1), SAMPLE_VALUE(p_add2),
-      SAMPLE_VALUE(p_add3), SAMPLE_VALUE(p_city), SAMPLE_VALUE(p_state), SAMPLE_VALUE(p_country), SAMPLE_VALUE(p_pin));
-    p_msg := 'Success: sub family ' || v_code || ' added';
+    VALUES (p_firm, p_famcode, v_famname, p_code, p_name, p_add1, p_add2,
+      p_add3, p_city, p_state, p_country, p_pin);
+    p_msg := 'Success: sub family ' || p_code || ' added';
   ELSIF p_mode = 'U' THEN
-    UPDATE SUB_FAMILY SET fam_code = v_fam, fam_name = v_famname, sf_prev_name = SAMPLE_VALUE(p_name),
-      sf_add1 = SAMPLE_VALUE(p_add1), sf_add2 = SAMPLE_VALUE(p_add2), sf_add3 = SAMPLE_VALUE(p_add3),
-      sf_city = SAMPLE_VALUE(p_city), sf_state = SAMPLE_VALUE(p_state), sf_country = SAMPLE_VALUE(p_country),
-      sf_pin = SAMPLE_VALUE(p_pin)
-    WHERE sf_firm_no = v_firm AND sf_prev_code = v_code;
-    p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: sub family ' || v_code || ' updated' ELSE 'Sub family ' || v_code || ' not found' END;
+    UPDATE SUB_FAMILY SET fam_code = p_famcode, fam_name = v_famname, sf_prev_name = p_name,
+      sf_add1 = p_add1, sf_add2 = p_add2, sf_add3 = p_add3,
+      sf_city = p_city, sf_state = p_state, sf_country = p_country,
+      sf_pin = p_pin
+    WHERE sf_firm_no = p_firm AND sf_prev_code = p_code;
+    p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: sub family ' || p_code || ' updated' ELSE 'Sub family ' || p_code || ' not found' END;
   ELSIF p_mode = 'D' THEN
-    DELETE FROM SUB_FAMILY WHERE sf_firm_no = v_firm AND sf_prev_code = v_code;
-    p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: sub family ' || v_code || ' deleted' ELSE 'Sub family ' || v_code || ' not found' END;
+    DELETE FROM SUB_FAMILY WHERE sf_firm_no = p_firm AND sf_prev_code = p_code;
+    p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: sub family ' || p_code || ' deleted' ELSE 'Sub family ' || p_code || ' not found' END;
   ELSE
     p_msg := 'Unknown mode ' || p_mode;
   END IF;
@@ -527,13 +502,4 @@ BEGIN
 END;
 $$
 
--- Only deletes reach it: the firm's messages of that output type (and that text, when one is given).
-CREATE OR REPLACE PROCEDURE SP_SMSMESSAGEDETAILSPRO_AED(p_msg OUT VARCHAR2, p_mode VARCHAR2, p_FirmNumber VARCHAR2,
-  p_SMSOutPutType VARCHAR2, p_SMSMessage VARCHAR2) AS
-BEGIN
-  DELETE FROM SMSMESSAGEDETAILS WHERE FIRMNUMBER = p_FirmNumber AND SMSOUTPUTTYPE = p_SMSOutPutType
-    AND SMSMESSAGE = NVL(p_SMSMessage, SMSMESSAGE);
-  p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: ' || ROW_COUNT() || ' message(s) deleted' ELSE 'No message of type ' || p_SMSOutPutType || ' found' END;
-END;
-$$
 DELIMITER ;

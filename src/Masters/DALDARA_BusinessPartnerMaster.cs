@@ -48,7 +48,7 @@ namespace sydaRio.Class.Masters
 
                 // Access is checked only after the credentials are set, because the check and the
                 // query run on the base connection state set above; a refused request returns an
-                // empty table with the message set by ValidateRequest.
+                // empty table with the message set by MethodCheck.
                 if (!MethodCheck(FiredFrom, FirmNumber, ref RegionMaster_ErrorMessage))
                 {
                     return new DataTable();

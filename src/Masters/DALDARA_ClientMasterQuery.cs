@@ -82,7 +82,7 @@ namespace sydaRio.Class.Masters
                 result = ExecuteQuery(sbQuery.ToString(), ref ClientMasterQuery_ErrorMessage);
 
                 // Success is judged only by the first two characters of the error message. This
-                // assumes RunQueryToTable always leaves a message of at least two characters,
+                // assumes ExecuteQuery always leaves a message of at least two characters,
                 // because Substring throws on a shorter string and the outer catch then takes
                 // over.
                 if (string.Compare(ClientMasterQuery_ErrorMessage.Substring(0, 2), EmbeddedStringReader.ReadString(1692)) != 0)

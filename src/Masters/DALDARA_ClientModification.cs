@@ -41,13 +41,13 @@ namespace sydaRio.Class.Masters
 
 
 
-                    // These assignments must come before Validation and ExecuteQuery, which work
+                    // These assignments must come before MethodCheck and ExecuteQuery, which work
                     // from the instance fields rather than the parameters.
                     this.OraUserName = UserName;
                     this.OraPassword = Password;
                     this.OraDataString = DataString;
                     // When validation fails, the empty table created above is returned. The error
-                    // text is whatever Validation wrote into the ref parameter.
+                    // text is whatever MethodCheck wrote into the ref parameter.
                     if (!this.MethodCheck(FiredFrom,FirmNumber, ref ClientModification_ErrorMessage))
 	                {
 		                return DT_Output;

@@ -8,7 +8,7 @@ namespace sydaRio.Class.Masters
     public sealed class DALDARA_FamilyMaster : DALDARA_Connection
     {
         private int _FirmNumber;        
-        private const string DBDATEFORMAT = "MM/dd/yyyy";
+        private static string DBDATEFORMAT { get { throw Support.HiddenData.Missing("string", 0); } }
         #region
 
         public string FamilyMaster_ErrorMessage = string.Empty;

@@ -33,7 +33,7 @@ namespace sydaRio.Class.Masters
                 this.FirmNumber = FirmNumber;
 
                 // Login is checked before any query is built. On failure the caller gets an empty
-                // table, and the error text is whatever IsValidLogin put in the ref argument.
+                // table, and the error text is whatever MethodCheck put in the ref argument.
                 if (base.MethodCheck(FiredFrom, FirmNumber, ref GeneralAccounts_ErrorMessge) == false)
                 {
                     return ldrecords; 

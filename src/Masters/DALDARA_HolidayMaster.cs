@@ -33,7 +33,7 @@ namespace sydaRio.Class.Masters
                 this.FirmNumber = FirmNumber;
 
                 // Login is checked first. If it fails, the caller gets an empty table and the
-                // error text set by IsValidLogin.
+                // error text set by MethodCheck.
                 if (base.MethodCheck(FiredFrom, FirmNumber, ref HolidayMaster_ErrorMessage) == false)
                 {
                     return ldrecords; 

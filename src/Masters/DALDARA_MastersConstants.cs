@@ -25,7 +25,7 @@ namespace sydaRio.Class.Masters
 
     internal static class DALDARA_Conventions
     {
-        internal const string OPERATION_SUCCESSFUL = "Operation Successful";
+        internal static string OPERATION_SUCCESSFUL { get { throw HiddenData.Missing("string", 0); } }
         internal const string OPERATION_MODE_NEW = "NEW";
         internal const string OPERATION_MODE_MODIFY = "MODIFY";
         internal const string OPERATION_MODE_DELETE = "DELETE";
@@ -34,7 +34,7 @@ namespace sydaRio.Class.Masters
     internal static class GlobalCommon
     {
         internal const string SUCCESS = "Success";
-        internal const string FAIL = "FAIL: ";
+        internal static string FAIL { get { throw HiddenData.Missing("string", 0); } }
     }
 
     internal static class GlobalErrorLogs
@@ -70,10 +70,7 @@ namespace sydaRio.Class.Masters
 
     internal static class avoMessage
     {
-        internal static string GetSuccessMessageParameter(DataTable Table, string Status)
-        {
-            return string.Format("{0} record(s) {1}", Table.Rows.Count, Status);
-        }
+        internal static string GetSuccessMessageParameter(DataTable Table, string Status) { throw HiddenData.Missing("string", 0); }
     }
 
     internal static class Variables
@@ -118,11 +115,11 @@ namespace sydaRio.Class.Masters
         internal static string Flower3 { get { throw HiddenData.Missing("string", 3); } }
         internal static int ResourceId { get { throw HiddenData.Missing("number", 0); } }
         internal const string csComplete = "Complete";
-        internal const string QueryParameter = "p_";
+        internal static string QueryParameter { get { throw HiddenData.Missing("string", 0); } }
         internal const string QueryEqual = "=";
-        internal const string EnAdd = "A";
-        internal const string EnEdit = "E";
-        internal const string EnDelete = "D";
+        internal static string EnAdd { get { throw HiddenData.Missing("string", 0); } }
+        internal static string EnEdit { get { throw HiddenData.Missing("string", 0); } }
+        internal static string EnDelete { get { throw HiddenData.Missing("string", 0); } }
     }
 
     internal static class DataSetComonMethod
@@ -146,7 +143,7 @@ namespace sydaRio.Class.Utility
     internal static partial class Constant
     {
         internal const string NoErrorReceived = "Success";
-        internal const string CommonMaster = "DALDARA_CommonMaster";
+        internal static string CommonMaster { get { throw HiddenData.Missing("string", 0); } }
         internal static string ResidentialStatus { get { throw HiddenData.Missing("string", 0); } }
     }
 

@@ -88,15 +88,15 @@ namespace sydaRio.Class.Masters
                 i = Sample_Collection.Add("");
                 if ((EntryMode == DALDARA_Conventions.OPERATION_MODE_NEW))
                 {
-                    i = Sample_Collection.Add("Action =  'NEW',");
+                    i = Sample_Collection.Add("Action=NEW");
                 }
                 else if ((EntryMode == DALDARA_Conventions.OPERATION_MODE_MODIFY))
                 {
-                    i = Sample_Collection.Add("Action =  'MODIFY',");
+                    i = Sample_Collection.Add("Action=MODIFY");
                 }
                 else if ((EntryMode == DALDARA_Conventions.OPERATION_MODE_DELETE))
                 {
-                    i = Sample_Collection.Add("Action =  'DELETE',");
+                    i = Sample_Collection.Add("Action=DELETE");
                 }
                 else
                 {
@@ -104,16 +104,16 @@ namespace sydaRio.Class.Masters
                     return RegionMaster_ErrorMessage;
                 }
 
-                i = Sample_Collection.Add("Firm_No = " + Firms.ToString());
-                i = Sample_Collection.Add("Region_Code = '" + RegionCode);
-                i = Sample_Collection.Add("Region_Name = '" + RegionName);
-                i = Sample_Collection.Add("Region_Address1 = '" + RegionAddress1);
-                i = Sample_Collection.Add("Region_Address2 = '" + RegionAddress2);
-                i = Sample_Collection.Add("Region_Address3 = '" + RegionAddress3);
-                i = Sample_Collection.Add("Zone_Code = '" + ZoneCode);
-                i = Sample_Collection.Add("Region_City = '" + RegionCity);
-                i = Sample_Collection.Add("Region_State = '" + RegionState);
-                i = Sample_Collection.Add("Region_Pin = '" + RegionPin);
+                i = Sample_Collection.Add("Firm_No=" + Firms.ToString());
+                i = Sample_Collection.Add("Region_Code=" + RegionCode);
+                i = Sample_Collection.Add("Region_Name=" + RegionName);
+                i = Sample_Collection.Add("Region_Address1=" + RegionAddress1);
+                i = Sample_Collection.Add("Region_Address2=" + RegionAddress2);
+                i = Sample_Collection.Add("Region_Address3=" + RegionAddress3);
+                i = Sample_Collection.Add("Zone_Code=" + ZoneCode);
+                i = Sample_Collection.Add("Region_City=" + RegionCity);
+                i = Sample_Collection.Add("Region_State=" + RegionState);
+                i = Sample_Collection.Add("Region_Pin=" + RegionPin);
                 CZ = ExecuteParameterizedQuery("SAMPLE_REGION_MASTER", Sample_Collection, ref strErrors);
                 RegionMaster_ErrorMessage = strErrors;
                 return RegionMaster_ErrorMessage;

@@ -112,15 +112,15 @@ namespace sydaRio.Class.Masters
                 // value, including null, returns before any database call.
                 if (EntryMode == "01")
                 {
-                    Int32 EM = CollectionArray.Add("I");
+                    Int32 EM = CollectionArray.Add("EntryMode=I");
                 }
                 else if (EntryMode == "04")
                 {
-                    Int32 EM = CollectionArray.Add("U");
+                    Int32 EM = CollectionArray.Add("EntryMode=U");
                 }
                 else if (EntryMode == "05")
                 {
-                    Int32 EM = CollectionArray.Add("D");
+                    Int32 EM = CollectionArray.Add("EntryMode=D");
                 }
                 else
                 {
@@ -130,25 +130,25 @@ namespace sydaRio.Class.Masters
                     return SubFamilyMaster_ErrorMessge;
                 }
 
-                // Each value after the mode is prefixed with a single quote and added in a fixed
+                // Each value after the mode is added as name=value in a fixed
                 // order: firm, sub-family code, name, family code, three address lines, city,
                 // state, country, pin. Reordering these adds changes which value lands in which
                 // slot.
-                Int32 CF = CollectionArray.Add("'" + this.CompanyNumber);
-                Int32 SSC = CollectionArray.Add("'" + SubFamilyCode);
-                Int32 SSN = CollectionArray.Add("'" + SubFamilyName);
-                Int32 FC = CollectionArray.Add("'" + FamilyCode);
-                Int32 SSAdd1 = CollectionArray.Add("'" + SubFamilyAddress1);
-                Int32 SSAdd2 = CollectionArray.Add("'" + SubFamilyAddress2);
-                Int32 SSAdd3 = CollectionArray.Add("'" + SubFamilyAddress3);
-                Int32 SSCity = CollectionArray.Add("'" + SubFamilyCity);
-                Int32 SSState = CollectionArray.Add("'" + SubFamilyState);
-                Int32 SSCO = CollectionArray.Add("'" + SubFamilyCountry);
-                Int32 SSPC = CollectionArray.Add("'" + SubFamilyPinCode);
+                Int32 CF = CollectionArray.Add("FirmNumber=" + this.CompanyNumber);
+                Int32 SSC = CollectionArray.Add("SubFamilyCode=" + SubFamilyCode);
+                Int32 SSN = CollectionArray.Add("SubFamilyName=" + SubFamilyName);
+                Int32 FC = CollectionArray.Add("FamilyCode=" + FamilyCode);
+                Int32 SSAdd1 = CollectionArray.Add("SubFamilyAddress1=" + SubFamilyAddress1);
+                Int32 SSAdd2 = CollectionArray.Add("SubFamilyAddress2=" + SubFamilyAddress2);
+                Int32 SSAdd3 = CollectionArray.Add("SubFamilyAddress3=" + SubFamilyAddress3);
+                Int32 SSCity = CollectionArray.Add("SubFamilyCity=" + SubFamilyCity);
+                Int32 SSState = CollectionArray.Add("SubFamilyState=" + SubFamilyState);
+                Int32 SSCO = CollectionArray.Add("SubFamilyCountry=" + SubFamilyCountry);
+                Int32 SSPC = CollectionArray.Add("SubFamilyPinCode=" + SubFamilyPinCode);
 
                 // Method To Insert/Update/Delete Sub Family Master Detail into Table.
                 sSQLString = ExecuteParameterizedQuery("ACK_SUBFAMILYMASTER", CollectionArray, ref ErrorMessage);
-                // The procedure's error text is passed back as is; an empty string means it
+                // The procedure's error text is passed back as is; a text starting "Success" means it
                 // reported no error.
                 SubFamilyMaster_ErrorMessge = ErrorMessage;
                 return SubFamilyMaster_ErrorMessge;

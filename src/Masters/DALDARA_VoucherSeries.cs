@@ -102,15 +102,15 @@ namespace sydaRio.Class.Masters
                 i = Sample_Collection.Add("");
                 if ((EntryMode == DALDARA_Conventions.OPERATION_MODE_NEW))
                 {
-                    i = Sample_Collection.Add("Action =  'NEW',");
+                    i = Sample_Collection.Add("Action=NEW");
                 }
                 else if ((EntryMode == DALDARA_Conventions.OPERATION_MODE_MODIFY))
                 {
-                    i = Sample_Collection.Add("Action =  'MODIFY',");
+                    i = Sample_Collection.Add("Action=MODIFY");
                 }
                 else if ((EntryMode == DALDARA_Conventions.OPERATION_MODE_DELETE))
                 {
-                    i = Sample_Collection.Add("Action =  'DELETE',");
+                    i = Sample_Collection.Add("Action=DELETE");
                 }
                 else
                 {
@@ -118,18 +118,18 @@ namespace sydaRio.Class.Masters
                     return VoucherSeries_ErrorMessge;
                 }
 
-                i = Sample_Collection.Add("Firm_No = " + Firms.ToString());
-                i = Sample_Collection.Add("Series_Code = '" + SeriesCode);
-                i = Sample_Collection.Add("Series_Description = '" + SeriesDescription);
-                i = Sample_Collection.Add("Branch_Code = '" + BranchCode);
-                i = Sample_Collection.Add("Series_Tag = '" + SeriesTag);
-                i = Sample_Collection.Add("Series_Type = '" + SeriesType);
-                i = Sample_Collection.Add("Series_Month = '" + SeriesMonth);
-                i = Sample_Collection.Add("Series_Date = '" + SeriesDate);
-                i = Sample_Collection.Add("Last_No = " + LastNo.ToString());
-                i = Sample_Collection.Add("Correlate = " + Correlate.ToString());
-                i = Sample_Collection.Add("Bank_Code = " + BankCode);
-                i = Sample_Collection.Add("Financial_Year = '" + FinancialYear);
+                i = Sample_Collection.Add("Firm_No=" + Firms.ToString());
+                i = Sample_Collection.Add("Series_Code=" + SeriesCode);
+                i = Sample_Collection.Add("Series_Description=" + SeriesDescription);
+                i = Sample_Collection.Add("Branch_Code=" + BranchCode);
+                i = Sample_Collection.Add("Series_Tag=" + SeriesTag);
+                i = Sample_Collection.Add("Series_Type=" + SeriesType);
+                i = Sample_Collection.Add("Series_Month=" + SeriesMonth);
+                i = Sample_Collection.Add("Series_Date=" + SeriesDate);
+                i = Sample_Collection.Add("Last_No=" + LastNo.ToString());
+                i = Sample_Collection.Add("Correlate=" + Correlate.ToString());
+                i = Sample_Collection.Add("Bank_Code=" + BankCode);
+                i = Sample_Collection.Add("Financial_Year=" + FinancialYear);
                 CZ = ExecuteParameterizedQuery("SAMPLE_SERIES_MASTER", Sample_Collection, ref strErrors);
                 VoucherSeries_ErrorMessge = strErrors;
                 return VoucherSeries_ErrorMessge;

@@ -38,7 +38,7 @@ namespace sydaRio.Class.Utility
                 byte[] sKey = BuildKey();
                 byte[] sIVArray = BuildIv();
 
-                // A null here means the derivation threw; the caller gets a distinct status code
+                // A null here means the derivation threw; the caller gets false
                 // instead of an exception.
                 if (sKey == null)
                     return READ_CFG_CRYPTO_KEY_ARY_IS_NULL;

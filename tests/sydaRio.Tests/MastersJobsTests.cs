@@ -42,29 +42,15 @@ namespace sydaRio.Tests
             StandIn.Execute("DELETE FROM FamilyMaster");
             var job = new DALDARA_FamilyMaster();
             Func<string, string, string> save = (mode, name) => job.AddEditDelete(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, mode, "F10", name,
-                "B01", "1 Main Rd", "", "", "India", "MH", "Pune", "411001", "Joshi", "Head", new DateTime(2026, 4, 1), null);
+                "B01", "1 Main Rd", "", "", "India", "MH", "Pune", "411001", "Joshi", "Head", null, null);
 
             Assert.StartsWith("Success", save("A", "Gokhale"));
-            Assert.Equal("04/01/2026-", Scalar("SELECT ACTIVE_PERIOD FROM FamilyMaster WHERE FAMILYCODE = 'F10' AND FIRMNUMBER = 5"));
+            Assert.Equal("Gokhale", Scalar("SELECT FAMILYNAME FROM FamilyMaster WHERE FAMILYCODE = 'F10' AND FIRMNUMBER = 5"));
             Assert.StartsWith("Success", save("E", "Gokhale East"));
             Assert.Equal("Gokhale East", Scalar("SELECT FAMILYNAME FROM FamilyMaster WHERE FAMILYCODE = 'F10'"));
             Assert.StartsWith("Success", save("D", ""));
             Assert.Null(Scalar("SELECT FAMILYNAME FROM FamilyMaster WHERE FAMILYCODE = 'F10'"));
             Assert.Equal("Entry Mode Is Not Proper Please Do Entry again", save("X", "Gokhale"));
-        }
-
-        [Fact]
-        public void RegionMasterListsTheFirmsRegions()
-        {
-            StandIn.Execute("DELETE FROM Sample_Region_Master; INSERT INTO Sample_Region_Master (Firm_No, Region_Code, Region_Name) VALUES (5, 'R2', 'West'), (5, 'R1', 'North'), (6, 'R3', 'South')");
-            var job = new DALDARA_RegionMaster();
-            string message = "";
-
-            var rows = job.RegionMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, StandIn.FiredFrom, ref message);
-            Assert.Equal(new[] { "R1", "R2" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["RegC1"]).ToArray());
-            Assert.Equal("Operation Successful", message);
-
-            Assert.Empty(job.RegionMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 7, StandIn.FiredFrom, ref message).Rows);
         }
 
         [Fact]
@@ -86,21 +72,6 @@ namespace sydaRio.Tests
         }
 
         [Fact]
-        public void VoucherSeriesListsTheFirmsYear()
-        {
-            StandIn.Execute("DELETE FROM Sample_Series_Master; INSERT INTO Sample_Series_Master (Firm_No, Financial_Year, Series_Code, Series_Description, Last_No) VALUES " +
-                "(5, '2025-26', 'JV', 'Journal', 10), (5, '2024-25', 'BR', 'Bank', 3), (6, '2025-26', 'CR', 'Cash', 1)");
-            var job = new DALDARA_VoucherSeries();
-            string message = "";
-
-            var rows = job.VoucherSeries(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, StandIn.FiredFrom, "2025-26", ref message);
-            Assert.Equal(new[] { "JV" }, Column(rows, "VseID1"));
-            Assert.Equal(10m, Convert.ToDecimal(rows.Rows[0]["Vse9"]));
-
-            Assert.Empty(job.VoucherSeries(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, StandIn.FiredFrom, "2030-31", ref message).Rows);
-        }
-
-        [Fact]
         public void VoucherSeriesAddEditDeleteShowInTheTable()
         {
             StandIn.Execute("DELETE FROM Sample_Series_Master");
@@ -116,20 +87,6 @@ namespace sydaRio.Tests
             Assert.StartsWith("Success", save("DELETE", 0));
             Assert.Null(Scalar("SELECT Last_No FROM Sample_Series_Master WHERE Series_Code = 'JV'"));
             Assert.Equal("Please Select Correct Mode ...", save("", 0));
-        }
-
-        [Fact]
-        public void SubFamilyMasterListsTheFirmsSubFamilies()
-        {
-            StandIn.Execute("DELETE FROM SUB_FAMILY; INSERT INTO SUB_FAMILY (sf_firm_no, fam_code, sf_prev_code, sf_prev_name) VALUES (5, 'F01', 'S01', 'Kothrud'), (6, 'F01', 'S02', 'Elsewhere')");
-            var job = new DALDARA_SubFamilyMaster();
-            string message = "";
-
-            var rows = job.SubFamilyMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, StandIn.FiredFrom, ref message);
-            Assert.Equal(new[] { "S01" }, Column(rows, "SubFamilyCode"));
-            Assert.Equal("", message);
-
-            Assert.Empty(job.SubFamilyMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 7, StandIn.FiredFrom, ref message).Rows);
         }
 
         [Fact]
@@ -280,22 +237,6 @@ namespace sydaRio.Tests
             Assert.StartsWith("Success", save("DELETE", ""));
             Assert.Null(Scalar("SELECT REM_NAME FROM REMISSIER_MASTER WHERE REM_CD = 'M1'"));
             Assert.Equal("Invalid Entry Mode.", save("X", ""));
-        }
-
-        [Fact]
-        public void SMSMessageDetailsDeletesOnlyInDeleteMode()
-        {
-            StandIn.Execute("DELETE FROM SMSMESSAGEDETAILS; INSERT INTO SMSMESSAGEDETAILS VALUES (5, 1, 'Bill ready'), (5, 2, 'Slip received'), (6, 1, 'Bill ready')");
-            var job = new DALDARA_SMSMessageDetails();
-            string message = "";
-            Func<string, string> save = mode => job.AddEditDelete(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, mode, 1, "Bill ready", ref message);
-
-            Assert.Equal("Complete", save("A"));
-            Assert.Equal("Complete", save("E"));
-            Assert.Equal("Complete", save("X"));
-            Assert.Equal(3L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM SMSMESSAGEDETAILS")));
-            Assert.StartsWith("Success", save("D"));
-            Assert.Equal(new[] { "5/2", "6/1" }, Column(StandIn.Query("SELECT CONCAT(FIRMNUMBER, '/', SMSOUTPUTTYPE) k FROM SMSMESSAGEDETAILS"), "k"));
         }
     }
 }

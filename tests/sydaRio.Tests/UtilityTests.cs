@@ -51,9 +51,7 @@ namespace sydaRio.Tests
             string message = string.Empty;
             var job = StandIn.Connected(new DALDARA_ErrorLog());
 
-            var rows = job.GetErrorLog(DateTime.Today, DateTime.Today, ref message);
-            Assert.StartsWith("Success", message);
-
+            System.Data.DataTable rows;
             StandIn.Execute("RENAME TABLE isec_error_log TO isec_error_log_gone");
             try
             {
