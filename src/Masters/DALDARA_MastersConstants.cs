@@ -25,7 +25,7 @@ namespace sydaRio.Class.Masters
 
     internal static class DALDARA_Conventions
     {
-        internal static string OPERATION_SUCCESSFUL { get { throw HiddenData.Missing("string", 0); } }
+        internal const string OPERATION_SUCCESSFUL = "Operation Successful";
         internal const string OPERATION_MODE_NEW = "NEW";
         internal const string OPERATION_MODE_MODIFY = "MODIFY";
         internal const string OPERATION_MODE_DELETE = "DELETE";

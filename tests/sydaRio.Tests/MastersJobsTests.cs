@@ -54,6 +54,20 @@ namespace sydaRio.Tests
         }
 
         [Fact]
+        public void RegionMasterListsTheFirmsRegions()
+        {
+            StandIn.Execute("DELETE FROM Sample_Region_Master; INSERT INTO Sample_Region_Master (Firm_No, Region_Code, Region_Name) VALUES (5, 'R2', 'West'), (5, 'R1', 'North'), (6, 'R3', 'South')");
+            var job = new DALDARA_RegionMaster();
+            string message = "";
+
+            var rows = job.RegionMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, StandIn.FiredFrom, ref message);
+            Assert.Equal(new[] { "R1", "R2" }, rows.Rows.Cast<DataRow>().Select(r => (string)r["RegC1"]).ToArray());
+            Assert.Equal("Operation Successful", message);
+
+            Assert.Empty(job.RegionMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 7, StandIn.FiredFrom, ref message).Rows);
+        }
+
+        [Fact]
         public void RegionAddEditDeleteShowInTheTable()
         {
             StandIn.Execute("DELETE FROM Sample_Region_Master");
@@ -69,6 +83,21 @@ namespace sydaRio.Tests
             Assert.StartsWith("Success", save("DELETE", ""));
             Assert.Null(Scalar("SELECT Region_Name FROM Sample_Region_Master WHERE Region_Code = 'R9'"));
             Assert.Equal("Please Select Correct Mode ...", save("ADD", "Central"));
+        }
+
+        [Fact]
+        public void VoucherSeriesListsTheFirmsYear()
+        {
+            StandIn.Execute("DELETE FROM Sample_Series_Master; INSERT INTO Sample_Series_Master (Firm_No, Financial_Year, Series_Code, Series_Description, Last_No) VALUES " +
+                "(5, '2025-26', 'JV', 'Journal', 10), (5, '2024-25', 'BR', 'Bank', 3), (6, '2025-26', 'CR', 'Cash', 1)");
+            var job = new DALDARA_VoucherSeries();
+            string message = "";
+
+            var rows = job.VoucherSeries(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, StandIn.FiredFrom, "2025-26", ref message);
+            Assert.Equal(new[] { "JV" }, Column(rows, "VseID1"));
+            Assert.Equal(10m, Convert.ToDecimal(rows.Rows[0]["Vse9"]));
+
+            Assert.Empty(job.VoucherSeries(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, StandIn.FiredFrom, "2030-31", ref message).Rows);
         }
 
         [Fact]
