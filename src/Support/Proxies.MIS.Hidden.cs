@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Threading.Tasks;
+using sydaRio.Class.Utility;
 
 namespace Support
 {
@@ -31,4 +32,9 @@ namespace Support
     internal static partial class TaskStarter { internal static Task Start(TaskFactory Factory, Action Work) { return Factory.StartNew(Work); } }
     internal static partial class SingletonHolder087 { internal static void WaitAll(Task[] Tasks) { Task.WaitAll(Tasks); } }
     #endregion
+
+    internal static partial class InstanceHolder083 { internal static string Read(DALDARA_Connection c) { return c.OraUserName; } }
+    internal static partial class ProtectedInstanceHolder092 { internal static string AsString(object Value) { return System.Convert.ToString(Value); } }
+    internal static partial class StaticHolder115 { internal static void Dispose(DataTable t) { t.Dispose(); } internal static void Release(DataTable t) { t.Dispose(); } }
+    internal static partial class ColumnsAccessor { internal static DataColumnCollection Columns(DataTable Table) { return Table.Columns; } }
 }

@@ -81,7 +81,7 @@ namespace sydaRio.Class.Reports.MIS
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(363570));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder28.Format(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(363633), SingletonHolder069.ToText(ref FirmNumber));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(363686), AsonDate));
-                ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(363777), InstanceHolder083.Invoke(this)));
+                ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(363777), InstanceHolder083.Read(this)));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(363848));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(363905));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(364026));

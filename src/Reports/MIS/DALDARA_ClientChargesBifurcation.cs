@@ -52,20 +52,20 @@ namespace sydaRio.Class.Reports.MIS
                 // fixed text; otherwise CurrentHeldAmt keeps the zero set just above, which
                 // decides the branch taken when the report query is assembled.
                 if (SingletonHolder049.Compare(
-                        ProtectedInstanceHolder092.Convert(
+                        ProtectedInstanceHolder092.AsString(
                             SingletonHolder033.GetItem(
                                 RowAccessor.GetRow(SingletonHolder029.GetRows(dataTable), EmbeddedBlobReader.Lookup(10512)),
                                 EmbeddedStringReader.Get(163683))),
                         EmbeddedStringReader.Get(109041)))
                     CurrentHeldAmt = SharedInstanceHolder08.ToDecimal(
-                        ProtectedInstanceHolder092.Convert(
+                        ProtectedInstanceHolder092.AsString(
                             SingletonHolder033.GetItem(
                                 RowAccessor.GetRow(SingletonHolder029.GetRows(dataTable), EmbeddedBlobReader.Lookup(10516)),
                                 EmbeddedStringReader.Get(163683))));
                 // The settings table is cleared, disposed and replaced before the report query
                 // runs, so no settings rows or columns leak into the returned report table.
                 StaticHolder015.Clear(dataTable);
-                StaticHolder115.Invoke(dataTable);
+                StaticHolder115.Dispose(dataTable);
                 dataTable = SingletonHolder120.Create();
                 // The report query is assembled piece by piece in a fixed order; the pieces are
                 // SQL fragments, so reordering, dropping or repeating a line changes the statement

@@ -173,18 +173,18 @@ namespace sydaRio.Class.Reports.MIS
                 }
                 // The opening query's table is released and replaced by a fresh one that holds
                 // only the single result row.
-                StaticHolder115.Invoke(_NetworthCalculator_ResultTable);
+                StaticHolder115.Release(_NetworthCalculator_ResultTable);
                 _NetworthCalculator_ResultTable = SingletonHolder120.Create();
-                DataColumn FinYearColumn = InstanceHolder086.AddColumn(ColumnsAccessor.GetColumns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557768), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()));
-                DataColumn NetworthColumn = InstanceHolder086.AddColumn(ColumnsAccessor.GetColumns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557807), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()));
-                DataColumn MultipleColumn = InstanceHolder086.AddColumn(ColumnsAccessor.GetColumns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557848), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()));
-                DataColumn AllowedAmountColumn = InstanceHolder086.AddColumn(ColumnsAccessor.GetColumns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557881), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()));
+                DataColumn FinYearColumn = InstanceHolder086.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557768), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()));
+                DataColumn NetworthColumn = InstanceHolder086.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557807), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()));
+                DataColumn MultipleColumn = InstanceHolder086.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557848), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()));
+                DataColumn AllowedAmountColumn = InstanceHolder086.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557881), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()));
                 // These three columns are computed from expressions built with NetworthofCompany,
                 // so their values follow from the stored columns of the row and are never set
                 // directly.
-                DataColumn NetworthofCompanyColumn = SharedInstanceHolder102.AddColumn(ColumnsAccessor.GetColumns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557910), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(557933), NetworthofCompany));
-                DataColumn AvailableAmountColumn = SharedInstanceHolder102.AddColumn(ColumnsAccessor.GetColumns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(558058), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()), EmbeddedStringReader.ReadString(558089));
-                DataColumn UsedAmountColumn = SharedInstanceHolder102.AddColumn(ColumnsAccessor.GetColumns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(558219), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(558266), NetworthofCompany));
+                DataColumn NetworthofCompanyColumn = SharedInstanceHolder102.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557910), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(557933), NetworthofCompany));
+                DataColumn AvailableAmountColumn = SharedInstanceHolder102.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(558058), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()), EmbeddedStringReader.ReadString(558089));
+                DataColumn UsedAmountColumn = SharedInstanceHolder102.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(558219), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(558266), NetworthofCompany));
                 DataRowCollection _NetworthCalculator_ResultDataRows = SingletonHolder029.Rows(_NetworthCalculator_ResultTable);
                 // The object array fills only the plain columns; expression columns are skipped
                 // when a row is added from values, so the number of values must match the
@@ -203,10 +203,10 @@ namespace sydaRio.Class.Reports.MIS
                 NetworthCalculator_ErrorMessage = EmbeddedStringReader.ReadString(1692);
                 // The worker tables are released only after their values have been copied into the
                 // result row.
-                StaticHolder115.Invoke(SecuritySufficiency);
-                StaticHolder115.Invoke(CollateralRejection);
-                StaticHolder115.Invoke(ApprovedRequests);
-                StaticHolder115.Invoke(TermDetails);
+                StaticHolder115.Release(SecuritySufficiency);
+                StaticHolder115.Release(CollateralRejection);
+                StaticHolder115.Release(ApprovedRequests);
+                StaticHolder115.Release(TermDetails);
                 return _NetworthCalculator_ResultTable;
             }
             catch (Exception ex)
