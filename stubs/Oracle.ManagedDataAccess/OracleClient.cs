@@ -70,6 +70,8 @@ namespace Oracle.ManagedDataAccess.Client
         // DD-MON-RR, whose RR takes a four-digit year as it stands; the stand-in's TO_DATE reads a
         // four-digit year with RRRR.
         private static readonly Regex DefaultDate = new Regex(@"\bTO_DATE\s*\(\s*('[^']*')\s*\)", RegexOptions.IgnoreCase);
+        // Oracle also reads text in that format where a date is compared; MariaDB needs it converted.
+        private static readonly Regex DateText = new Regex(@"(?<!TO_DATE\s*\(\s*)'(\d{1,2}-[A-Za-z]{3}-\d{4})'", RegexOptions.IgnoreCase);
         private readonly MySqlCommand inner = new MySqlCommand();
         private OracleConnection connection;
 
@@ -132,6 +134,7 @@ namespace Oracle.ManagedDataAccess.Client
         private MySqlCommand Prepared()
         {
             string text = DefaultDate.Replace(CommandText ?? "", m => "TO_DATE(" + m.Groups[1].Value + (Regex.IsMatch(m.Groups[1].Value, @"\d{4}'$") ? ", 'DD-MON-RRRR')" : ", 'DD-MON-RR')"));
+            text = DateText.Replace(text, "TO_DATE('$1', 'DD-MON-RRRR')");
             inner.CommandText = Bind.Replace(CastNumber.Replace(OpenCursor.Replace(OuterJoin.Rewrite(text), "execute immediate "), "AS DECIMAL("), m => m.Groups[1].Success ? m.Value : "@" + m.Groups[2].Value);
             foreach (MySqlParameter p in inner.Parameters)
                 if (!p.ParameterName.StartsWith("@")) p.ParameterName = "@" + p.ParameterName;

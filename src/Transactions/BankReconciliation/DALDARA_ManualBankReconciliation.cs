@@ -80,7 +80,7 @@ namespace sydaRio.Class.Transactions.BankReconciliation
                     SqlQry += " From Firm ";
                     SqlQry += " Where Firm_No = " + pFirmNo.ToString();
                     SqlQry += string.Format(" And Fin_Year = '{0}' ", EscapeSqlText(pFinancialYear));
-                    SqlQry += string.Format(" And Firm_StartDate <= '{0:yyyy-MM-dd}' ", pClearanceDate);
+                    SqlQry += string.Format(" And Firm_StartDate <= '{0:dd-MMM-yyyy}' ", pClearanceDate);
                     DataTable dtTblFirmNo = ExecuteQuery(SqlQry, ref strError);
                     // Success is detected by comparing the first seven characters of strError with
                     // the success marker.
@@ -206,8 +206,8 @@ namespace sydaRio.Class.Transactions.BankReconciliation
             strSqlQryView += " From Bank_Statement ";
             strSqlQryView += " Where Firm_No = " + pFirmNo.ToString();
             strSqlQryView += string.Format(" And Bank_Code = '{0}' ", EscapeSqlText(pBankCode));
-            strSqlQryView += string.Format(" And Clearance_Date <= '{0}' ", pClearanceDate.ToString("yyyy-MM-dd"));
-            strSqlQryView += string.Format(" And Voucher_Date > '{0:yyyy-MM-dd}' ", pDateTo);
+            strSqlQryView += string.Format(" And Clearance_Date <= '{0}' ", pClearanceDate.ToString("dd-MMM-yyyy"));
+            strSqlQryView += string.Format(" And Voucher_Date > '{0:dd-MMM-yyyy}' ", pDateTo);
 
             DataTable dtTblView = new DataTable();
             dtTblView = ExecuteQuery(strSqlQryView, ref strError);
@@ -233,7 +233,7 @@ namespace sydaRio.Class.Transactions.BankReconciliation
             strSqlQryView += " Where Firm_No = " + pFirmNo.ToString();
             strSqlQryView += string.Format(" And Bank_Code = '{0}' ", EscapeSqlText(pBankCode));
             strSqlQryView += string.Format(" And Fin_Year = '{0}' ", EscapeSqlText(pFinancialYear));
-            strSqlQryView += string.Format(" And Balance_Date <= '{0:yyyy-MM-dd}' ", pDateTo);
+            strSqlQryView += string.Format(" And Balance_Date <= '{0:dd-MMM-yyyy}' ", pDateTo);
 
             dtTblView = new DataTable();
             dtTblView = ExecuteQuery(strSqlQryView, ref strError);
@@ -282,7 +282,7 @@ namespace sydaRio.Class.Transactions.BankReconciliation
                 strQry += " From Bank_Balance ";
                 strQry += " Where Firm_No = " + pFirmNo.ToString();
                 strQry += string.Format(" And Bank_Code = '{0}' ", EscapeSqlText(pBankCode));
-                strQry += string.Format(" And Balance_Date < '{0:yyyy-MM-dd}' ", pDateFrom);
+                strQry += string.Format(" And Balance_Date < '{0:dd-MMM-yyyy}' ", pDateFrom);
                 strQry += string.Format(" And Fin_Year = '{0}' ", EscapeSqlText(pFinancialYear));
             }
 
@@ -309,7 +309,7 @@ namespace sydaRio.Class.Transactions.BankReconciliation
             // The financial year starts on 1 April of its first year. Clearance dates before this
             // day belong to an earlier period.
             DateTime dtYearStart = new DateTime(yearFrom, 4, 1);
-            strYearStart = dtYearStart.ToString("yyyy-MM-dd");
+            strYearStart = dtYearStart.ToString("dd-MMM-yyyy");
             SqlQuery += " Select brv.BRV_RefNo, brv.BRV_VoucherNo, brv.BRV_VoucherDate, brv.BRV_GLCode, brv.BRV_SGLCode, ";
             SqlQuery += " brv.BRV_Ledgeracct, brv.BRV_Particulars, brv.BRV_Narration, brv.BRV_MasterRefNo, brv.BRV_MasterType, ";
             SqlQuery += " brv.BRV_ChequeNo, brv.BRV_ChequeDate, brv.BRV_ShowAt, brv.BRV_TranStatus, brv.BRV_ClearanceDate, ";
@@ -320,7 +320,7 @@ namespace sydaRio.Class.Transactions.BankReconciliation
             SqlQuery += string.Format(" And brv.BRV_SGLCode = '{0}' ", EscapeSqlText(pBankCode));
             SqlQuery += string.Format(" And brv.BRV_FrmNo = {0} ", pFirmNo);
             SqlQuery += string.Format(" And brv.BRV_GLCode <> '{0}' ", EscapeSqlText(pBankCode));
-            SqlQuery += string.Format(" And brv.BRV_VoucherDate <= '{0:yyyy-MM-dd}' ", pDateTo);
+            SqlQuery += string.Format(" And brv.BRV_VoucherDate <= '{0:dd-MMM-yyyy}' ", pDateTo);
             SqlQuery += string.Format(" And brv.BRV_FinYear = '{0}' ", EscapeSqlText(pFinancialYear));
             switch (pRecoType)
             {
