@@ -70,7 +70,8 @@ namespace sydaRio.Class.Masters
 
     internal static class avoMessage
     {
-        internal static string GetSuccessMessageParameter(DataTable Table, string Status) { throw HiddenData.Missing("string", 0); }
+        // The success parameter of a list: its status when the table holds rows, else empty.
+        internal static string GetSuccessMessageParameter(DataTable Table, string Status) { return Table.Rows.Count > 0 ? Status : string.Empty; }
     }
 
     internal static class Variables

@@ -119,7 +119,7 @@ namespace sydaRio.Tests
         }
 
         [Fact]
-        public void SubFamilyAddEditDeleteShowInTheTable()
+        public void SubFamilyListShowsWhatAddEditDeleteSaves()
         {
             StandIn.Execute("DELETE FROM SUB_FAMILY; DELETE FROM FamilyMaster; INSERT INTO FamilyMaster (FAMILYID, FAMILYCODE, FAMILYNAME, FIRMNUMBER) VALUES (1, 'F01', 'Apte', 5)");
             var job = new DALDARA_SubFamilyMaster();
@@ -131,6 +131,9 @@ namespace sydaRio.Tests
             Assert.Equal("Apte", Scalar("SELECT fam_name FROM SUB_FAMILY WHERE sf_firm_no = 5 AND sf_prev_code = 'S09'"));
             Assert.StartsWith("Success", save("04", "Kothrud East"));
             Assert.Equal("Kothrud East", Scalar("SELECT sf_prev_name FROM SUB_FAMILY WHERE sf_prev_code = 'S09'"));
+            Assert.Equal(new[] { "Kothrud East" }, Column(job.SubFamilyMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, StandIn.FiredFrom, ref message), "SubFamilyName"));
+            Assert.Equal("", message);
+            Assert.Empty(job.SubFamilyMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 6, StandIn.FiredFrom, ref message).Rows);
             Assert.StartsWith("Success", save("05", ""));
             Assert.Null(Scalar("SELECT sf_prev_name FROM SUB_FAMILY WHERE sf_prev_code = 'S09'"));
             Assert.Equal("Enter Right Entry Mode", save("02", "Kothrud"));
