@@ -164,20 +164,3 @@ CREATE OR REPLACE TABLE TSEC_AUTHENTICATION (
   A_DESCRIPT  VARCHAR2(100)
 );
 
--- DALDARA_BillSummaryBranchWise
-CREATE OR REPLACE TABLE bill_hdr_new_eq (
-  hdrid             NUMBER(10),
-  gross             NUMBER(15,2),
-  net               NUMBER(15,2),
-  ptransaction_chg  NUMBER(15,2),
-  DIS_SLIE_CHARGE   NUMBER(15,2),
-  cur_brk_type      VARCHAR2(1),
-  isin              VARCHAR2(12),
-  isinname          VARCHAR2(100),
-  bra               VARCHAR2(20),
-  CLIENTCODE        VARCHAR2(20),
-  SETT              VARCHAR2(20),
-  canm              VARCHAR2(100)
-);
-
-CREATE OR REPLACE TABLE bill_hdr_new LIKE bill_hdr_new_eq;

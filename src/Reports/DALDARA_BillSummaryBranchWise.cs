@@ -12,7 +12,7 @@ using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports {//Bill Summary Branchwise
 
-    public sealed partial class DALDARA_BillSummaryBranchWise : DALDARA_Connection {
+    public sealed class DALDARA_BillSummaryBranchWise : DALDARA_Connection {
 
         public DALDARA_BillSummaryBranchWise() {
 
@@ -58,26 +58,25 @@ namespace sydaRio.Class.Reports {//Bill Summary Branchwise
                 str_Command = str_Command + "SUM(DIS_SLIE_CHARGE) DIS_SLIE_CHARGE, ";
                 str_Command = str_Command + "CUR_BRK_TYPE, ";
                 str_Command = str_Command + "NVL(isincode,' ') isincode, ";
-                str_Command = str_Command + "isinname,bra,sett,cname,isin,CLIENTCODE clientid,hdrid FROM (select gross,net,ptransaction_chg,DIS_SLIE_CHARGE, ";
+                str_Command = str_Command + "isinname,bra,sett,cname,isin,clientid,hdrid FROM (select gross,net,ptransaction_chg,DIS_SLIE_CHARGE, ";
                 str_Command = str_Command + "CASE WHEN cur_brk_type='N' THEN 'Normal' END cur_brk_type, hdrid, ";
                 str_Command = str_Command + "CASE WHEN SUBSTR(A.ISIN,1,2) = 'IN' AND (SUBSTR(isin,3,3) ='INE' OR SUBSTR(isin,3,3) ='EQG' OR SUBSTR(isin,3,3) ='ECG') THEN SUBSTR(isin,3,3) ELSE ' ' END isincode, ";
                 str_Command = str_Command + "CASE WHEN SUBSTR(A.ISIN,1,2) = 'IN' AND (SUBSTR(isin,3,3)  ='INF' OR   SUBSTR(isin,3,3) ='INW' OR  SUBSTR(isin,3,3) ='IN8' OR SUBSTR(isin,3,3)='IN9' ) THEN A.ISIN ELSE ' ' END isincode2, ";
                 str_Command = str_Command + "SUBSTR(isin,3,2)||SUBSTR(isin,1,2) secode, ";
-                str_Command = str_Command + "isinname,A.bra,CLIENTCODE,SETT,canm cname,isin,'E' se FROM bill_hdr_new_eq a ";
+                str_Command = str_Command + "isinname,A.bra,CLIENTCODE,SETT,canm cname,isin,hdrid,'E' se FROM bill_hdr_new_eq a ";
                 str_Command = str_Command + "UNION ALL ";
                 str_Command = str_Command + "select gross,net,ptransaction_chg,DIS_SLIE_CHARGE, ";
                 str_Command = str_Command + "CASE WHEN cur_brk_type='N' THEN 'Normal' END cur_brk_type,hdrid, ";
                 str_Command = str_Command + "CASE WHEN SUBSTR(A.ISIN,1,2) = 'IN' AND (SUBSTR(isin,3,3) ='INE' OR SUBSTR(isin,3,3) ='EQG' OR SUBSTR(isin,3,3) ='ECG') THEN SUBSTR(isin,3,3) ELSE ' ' END isincode, ";
                 str_Command = str_Command + "CASE WHEN SUBSTR(A.ISIN,1,2) = 'IN' AND (SUBSTR(isin,3,3)  ='INF' OR   SUBSTR(isin,3,3) ='INW' OR  SUBSTR(isin,3,3) ='IN8' OR SUBSTR(isin,3,3)='IN9' ) THEN A.ISIN ELSE ' ' END isincode2, ";
                 str_Command = str_Command + "SUBSTR(isin,3,2)||SUBSTR(isin,1,2) secode, ";
-                str_Command = str_Command + "isinname,A.bra,CLIENTCODE,SETT,canm cname,isin,'N' se  ";
+                str_Command = str_Command + "isinname,A.bra,CLIENTCODE,SETT,canm cname,isin,hdrid,'N' se  ";
                 str_Command = str_Command + "from bill_hdr_new a WHERE 1=1 ";
                 if (USDBranchCode != "")
                 {
                     str_Command = str_Command + "AND BRA LIKE '%" + (USDBranchCode ?? "").Replace("'", "''") + "%' ";
                 }
 
-                str_Command = str_Command + ") T GROUP BY CUR_BRK_TYPE, isincode, isinname, bra, sett, cname, isin, CLIENTCODE, hdrid ";
                 dtTable = ExecuteQuery(str_Command, ref str_Errormsg);
                 if (str_Errormsg.StartsWith(setAppMessage.ConstMessageText(MessageConstants.MSG0005)) == true) {
                     BillSummaryBranchWise_ErrorMessage = setAppMessage.ConstMessageText(MessageConstants.MSG0011);
