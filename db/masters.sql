@@ -57,8 +57,6 @@ BEGIN
   ELSIF p_EntryMode = '28' THEN
     DELETE FROM dp_branchmaster WHERE UDS_Firm_Id = p_firmno AND BranchCode = p_BranchCode;
     p_ReturnMessage := CASE WHEN ROW_COUNT() > 0 THEN 'Success: branch ' || p_BranchCode || ' deleted' ELSE 'Branch ' || p_BranchCode || ' not found' END;
-  ELSE
-    p_ReturnMessage := 'Unknown save request';
   END IF;
 END;
 $$
@@ -253,12 +251,8 @@ CREATE OR REPLACE TABLE pos_common (
   code VARCHAR2(20), Fld1 VARCHAR2(100), Fld2 VARCHAR2(100), flag VARCHAR2(30), Is_Deleted NUMBER(1), firmnumber NUMBER(10)
 );
 
-CREATE OR REPLACE TABLE country_master (
-  Code VARCHAR2(10), CountryName VARCHAR2(100), firmnumber NUMBER(10), is_deleted NUMBER(1)
-);
-
 DELIMITER $$
--- MODE 1 adds, 2 edits and 3 deletes the firm's family with that code; dates come as MM/DD/YYYY.
+-- MODE 1 adds, 2 edits and 3 deletes the firm's family with that code.
 CREATE OR REPLACE PROCEDURE PRO_EDIT_FAMILYMASTER(p_msg OUT VARCHAR2, p_MODE VARCHAR2, p_FIRMNUMBER VARCHAR2,
   p_BRANCHID VARCHAR2, p_FAMILYCODE VARCHAR2, p_FAMILYNAME VARCHAR2, p_FAMILYADDRESS1 VARCHAR2,
   p_FAMILYADDRESS2 VARCHAR2, p_FAMILYADDRESS3 VARCHAR2, p_FAMILYCITY VARCHAR2, p_FAMILYSTATE VARCHAR2,
@@ -284,8 +278,6 @@ BEGIN
   ELSIF p_MODE = '3' THEN
     DELETE FROM FamilyMaster WHERE FIRMNUMBER = p_FIRMNUMBER AND FAMILYCODE = p_FAMILYCODE;
     p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: family ' || p_FAMILYCODE || ' deleted' ELSE 'Family ' || p_FAMILYCODE || ' not found' END;
-  ELSE
-    p_msg := 'Unknown mode ' || p_MODE;
   END IF;
 END;
 $$
@@ -310,8 +302,6 @@ BEGIN
   ELSIF p_Action = 'DELETE' THEN
     DELETE FROM Sample_Region_Master WHERE Firm_No = p_Firm_No AND Region_Code = p_Region_Code;
     p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: region ' || p_Region_Code || ' deleted' ELSE 'Region ' || p_Region_Code || ' not found' END;
-  ELSE
-    p_msg := 'Unknown action ' || p_Action;
   END IF;
 END;
 $$
@@ -339,8 +329,6 @@ BEGIN
   ELSIF p_Action = 'DELETE' THEN
     DELETE FROM Sample_Series_Master WHERE Firm_No = p_Firm_No AND Financial_Year = p_Financial_Year AND Series_Code = p_Series_Code;
     p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: series ' || p_Series_Code || ' deleted' ELSE 'Series ' || p_Series_Code || ' not found' END;
-  ELSE
-    p_msg := 'Unknown action ' || p_Action;
   END IF;
 END;
 $$
@@ -368,8 +356,6 @@ BEGIN
   ELSIF p_mode = 'D' THEN
     DELETE FROM SUB_FAMILY WHERE sf_firm_no = p_firm AND sf_prev_code = p_code;
     p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: sub family ' || p_code || ' deleted' ELSE 'Sub family ' || p_code || ' not found' END;
-  ELSE
-    p_msg := 'Unknown mode ' || p_mode;
   END IF;
 END;
 $$
@@ -392,14 +378,12 @@ BEGIN
   ELSIF p_mode = 'D:PQ191' THEN
     DELETE FROM MSTRZONE WHERE MSTRZONE_FIRMNO = p_firm AND MSTRZONE_ZONECODE = p_code;
     p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: zone ' || p_code || ' deleted' ELSE 'Zone ' || p_code || ' not found' END;
-  ELSE
-    p_msg := 'Unknown mode ' || p_mode;
   END IF;
 END;
 $$
 
 -- Modes 1, 2 and 3 add, edit and delete; dates come as DD-MM-YYYY.
-CREATE OR REPLACE PROCEDURE DEBARREDENTITYMASTER_105(p_msg OUT VARCHAR2, p_mode VARCHAR2, p_FirmNo VARCHAR2,
+CREATE OR REPLACE PROCEDURE "105"(p_msg OUT VARCHAR2, p_mode VARCHAR2, p_FirmNo VARCHAR2,
   p_Code VARCHAR2, p_AccountName VARCHAR2, p_Address1 VARCHAR2, p_Address2 VARCHAR2, p_Address3 VARCHAR2,
   p_City VARCHAR2, p_Pincode VARCHAR2, p_PanNumber VARCHAR2, p_Telephone1 VARCHAR2, p_Telephone2 VARCHAR2,
   p_StartDate VARCHAR2, p_EndDate VARCHAR2, p_Remark VARCHAR2) AS
@@ -419,13 +403,11 @@ BEGIN
   ELSIF p_mode = '3' THEN
     DELETE FROM DEBARRED_ENTITY WHERE FirmNo = p_FirmNo AND Code = p_Code;
     p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Successful. Debarred entity ' || p_Code || ' deleted' ELSE 'Debarred entity ' || p_Code || ' not found' END;
-  ELSE
-    p_msg := 'Unknown mode ' || p_mode;
   END IF;
 END;
 $$
 
-CREATE OR REPLACE PROCEDURE GROUPMASTER_106(p_msg OUT VARCHAR2, p_mode VARCHAR2, p_FirmNo VARCHAR2,
+CREATE OR REPLACE PROCEDURE "106"(p_msg OUT VARCHAR2, p_mode VARCHAR2, p_FirmNo VARCHAR2,
   p_GroupCode VARCHAR2, p_GroupName VARCHAR2, p_GroupRemarks VARCHAR2) AS
 BEGIN
   IF p_mode = '1' THEN
@@ -438,8 +420,6 @@ BEGIN
   ELSIF p_mode = '3' THEN
     DELETE FROM GROUP_MASTER WHERE FirmNo = p_FirmNo AND GroupCode = p_GroupCode;
     p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Successful. Group ' || p_GroupCode || ' deleted' ELSE 'Group ' || p_GroupCode || ' not found' END;
-  ELSE
-    p_msg := 'Unknown mode ' || p_mode;
   END IF;
 END;
 $$
@@ -458,8 +438,6 @@ BEGIN
   ELSIF p_mode = 'DELETE' THEN
     DELETE FROM PROMOTERS_DEFINE WHERE FIRM_NO = p_FIRM_NO AND CLIENT_CODE = p_CLIENT_CODE;
     p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: promoter ' || p_CLIENT_CODE || ' deleted' ELSE 'Promoter ' || p_CLIENT_CODE || ' not found' END;
-  ELSE
-    p_msg := 'Unknown mode ' || p_mode;
   END IF;
 END;
 $$
@@ -476,8 +454,6 @@ BEGIN
   ELSIF p_mode = 'DELETE' THEN
     DELETE FROM REJECTION_MASTER WHERE FIRM_NO = p_FIRM_NO AND REJECTION_CODE = p_REJECTION_CODE;
     p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: rejection ' || p_REJECTION_CODE || ' deleted' ELSE 'Rejection ' || p_REJECTION_CODE || ' not found' END;
-  ELSE
-    p_msg := 'Unknown mode ' || p_mode;
   END IF;
 END;
 $$
@@ -496,8 +472,6 @@ BEGIN
   ELSIF p_mode = 'DELETE' THEN
     DELETE FROM REMISSIER_MASTER WHERE FIRM_NO = p_FIRM_NO AND REM_CD = p_REM_CD;
     p_msg := CASE WHEN ROW_COUNT() > 0 THEN 'Success: remissier ' || p_REM_CD || ' deleted' ELSE 'Remissier ' || p_REM_CD || ' not found' END;
-  ELSE
-    p_msg := 'Unknown mode ' || p_mode;
   END IF;
 END;
 $$

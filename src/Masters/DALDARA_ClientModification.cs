@@ -79,9 +79,9 @@ namespace sydaRio.Class.Masters
                            ClientModification_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(670219), ChildNodeList, SingletonHolder96.Current());
                            return new DataTable();
                         }
-                        // A request number that the 1459 query does not find ends the method before
-                        // the 1458 modification request is sent.
-                        if (Convert.ToInt32(DT_Output.Rows.Count) < 1)
+                        // Returning here skips the 1458 modification request entirely. The caller
+                        // gets the rows from the 1459 query and this message.
+                        if (Convert.ToInt32(DT_Output.Rows.Count) > 0)
                         {
                             ClientModification_ErrorMessage = "Record not found.";
                             return DT_Output;
@@ -184,7 +184,7 @@ namespace sydaRio.Class.Masters
                     {
                         SELVOTEC_ExString = SELVOTEC_ExString + " gstChrgDate=\"" + TransactionNo + "\" ";
                     }
-                    SELVOTEC_ExString = SELVOTEC_ExString + "></ClientModification>";
+                    SELVOTEC_ExString = SELVOTEC_ExString + "</ClientModification>";
                     SELVOTEC_ExString = SELVOTEC_ExString + "</Request>";
 
                     DT_Output = ExecuteQuery(SELVOTEC_ExString, ref ChildNodeList);
@@ -258,8 +258,8 @@ namespace sydaRio.Class.Masters
                            ClientModification_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(670219), ChildNodeList, SingletonHolder96.Current());
                            return new DataTable();
                         }
-                        // A request number that is not found ends the method before the add query is sent.
-                        if (Convert.ToInt32(DT_Output.Rows.Count) < 1)
+                        // A non-empty result here ends the method before the add query is sent.
+                        if (Convert.ToInt32(DT_Output.Rows.Count) > 0)
                         {
                             ClientModification_ErrorMessage = "Record not found.";
                             return DT_Output;
@@ -348,6 +348,8 @@ namespace sydaRio.Class.Masters
                     SELVOTEC_ExString = SELVOTEC_ExString + " freezeInstOnMobile=\"N\" ";
                     SELVOTEC_ExString = SELVOTEC_ExString + " flagSendONLYTransactionSeq=\"N\" ";
                     SELVOTEC_ExString = SELVOTEC_ExString + " flagDisallTranReversal=\"N\" ";
+                    SELVOTEC_ExString = SELVOTEC_ExString + " flagStPledgeInvo=\"N\" ";
+                    SELVOTEC_ExString = SELVOTEC_ExString + " flagStPlClos=\"N\" ";
                     SELVOTEC_ExString = SELVOTEC_ExString + " flagStHold=\"N\" ";
                     SELVOTEC_ExString = SELVOTEC_ExString + " flagStCorpAct=\"N\" ";
                     SELVOTEC_ExString = SELVOTEC_ExString + " flagStMisIns=\"N\" ";
@@ -424,9 +426,9 @@ namespace sydaRio.Class.Masters
                     SELVOTEC_ExString = SELVOTEC_ExString + " flagEmailAlOfrAc=\"N\" ";
                     SELVOTEC_ExString = SELVOTEC_ExString + " flagAutoOfrAcp=\"N\" ";
                     SELVOTEC_ExString = SELVOTEC_ExString + " flagEmailAlStmt=\"N\" ";
-                    // The opening tag is closed here, and the closing tag has to match the opening
-                    // ClientModificationAddQuery element, not the ClientModification element used by the other requests.
-                    SELVOTEC_ExString = SELVOTEC_ExString + "></ClientModificationAddQuery>";
+                    // The closing tag has to match the opening ClientModificationAddQuery element,
+                    // not the ClientModification element used by the other requests.
+                    SELVOTEC_ExString = SELVOTEC_ExString + "</ClientModificationAddQuery>";
                     SELVOTEC_ExString = SELVOTEC_ExString + "</Request>";
 
                     DT_Output = ExecuteQuery(SELVOTEC_ExString, ref ChildNodeList);

@@ -115,7 +115,7 @@ namespace sydaRio.Class.Masters
                 QueryInput_Array.Add("EndDate=" + Enddate.ToString("dd-MM-yyyy"));
                 QueryInput_Array.Add("Remark=" + Remark);
 
-                string ReturnMessage = ExecuteParameterizedQuery("DEBARREDENTITYMASTER_105", QueryInput_Array, ref ErrorMessage);
+                string ReturnMessage = ExecuteParameterizedQuery("105", QueryInput_Array, ref ErrorMessage);
                 // The outcome is the message returned by the query; the returned value itself is
                 // not used.
                 DebarredEntityMaster_ErrorMessage = ErrorMessage;

@@ -95,7 +95,7 @@ namespace sydaRio.Class.Masters
                 QueryInput_Array.Add("GroupName=" + GroupName);
                 QueryInput_Array.Add("GroupRemarks=" + GroupRemarks);
 
-                string ReturnMessage = ExecuteParameterizedQuery("GROUPMASTER_106", QueryInput_Array, ref ErrorMessage);
+                string ReturnMessage = ExecuteParameterizedQuery("106", QueryInput_Array, ref ErrorMessage);
                 // The caller sees the query's message, not its return value.
                 GroupMaster_ErrorMessage = ErrorMessage;
 

@@ -41,7 +41,7 @@ namespace sydaRio.Class.Masters
                    QueryString = QueryString + csCommonClass.Flower3;
                dtblResult = ExecuteQuery(QueryString, ref Status);
 
-               if (string.Compare(Status.Substring(0, 7), "Success", true) != 0)
+               if (string.Compare(Status.Substring(0, csCommonClass.csComplete.Length), csCommonClass.csComplete, true) != 0)
                {
                    SMSMessageDetails_ErrorMessge = "There is problm to data from database " + Status + GetCurrectMethodName();
                    return (new DataTable());

@@ -39,7 +39,7 @@ namespace sydaRio.Class.Masters
                    QueryString = QueryString + csCommonClass.Flower3;
                dtblResult = ExecuteQuery(QueryString, ref Status);
 
-               if (string.Compare(Status.Substring(0, 7), "Success", true) != 0)
+               if (string.Compare(Status.Substring(0, csCommonClass.csComplete.Length), csCommonClass.csComplete, true) != 0)
                {
                    SMSProviderMaster_ErrorMessage = "There is problm to data from database " + Status + GetCurrectMethodName();
                    return (new DataTable());

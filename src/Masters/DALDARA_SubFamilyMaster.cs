@@ -112,15 +112,15 @@ namespace sydaRio.Class.Masters
                 // value, including null, returns before any database call.
                 if (EntryMode == "01")
                 {
-                    Int32 EM = CollectionArray.Add("EntryMode=I");
+                    Int32 EM = CollectionArray.Add("I");
                 }
                 else if (EntryMode == "04")
                 {
-                    Int32 EM = CollectionArray.Add("EntryMode=U");
+                    Int32 EM = CollectionArray.Add("U");
                 }
                 else if (EntryMode == "05")
                 {
-                    Int32 EM = CollectionArray.Add("EntryMode=D");
+                    Int32 EM = CollectionArray.Add("D");
                 }
                 else
                 {

@@ -109,7 +109,8 @@ namespace Oracle.ManagedDataAccess.Client
                     call.CommandText += "SET @out" + i + " = @in" + i + "; ";
                     call.Parameters.AddWithValue("@in" + i, p.Direction == ParameterDirection.InputOutput ? (p.Value ?? DBNull.Value) : DBNull.Value);
                 }
-                call.CommandText += "CALL " + CommandText + "(" + string.Join(", ", args) + ")";
+                // Each part of the name is quoted, so a name of digits alone ("105") is a name too.
+                call.CommandText += "CALL `" + CommandText.Replace(".", "`.`") + "`(" + string.Join(", ", args) + ")";
                 int result = call.ExecuteNonQuery();
                 if (outs.Count == 0) return result;
                 call.Parameters.Clear();
