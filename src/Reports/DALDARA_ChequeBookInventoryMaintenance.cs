@@ -48,7 +48,7 @@ namespace sydaRio.Class.Reports
                 // The firm check runs only when fFieldMessage is empty after the string checks, so
                 // one message at most comes back to the caller.
                 if (this.fFieldMessage == String.Empty)
-                    this.fFieldMessage = this.aDALDARA_Commen.fCheckFirmNumber("Member/DP ID", FiredFrom, FirmNumber);
+                    MethodCheck(FiredFrom, FirmNumber, ref this.fFieldMessage);
 
                 #endregion
                 // On a failed check no query is sent, the check's text becomes the caller's error

@@ -55,11 +55,6 @@ namespace sydaRio.Class.Reports
         internal static bool IsEqual(string Left, string Right) { return string.Equals(Left, Right); }
     }
 
-    internal static partial class StringConversion
-    {
-        internal const int NumberZero = 0;
-    }
-
     internal static partial class FrameworkUtilities
     {
         // A setting read from the application's configuration, by its key or its short name; 0 when absent.

@@ -145,7 +145,7 @@ namespace sydaRio.Class.Reports {
 
 
                 ds = ExecuteQuery(strQry, ref FamilyWiseHoldingSummary_ErrorMessage);
-                if (string.Compare(FamilyWiseHoldingSummary_ErrorMessage.Substring(0, 1), "S", false) != 0) {
+                if (string.Compare(FamilyWiseHoldingSummary_ErrorMessage.Substring(0, 1), "0", false) != 0) {
                     return new DataTable();
                 }
 

@@ -39,9 +39,10 @@ namespace sydaRio.Class.Reports
                 requestString = requestString + DALDARA_Utility.WritePANNode(PANDetails);
                 responseDataTable = ExecuteQuery(requestString, ref PANStr_Out);
 
-                // The executor's message starts with "Success" on success. A status shorter than
-                // seven characters throws and is reported through the catch block.
-                if (PANStr_Out.Substring(0, 7) != "Success")
+                // Only the first two characters of the status are checked, and "00" means success.
+                // A status shorter than two characters throws and is reported through the catch
+                // block.
+                if (PANStr_Out.Substring(0, 2) != "00")
                 {
                     PANWiseHoldingStatement_ErrorMessage = "Error Code " + PANStr_Out + Environment.NewLine;
                     return ds_Message;

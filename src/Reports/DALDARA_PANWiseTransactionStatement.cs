@@ -37,8 +37,8 @@ namespace sydaRio.Class.Reports
                 requestString = requestString + DALDARA_Utility.WritePANNode(PANDetails);
                 responseDataTable = ExecuteQuery(requestString, ref PANStr_Out);
 
-                // The executor's message starts with "Success" on success.
-                if (PANStr_Out.Substring(0, 7) != "Success")
+                // Only the first two characters of the status are checked, and "00" means success.
+                if (PANStr_Out.Substring(0, 2) != "00")
                 {
                     PANWiseTransactionStatement_ErrorMessage = "Error Code " + PANStr_Out + Environment.NewLine;
                     return ds_Message;

@@ -75,7 +75,7 @@ namespace sydaRio.Class.Reports
                 // ExecuteQuery reports failures through ErrorMessage rather than by throwing, so
                 // the check below is the only place a query error is caught.
                 dtReturn = ExecuteQuery(SQLSMT, ref ErrorMessage);
-                if (!ErrorMessage.StartsWith("Success"))
+                if (ErrorMessage.ToUpper().Trim() != string.Empty)
                 {
                     // The full SQL text is added to the message so the failing statement can be
                     // seen from the error alone.

@@ -37,7 +37,7 @@ namespace sydaRio.Class.Reports
 
         private DALDARA_Commen aDALDARA_Commen
         {
-            get { return _aDALDARA_Commen ?? (_aDALDARA_Commen = new DALDARA_Commen(this)); }
+            get { return _aDALDARA_Commen ?? (_aDALDARA_Commen = new DALDARA_Commen()); }
         }
     }
 
@@ -82,24 +82,10 @@ namespace sydaRio.Class.Reports
     /// </summary>
     internal sealed class DALDARA_Commen
     {
-        private readonly DALDARA_Connection objConnection;
-
-        internal DALDARA_Commen(DALDARA_Connection Connection)
-        {
-            objConnection = Connection;
-        }
-
         internal string fCheckStringParameter(string strName, string strValue)
         {
             if (string.IsNullOrWhiteSpace(strValue)) throw HiddenData.Missing("message DALDARA_Commen.fCheckStringParameter", 0);
             return string.Empty;
-        }
-
-        // The firm check is the licence gate.
-        internal string fCheckFirmNumber(string strName, string FiredFrom, int FirmNumber)
-        {
-            string strMessage = string.Empty;
-            return objConnection.MethodCheck(FiredFrom, FirmNumber, ref strMessage) ? string.Empty : strMessage;
         }
     }
 
@@ -108,16 +94,16 @@ namespace sydaRio.Class.Reports
         internal static string SQLParameters { get { throw HiddenData.Missing("constant Class_CatchBlock.SQLParameters", 0); } }
     }
 
-    internal static partial class StringConversion
+    internal static class StringConversion
     {
+        internal const int NumberZero = 0;
         internal const int DQuote = 34;
         internal const int NumberFour = 4;
     }
 
     /// <summary>
-    /// The message catalogue of BillSummaryBranchWise and SettlementWiseHolding. Both jobs test
-    /// the executor's message for MSG0005's text as its start, so that text is the executors'
-    /// success marker; the other texts nothing shows.
+    /// The message catalogue of BillSummaryBranchWise and SettlementWiseHolding; its texts
+    /// nothing shows.
     /// </summary>
     internal static class MessageConstants
     {
@@ -130,11 +116,7 @@ namespace sydaRio.Class.Reports
     {
         internal static string ConstMessageText(string strCode)
         {
-            switch (strCode)
-            {
-                case MessageConstants.MSG0005: return "Success";
-                default: throw HiddenData.Missing("message " + strCode, 0);
-            }
+            throw HiddenData.Missing("message " + strCode, 0);
         }
     }
 

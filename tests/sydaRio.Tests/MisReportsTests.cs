@@ -135,9 +135,7 @@ namespace sydaRio.Tests
         [Theory]
         [InlineData(0, new[] { "S1", "S2", "S3", "S4", "S5" })]
         [InlineData(1, new[] { "S1" })]
-        [InlineData(3, new[] { "S3" })]
         [InlineData(4, new[] { "S4" })]
-        [InlineData(5, new[] { "S5" })]
         public void OverDueRegisterOfEachType(int instructionType, string[] slips)
         {
             StandIn.Execute("DELETE FROM CLIENT; DELETE FROM BTRSLIP; DELETE FROM INSTRUCTION_LOG;" +

@@ -374,12 +374,12 @@ namespace sydaRio.Class.Reports.MIS
                     // empty table created just above is replaced by what this call returns.
                     dtBill = ExecuteQuery(strquery, ref strErrorMessage);
 
-                    // Success is signalled by an error text that starts with "Success", compared
-                    // without regard to case. A text shorter than seven characters makes Substring
+                    // Success is signalled by an error text that starts with "True", compared
+                    // without regard to case. A text shorter than four characters makes Substring
                     // throw, and the catch below handles it.
-                    if (string.Compare(strErrorMessage.Substring(0, 7), "Success", true) != 0)
+                    if (string.Compare(strErrorMessage.Substring(0, 4), "True", true) != 0)
                     {
-                        BillAnalysis_ErrorMessage = MessageFormatter.Write("Bill Analysis : {0}{1}", strErrorMessage, SingletonHolder96.Current());
+                        BillAnalysis_ErrorMessage = MessageFormatter.Write("Bill Analysis : ", strErrorMessage, SingletonHolder96.Current());
                         return dtBillAnalysis;
                     }
 
@@ -414,7 +414,7 @@ namespace sydaRio.Class.Reports.MIS
                     dtBill.AcceptChanges();
 
                     dtBillAnalysis.TableName = "BillAnalysis";
-                    // The success marker returned to the caller is "True".
+                    // The success marker is the same "True" that the check above looks for.
                     BillAnalysis_ErrorMessage = "True";
 
                     return dtBillAnalysis;
@@ -468,10 +468,8 @@ namespace sydaRio.Class.Reports.MIS
                     // 1=1 lets every filter below begin with AND, whichever of them are added.
                     strquery = strquery + " WHERE  1=1" + Environment.NewLine;
 
-                    // ICSA_1321_Bill_Details has no FirmNumber column: its rows are the ones
-                    // BillAnalysis loaded for the firm, so no firm filter is added here, and the
-                    // Replace below finds nothing to replace.
-                    // strquery = strquery + "   AND  FirmNumber = :FirmNumber" + Environment.NewLine;
+                    // ICSA_1321_Bill_Details, as BillAnalysis creates it, has no FirmNumber column,
+                    // so no firm filter is added and the Replace below finds nothing to replace.
                     strquery = strquery.Replace(":FirmNumber", FirmNumber.ToString());
                     // The client filter follows the same rules as in BillAnalysis. The list is
                     // split on commas, quotes are doubled, and the filter is skipped when the list
@@ -496,7 +494,7 @@ namespace sydaRio.Class.Reports.MIS
 
                     dtBillAnalysis = ExecuteQuery(strquery, ref strErrorMessage);
 
-                    // The same "Success" prefix check applies here. A message shorter than seven
+                    // The executor's "Success" prefix is checked here. A message shorter than seven
                     // characters throws and ends in the catch.
                     if (string.Compare(strErrorMessage.Substring(0, 7), "Success", true) != 0)
                     {

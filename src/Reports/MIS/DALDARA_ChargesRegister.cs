@@ -125,7 +125,7 @@ namespace sydaRio.Class.Reports.MIS
                 Query = Query + "EXEC S_BillingSheetRegister @SQLFirmCode,@SQLFromDate,@SQLToDate,@SQLBranchCode,@SQLFromFamilyCode,@SQLToFamilyCode,@SQLToFamilyCode,@SQLGroupCode,@SQLChargesType,@SQLChargesType,@SQLFromClientCode,@SQLToClientCode;";
 
                 result = ExecuteQuery(Query, ref Error);
-                if (Error.StartsWith("Success") == false)
+                if (StringOperation.IsBlankString(Error) == false)
                 {
                     ChargesRegister_ErrorMessage = StringOperation.FormatString(CommonData.ErrorOccurred, "", Error);
                     return new DataTable();

@@ -85,7 +85,7 @@ namespace sydaRio.Class.Reports.MIS
                 Query = Query + "\n ORDER BY 1";
 
                 result = ExecuteQuery(Query, ref Error);
-                if (Error.StartsWith("Success") == false)
+                if (StringOperation.IsBlankString(Error) == false)
                 {
                     ClientAccountOpenedClosedDetails_ErrorMessage = StringOperation.FormatString(CommonData.ErrorOccurred, "", Error);
                     return result;

@@ -599,18 +599,8 @@ namespace sydaRio.Class.Reports.MIS
                     strQuery2.Append(strQuery8.ToString());
 
                     strQuery2.Append(" From Dual ");
-                    // strQuery2.Append(" Group By '(+) Debit Value', "+ dt.Rows[0]["Totalbalanceamount"].ToString()+", ");        
                     // A row of Dual needs no Group By; grouping by these aliased Case expressions
                     // failed, so it is left out.
-                    // strQuery2.Append(strQuery0.ToString() +", ");
-                    // strQuery2.Append(strQuery1.ToString() +", ");
-                    // strQuery2.Append(strQuery9.ToString() +", ");
-                    // strQuery2.Append(strQuery3.ToString() +", ");
-                    // strQuery2.Append(strQuery4.ToString() +", ");
-                    // strQuery2.Append(strQuery5.ToString() +", ");
-                    // strQuery2.Append(strQuery6.ToString() +", ");
-                    // strQuery2.Append(strQuery7.ToString() +", ");
-                    // strQuery2.Append(strQuery8.ToString() +" ");
                 }
                 else
                 {
@@ -681,16 +671,6 @@ namespace sydaRio.Class.Reports.MIS
                     strQuery2.Append(strQuery8.ToString());
 
                     strQuery2.Append(" From Dual ");
-                    // strQuery2.Append(" Group By '(+) Debit Value', "+ dt.Rows[0]["Totalbalanceamount"].ToString()+", ");
-                    // strQuery2.Append(strQuery0.ToString() +", ");
-                    // strQuery2.Append(strQuery1.ToString() +", ");
-                    // strQuery2.Append(strQuery9.ToString() +", ");
-                    // strQuery2.Append(strQuery3.ToString() +", ");
-                    // strQuery2.Append(strQuery4.ToString() +", ");
-                    // strQuery2.Append(strQuery5.ToString() +", ");
-                    // strQuery2.Append(strQuery6.ToString() +", ");
-                    // strQuery2.Append(strQuery7.ToString() +", ");
-                    // strQuery2.Append(strQuery8.ToString() +" ");
                 }
 
                 // Every Union All member must keep eleven columns in the same order: a label or
@@ -714,17 +694,6 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery2.Append(dt.Rows[0]["BalanceAmountGt3YD"].ToString()+" BalanceAmountGt3YD ");
             
                 strQuery2.Append("From Dual ");
-                // strQuery2.Append("Group By Sequence_Bills_Due+':'+Cast(Count(*) As VarChar(30))+')', ");
-
-                // strQuery2.Append(dt.Rows[0]["Totalbalanceamount"].ToString()+" BalanceAmount1, ");
-                // strQuery2.Append(dt.Rows[0]["BalanceAmount2"].ToString()+" BalanceAmount2, ");
-                // strQuery2.Append(dt.Rows[0]["BalanceAmount3"].ToString()+" BalanceAmount3, ");
-                // strQuery2.Append(dt.Rows[0]["BalanceAmount4"].ToString()+" BalanceAmount4, ");
-                // strQuery2.Append(dt.Rows[0]["BalanceAmount5"].ToString()+" BalanceAmount5, ");
-                // strQuery2.Append(dt.Rows[0]["BalanceAmountGt120D"].ToString()+" BalanceAmountGt120D, ");
-                // strQuery2.Append(dt.Rows[0]["BalanceAmountGt1YD"].ToString()+" BalanceAmountGt1YD, ");
-                // strQuery2.Append(dt.Rows[0]["BalanceAmountGt2YD"].ToString()+" BalanceAmountGt2YD, ");
-                // strQuery2.Append(dt.Rows[0]["BalanceAmountGt3YD"].ToString()+" BalanceAmountGt3YD ");
 
                 strQuery2.Append("Union All ");
             

@@ -110,7 +110,7 @@ namespace sydaRio.Class.Reports.MIS
 
             if (InstanceHolder145.AreEqual(StaticHolder044.Substring(DALDARA_SP_Error, EmbeddedBlobReader.ReadInt(19056), EmbeddedBlobReader.ReadInt(19060)), "SUCCESS", EmbeddedBlobReader.ReadInt(19064) != 0) != 0)
             {
-                LedgerRegister_ErrorMessage = MessageFormatter.Write("Error in LedgerRegister Reports Section{0}{1}", DALDARA_SP_Error, SingletonHolder96.Current());
+                LedgerRegister_ErrorMessage = MessageFormatter.Write("Error in LedgerRegister Reports Section", DALDARA_SP_Error, SingletonHolder96.Current());
                 return EmptyResult.Failure;
             }
 

@@ -92,9 +92,7 @@ namespace sydaRio.Class.Reports.MIS
     {
         internal static string AppendCondition(string Text, object Value)
         {
-            string literal = Value is DateTime
-                ? string.Format(CultureInfo.InvariantCulture, "TO_DATE('{0:yyyy-MM-dd HH:mm:ss}','YYYY-MM-DD HH24:MI:SS')", Value)
-                : "'" + Convert.ToString(Value, CultureInfo.InvariantCulture).Replace("'", "''") + "'";
+            string literal = Utility.ObjectSQLString.GetString(Value);
             string end = Text.TrimEnd().ToUpperInvariant();
             bool compares = end.EndsWith("=") || end.EndsWith("<") || end.EndsWith(">") || end.EndsWith(" BETWEEN") || end.EndsWith(" AND");
             return Text + (compares ? " " : " = ") + literal;

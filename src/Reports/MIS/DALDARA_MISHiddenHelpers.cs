@@ -72,7 +72,7 @@ namespace sydaRio.Class.Reports.MIS
     internal static class ObjectExtensions
     {
         // A database value as a decimal, DBNull and null as 0.
-        internal static decimal ToDecimalZ(this object Value) { return Value == null || Value is DBNull ? 0m : Convert.ToDecimal(Value); }
+        internal static decimal ToDecimalZ(this object Value) { return Clean.ToDecimal(Value); }
     }
 
     internal static class Clean

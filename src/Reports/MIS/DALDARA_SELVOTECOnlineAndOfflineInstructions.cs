@@ -169,7 +169,7 @@ namespace sydaRio.Class.Reports.MIS
 
                         if (DB_String.Contains("0"))
                         {
-                            z = " AND F84=0";
+                            z = " AND FILLER84=0";
                             aa = " AND F65=0";
                         }
                         if (DB_String.Contains("1"))
@@ -186,7 +186,7 @@ namespace sydaRio.Class.Reports.MIS
                             {
                                 aa = " AND F65=1";
                             }
-                            z += " F84=1";
+                            z += " FILLER84=1";
                         }
 
                         SQLstring += " union";
@@ -239,7 +239,7 @@ namespace sydaRio.Class.Reports.MIS
                         SQLstring += z;
                         if (!string.IsNullOrEmpty(DebitOrCredit))
                         {
-                            SQLstring += " and F84 =  " + Convert.ToString(DebitOrCredit);
+                            SQLstring += " and FILLER84 =  " + Convert.ToString(DebitOrCredit);
                         }
                         SQLstring += aa;
                     }                       

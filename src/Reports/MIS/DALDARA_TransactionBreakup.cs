@@ -300,7 +300,7 @@ namespace sydaRio.Class.Reports.MIS
                 SQL += " ORDER BY COL2 ";
 
                 DT = ExecuteQuery(SQL, ref ErrorMessage);
-                if (string.Compare(ErrorMessage.Substring(0, 7), "Success", true) != 0)
+                if (string.Compare(ErrorMessage.Substring(0, 2), "91", true) != 0)
                 {
                     TransactionBreakup_ErrorMessage = Information.CustomErrMsg(GetSystemErrorMessage(ErrorMessage), ErrorMessage, PublicMethod.DataBaseErrorStr());
                     return DT;
