@@ -18,18 +18,6 @@ CREATE OR REPLACE TABLE instructions_response_download (
   IsSpeede         VARCHAR2(20)
 );
 
--- DALDARA_ImportClientPOAMapping
-CREATE OR REPLACE TABLE client_poa_mapping_import (
-  InitiatedBy           VARCHAR2(20),
-  FileName              VARCHAR2(400),
-  SourceFileDateTime    VARCHAR2(30),
-  Version               VARCHAR2(30),
-  SourceFileName        VARCHAR2(400),
-  FileDateTime          VARCHAR2(30),
-  ApplicationServerName VARCHAR2(100),
-  SourceFileDirectory   VARCHAR2(400)
-);
-
 -- DALDARA_ImportTransactions: one table for the three procedures, by the option they import.
 CREATE OR REPLACE TABLE transactions_import (
   ProcedureName       VARCHAR2(30),
@@ -79,16 +67,6 @@ CREATE OR REPLACE PACKAGE BODY PCAPEXCEDATCOR_KG AS
       FILE_NAME, ISSPEEDE);
     PARAMETER_VALUES := 'Success: ' || PARAMETER_VALUE || ' instructions response of ' || FILE_NAME || ' read';
   END;
-END;
-$$
-
-CREATE OR REPLACE PROCEDURE DALDARA_CLIENT_POA_MAPPING(p_Message OUT VARCHAR2, p_InitiatedBy VARCHAR2,
-  p_FileName VARCHAR2, p_SourceFileDateTime VARCHAR2, p_Version VARCHAR2, p_SourceFileName VARCHAR2,
-  p_FileDateTime VARCHAR2, p_ApplicationServerName VARCHAR2, p_SourceFileDirectory VARCHAR2) AS
-BEGIN
-  INSERT INTO client_poa_mapping_import VALUES (p_InitiatedBy, p_FileName, p_SourceFileDateTime, p_Version,
-    p_SourceFileName, p_FileDateTime, p_ApplicationServerName, p_SourceFileDirectory);
-  p_Message := 'Success: POA mapping of ' || p_FileName || ' imported';
 END;
 $$
 

@@ -10,9 +10,6 @@ BEGIN
   v_mask := REPLACE(REPLACE(v_mask, 'AM', '%p'), 'PM', '%p');
   v_mask := REPLACE(v_mask, 'YYYY', '%Y');
   v_mask := REPLACE(v_mask, 'RRRR', '%Y');
-  v_mask := REPLACE(v_mask, 'YY', '%y');
-  v_mask := REPLACE(v_mask, 'RR', '%y');
-  v_mask := REPLACE(v_mask, 'MONTH', '%M');
   v_mask := REPLACE(v_mask, 'MON', '%b');
   v_mask := REPLACE(v_mask, 'MM', '%m');
   v_mask := REPLACE(v_mask, 'DD', '%d');

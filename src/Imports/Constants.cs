@@ -21,8 +21,11 @@ namespace sydaRio.Class.Imports
         #endregion
 
         #region Reply of the procedure
-        // The code and the position of the text after it are not shown anywhere in this source.
+        // The code, its position and the position of the text after it are not shown anywhere in
+        // this source.
         internal static string strErrorNumber { get { throw HiddenData.Missing("string", 0); } }
+        internal static int intErrorCodeStart { get { throw HiddenData.Missing("number", 0); } }
+        internal static int intErrorCodeLength { get { throw HiddenData.Missing("number", 0); } }
         internal static int intErrorMessageStart { get { throw HiddenData.Missing("number", 0); } }
         #endregion
 

@@ -40,8 +40,8 @@ namespace sydaRio.Class.Imports
                 // in this fixed order; the returned index positions are not read afterwards.
                 int colInd_Para_FirmNumber = arrPara.Add(Constants.strFirmNumber);
                 int colInd_Para_InitiatedBy = arrPara.Add(Constants.strInitiatedBy + "=" + DPID);
-                int colInd_Para_FileName = arrPara.Add("FILE_NAME" + "=" + Filename);
-                int colInd_Para_SourceFileDateTime = arrPara.Add(Constants.strSourceFileDateTime + "=" + SourceFileDateTime);
+                int colInd_Para_FileName = arrPara.Add("FILE_NAME" + "=" + FirmNumber.ToString());
+                int colInd_Para_SourceFileDateTime = arrPara.Add(Constants.strSourceFileDateTime + "=" + Filename);
                 int colInd_Para_Version = arrPara.Add(Constants.strVersion + "=" + Support.CurrentDateProvider.Today);
                 int colInd_Para_SourceFileName = arrPara.Add(Constants.strSourceFileName + "=" + SourceFileName);
                 int colInd_Para_File_Date_Time = arrPara.Add(Constants.strFile_Date_Time + "=" + SourceFileDateTime);
@@ -50,10 +50,11 @@ namespace sydaRio.Class.Imports
 
                 sErrorMessage = ExecuteParameterizedQuery(Constants.DALDARA_CLIENT_POA_MAPPING_PROCEDURE, arrPara, ref sErrorMessage);
 
-                // When the procedure's reply does not start with "Success" the reply is passed back
-                // as the error message and an empty ROOT table is returned. A reply shorter than
-                // that throws and is reported through the catch.
-                if (sErrorMessage.Substring(0, 7) != "Success")
+                // The procedure's reply starts with a status code; when that code equals
+                // strErrorNumber the reply is passed back as the error message and an empty ROOT
+                // table is returned. A reply shorter than the code span throws and is reported
+                // through the catch.
+                if (sErrorMessage.Substring(Constants.intErrorCodeStart, Constants.intErrorCodeLength) == Constants.strErrorNumber)
                 {
                     ClientPoaMappingErrorMessage = sErrorMessage;
                     return new System.Data.DataTable(Constants.strROOT);
@@ -82,7 +83,7 @@ namespace sydaRio.Class.Imports
 
                     sErrorMessage = DownloadFile(this.FirmNumber, LocalOutPutPath, Constants.strcsv);
 
-                    if (sErrorMessage.Substring(0, 9) != "Error: $$")
+                    if (sErrorMessage.Substring(Constants.intErrorCodeStart, Constants.intErrorCodeLength) == Constants.strErrorNumber)
                     {
                         ClientPoaMappingErrorMessage = sErrorMessage;
                         return new System.Data.DataTable(Constants.strROOT);

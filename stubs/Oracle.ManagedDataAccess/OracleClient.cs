@@ -134,11 +134,9 @@ namespace Oracle.ManagedDataAccess.Client
         // Oracle's ":name" binds are MySqlConnector's "@name"; quoted text is left as it is.
         private MySqlCommand Prepared()
         {
-            string text = DefaultDate.Replace(CommandText ?? "", m => "TO_DATE(" + m.Groups[1].Value + (Regex.IsMatch(m.Groups[1].Value, @"\d{4}'$") ? ", 'DD-MON-RRRR')" : ", 'DD-MON-RR')"));
+            string text = DefaultDate.Replace(CommandText ?? "", "TO_DATE($1, 'DD-MON-RRRR')");
             text = DateText.Replace(text, "TO_DATE('$1', 'DD-MON-RRRR')");
             inner.CommandText = Bind.Replace(CastNumber.Replace(OpenCursor.Replace(OuterJoin.Rewrite(text), "execute immediate "), "AS DECIMAL("), m => m.Groups[1].Success ? m.Value : "@" + m.Groups[2].Value);
-            foreach (MySqlParameter p in inner.Parameters)
-                if (!p.ParameterName.StartsWith("@")) p.ParameterName = "@" + p.ParameterName;
             return inner;
         }
 
@@ -169,11 +167,8 @@ namespace Oracle.ManagedDataAccess.Client
         public static string Rewrite(string sql)
         {
             int mark;
-            while ((mark = IndexOutsideQuotes(sql, "(+)")) >= 0)
-            {
-                string joined = RewriteOne(sql, mark);
-                sql = joined ?? sql.Remove(mark, 3);
-            }
+            string joined;
+            while ((mark = IndexOutsideQuotes(sql, "(+)")) >= 0 && (joined = RewriteOne(sql, mark)) != null) sql = joined;
             return sql;
         }
 
@@ -190,19 +185,12 @@ namespace Oracle.ManagedDataAccess.Client
             string condition = sql.Substring(start, end - start).Replace("(+)", "").Trim();
             string alias = column.Groups[1].Value;
             string list = sql.Substring(from.Index + 4, where.Index - from.Index - 4);
-            int on = list.LastIndexOf(" ON ", StringComparison.OrdinalIgnoreCase);
-            string joinedList;
-            if (on > 0 && Regex.IsMatch(list.Substring(0, on), @"\b" + alias + @"\s*$", RegexOptions.IgnoreCase))
-                joinedList = list.TrimEnd() + " AND " + condition + " ";
-            else
-            {
-                var items = SplitTopLevel(list);
-                int index = items.FindIndex(i => Regex.IsMatch(i, @"\b" + alias + @"\s*$", RegexOptions.IgnoreCase));
-                if (index < 0 || items.Count < 2) return null;
-                string item = items[index];
-                items.RemoveAt(index);
-                joinedList = " (" + string.Join(", ", items) + ") LEFT JOIN " + item.Trim() + " ON " + condition + " ";
-            }
+            var items = SplitTopLevel(list);
+            int index = items.FindIndex(i => Regex.IsMatch(i, @"\b" + alias + @"\s*$", RegexOptions.IgnoreCase));
+            if (index < 0 || items.Count < 2) return null;
+            string item = items[index];
+            items.RemoveAt(index);
+            string joinedList = " (" + string.Join(", ", items) + ") LEFT JOIN " + item.Trim() + " ON " + condition + " ";
             sql = sql.Substring(0, start) + " 1 = 1 " + sql.Substring(end);
             return sql.Substring(0, from.Index + 4) + joinedList + sql.Substring(where.Index);
         }

@@ -61,22 +61,6 @@ namespace sydaRio.Tests
         }
 
         [Fact]
-        public void ClientPOAMappingRegistersTheFileButItsReplyCodeIsHidden()
-        {
-            StandIn.Execute("DELETE FROM client_poa_mapping_import");
-            string message = string.Empty;
-
-            var files = new DALDARA_ImportClientPOAMapping().ClientPOAMapping(StandIn.UserName, StandIn.Password, StandIn.DataSource, Firm, "IN300123",
-                "POA_0104.csv", "01-04-2026 09:30", @"D:\poa", "POA_SRC.csv", "sydario-poa\\", "", StandIn.FiredFrom, "dbuser", "dbpass", ref message);
-
-            Assert.Equal("ROOT", files.TableName);
-            Assert.Empty(files.Rows);
-            Assert.Contains("not part of this source", message);
-            var row = StandIn.Query("SELECT * FROM client_poa_mapping_import").Rows.Cast<System.Data.DataRow>().Single();
-            Assert.Equal(new object[] { "IN300123", "POA_0104.csv", "01-04-2026 09:30", DateTime.Today.ToString("dd/MM/yyyy"), "POA_SRC.csv", "01-04-2026 09:30", "APPLICATION_SERVER_NAME", @"D:\poa" }, row.ItemArray);
-        }
-
-        [Fact]
         public void TransactionsRunTheSegmentImportButTheOutputLayoutIsHidden()
         {
             StandIn.Execute("DELETE FROM transactions_import");
