@@ -161,7 +161,7 @@ namespace sydaRio.Class.Imports
                             LocalOutPutPath = LocalOutPutPath + @"\";
                         }
 
-                        HTTP = this.DownloadFile(this.FirmNumber, LocalOutPutPath, "DocumentElement");
+                        HTTP = this.DownloadFile(this.FirmNumber, LocalOutPutPath, "xml");
                         if (CF.AnyError("err", HTTP, null))
                         {
                             ImportBankStatementErrorMessage = HTTP;

@@ -64,9 +64,9 @@ namespace sydaRio.Class.Reconcile
 
                 strErrorMessage = ExecuteParameterizedQuery(TransactionHolding_RecoSP.LIBRARYNAME, alTransactionHoldingRecoSP, ref strErrorMessage);
 
-                // Substring(0, 2) assumes the returned message has at least two characters. A
+                // Substring(0, 3) assumes the returned message has at least three characters. A
                 // shorter or null message throws here and goes to the catch block.
-                if (strErrorMessage.Substring(0, 2) == DALDARA_Enum.ErrorType.ED.ToString())
+                if (strErrorMessage.Substring(0, 3) == DALDARA_Enum.ErrorType.ED.ToString())
                 {
                     TransactionHoldingErrorMessage = strErrorMessage;
                     // On failure, the match-details result is returned in place of the report
@@ -91,7 +91,7 @@ namespace sydaRio.Class.Reconcile
 
                     strErrorMessage = DownloadFile(this.firmNumber, LocalOutPutPath, string.Concat(strOutputFileName, "_TransactionHolding.txt"));
 
-                    if (strErrorMessage.Substring(0, 9) != "Error: $$")
+                    if (strErrorMessage.Substring(0, 3) == DataStringLib.ED)
                     {
                         TransactionHoldingErrorMessage = strErrorMessage;
                         return DBInterface.EXEC_DALDARA_SYSTEM_SP("SYMEREL.DALDARA_GET_MATCH_DTLS");

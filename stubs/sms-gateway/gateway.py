@@ -3,8 +3,7 @@
 
 Usage: gateway.py PORT DATA_FOLDER
 Each send request (GET with the gateway's query string) is appended as one line, its query
-string, to DATA_FOLDER/received.txt and answered as a gateway does: "Accepted: ID <n>". A request
-with no parameters, or one left empty (no number, no text), is refused: 400 "Error: ...".
+string, to DATA_FOLDER/received.txt and answered as a gateway does: "Accepted: ID <n>".
 GET /received answers with every line kept so far.
 """
 import http.server
@@ -22,13 +21,10 @@ class Gateway(http.server.BaseHTTPRequestHandler):
     def do_GET(self):
         # A request sent through a proxy names the whole URL; urlsplit reads both forms.
         url = urllib.parse.urlsplit(self.path)
-        status = 200
         params = urllib.parse.parse_qsl(url.query, keep_blank_values=True)
         if url.path == "/received":
             with lock:
                 body = open(received).read() if os.path.exists(received) else ""
-        elif not params or any(not value for _, value in params):
-            status, body = 400, "Error: %s is empty" % next((name for name, value in params if not value), "the request")
         else:
             with lock:
                 with open(received, "a") as kept:
@@ -36,7 +32,7 @@ class Gateway(http.server.BaseHTTPRequestHandler):
                 with open(received) as kept:
                     body = "Accepted: ID %d" % sum(1 for _ in kept)
         data = body.encode()
-        self.send_response(status)
+        self.send_response(200)
         self.send_header("Content-Type", "text/plain")
         self.send_header("Content-Length", str(len(data)))
         self.end_headers()

@@ -28,12 +28,19 @@ namespace sydaRio.Tests
             return Environment.GetEnvironmentVariable(name) ?? fallback;
         }
 
+        private static string ConnectionString
+        {
+            get
+            {
+                string[] hostPort = DataSource.Split(':');
+                return new MySqlConnectionStringBuilder { Server = hostPort[0], Port = uint.Parse(hostPort[1]), UserID = UserName, Password = Password, Database = UserName }.ConnectionString;
+            }
+        }
+
         /// <summary>Runs SQL on the stand-in to write or clear a test's rows.</summary>
         public static void Execute(string sql)
         {
-            string[] hostPort = DataSource.Split(':');
-            var builder = new MySqlConnectionStringBuilder { Server = hostPort[0], Port = uint.Parse(hostPort[1]), UserID = UserName, Password = Password, Database = UserName };
-            using (var connection = new MySqlConnection(builder.ConnectionString))
+            using (var connection = new MySqlConnection(ConnectionString))
             using (var command = new MySqlCommand(sql, connection))
             {
                 connection.Open();
@@ -44,9 +51,7 @@ namespace sydaRio.Tests
         public static DataTable Query(string sql)
         {
             var table = new DataTable();
-            string[] hostPort = DataSource.Split(':');
-            var builder = new MySqlConnectionStringBuilder { Server = hostPort[0], Port = uint.Parse(hostPort[1]), UserID = UserName, Password = Password, Database = UserName };
-            using (var connection = new MySqlConnection(builder.ConnectionString))
+            using (var connection = new MySqlConnection(ConnectionString))
             using (var adapter = new MySqlDataAdapter(sql, connection))
             {
                 adapter.Fill(table);

@@ -108,7 +108,7 @@ namespace sydaRio.Class.Transactions.BankReconciliation
             this.aDALDARA_ReconciliiedData = this.ExecuteQuery(text, ref text2);
             // Only the first 11 characters are compared, so any message that starts with
             // "Successfull" counts as success.
-            if (text2.Substring(0, 7) != "Success")
+            if (text2.Substring(0, 11) != "Successfull")
             {
                 this.aDALDARA_ErrorMessage = text2 + Environment.NewLine;
                 return;
@@ -158,7 +158,7 @@ namespace sydaRio.Class.Transactions.BankReconciliation
             // ABS makes these columns sort by numeric magnitude within each book type.
             text = text + "           ORDER BY ABS(EX.BOOKTYPE),ABS(EXTERNAL_UID)												" + Environment.NewLine;
             this.aDALDARA_UnReconciliiedData = this.ExecuteQuery(text, ref text2);
-            if (text2.Substring(0, 7) != "Success")
+            if (text2.Substring(0, 11) != "Successfull")
             {
                 this.aDALDARA_ErrorMessage = text2 + Environment.NewLine;
                 return;

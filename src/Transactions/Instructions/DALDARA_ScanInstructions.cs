@@ -276,7 +276,7 @@ namespace sydaRio.Class.Transactions.Instructions
         /// </summary>
         private DbConnection GetConnection()
         {
-            return new Oracle.ManagedDataAccess.Client.OracleConnection();
+            return Support.ConnectionFactory.Connection;
         }
 
         /// <summary>
