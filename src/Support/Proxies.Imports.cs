@@ -11,11 +11,6 @@ namespace Support
     // Proxies of the Imports files (src/Imports), each the ordinary call its name and call sites
     // show. Classes are partial so that proxies written for other files can share a class name.
 
-    // The credential setters, SharedInstanceHolder90.Append, StaticHolder044.Substring,
-    // SingletonHolder069.ToText, InstanceHolder1372.IsSet, SharedInstanceHolder124.IsBlank,
-    // ParameterBuilder.Build, ObjectArrayFactory.CreateArray, SingletonHolder120.Create and
-    // EmptyResult.Failure that these files also call are in Proxies.Utility2.cs.
-
     #region Parameter lists (ImportBankStatement)
     internal static partial class NF
     {

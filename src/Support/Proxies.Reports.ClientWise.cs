@@ -58,8 +58,6 @@ namespace Support
 
     #region text
     internal static partial class SharedInstanceHolder90 { internal static string Append(string Text, string Value) { return Text + Value; } }
-    internal static partial class ParameterBuilder { internal static string Build(string Format, params object[] Values) { return string.Format(Format, Values); } }
-    internal static partial class MessageFormatter { internal static string Write(string Format, params object[] Values) { return string.Format(Format, Values); } }
     internal static partial class SingletonHolder1312
     {
         internal static string Compose(string Format, params object[] Values) { return string.Format(Format, Values); }

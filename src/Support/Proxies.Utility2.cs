@@ -45,8 +45,6 @@ namespace Support
     internal static partial class StaticHolder026 { internal static FileInfo Invoke(string FileName) { return new FileInfo(FileName); } }
     internal static partial class ValueFormatter { internal static string Invoke(FileInfo File) { return File.Name; } }
 
-    // Credentials and the gate
-
     // The link's own settings (DALDARA_LDLink.cs properties)
     internal static partial class SingletonHolder51
     {
@@ -80,6 +78,4 @@ namespace Support
     }
     internal static partial class AccountTypeProvider { internal static string Get(DALDARA_LDLink Link) { return Link.AccountType; } }
     internal static partial class InstanceHolder1102 { internal static string Get(DALDARA_LDLink Link) { return Link.FiredFrom; } }
-
-    // The argument name of QueryLinkRow's dynamic call is not part of this source.
 }

@@ -143,12 +143,9 @@ namespace sydaRio.Class.Utility
             return objDS;
         }
 
-        internal DbCommand Command { get; private set; }
-
+        // No wrapper is ever created (the jobs run the Oracle path), so nothing is kept here.
         internal void SetDBCommonProperties(CommandType enmType, string strQuery)
         {
-            Command = GetSqlStringCommand(strQuery);
-            Command.CommandType = enmType;
         }
     }
 

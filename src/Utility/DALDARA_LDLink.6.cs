@@ -27,8 +27,7 @@ namespace sydaRio.Class.Utility
 
                 OraDataString = SELVOTECDataString;
 
-                string strConnection = FiredFrom;
-                if (!MethodCheck(strConnection, SELVOTECFirmNumber, ref ErrorMsg))
+                if (!MethodCheck(FiredFrom, SELVOTECFirmNumber, ref ErrorMsg))
                 {
                     return null;
                 }
