@@ -8,17 +8,6 @@ namespace sydaRio.Tests
     [Collection("Behind the gate")]
     public class ExportsTests
     {
-        private static string LocalFolder(string name)
-        {
-            // The jobs end a local folder with "\" before joining the file name to it.
-            return Path.Combine(Path.GetTempPath(), "sydario-exports-" + name) + "\\";
-        }
-
-        private static void FtpServerOf(int firm)
-        {
-            StandIn.Execute(string.Format("DELETE FROM p4056 WHERE Company_Code = {0}; INSERT INTO p4056 (Company_Code, FTPServerPath, FTPUserName, FTPPassword) VALUES ({0}, '{1}', '', '')", firm, StandIn.FtpServerPath));
-        }
-
         [Fact]
         public void ClientPOAExportRequestIsQueued()
         {
@@ -38,10 +27,10 @@ namespace sydaRio.Tests
         public void ClientModificationExportFetchesTheFileTheProcedureNames()
         {
             StandIn.Execute("DELETE FROM client_modification_export");
-            FtpServerOf(7);
+            StandIn.FtpServerOf(7);
             File.WriteAllText(Path.Combine(StandIn.FtpRoot, "MOD7.xml"), "<ClientModification />");
             File.WriteAllText(Path.Combine(StandIn.FtpRoot, "OTHER7.xml"), "<ClientModification />");
-            string local = LocalFolder("modification");
+            string local = StandIn.LocalFolder("exports-modification");
             File.Delete(local + "MOD7.xml");
             string message = string.Empty;
 

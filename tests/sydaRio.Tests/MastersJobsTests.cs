@@ -9,11 +9,6 @@ namespace sydaRio.Tests
     [Collection("Behind the gate")]
     public class MastersJobsTests
     {
-        private static string[] Column(DataTable table, string column)
-        {
-            return table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[column])).OrderBy(c => c).ToArray();
-        }
-
         private static object Scalar(string sql)
         {
             DataTable table = StandIn.Query(sql);
@@ -28,7 +23,7 @@ namespace sydaRio.Tests
             var job = new DALDARA_FamilyMaster();
 
             var some = job.FamilyMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, 0, "", "", "", StandIn.FiredFrom, FromFamilyCode: "F02", ToFamilyCode: "F03");
-            Assert.Equal(new[] { "F02", "F03" }, Column(some, "FAMILYCODE"));
+            Assert.Equal(new[] { "F02", "F03" }, StandIn.Column(some, "FAMILYCODE"));
             Assert.Equal(3m, some.Rows.Cast<DataRow>().Max(r => Convert.ToDecimal(r["UDSFAMILYIDN"])));
             Assert.Equal("", some.Rows[0]["ACTIVE_PERIOD"]);
 
@@ -94,7 +89,7 @@ namespace sydaRio.Tests
             string message = "";
 
             var rows = job.VoucherSeries(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, StandIn.FiredFrom, "2025-26", ref message);
-            Assert.Equal(new[] { "JV" }, Column(rows, "VseID1"));
+            Assert.Equal(new[] { "JV" }, StandIn.Column(rows, "VseID1"));
             Assert.Equal(10m, Convert.ToDecimal(rows.Rows[0]["Vse9"]));
 
             Assert.Empty(job.VoucherSeries(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, StandIn.FiredFrom, "2030-31", ref message).Rows);
@@ -131,7 +126,7 @@ namespace sydaRio.Tests
             Assert.Equal("Apte", Scalar("SELECT fam_name FROM SUB_FAMILY WHERE sf_firm_no = 5 AND sf_prev_code = 'S09'"));
             Assert.StartsWith("Success", save("04", "Kothrud East"));
             Assert.Equal("Kothrud East", Scalar("SELECT sf_prev_name FROM SUB_FAMILY WHERE sf_prev_code = 'S09'"));
-            Assert.Equal(new[] { "Kothrud East" }, Column(job.SubFamilyMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, StandIn.FiredFrom, ref message), "SubFamilyName"));
+            Assert.Equal(new[] { "Kothrud East" }, StandIn.Column(job.SubFamilyMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, StandIn.FiredFrom, ref message), "SubFamilyName"));
             Assert.Equal("", message);
             Assert.Empty(job.SubFamilyMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 6, StandIn.FiredFrom, ref message).Rows);
             Assert.StartsWith("Success", save("05", ""));
@@ -147,7 +142,7 @@ namespace sydaRio.Tests
             string message = "";
 
             var rows = job.ZonalMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, StandIn.FiredFrom, ref message);
-            Assert.Equal(new[] { "East", "West" }, Column(rows, "MSTRZONE_ZONENAME"));
+            Assert.Equal(new[] { "East", "West" }, StandIn.Column(rows, "MSTRZONE_ZONENAME"));
             Assert.Equal("Success", message);
 
             Assert.Empty(job.ZonalMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 7, StandIn.FiredFrom, ref message).Rows);
@@ -184,8 +179,8 @@ namespace sydaRio.Tests
                 false, false, false, false, false, false, false, false, false, true, false, false, false, false, false, false, false, false, StandIn.FiredFrom, ref message);
 
             Assert.Equal("Success", message);
-            Assert.Equal(new[] { "Active" }, Column(lists.Tables["ClientStatus"], "Fld1"));
-            Assert.Equal(new[] { "MAHARASHTRA" }, Column(lists.Tables["StateMaster"], "SName"));
+            Assert.Equal(new[] { "Active" }, StandIn.Column(lists.Tables["ClientStatus"], "Fld1"));
+            Assert.Equal(new[] { "MAHARASHTRA" }, StandIn.Column(lists.Tables["StateMaster"], "SName"));
             Assert.Empty(lists.Tables[8].Rows);
         }
 

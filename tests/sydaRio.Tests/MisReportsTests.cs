@@ -24,11 +24,6 @@ namespace sydaRio.Tests
             finally { Thread.CurrentThread.CurrentCulture = saved; }
         }
 
-        private static string[] Column(DataTable table, string column)
-        {
-            return table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[column])).ToArray();
-        }
-
         [Fact]
         public void BillAnalysisZoomKeepsBillsInTheAmountRange()
         {
@@ -37,7 +32,7 @@ namespace sydaRio.Tests
             string message = "";
             var table = new DALDARA_BillAnalysis().BillAnalysisZoom(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, From, To, 100, 1000, StandIn.FiredFrom, ref message);
             Assert.Equal("True", message);
-            Assert.Equal(new[] { "B2", "B3" }, Column(table, "DocumentNumber"));
+            Assert.Equal(new[] { "B2", "B3" }, StandIn.Column(table, "DocumentNumber"));
         }
 
         [Fact]
@@ -64,9 +59,9 @@ namespace sydaRio.Tests
             string message = "";
             var job = new DALDARA_DPPerformance();
             var closed = job.DPPerformanceZoom(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, From, To, DALDARA_DPPerformance.DPPerformanceZoomType.Accounts_Closed, StandIn.FiredFrom, ref message);
-            Assert.Equal(new[] { "F1" }, Column(closed, "FAMILY_CD"));
+            Assert.Equal(new[] { "F1" }, StandIn.Column(closed, "FAMILY_CD"));
             var opened = job.DPPerformanceZoom(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, From, To, DALDARA_DPPerformance.DPPerformanceZoomType.Accounts_Opened, StandIn.FiredFrom, ref message);
-            Assert.Equal(new[] { "F2" }, Column(opened, "FAMILY_CD"));
+            Assert.Equal(new[] { "F2" }, StandIn.Column(opened, "FAMILY_CD"));
         }
 
         [Fact]
@@ -78,7 +73,7 @@ namespace sydaRio.Tests
             var table = InCulture("sv-SE", () => new DALDARA_DigitalInstructionsImportDetails().DigitalInstructionsImportDetails(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, From, To, "PLEDGE", StandIn.FiredFrom, ref message));
             Assert.Equal("100", message);
             Assert.Equal("SIGN053", table.TableName);
-            Assert.Equal(new[] { "C1" }, Column(table, "CLIENT_ID"));
+            Assert.Equal(new[] { "C1" }, StandIn.Column(table, "CLIENT_ID"));
         }
 
         [Fact]
@@ -89,7 +84,7 @@ namespace sydaRio.Tests
             string message = "";
             var table = InCulture("sv-SE", () => new DALDARA_DormantAccountsReports().DormantAccountsReports(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, From, To, "B01", StandIn.FiredFrom, ref message));
             Assert.Equal("100", message);
-            Assert.Equal(new[] { "C1" }, Column(table, "CLIENT_ID"));
+            Assert.Equal(new[] { "C1" }, StandIn.Column(table, "CLIENT_ID"));
         }
 
         [Fact]
@@ -116,7 +111,7 @@ namespace sydaRio.Tests
             string message = "";
             var table = new DALDARA_HighValueTransactions().HighValueTransactions(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, From, To, 0, "", "B", "", "", "", StandIn.FiredFrom, ref message);
             Assert.Equal("0", message);
-            Assert.Equal(new[] { "BO1" }, Column(table, "BO_ID"));
+            Assert.Equal(new[] { "BO1" }, StandIn.Column(table, "BO_ID"));
             Assert.Equal("abcdef", table.Rows[0]["U_ADD"]);
         }
 
@@ -129,7 +124,7 @@ namespace sydaRio.Tests
             var table = InCulture("en-US", () => new DALDARA_ImportedInstructionsDetails().ImportedInstructionsDetails(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, From, To, "REJECT", StandIn.FiredFrom, ref message));
             Assert.Equal("Success", message);
             Assert.Equal("DPM_IMPORTED_INSTRUCTION", table.TableName);
-            Assert.Equal(new[] { "C1" }, Column(table, "FromAccountClientid"));
+            Assert.Equal(new[] { "C1" }, StandIn.Column(table, "FromAccountClientid"));
         }
 
         [Theory]
@@ -148,7 +143,7 @@ namespace sydaRio.Tests
             string message = "";
             var table = new DALDARA_OverDueRegister().OverDueRegister(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, instructionType, From, To, "", "", "", "", "", "B01", StandIn.FiredFrom, ref message);
             Assert.Equal("", message);
-            Assert.Equal(slips, Column(table, "Slip_No").OrderBy(s => s).ToArray());
+            Assert.Equal(slips, StandIn.Column(table, "Slip_No").OrderBy(s => s).ToArray());
         }
 
         [Fact]
@@ -175,7 +170,7 @@ namespace sydaRio.Tests
             string message = "";
             var table = InCulture("sv-SE", () => new DALDARA_SELVOTECOnlineAndOfflineInstructions().SELVOTECOnlineAndOfflineInstructions(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, From, To, 0, "1", 0, StandIn.FiredFrom, ref message));
             Assert.StartsWith("1F", message);
-            Assert.Equal(new[] { "BO1" }, Column(table, "BO_ID"));
+            Assert.Equal(new[] { "BO1" }, StandIn.Column(table, "BO_ID"));
             Assert.Equal("Asha", table.Rows[0]["client_name"]);
         }
 
@@ -191,7 +186,7 @@ namespace sydaRio.Tests
             string message = "";
             var table = new DALDARA_ScripWiseHoldingPattern().ScripWiseHoldingPattern(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, To, To, "B01", 0, 0, 0, 0, "", StandIn.FiredFrom, ref message);
             Assert.Equal("Success", message);
-            Assert.Equal(new[] { "A1" }, Column(table, "ciif_main_acct_no"));
+            Assert.Equal(new[] { "A1" }, StandIn.Column(table, "ciif_main_acct_no"));
             Assert.Equal("Asha Rao", table.Rows[0]["ci_name"]);
             Assert.Equal(75m, Convert.ToDecimal(table.Rows[0]["Percentage"]));
         }
@@ -205,7 +200,7 @@ namespace sydaRio.Tests
             string message = "";
             var table = InCulture("sv-SE", () => new DALDARA_TransactionValuation().TransactionValuation(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, "Q", "Dr", 100, From, To, "", "", "", "", "", "", StandIn.FiredFrom, ref message));
             Assert.Equal("Success", message);
-            Assert.Equal(new[] { "C1" }, Column(table, "ACCOUNTCODE"));
+            Assert.Equal(new[] { "C1" }, StandIn.Column(table, "ACCOUNTCODE"));
         }
 
         [Fact]
@@ -216,7 +211,7 @@ namespace sydaRio.Tests
             string message = "";
             var table = InCulture("sv-SE", () => new DALDARA_FeesWiseTransaction().GetTransaction(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, From, To, new[] { 3, 4 }, StandIn.FiredFrom, ref message));
             Assert.Equal("Success", message);
-            Assert.Equal(new[] { "C1-SELVOTEC", "Bina" }, Column(table, "DPCLIENTNAME").OrderBy(n => n.Length).Reverse().ToArray());
+            Assert.Equal(new[] { "C1-SELVOTEC", "Bina" }, StandIn.Column(table, "DPCLIENTNAME").OrderBy(n => n.Length).Reverse().ToArray());
         }
     }
 }

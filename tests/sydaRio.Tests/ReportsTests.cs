@@ -12,11 +12,6 @@ namespace sydaRio.Tests
         private static readonly DateTime April1 = new DateTime(2026, 4, 1);
         private static readonly DateTime April30 = new DateTime(2026, 4, 30);
 
-        private static string[] Column(DataTable table, string name)
-        {
-            return table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[name])).OrderBy(v => v).ToArray();
-        }
-
         private static void WriteIpoRows()
         {
             StandIn.Execute("DELETE FROM ism_ipo_pc; DELETE FROM ism_ipo_account; DELETE FROM ism_ipo_client; DELETE FROM state_m; DELETE FROM ism_ipo_pay_chk;" +
@@ -40,7 +35,7 @@ namespace sydaRio.Tests
             var rows = new DALDARA_IPOAllotmentDetails().ISINIPOAllotmentDetails(StandIn.UserName, StandIn.Password, StandIn.DataSource, April1, April30, 5, StandIn.FiredFrom, ref message);
 
             Assert.StartsWith("Success", message);
-            Assert.Equal(new[] { "C1" }, Column(rows, "BOID"));
+            Assert.Equal(new[] { "C1" }, StandIn.Column(rows, "BOID"));
             Assert.Equal("ACME", rows.Rows[0]["PC"]);
         }
 
@@ -53,7 +48,7 @@ namespace sydaRio.Tests
             var rows = new DALDARA_IPOAllotmentDetails().IPOAllotmentDetails(StandIn.UserName, StandIn.Password, StandIn.DataSource, April1, April30, "INE000B01011", 5, StandIn.FiredFrom, ref message);
 
             Assert.StartsWith("Success", message);
-            Assert.Equal(new[] { "BK2" }, Column(rows, "ASBA_ACCT_NO"));
+            Assert.Equal(new[] { "BK2" }, StandIn.Column(rows, "ASBA_ACCT_NO"));
         }
 
         [Fact]
@@ -69,7 +64,7 @@ namespace sydaRio.Tests
 
             Assert.Equal("SUCCESS", message);
             Assert.Equal(new[] { -40m, 100m }, rows.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["FINAL_AMOUNT"])).OrderBy(v => v));
-            Assert.Equal("0000000001", Column(rows, "BILL_NUMBER")[0]);
+            Assert.Equal("0000000001", StandIn.Column(rows, "BILL_NUMBER")[0]);
             Assert.Equal("Sydario DP", rows.Rows[0]["COMPANY_NAME"]);
         }
 
@@ -103,7 +98,7 @@ namespace sydaRio.Tests
             var rows = new DALDARA_CashBankPayment().CashBankPayment(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, April1, April30, "", "", "", "", "", "", "", "2026", StandIn.FiredFrom, ref message);
 
             Assert.Equal("SUCCESS", message);
-            Assert.Equal(new[] { "V3" }, Column(rows, "CB_VOUCHERNO"));
+            Assert.Equal(new[] { "V3" }, StandIn.Column(rows, "CB_VOUCHERNO"));
 
             rows = new DALDARA_CashBankPayment().CashBankPayment(StandIn.UserName, "wrong", StandIn.DataSource, 5, April1, April30, "", "", "", "", "", "", "", "2026", StandIn.FiredFrom, ref message);
 
@@ -126,7 +121,7 @@ namespace sydaRio.Tests
             var rows = new DALDARA_GlobalHolding().GlobalHolding(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, April30, April30, new[] { 1 }, "B1", "", "", "", null, "2026-2027", StandIn.FiredFrom, ref message);
 
             Assert.Equal("NO ERROR", message);
-            Assert.Equal(new[] { "INE001", "INE002" }, Column(rows, "ISIN"));
+            Assert.Equal(new[] { "INE001", "INE002" }, StandIn.Column(rows, "ISIN"));
             Assert.Equal(125m, rows.Select("ISIN = 'INE001'")[0]["HOLDINGVALUE"]);
             Assert.Equal(0m, rows.Select("ISIN = 'INE002'")[0]["HOLDINGVALUE"]);
             Assert.Equal("Value at close", rows.Columns["HOLDINGVALUE"].Caption);

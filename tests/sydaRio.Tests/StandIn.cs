@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using HarmonyLib;
 using MySqlConnector;
@@ -57,6 +59,24 @@ namespace sydaRio.Tests
                 adapter.Fill(table);
             }
             return table;
+        }
+
+        /// <summary>A column's values as text, in order.</summary>
+        public static string[] Column(DataTable table, string column)
+        {
+            return table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[column])).OrderBy(v => v).ToArray();
+        }
+
+        /// <summary>A local folder for a job's download; the jobs end it with "\" before joining the file name.</summary>
+        public static string LocalFolder(string name)
+        {
+            return Path.Combine(Path.GetTempPath(), "sydario-" + name) + "\\";
+        }
+
+        /// <summary>Points the firm's FTP server row of p4056 at the stand-in FTP server.</summary>
+        public static void FtpServerOf(int firm)
+        {
+            Execute(string.Format("DELETE FROM p4056 WHERE Company_Code = {0}; INSERT INTO p4056 (Company_Code, FTPServerPath, FTPUserName, FTPPassword) VALUES ({0}, '{1}', '', '')", firm, FtpServerPath));
         }
 
         /// <summary>For the jobs that take no credentials: the connection's own fields, set as a caller inside the library would.</summary>

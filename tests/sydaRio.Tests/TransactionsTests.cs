@@ -12,17 +12,6 @@ namespace sydaRio.Tests
     [Collection("Behind the gate")]
     public class TransactionsTests
     {
-        private static string LocalFolder(string name)
-        {
-            // The jobs end a local folder with "\" before joining the file name to it.
-            return Path.Combine(Path.GetTempPath(), "sydario-transactions-" + name) + "\\";
-        }
-
-        private static void FtpServerOf(int firm)
-        {
-            StandIn.Execute(string.Format("DELETE FROM p4056 WHERE Company_Code = {0}; INSERT INTO p4056 (Company_Code, FTPServerPath, FTPUserName, FTPPassword) VALUES ({0}, '{1}', '', '')", firm, StandIn.FtpServerPath));
-        }
-
         [Fact]
         public void ScanInstructionsListsAcceptedInstructionsAndSavesTheirImages()
         {
@@ -76,14 +65,14 @@ namespace sydaRio.Tests
         [Fact]
         public void BillGenerationReadsTheDaysBillFile()
         {
-            FtpServerOf(6);
+            StandIn.FtpServerOf(6);
             StandIn.Execute("DELETE FROM firm_bill_inv.bill_gen_run");
             string stamp = DateTime.Now.ToString("ddMMyyyy");
             File.WriteAllLines(Path.Combine(StandIn.FtpRoot, stamp + ".txt"), new[] { "1^ABC BROKING^IN300123^NSDL^INDIVIDUAL^MAR-2026^AMC", "2^ABC BROKING^IN300123^NSDL^CORPORATE^MAR-2026^TXN" });
             string message = string.Empty;
 
             var bills = new DALDARA_BillGeneration().BillGeneration(StandIn.UserName, StandIn.Password, StandIn.DataSource, 6, new DateTime(2026, 3, 31), new DateTime(2026, 4, 1),
-                1, "2025-2026", true, false, StandIn.FiredFrom, "", LocalFolder("bill"), "dbuser", "dbpass", ref message);
+                1, "2025-2026", true, false, StandIn.FiredFrom, "", StandIn.LocalFolder("transactions-bill"), "dbuser", "dbpass", ref message);
 
             Assert.StartsWith("Success", message);
             Assert.Equal("BillGeneration", bills.TableName);
@@ -95,14 +84,14 @@ namespace sydaRio.Tests
         [Fact]
         public void ObligatedBillReadsTheClientsLogFile()
         {
-            FtpServerOf(6);
+            StandIn.FtpServerOf(6);
             StandIn.Execute("DELETE FROM firm_bill_inv.bill_gen_run");
             string stamp = DateTime.Now.ToString("ddMMyyyy");
             File.WriteAllLines(Path.Combine(StandIn.FtpRoot, stamp + ".log"), new[] { "1^ABC BROKING^IN300123^NSDL^INDIVIDUAL^MAR-2026^AMC" });
             string message = string.Empty;
 
             var bills = new DALDARA_BillGeneration().ObligatedBill(StandIn.UserName, StandIn.Password, StandIn.DataSource, 6, new DateTime(2026, 3, 31),
-                1, "2025-2026", false, false, "C001", StandIn.FiredFrom, "", LocalFolder("obligated"), "dbuser", "dbpass", ref message);
+                1, "2025-2026", false, false, "C001", StandIn.FiredFrom, "", StandIn.LocalFolder("transactions-obligated"), "dbuser", "dbpass", ref message);
 
             Assert.Equal("INDIVIDUAL", ((DataRow)Assert.Single(bills.Rows))["D_SUB_TYPE_"]);
             var run = StandIn.Query("SELECT CLIENT_CODE, LEDGER_POSTING_DATE, SERVICE_TAX FROM firm_bill_inv.bill_gen_run").Rows[0];
@@ -112,13 +101,13 @@ namespace sydaRio.Tests
         [Fact]
         public void ReBillGenerationReadsTheBillFileItNamed()
         {
-            FtpServerOf(5);
+            StandIn.FtpServerOf(5);
             StandIn.Execute("DELETE FROM rebill_run");
             File.WriteAllLines(Path.Combine(StandIn.FtpRoot, "REBILL5.txt"), new[] { "0^1^2^3^4^5^6^7^8^9^10^11^5^11^31/03/2026^FS1^27AAAAA0000A1Z5^1180.00^90.00^90.00^0.00" });
             string message = string.Empty;
 
             var bills = new DALDARA_ReBillGeneration().ReBillGeneration(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, new DateTime(2026, 3, 31), 1, "2025-2026", true,
-                "REBILL5.txt", StandIn.FiredFrom, "", LocalFolder("rebill"), "dbuser", "dbpass", ref message);
+                "REBILL5.txt", StandIn.FiredFrom, "", StandIn.LocalFolder("transactions-rebill"), "dbuser", "dbpass", ref message);
 
             var bill = (DataRow)Assert.Single(bills.Rows);
             Assert.Equal(new object[] { "11", "31/03/2026", "1180.00", "90.00" }, new[] { bill["BillNumber"], bill["BillDate"], bill["TotalBillAmount"], bill["SGSTAmount"] });
