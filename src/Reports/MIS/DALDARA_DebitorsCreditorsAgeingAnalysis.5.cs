@@ -75,8 +75,8 @@ namespace sydaRio.Class.Reports.MIS
                 }
 
                 strQuery.Append("V.Bill_Amount, V.Bill_Amount_DrCr, V.Adjusted_Amount, V.BalanceAmount, V.Bill_Adjusted_DrCr, ");
-                // In every signed column, only a row that meets all the conditions of its Case
-                // adds its BalanceAmount. Any other row enters as 0 minus the amount.
+                // BalanceAmount adds a Dr balance and subtracts a Cr one. Each bucket column adds a
+                // row's balance the same way when its due date falls in the bucket, and 0 otherwise.
                 strQuery.Append("Sum(Case When V.BalanceAmount_DrCr ='Dr' ");
                 strQuery.Append("And V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("Then V.BalanceAmount ");
@@ -86,9 +86,8 @@ namespace sydaRio.Class.Reports.MIS
                 // BalanceAmount1 the column for overdue or just-due balances.
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And V.BalanceAmount_DrCr ='Dr' ");
-                strQuery.Append("Then V.BalanceAmount ");
-                strQuery.Append("Else 0-V.BalanceAmount ");
+                strQuery.Append("Then Decode(V.BalanceAmount_DrCr,'Dr',1,-1)*V.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmount1, ");
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 // Bucket bounds are exclusive below and inclusive above, counted in days after the
@@ -99,59 +98,51 @@ namespace sydaRio.Class.Reports.MIS
                 // BalanceAmount3.
                 strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'30\' DAY ");
-                strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then V.BalanceAmount ");
-                strQuery.Append("Else 0-V.BalanceAmount ");
+                strQuery.Append("Then Decode(V.BalanceAmount_DrCr,'Dr',1,-1)*V.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmount2, ");
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'30\' DAY ");
                 strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'60\' DAY ");
-                strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then V.BalanceAmount ");
-                strQuery.Append("Else 0-V.BalanceAmount ");
+                strQuery.Append("Then Decode(V.BalanceAmount_DrCr,'Dr',1,-1)*V.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmount3, ");
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'60\' DAY ");
                 strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'90\' DAY ");
-                strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then V.BalanceAmount ");
-                strQuery.Append("Else 0-V.BalanceAmount ");
+                strQuery.Append("Then Decode(V.BalanceAmount_DrCr,'Dr',1,-1)*V.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmount4, ");
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'90\' DAY ");
                 strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'120\' DAY ");
-                strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then V.BalanceAmount ");
-                strQuery.Append("Else 0-V.BalanceAmount ");
+                strQuery.Append("Then Decode(V.BalanceAmount_DrCr,'Dr',1,-1)*V.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmount5, ");
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'120\' DAY ");
                 strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'365\' DAY ");
-                strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then V.BalanceAmount ");
-                strQuery.Append("Else 0-V.BalanceAmount ");
+                strQuery.Append("Then Decode(V.BalanceAmount_DrCr,'Dr',1,-1)*V.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmountGt120D, ");
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'365\' DAY ");
                 strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'730\' DAY ");
-                strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then V.BalanceAmount ");
-                strQuery.Append("Else 0-V.BalanceAmount ");
+                strQuery.Append("Then Decode(V.BalanceAmount_DrCr,'Dr',1,-1)*V.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmountGt1YD, ");
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'730\' DAY ");
                 strQuery.Append("And V.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'1095\' DAY ");
-                strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then V.BalanceAmount ");
-                strQuery.Append("Else 0-V.BalanceAmount ");
+                strQuery.Append("Then Decode(V.BalanceAmount_DrCr,'Dr',1,-1)*V.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmountGt2YD, ");
                 // The top bucket has no upper bound. Everything due more than 1095 days after the
                 // ageing date lands here.
                 strQuery.Append("Sum(Case When V.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And V.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'1095\' DAY ");
-                strQuery.Append("And V.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then V.BalanceAmount ");
-                strQuery.Append("Else 0-V.BalanceAmount ");
+                strQuery.Append("Then Decode(V.BalanceAmount_DrCr,'Dr',1,-1)*V.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmountGt3YD, ");
                 // BalanceAmount6 and BalanceAmount7 are not signed. Only Cr (BalanceAmount6) or Dr
                 // (BalanceAmount7) balances already due by the ageing date add, and every other
@@ -315,64 +306,55 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery.Append("End) Totalbalanceamount, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+FormatDate(AgeingDate)+" ");
                 strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +" ");
-                strQuery.Append("And B.BalanceAmount_DrCr ='Dr' ");
-                strQuery.Append("Then B.BalanceAmount ");
-                strQuery.Append("Else 0-B.BalanceAmount ");
+                strQuery.Append("Then Decode(B.BalanceAmount_DrCr,'Dr',1,-1)*B.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmount1, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'30\' DAY ");
-                strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then B.BalanceAmount ");
-                strQuery.Append("Else 0-B.BalanceAmount ");
+                strQuery.Append("Then Decode(B.BalanceAmount_DrCr,'Dr',1,-1)*B.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmount2, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'30\' DAY ");
                 strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'60\' DAY ");
-                strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then B.BalanceAmount ");
-                strQuery.Append("Else 0-B.BalanceAmount ");
+                strQuery.Append("Then Decode(B.BalanceAmount_DrCr,'Dr',1,-1)*B.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmount3, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'60\' DAY ");
                 strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'90\' DAY ");
-                strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then B.BalanceAmount ");
-                strQuery.Append("Else 0-B.BalanceAmount ");
+                strQuery.Append("Then Decode(B.BalanceAmount_DrCr,'Dr',1,-1)*B.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmount4, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'90\' DAY ");
                 strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'120\' DAY ");
-                strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then B.BalanceAmount ");
-                strQuery.Append("Else 0-B.BalanceAmount ");
+                strQuery.Append("Then Decode(B.BalanceAmount_DrCr,'Dr',1,-1)*B.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmount5, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'120\' DAY ");
                 strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'365\' DAY ");
-                strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then B.BalanceAmount ");
-                strQuery.Append("Else 0-B.BalanceAmount ");
+                strQuery.Append("Then Decode(B.BalanceAmount_DrCr,'Dr',1,-1)*B.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmountGt120D, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'365\' DAY ");
                 strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'730\' DAY ");
-                strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then B.BalanceAmount ");
-                strQuery.Append("Else 0-B.BalanceAmount ");
+                strQuery.Append("Then Decode(B.BalanceAmount_DrCr,'Dr',1,-1)*B.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmountGt1YD, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'730\' DAY ");
                 strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +"+INTERVAL \'1095\' DAY ");
-                strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then B.BalanceAmount ");
-                strQuery.Append("Else 0-B.BalanceAmount ");
+                strQuery.Append("Then Decode(B.BalanceAmount_DrCr,'Dr',1,-1)*B.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmountGt2YD, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And B.Due_Date > "+ FormatDate(AgeingDate) +"+INTERVAL \'1095\' DAY ");
-                strQuery.Append("And B.BalanceAmount_DrCr = 'Dr' ");
-                strQuery.Append("Then B.BalanceAmount ");
-                strQuery.Append("Else 0-B.BalanceAmount ");
+                strQuery.Append("Then Decode(B.BalanceAmount_DrCr,'Dr',1,-1)*B.BalanceAmount ");
+                strQuery.Append("Else 0 ");
                 strQuery.Append("End) BalanceAmountGt3YD, ");
                 strQuery.Append("Sum(Case When B.Account_Date <= "+ FormatDate(AgeingDate) +" ");
                 strQuery.Append("And B.Due_Date <= "+ FormatDate(AgeingDate) +" ");
@@ -599,8 +581,7 @@ namespace sydaRio.Class.Reports.MIS
                     strQuery2.Append(strQuery8.ToString());
 
                     strQuery2.Append(" From Dual ");
-                    // A row of Dual needs no Group By; grouping by these aliased Case expressions
-                    // failed, so it is left out.
+                    // A single row of Dual needs no Group By.
                 }
                 else
                 {
