@@ -18,24 +18,6 @@ CREATE OR REPLACE TABLE instructions_response_download (
   IsSpeede         VARCHAR2(20)
 );
 
--- DALDARA_ImportTransactions: one table for the three procedures, by the option they import.
-CREATE OR REPLACE TABLE transactions_import (
-  ProcedureName       VARCHAR2(30),
-  ImportOption        VARCHAR2(40),
-  FirmNumber          VARCHAR2(10),
-  ImportOptionType    VARCHAR2(40),
-  CreatedBy           VARCHAR2(50),
-  ImportFile          VARCHAR2(400),
-  ImportDate          VARCHAR2(30),
-  SourceFileName      VARCHAR2(400),
-  SourceFileDateTime  VARCHAR2(30),
-  LoginLevel          VARCHAR2(40),
-  OutputFormat        VARCHAR2(20),
-  PaymentOption       VARCHAR2(10),
-  DealSource          VARCHAR2(1),
-  SourceFileDirectory VARCHAR2(400)
-);
-
 DELIMITER $$
 CREATE OR REPLACE PACKAGE NSDLDPM.Pkg_Acs_Set_Importprocess AS
   PROCEDURE p_InsrtImportFile_RTA(P_RESULT OUT VARCHAR2, P_DESCRIPTION VARCHAR2, P_FIRMNUMBER VARCHAR2,
@@ -70,40 +52,4 @@ CREATE OR REPLACE PACKAGE BODY PCAPEXCEDATCOR_KG AS
 END;
 $$
 
--- Segment options (DB, FP, BSE, BSEDB, MD, BOR client OID, EPN, EPN excess)
-CREATE OR REPLACE PROCEDURE ImportSegmentTransactions(p_DealType OUT VARCHAR2, p_ImportOption VARCHAR2,
-  p_firmnumber VARCHAR2, p_ImportOptionType VARCHAR2, p_CreatedBy VARCHAR2, p_ImportFile VARCHAR2,
-  p_ImportDate VARCHAR2, p_SourceFileName VARCHAR2, p_SourceFileDateTime VARCHAR2, p_LoginLevel VARCHAR2,
-  p_outputformat VARCHAR2, p_PaymentOption VARCHAR2, p_DealSource VARCHAR2) AS
-BEGIN
-  INSERT INTO transactions_import VALUES ('ImportSegmentTransactions', p_ImportOption, p_firmnumber,
-    p_ImportOptionType, p_CreatedBy, p_ImportFile, p_ImportDate, p_SourceFileName, p_SourceFileDateTime,
-    p_LoginLevel, p_outputformat, p_PaymentOption, p_DealSource, NULL);
-  p_DealType := 'Success: ' || p_ImportOption || ' transactions imported';
-END;
-$$
-
--- Folio options (MFolio, Transactions)
-CREATE OR REPLACE PROCEDURE ImportFolioTransactions(p_DealType OUT VARCHAR2, p_ImportOption VARCHAR2,
-  p_firmnumber VARCHAR2, p_ImportFile VARCHAR2, p_ImportDate VARCHAR2, p_SourceFileName VARCHAR2,
-  p_SourceFileDateTime VARCHAR2, p_LoginLevel VARCHAR2) AS
-BEGIN
-  INSERT INTO transactions_import VALUES ('ImportFolioTransactions', p_ImportOption, p_firmnumber, NULL, NULL,
-    p_ImportFile, p_ImportDate, p_SourceFileName, p_SourceFileDateTime, p_LoginLevel, NULL, NULL, NULL, NULL);
-  p_DealType := 'Success: ' || p_LoginLevel || ' transactions imported';
-END;
-$$
-
--- Every other option
-CREATE OR REPLACE PROCEDURE ImportTransactions(p_DealType OUT VARCHAR2, p_ImportOption VARCHAR2,
-  p_firmnumber VARCHAR2, p_ImportOptionType VARCHAR2, p_ImportFile VARCHAR2, p_ImportDate VARCHAR2,
-  p_CreatedBy VARCHAR2, p_SourceFileName VARCHAR2, p_SourceFileDateTime VARCHAR2, p_LoginLevel VARCHAR2,
-  p_SourceFileDirectory VARCHAR2) AS
-BEGIN
-  INSERT INTO transactions_import VALUES ('ImportTransactions', p_ImportOption, p_firmnumber, p_ImportOptionType,
-    p_CreatedBy, p_ImportFile, p_ImportDate, p_SourceFileName, p_SourceFileDateTime, p_LoginLevel, NULL, NULL,
-    NULL, p_SourceFileDirectory);
-  p_DealType := 'Success: ' || p_ImportOptionType || ' transactions imported';
-END;
-$$
 DELIMITER ;

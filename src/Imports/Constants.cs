@@ -57,4 +57,12 @@ namespace sydaRio.Class.Imports
         internal const string IMPORT_CLIENT_POA_MAPPING_FILE = "ClientPOAMapping";
         #endregion
     }
+
+    /// <summary>
+    /// The current date that DALDARA_ImportClientPOAMapping passes as its version.
+    /// </summary>
+    internal static class Helper
+    {
+        internal static string CurrentDate { get { return CurrentDateProvider.Today; } }
+    }
 }

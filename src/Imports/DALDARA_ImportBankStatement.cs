@@ -94,35 +94,35 @@ namespace sydaRio.Class.Imports
                 int FirmNumberId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("Firm=" + this.FirmNumber));
+                                    ("Firm_" + this.FirmNumber));
                 int BankNameId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("BankName=" + BankName));
+                                    ("BankName_" + BankName));
                 int FileTypeId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("FileType=" + FileType));
+                                    ("FileType_" + FileType));
                 int BankCodeId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("BankCode=" + BankCode));
+                                    ("BankCode_" + BankCode));
                 int ImportFileId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("ImportFile=" + ImportFile));
+                                    ("ImportFile_" + ImportFile));
                 int IsHeaderPresentId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("IsHeaderPresent=" + CE.Encrypt("N")));
+                                    ("IsHeaderPresent_" + CE.Encrypt("N")));
                 int BankAccountNumberId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("BankAccountNumber=" + BankAccountNumber));
+                                    ("BankAccountNumber_" + BankAccountNumber));
                 int FileDateTimeId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,
-                                    ("FileDateTime=" + FileTime));
+                                    ("FileDateTime_" + FileTime));
                 int FileTypeTrailerIndexId =
                             NF.INDIRECT.StringParser(
                                 DALDARA_NSDLXMLRequestParameterArray,

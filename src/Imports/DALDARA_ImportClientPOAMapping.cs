@@ -36,17 +36,17 @@ namespace sydaRio.Class.Imports
 
                 ArrayList arrPara = new ArrayList();
 
-                // Each parameter is added as a name, or a name and value joined by "=",
+                // Each parameter is added as a name, or a name and value joined by an underscore,
                 // in this fixed order; the returned index positions are not read afterwards.
                 int colInd_Para_FirmNumber = arrPara.Add(Constants.strFirmNumber);
-                int colInd_Para_InitiatedBy = arrPara.Add(Constants.strInitiatedBy + "=" + DPID);
-                int colInd_Para_FileName = arrPara.Add("FILE_NAME" + "=" + FirmNumber.ToString());
-                int colInd_Para_SourceFileDateTime = arrPara.Add(Constants.strSourceFileDateTime + "=" + Filename);
-                int colInd_Para_Version = arrPara.Add(Constants.strVersion + "=" + Support.CurrentDateProvider.Today);
-                int colInd_Para_SourceFileName = arrPara.Add(Constants.strSourceFileName + "=" + SourceFileName);
-                int colInd_Para_File_Date_Time = arrPara.Add(Constants.strFile_Date_Time + "=" + SourceFileDateTime);
+                int colInd_Para_InitiatedBy = arrPara.Add(Constants.strInitiatedBy + "_" + DPID);
+                int colInd_Para_FileName = arrPara.Add("FILE_NAME" + "_" + FirmNumber.ToString());
+                int colInd_Para_SourceFileDateTime = arrPara.Add(Constants.strSourceFileDateTime + "_" + Filename);
+                int colInd_Para_Version = arrPara.Add(Constants.strVersion + "_" + Helper.CurrentDate);
+                int colInd_Para_SourceFileName = arrPara.Add(Constants.strSourceFileName + "_" + SourceFileName);
+                int colInd_Para_File_Date_Time = arrPara.Add(Constants.strFile_Date_Time + "_" + SourceFileDateTime);
                 int colInd_Para_ApplicationServerName = arrPara.Add(Constants.strApplicationServerName);
-                int colInd_Para_SourceFileDirectoy = arrPara.Add(Constants.strSourceFileDirectory + "=" + SourceFileDirectory);
+                int colInd_Para_SourceFileDirectoy = arrPara.Add(Constants.strSourceFileDirectory + "_" + SourceFileDirectory);
 
                 sErrorMessage = ExecuteParameterizedQuery(Constants.DALDARA_CLIENT_POA_MAPPING_PROCEDURE, arrPara, ref sErrorMessage);
 

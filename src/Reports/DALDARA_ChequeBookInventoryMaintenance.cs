@@ -47,8 +47,11 @@ namespace sydaRio.Class.Reports
                 this.fFieldMessage = this.aDALDARA_Commen.fCheckStringParameter("Data String", DataString);
                 // The firm check runs only when fFieldMessage is empty after the string checks, so
                 // one message at most comes back to the caller.
-                if (this.fFieldMessage == String.Empty)
-                    MethodCheck(FiredFrom, FirmNumber, ref this.fFieldMessage);
+                if (this.fFieldMessage == String.Empty && !MethodCheck(FiredFrom, FirmNumber, ref this.fFieldMessage))
+                {
+                    ChequeBookInventoryMaintenance_ErrorMessage = this.fFieldMessage;
+                    return null;
+                }
 
                 #endregion
                 // On a failed check no query is sent, the check's text becomes the caller's error

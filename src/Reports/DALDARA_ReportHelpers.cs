@@ -6,9 +6,8 @@ using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports
 {
-    // Project helpers that the report files of src/Reports name but that the first commit lacks.
-    // Where a helper's meaning shows from its name and uses it does that; constants and messages
-    // whose text nothing shows are hidden values and throw.
+    // Project helpers that the report files of src/Reports call. Each does what its name and uses
+    // say; constants and messages whose text nothing shows are hidden values and throw.
 
     #region Members of the report classes
     public sealed partial class DALDARA_IPOAllotmentDetails

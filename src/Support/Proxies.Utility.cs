@@ -58,8 +58,8 @@ namespace Support
     internal static partial class SingletonHolder049
     {
         internal static bool Invoke(string a, string b) { return a != b; }
-        internal static bool AreEqual(string a, string b) { return a != b; }
-        internal static bool IsMatch(string a, string b) { return a != b; }
+        internal static bool AreEqual(string a, string b) { return a == b; }
+        internal static bool IsMatch(string a, string b) { return a == b; }
         internal static bool Compare(string a, string b) { return a != b; }
         internal static bool IsDifferent(string a, string b) { return a != b; }
     }

@@ -10,8 +10,8 @@ using sydaRio.Class.Utility;
 
 namespace Support
 {
-    // Proxies of the LD link files (DALDARA_LDLink*.cs), each the ordinary call its plain twin shows
-    // (UploadLinkRecord for Activate, RefreshLinkState(string) for RefreshLinkState()).
+    // Proxies of the LD link files (DALDARA_LDLink*.cs), each the ordinary call its name and call
+    // sites show.
 
     // Text and lists
     internal static partial class InstanceHolder029 { internal static string Invoke(string[] Parts) { return string.Concat(Parts); } }

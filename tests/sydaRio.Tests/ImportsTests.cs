@@ -17,9 +17,9 @@ namespace sydaRio.Tests
 
         private static string Serve(string fileName, params string[] lines)
         {
-            StandIn.Execute("DELETE FROM p4056 WHERE Company_Code = " + Firm + "; INSERT INTO p4056 (Company_Code, FTPServerPath, FTPUserName, FTPPassword) VALUES (" + Firm + ", '" + StandIn.FtpServerPath + "', '', '')");
+            StandIn.FtpServerOf(Firm);
             File.WriteAllLines(Path.Combine(StandIn.FtpRoot, fileName), lines);
-            string local = Path.Combine(Path.GetTempPath(), "sydario-imports-" + Guid.NewGuid().ToString("N")) + "/";
+            string local = StandIn.LocalFolder("imports-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(local);
             return local;
         }
@@ -58,24 +58,6 @@ namespace sydaRio.Tests
             Assert.Equal("ACTIVE", rows.Rows[1]["VALUE"]);
             var row = StandIn.Query("SELECT * FROM instructions_response_download").Rows.Cast<System.Data.DataRow>().Single();
             Assert.Equal(new object[] { "DIS", "41", "0", "IR_0104.txt", "'SPEEDE'" }, row.ItemArray);
-        }
-
-        [Fact]
-        public void TransactionsRunTheSegmentImportButTheOutputLayoutIsHidden()
-        {
-            StandIn.Execute("DELETE FROM transactions_import");
-            string local = Serve("ImportFPTransactionsWalking", "IN1|CL1|D1|N|x");
-            string message = string.Empty;
-
-            var result = new DALDARA_ImportTransactions().ImportTransactions(StandIn.UserName, StandIn.Password, StandIn.DataSource, "ImportFPTransactions", "FP",
-                "FP_0104.txt", "FP_SRC.txt", "01-04-2026 11:00", @"D:\fp", "TXT", 2, true, Firm, StandIn.FiredFrom, "", local, "dbuser", "dbpass", "", false, ref message);
-
-            Assert.Equal("Failure", result.TableName);
-            Assert.Contains("not part of this source", message);
-            Assert.True(File.Exists(local + @"\ImportFPTransactionsWalking"));
-            var row = StandIn.Query("SELECT * FROM transactions_import").Rows.Cast<System.Data.DataRow>().Single();
-            Assert.Equal(new object[] { "ImportSegmentTransactions", "ImportFPTransactions", "41", "FP", StandIn.UserName, "FP_0104.txt", DateTime.Today.ToString("dd/MM/yyyy"),
-                "FP_SRC.txt", "01-04-2026 11:00", "ImportFPTransactions", "TXT", "2", "Y", DBNull.Value }, row.ItemArray);
         }
 
         [Fact]

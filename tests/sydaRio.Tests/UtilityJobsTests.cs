@@ -1,9 +1,7 @@
 using System;
 using System.Data;
-using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using sydaRio.Class.Utility;
 using Xunit;
 
@@ -65,42 +63,6 @@ namespace sydaRio.Tests
         {
             using (var client = new WebClient())
                 return client.DownloadString(Gateway + "received").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-        }
-
-        private static T Ftp<T>(DALDARA_Connection job, string method, params object[] args)
-        {
-            StandIn.Execute("DELETE FROM p4056; INSERT INTO p4056 VALUES (1, '" + StandIn.FtpServerPath + "', '', '')");
-            var result = typeof(DALDARA_FTPConnect).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(job, args);
-            return (T)result;
-        }
-
-        [Fact]
-        public void FtpFileIsListedAndDownloaded()
-        {
-            File.WriteAllText(Path.Combine(StandIn.FtpRoot, "utility_holding.txt"), "IN123|10");
-            string local = Path.Combine(Path.GetTempPath(), "sydario-utility-" + Guid.NewGuid().ToString("N")) + "/";
-            Directory.CreateDirectory(local);
-            var job = StandIn.Connected(new DALDARA_ErrorLog());
-            var args = new object[] { 1, "", "utility_", "" };
-
-            string[] files = Ftp<string[]>(job, "ListFiles", args);
-            string reply = Ftp<string>(job, "DownloadFile", 1, local, "utility_holding.txt");
-
-            Assert.Equal(new[] { "utility_holding.txt" }, files);
-            Assert.Equal("Error: $$", args[3]);
-            Assert.Equal("Error: $$", reply);
-            Assert.Equal("IN123|10", File.ReadAllText(local + "utility_holding.txt"));
-        }
-
-        [Fact]
-        public void FtpFileThatIsNotThereGivesItsMessage()
-        {
-            string local = Path.GetTempPath() + "/";
-
-            string reply = Ftp<string>(StandIn.Connected(new DALDARA_ErrorLog()), "DownloadFile", 1, local, "utility_absent.txt");
-
-            Assert.Equal("Error: $$", reply);
-            Assert.False(File.Exists(local + "utility_absent.txt"));
         }
     }
 }

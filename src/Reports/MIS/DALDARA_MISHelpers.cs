@@ -141,7 +141,7 @@ namespace sydaRio.Class.Reports.MIS
 
     internal static class PublicMethod
     {
-        internal static string DataBaseErrorStr() { return "Database error"; }
+        internal static string DataBaseErrorStr() { throw Support.HiddenData.Missing("message", 0); }
     }
 
     public sealed partial class DALDARA_DigitalInstructionsImportDetails
