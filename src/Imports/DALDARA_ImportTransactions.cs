@@ -105,18 +105,18 @@ namespace sydaRio.Class.Imports
                         // separator, so the name text must stay exactly as the procedure expects.
                         // The first entry is a bare name with no value.
                         lal_Parameters.Add("p_DealType");
-                        lal_Parameters.Add("p_ImportOption=" + ImportOption);
-                        lal_Parameters.Add("p_firmnumber=" + mfirmnumber.ToString());
-                        lal_Parameters.Add("p_ImportOptionType=" + ImportOptionType);
-                        lal_Parameters.Add("p_CreatedBy=" + this.OraUserName);
-                        lal_Parameters.Add("p_ImportFile=" + FileName);
-                        lal_Parameters.Add(DALDARA_Constants.const_ImportDateParameter + "=" + DALDARA_Constants.const_CurrentDate);
-                        lal_Parameters.Add("p_SourceFileName=" + SourceFileName);
-                        lal_Parameters.Add("p_SourceFileDateTime=" + SourceFileDateTime);
-                        lal_Parameters.Add("p_LoginLevel=" + ImportOption);
-                        lal_Parameters.Add("p_outputformat=" + ImportFormat);
-                        lal_Parameters.Add("p_PaymentOption=" + PayOutType.ToString());
-                        lal_Parameters.Add("p_DealSource=" + (IsSpeedorSpice ? DALDARA_Constants.const_Yes : DALDARA_Constants.const_No));
+                        lal_Parameters.Add("p_ImportOption" + ImportOption);
+                        lal_Parameters.Add("p_firmnumber" + mfirmnumber.ToString());
+                        lal_Parameters.Add("p_ImportOptionType" + ImportOptionType);
+                        lal_Parameters.Add("p_CreatedBy" + this.OraUserName);
+                        lal_Parameters.Add("p_ImportFile" + FileName);
+                        lal_Parameters.Add(DALDARA_Constants.const_ImportDateParameter + DALDARA_Constants.const_CurrentDate);
+                        lal_Parameters.Add("p_SourceFileName" + SourceFileName);
+                        lal_Parameters.Add("p_SourceFileDateTime" + SourceFileDateTime);
+                        lal_Parameters.Add("p_LoginLevel" + ImportOption);
+                        lal_Parameters.Add("p_outputformat" + ImportFormat);
+                        lal_Parameters.Add("p_PaymentOption" + PayOutType.ToString());
+                        lal_Parameters.Add("p_DealSource" + (IsSpeedorSpice ? DALDARA_Constants.const_Yes : DALDARA_Constants.const_No));
                         break;
 
                     case DALDARA_Constants.const_ImportTransactions:
@@ -125,29 +125,29 @@ namespace sydaRio.Class.Imports
                         // With standardization on, the standardization constant replaces the
                         // import option in this parameter, while p_LoginLevel still receives the
                         // raw option.
-                        lal_Parameters.Add("p_ImportOption=" + (IsStandardization ? DALDARA_Constants.cst_Standardization : ImportOption));
-                        lal_Parameters.Add("p_firmnumber=" + mfirmnumber.ToString());
-                        lal_Parameters.Add("p_ImportFile=" + FileName);
-                        lal_Parameters.Add(DALDARA_Constants.const_ImportDateParameter + "=" + DALDARA_Constants.const_CurrentDate);
-                        lal_Parameters.Add("p_SourceFileName=" + SourceFileName);
-                        lal_Parameters.Add("p_SourceFileDateTime=" + SourceFileDateTime);
-                        lal_Parameters.Add("p_LoginLevel=" + ImportOption);
+                        lal_Parameters.Add("p_ImportOption" + (IsStandardization ? DALDARA_Constants.cst_Standardization : ImportOption));
+                        lal_Parameters.Add("p_firmnumber" + mfirmnumber.ToString());
+                        lal_Parameters.Add("p_ImportFile" + FileName);
+                        lal_Parameters.Add(DALDARA_Constants.const_ImportDateParameter + DALDARA_Constants.const_CurrentDate);
+                        lal_Parameters.Add("p_SourceFileName" + SourceFileName);
+                        lal_Parameters.Add("p_SourceFileDateTime" + SourceFileDateTime);
+                        lal_Parameters.Add("p_LoginLevel" + ImportOption);
                         break;
 
                     default:
                         lal_Parameters.Add("p_DealType");
                         // Here the option parameter only carries the standardization or normal
                         // mode; the actual option travels as p_ImportOptionType and p_LoginLevel.
-                        lal_Parameters.Add("p_ImportOption=" + (IsStandardization ? DALDARA_Constants.cst_Standardization : DALDARA_Constants.cst_Normal));
-                        lal_Parameters.Add("p_firmnumber=" + mfirmnumber.ToString());
-                        lal_Parameters.Add("p_ImportOptionType=" + ImportOption);
-                        lal_Parameters.Add("p_ImportFile=" + FileName);
-                        lal_Parameters.Add(DALDARA_Constants.const_ImportDateParameter + "=" + DALDARA_Constants.const_CurrentDate);
-                        lal_Parameters.Add("p_CreatedBy=" + this.OraUserName);
-                        lal_Parameters.Add("p_SourceFileName=" + SourceFileName);
-                        lal_Parameters.Add("p_SourceFileDateTime=" + SourceFileDateTime);
-                        lal_Parameters.Add("p_LoginLevel=" + ImportOption);
-                        lal_Parameters.Add("p_SourceFileDirectory=" + SourceFileDirectory);
+                        lal_Parameters.Add("p_ImportOption" + (IsStandardization ? DALDARA_Constants.cst_Standardization : DALDARA_Constants.cst_Normal));
+                        lal_Parameters.Add("p_firmnumber" + mfirmnumber.ToString());
+                        lal_Parameters.Add("p_ImportOptionType" + ImportOption);
+                        lal_Parameters.Add("p_ImportFile" + FileName);
+                        lal_Parameters.Add(DALDARA_Constants.const_ImportDateParameter + DALDARA_Constants.const_CurrentDate);
+                        lal_Parameters.Add("p_CreatedBy" + this.OraUserName);
+                        lal_Parameters.Add("p_SourceFileName" + SourceFileName);
+                        lal_Parameters.Add("p_SourceFileDateTime" + SourceFileDateTime);
+                        lal_Parameters.Add("p_LoginLevel" + ImportOption);
+                        lal_Parameters.Add("p_SourceFileDirectory" + SourceFileDirectory);
                         break;
                 }
 
@@ -202,9 +202,9 @@ namespace sydaRio.Class.Imports
                                  string.Concat(lstr_ProcReturnMessage, DALDARA_Constants.const_FileNameSeparator, FileName));
                     ImportMasterErrorMessage = lstr_ProcReturnMessage;
                 }
+
                 //Set ErrorMessgae which is used for archive
-                else
-                    ImportMasterErrorMessage = DALDARA_Constants.const_Successful + lstr_ProcReturnMessage.Substring(DALDARA_Constants.const_StatusLength);
+                ImportMasterErrorMessage = DALDARA_Constants.const_Successful + lstr_ProcReturnMessage.Substring(DALDARA_Constants.const_StatusLength);
 
                 if (ImportOption == DALDARA_Constants.const_ImportBORTransaction || ImportOption == DALDARA_Constants.const_ImportTransactions || ImportOption == DALDARA_Constants.const_ImportMFolio)
                 {
@@ -280,7 +280,7 @@ namespace sydaRio.Class.Imports
 
                     // A failed download returns the failure table right away and keeps the
                     // download reply appended to the message.
-                    if (lstr_ProcReturnMessage.Substring(0, 9) != "Error: $$")
+                    if (lstr_ProcReturnMessage.Substring(0, DALDARA_Constants.const_StatusLength) != DALDARA_Constants.const_Successful)
                     {
                         ImportMasterErrorMessage = string.Concat(ImportMasterErrorMessage, Environment.NewLine, lstr_ProcReturnMessage);
                         return DALDARA_CommonAppDataAccess.GetInfrastructureDTResult(DALDARA_Constants.cst_failure);

@@ -133,10 +133,8 @@ namespace sydaRio.Class.Reports.MIS
 
     internal static class Information
     {
-        internal static string CustomErrMsg(string SystemMessage, string ErrorMessage, string Title)
-        {
-            return string.Format("{0}: {1}{2}{3}", Title, SystemMessage, Environment.NewLine, ErrorMessage);
-        }
+        // The layout of this message is not shown anywhere in this source.
+        internal static string CustomErrMsg(string SystemMessage, string ErrorMessage, string Title) { throw Support.HiddenData.Missing("message", 0); }
     }
 
     internal static class PublicMethod
