@@ -266,9 +266,12 @@ namespace sydaRio.Class.Exports
 
                     string[] localFiles = Directory.GetFiles(LocalOutPutPath, pattern + EmbeddedStringReader.ReadString(740852));
                     if (localFiles != null && localFiles.Length != 0)
+                    {
                         Array.ForEach<string>(localFiles, new Action<string>(file => File.Move(file, file.Replace(pattern, string.Format(EmbeddedStringReader.ReadString(751456), DPID, (object)counter)))));
+                        localFiles = Array.ConvertAll<string, string>(localFiles, file => file.Replace(pattern, string.Format(EmbeddedStringReader.ReadString(751456), DPID, (object)counter)));
+                    }
                     string archiveName = Path.GetFileNameWithoutExtension(exportFileName) + EmbeddedStringReader.ReadString(10236);
-                    // localFiles still holds the pre-rename paths returned by GetFiles. The main
+                    // localFiles holds the renamed paths. The main
                     // export file is appended so the archive always contains at least that file.
                     if (localFiles != null && localFiles.Length != 0)
                     {
