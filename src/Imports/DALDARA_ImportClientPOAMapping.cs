@@ -40,8 +40,8 @@ namespace sydaRio.Class.Imports
                 // in this fixed order; the returned index positions are not read afterwards.
                 int colInd_Para_FirmNumber = arrPara.Add(Constants.strFirmNumber);
                 int colInd_Para_InitiatedBy = arrPara.Add(Constants.strInitiatedBy + "_" + DPID);
-                int colInd_Para_FileName = arrPara.Add("FILE_NAME" + "_" + FirmNumber.ToString());
-                int colInd_Para_SourceFileDateTime = arrPara.Add(Constants.strSourceFileDateTime + "_" + Filename);
+                int colInd_Para_FileName = arrPara.Add("FILE_NAME" + "_" + Filename);
+                int colInd_Para_SourceFileDateTime = arrPara.Add(Constants.strSourceFileDateTime + "_" + SourceFileDateTime);
                 int colInd_Para_Version = arrPara.Add(Constants.strVersion + "_" + Helper.CurrentDate);
                 int colInd_Para_SourceFileName = arrPara.Add(Constants.strSourceFileName + "_" + SourceFileName);
                 int colInd_Para_File_Date_Time = arrPara.Add(Constants.strFile_Date_Time + "_" + SourceFileDateTime);
@@ -61,9 +61,9 @@ namespace sydaRio.Class.Imports
                 }
                 else
                 {
-                    // On success the caller still gets a message, built from strErrorNumber plus
-                    // the text after intErrorMessageStart of the procedure's reply.
-                    ClientPoaMappingErrorMessage = Constants.strErrorNumber + sErrorMessage.Substring(Constants.intErrorMessageStart);
+                    // On success the caller still gets a message: the procedure's reply, with its
+                    // own status code.
+                    ClientPoaMappingErrorMessage = sErrorMessage;
                 }
 
                 System.Data.DataSet dsOutPut = new System.Data.DataSet();
@@ -74,11 +74,11 @@ namespace sydaRio.Class.Imports
                 // are downloaded to the local path first and listed from there.
                 if (string.IsNullOrEmpty(ServerOutPutPath.Trim()))
                 {
-                    // The local path must end with strSemiColan before DownloadFile and the
+                    // The local path must end with a directory separator before DownloadFile and the
                     // directory listing use it.
-                    if (!LocalOutPutPath.EndsWith(Constants.strSemiColan))
+                    if (!LocalOutPutPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                     {
-                        LocalOutPutPath = LocalOutPutPath + Constants.strSemiColan;
+                        LocalOutPutPath = LocalOutPutPath + Path.DirectorySeparatorChar.ToString();
                     }
 
                     sErrorMessage = DownloadFile(this.FirmNumber, LocalOutPutPath, Constants.strcsv);
