@@ -113,7 +113,7 @@ namespace sydaRio.Class.Imports
                         rowImageFileName = imageFileNames[rowindex];
 
                         imageFileName = string.Empty;
-                        if (rowImageFileName.StartsWith(String.Format("{0}_{1}", archiveDateTime.Trim(), recordNumber.ToString().PadLeft(10, '0'))))
+                        if (Path.GetFileName(rowImageFileName).StartsWith(String.Format("{0}_{1}", archiveDateTime.Trim(), recordNumber.ToString().PadLeft(10, '0'))))
                         {
                             imageFileName = rowImageFileName;
                         }
