@@ -201,6 +201,7 @@ namespace sydaRio.Class.Imports
                     LogMessage(DateTime.Now.ToString() + DALDARA_Constants.const_ImportTransactionsLogTitle +
                                  string.Concat(lstr_ProcReturnMessage, DALDARA_Constants.const_FileNameSeparator, FileName));
                     ImportMasterErrorMessage = lstr_ProcReturnMessage;
+                    return DALDARA_CommonAppDataAccess.GetInfrastructureDTResult(DALDARA_Constants.cst_failure);
                 }
 
                 //Set ErrorMessgae which is used for archive
