@@ -84,7 +84,11 @@ namespace sydaRio.Class.Masters
                         BranchMaster_ErrorMessage = string.Format("Invalid condition field.{0}", Environment.NewLine);
                         return new DataTable();
                     }
-                    strSQL.Append(string.Format("{0} {1} {2} '{3}' {4} '{5}'", " and ", strConditionColumn, "like", ConditionString.Replace("'", "''"), "and", (ConditionValue ?? string.Empty).Replace("'", "''")));
+                    strSQL.Append(string.Format("{0} {1} {2} '{3}'", " and ", strConditionColumn, "like", ConditionString.Replace("'", "''")));
+                    if (!string.IsNullOrEmpty(ConditionValue))
+                    {
+                        strSQL.Append(string.Format(" {0} {1} {2} '{3}'", "and", strConditionColumn, "like", ConditionValue.Replace("'", "''")));
+                    }
 
                 }
                 DataTable objDT = ExecuteQuery(strSQL.ToString(), ref strSQLString);
