@@ -65,7 +65,10 @@ namespace sydaRio.Class.Masters
                 {
                     PrimaryMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(637860), PrimaryMessage, SingletonHolder96.Current());
                 }
-                PrimaryMessage = EmbeddedStringReader.ReadString(1692);
+                else
+                {
+                    PrimaryMessage = EmbeddedStringReader.ReadString(1692);
+                }
                 SingletonHolder077.Export(ClientTable, EmbeddedStringReader.ReadString(635516));
             }
             catch (Exception ex)
@@ -130,7 +133,10 @@ namespace sydaRio.Class.Masters
                 {
                     SecondaryMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(638840), SecondaryMessage, SingletonHolder96.Current());
                 }
-                SecondaryMessage = EmbeddedStringReader.ReadString(1692);
+                else
+                {
+                    SecondaryMessage = EmbeddedStringReader.ReadString(1692);
+                }
                 SingletonHolder077.Export(SecondaryTable2, EmbeddedStringReader.ReadString(635553));
             }
             catch (Exception ex)
