@@ -184,7 +184,7 @@ namespace sydaRio.Class.Masters
                     {
                         SELVOTEC_ExString = SELVOTEC_ExString + " gstChrgDate=\"" + TransactionNo + "\" ";
                     }
-                    SELVOTEC_ExString = SELVOTEC_ExString + "</ClientModification>";
+                    SELVOTEC_ExString = SELVOTEC_ExString + "></ClientModification>";
                     SELVOTEC_ExString = SELVOTEC_ExString + "</Request>";
 
                     DT_Output = ExecuteQuery(SELVOTEC_ExString, ref ChildNodeList);
@@ -330,8 +330,6 @@ namespace sydaRio.Class.Masters
                     SELVOTEC_ExString = SELVOTEC_ExString + " ";
                     SELVOTEC_ExString = SELVOTEC_ExString + " ";
                     SELVOTEC_ExString = SELVOTEC_ExString + " flageLedgerProof=\"Y\" ";
-                    SELVOTEC_ExString = SELVOTEC_ExString + " flagStPledgeInvo=\"N\" ";
-                    SELVOTEC_ExString = SELVOTEC_ExString + " flagStPlClos=\"N\" ";
                     SELVOTEC_ExString = SELVOTEC_ExString + " flagStOff=\"N\" ";
                     SELVOTEC_ExString = SELVOTEC_ExString + " flagStMntHl=\"N\" ";
                     SELVOTEC_ExString = SELVOTEC_ExString + " flageLGenMode=\"I\" ";
@@ -428,7 +426,7 @@ namespace sydaRio.Class.Masters
                     SELVOTEC_ExString = SELVOTEC_ExString + " flagEmailAlStmt=\"N\" ";
                     // The closing tag has to match the opening ClientModificationAddQuery element,
                     // not the ClientModification element used by the other requests.
-                    SELVOTEC_ExString = SELVOTEC_ExString + "</ClientModificationAddQuery>";
+                    SELVOTEC_ExString = SELVOTEC_ExString + "></ClientModificationAddQuery>";
                     SELVOTEC_ExString = SELVOTEC_ExString + "</Request>";
 
                     DT_Output = ExecuteQuery(SELVOTEC_ExString, ref ChildNodeList);
