@@ -86,6 +86,12 @@ namespace sydaRio.Class.Masters
             objParam.Add(EmbeddedStringReader.ReadString(689533) + Flag(IsPANNoPassword));
             objParam.Add(EmbeddedStringReader.ReadString(689562) + Flag(IsResetPassword));
             ExecuteParameterizedQuery(EmbeddedStringReader.ReadString(689595), objParam, ref ReturnMessage);
+            if (string.Compare(ReturnMessage.Substring(EmbeddedBlobReader.ReadInt(20796), EmbeddedBlobReader.ReadInt(20800)),
+                EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20804) != 0) != 0)
+            {
+                ClientPasswordMailer_ErrorMessage = ReturnMessage;
+                return new DataTable();
+            }
 
             STR = "";
             STR = STR + EmbeddedStringReader.ReadString(689628);
