@@ -99,8 +99,13 @@ namespace sydaRio.Class.Masters
                         strSQL = strSQL + EmbeddedStringReader.ReadString(235685);
                         strSQL = strSQL + EmbeddedStringReader.ReadString(11341) + FirmNumber.ToString();
 
-                        // Category 1 has no ActiveClientsOnly check, so that flag is ignored for
-                        // this category while every other category from 0 to 12 honours it.
+                        // Category 1 honours ActiveClientsOnly like every other category from 0 to
+                        // 12.
+                        if (ActiveClientsOnly)
+                        {
+                            strSQL = strSQL + EmbeddedStringReader.ReadString(691050);
+                        }
+
                         if (Negation)
                         {
                             strSQL = strSQL + EmbeddedStringReader.ReadString(691494);
