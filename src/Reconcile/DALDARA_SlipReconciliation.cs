@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Collections;
 using System.Data;
+using System.Globalization;
 using sydaRio.Class.Utility;
 using Support;
 
@@ -94,8 +95,8 @@ namespace sydaRio.Class.Reconcile
                     sbQry.Append(EmbeddedStringReader.ReadString(620400));
                     sbQry.Append(EmbeddedStringReader.ReadString(620730) + FirmNumber);
                     sbQry.Append(EmbeddedStringReader.ReadString(620789));
-                    sbQry.Append(EmbeddedStringReader.ReadString(620894) + FromIssueDate);
-                    sbQry.Append(EmbeddedStringReader.ReadString(343117) + ToIssueDate);
+                    sbQry.Append(EmbeddedStringReader.ReadString(620894) + FromIssueDate.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture));
+                    sbQry.Append(EmbeddedStringReader.ReadString(343117) + ToIssueDate.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture));
                     sbQry.Append(EmbeddedStringReader.ReadString(620983) + strInstructionDate + EmbeddedStringReader.ReadString(286375));
                     sbQry.Append(EmbeddedStringReader.ReadString(621032));
                     sbQry.Append(EmbeddedStringReader.ReadString(621117));
@@ -168,8 +169,8 @@ namespace sydaRio.Class.Reconcile
                     sbQry.Append(EmbeddedStringReader.ReadString(623661));
                     sbQry.Append(EmbeddedStringReader.ReadString(624157) + FirmNumber);
                     sbQry.Append(EmbeddedStringReader.ReadString(343014));
-                    sbQry.Append(EmbeddedStringReader.ReadString(620894) + FromIssueDate);
-                    sbQry.Append(EmbeddedStringReader.ReadString(343117) + ToIssueDate);
+                    sbQry.Append(EmbeddedStringReader.ReadString(620894) + FromIssueDate.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture));
+                    sbQry.Append(EmbeddedStringReader.ReadString(343117) + ToIssueDate.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture));
                     sbQry.Append(EmbeddedStringReader.ReadString(620983) + strExecutionDate + EmbeddedStringReader.ReadString(286375));
                     sbQry.Append(EmbeddedStringReader.ReadString(343265));
                     sbQry.Append(EmbeddedStringReader.ReadString(343348));
@@ -241,8 +242,8 @@ namespace sydaRio.Class.Reconcile
                     sbQry.Append(EmbeddedStringReader.ReadString(626624));
                     sbQry.Append(EmbeddedStringReader.ReadString(624157) + FirmNumber);
                     sbQry.Append(EmbeddedStringReader.ReadString(626808));
-                    sbQry.Append(EmbeddedStringReader.ReadString(620894) + FromIssueDate);
-                    sbQry.Append(EmbeddedStringReader.ReadString(343117) + ToIssueDate);
+                    sbQry.Append(EmbeddedStringReader.ReadString(620894) + FromIssueDate.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture));
+                    sbQry.Append(EmbeddedStringReader.ReadString(343117) + ToIssueDate.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture));
                     sbQry.Append(EmbeddedStringReader.ReadString(620983) + strQtyOrValue + EmbeddedStringReader.ReadString(286375));
                     sbQry.Append(EmbeddedStringReader.ReadString(626911));
                     sbQry.Append(EmbeddedStringReader.ReadString(343348));
@@ -317,8 +318,8 @@ namespace sydaRio.Class.Reconcile
                     sbQry.Append(EmbeddedStringReader.ReadString(628549));
                     sbQry.Append(EmbeddedStringReader.ReadString(624157) + FirmNumber);
                     sbQry.Append(EmbeddedStringReader.ReadString(343014));
-                    sbQry.Append(EmbeddedStringReader.ReadString(620894) + FromIssueDate);
-                    sbQry.Append(EmbeddedStringReader.ReadString(343117) + ToIssueDate);
+                    sbQry.Append(EmbeddedStringReader.ReadString(620894) + FromIssueDate.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture));
+                    sbQry.Append(EmbeddedStringReader.ReadString(343117) + ToIssueDate.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture));
                     sbQry.Append(EmbeddedStringReader.ReadString(620983) + strSlipNo + EmbeddedStringReader.ReadString(286375));
                     sbQry.Append(EmbeddedStringReader.ReadString(343265));
                     sbQry.Append(EmbeddedStringReader.ReadString(343348));
@@ -390,8 +391,8 @@ namespace sydaRio.Class.Reconcile
                     sbQry.Append(EmbeddedStringReader.ReadString(626624));
                     sbQry.Append(EmbeddedStringReader.ReadString(624157) + FirmNumber);
                     sbQry.Append(EmbeddedStringReader.ReadString(626808));
-                    sbQry.Append(EmbeddedStringReader.ReadString(620894) + FromIssueDate);
-                    sbQry.Append(EmbeddedStringReader.ReadString(343117) + ToIssueDate);
+                    sbQry.Append(EmbeddedStringReader.ReadString(620894) + FromIssueDate.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture));
+                    sbQry.Append(EmbeddedStringReader.ReadString(343117) + ToIssueDate.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture));
                     sbQry.Append(EmbeddedStringReader.ReadString(620983) + strIssueDate + EmbeddedStringReader.ReadString(286375));
                     sbQry.Append(EmbeddedStringReader.ReadString(343265));
                     sbQry.Append(EmbeddedStringReader.ReadString(343348));
