@@ -64,9 +64,9 @@ namespace sydaRio.Class.Reconcile
 
                 strErrorMessage = ExecuteParameterizedQuery(TransactionHolding_RecoSP.LIBRARYNAME, alTransactionHoldingRecoSP, ref strErrorMessage);
 
-                // Substring(0, 3) assumes the returned message has at least three characters. A
+                // Substring(0, 2) assumes the returned message has at least two characters. A
                 // shorter or null message throws here and goes to the catch block.
-                if (strErrorMessage.Substring(0, 3) == DALDARA_Enum.ErrorType.ED.ToString())
+                if (strErrorMessage.Substring(0, 2) == DALDARA_Enum.ErrorType.ED.ToString())
                 {
                     TransactionHoldingErrorMessage = strErrorMessage;
                     // On failure, the match-details result is returned in place of the report
