@@ -171,7 +171,7 @@ namespace sydaRio.Class.Reports
                 {
                     if (!string.IsNullOrEmpty(srcRow.Field<string>(colLeftHead)))
                     {
-                        foundRows = dtBS.Select(string.Format(EmbeddedStringReader.ReadString(70677), srcRow.Field<string>(colLeftHead)));
+                        foundRows = dtBS.Select(string.Format(EmbeddedStringReader.ReadString(70677), EscapeSqlLiteral(srcRow.Field<string>(colLeftHead))));
                         if (foundRows.Length != 0)
                         {
                             foundRows[0][EmbeddedBlobReader.ReadInt(4644)] = SingletonHolder1202.ToAmount(srcRow.Field<decimal>(colLeftAmount));
@@ -183,7 +183,7 @@ namespace sydaRio.Class.Reports
                     }
                     if (!string.IsNullOrEmpty(srcRow.Field<string>(colRightHead)))
                     {
-                        foundRows = dtBS.Select(string.Format(EmbeddedStringReader.ReadString(70724), srcRow.Field<string>(colRightHead)));
+                        foundRows = dtBS.Select(string.Format(EmbeddedStringReader.ReadString(70724), EscapeSqlLiteral(srcRow.Field<string>(colRightHead))));
                         if (foundRows.Length != 0)
                         {
                             foundRows[0][EmbeddedBlobReader.ReadInt(4696)] = srcRow.Field<decimal>(colRightAmount);
