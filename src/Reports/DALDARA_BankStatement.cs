@@ -46,7 +46,7 @@ namespace sydaRio.Class.Reports
                 strSQLQuery = strSQLQuery + string.Format(" AND BANK_CODE='{0}'", (BankCode ?? string.Empty).Replace("'", "''"));
                 // Dates are compared as yyyyMMdd text, so 1 Mar 2024 becomes '20240301' and
                 // BETWEEN includes both end days.
-                strSQLQuery = strSQLQuery + string.Format("  AND NVL(OUT_DATE,'')<>'' AND OUT_DATE BETWEEN '{0:yyyyMMdd}'", FromBankDate);
+                strSQLQuery = strSQLQuery + string.Format("  AND OUT_DATE IS NOT NULL AND OUT_DATE BETWEEN '{0:yyyyMMdd}'", FromBankDate);
                 strSQLQuery = strSQLQuery + string.Format("  and  '{0:yyyyMMdd}' ORDER BY OUT_DATE desc ", ToBankDate);
                 dtTable = this.ExecuteQuery(strSQLQuery, ref strException);
                 // The query outcome is judged only by the text in strException, not by the
