@@ -71,12 +71,13 @@ namespace sydaRio.Class.Reports {//Bill Summary Branchwise
                 str_Command = str_Command + "CASE WHEN SUBSTR(A.ISIN,1,2) = 'IN' AND (SUBSTR(isin,3,3)  ='INF' OR   SUBSTR(isin,3,3) ='INW' OR  SUBSTR(isin,3,3) ='IN8' OR SUBSTR(isin,3,3)='IN9' ) THEN A.ISIN ELSE ' ' END isincode2, ";
                 str_Command = str_Command + "SUBSTR(isin,3,2)||SUBSTR(isin,1,2) secode, ";
                 str_Command = str_Command + "isinname,A.bra,CLIENTCODE,SETT,canm cname,isin,hdrid,'N' se  ";
-                str_Command = str_Command + "from bill_hdr_new a WHERE 1=1 ";
+                str_Command = str_Command + "from bill_hdr_new a) WHERE 1=1 ";
                 if (USDBranchCode != "")
                 {
                     str_Command = str_Command + "AND BRA LIKE '%" + (USDBranchCode ?? "").Replace("'", "''") + "%' ";
                 }
 
+                str_Command = str_Command + "GROUP BY CUR_BRK_TYPE, NVL(isincode,' '), isinname, bra, sett, cname, isin, clientid, hdrid ";
                 dtTable = ExecuteQuery(str_Command, ref str_Errormsg);
                 if (str_Errormsg.StartsWith(setAppMessage.ConstMessageText(MessageConstants.MSG0005)) == true) {
                     BillSummaryBranchWise_ErrorMessage = setAppMessage.ConstMessageText(MessageConstants.MSG0011);
