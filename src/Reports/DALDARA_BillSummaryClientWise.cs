@@ -104,9 +104,9 @@ namespace sydaRio.Class.Reports
                         strQuery = string.Empty;
                         strQuery = string.Concat(strQuery, "SELECT ");
                         strQuery = string.Concat(strQuery, string.Format(
-                            "'{0}' AS 'Start_Date', ",
+                            "{0} AS 'Start_Date', ",
                             IsBillDate ? 
-                                string.Format("To_Date'{0}'", BillDate) :
+                                string.Format("To_Date('{0}', 'YYYY-MM-DD')", BillDate.ToString("yyyy-MM-dd")) :
                                 "'1-Aug-2013'"));
                         strQuery = string.Concat(strQuery, string.Format("To_Date('{0}', 'YYYY-MM-DD') AS 'End_Date', ", strBillDate1));
                         strQuery = string.Concat(strQuery, string.Format("To_Date('{0}', 'YYYY-MM-DD') AS 'End_Date', ", strBillDate2));
