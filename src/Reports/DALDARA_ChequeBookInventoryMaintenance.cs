@@ -43,8 +43,10 @@ namespace sydaRio.Class.Reports
 
                 #region Check Local Parameters
                 this.fFieldMessage = this.aDALDARA_Commen.fCheckStringParameter("User Name", UserName);
-                this.fFieldMessage = this.aDALDARA_Commen.fCheckStringParameter("Password", Password);
-                this.fFieldMessage = this.aDALDARA_Commen.fCheckStringParameter("Data String", DataString);
+                if (this.fFieldMessage == String.Empty)
+                    this.fFieldMessage = this.aDALDARA_Commen.fCheckStringParameter("Password", Password);
+                if (this.fFieldMessage == String.Empty)
+                    this.fFieldMessage = this.aDALDARA_Commen.fCheckStringParameter("Data String", DataString);
                 // The firm check runs only when fFieldMessage is empty after the string checks, so
                 // one message at most comes back to the caller.
                 if (this.fFieldMessage == String.Empty && !MethodCheck(FiredFrom, FirmNumber, ref this.fFieldMessage))
