@@ -742,14 +742,14 @@ namespace sydaRio.Class.Reports
                 _Table_YearMaster = ExecuteQuery(strSql, ref ErrorString);
                 if (string.Compare(ErrorString.Substring(EmbeddedBlobReader.ReadInt(6100), EmbeddedBlobReader.ReadInt(6104)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(6108) != 0) != 0)
                 {
-                    ErrorString = string.Format(EmbeddedStringReader.ReadString(150618), ErrorString, Environment.NewLine);
+                    ClientCombinedBill_5 = string.Format(EmbeddedStringReader.ReadString(150618), ErrorString, Environment.NewLine);
                     return;
                 }
                 _Table_YearMaster.TableName = EmbeddedStringReader.ReadString(134452);
             }
             catch (Exception ex)
             {
-                ErrorString = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(6112), EmbeddedStringReader.ReadString(134625), EmbeddedStringReader.ReadString(150653));
+                ClientCombinedBill_5 = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(6112), EmbeddedStringReader.ReadString(134625), EmbeddedStringReader.ReadString(150653));
             }
         }
 
