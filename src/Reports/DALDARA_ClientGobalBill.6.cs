@@ -127,6 +127,8 @@ namespace sydaRio.Class.Reports
                 ToDate = endDate;
             }
 
+            try
+            {
             // When IncludeSummary is set, a preliminary query supplies the opening date: the date
             // field of a row in its result replaces FromDate.
             if (IncludeSummary)
@@ -136,9 +138,8 @@ namespace sydaRio.Class.Reports
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(191237));
                 str = SharedInstanceHolder28.Format(str, EmbeddedStringReader.ReadString(11341), SingletonHolder069.ToText(ref recordCount));
                 str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(191280), ClientId));
-                // This preliminary query sits outside the try block, so its errors, including an
-                // empty result when the row is read, reach the caller as exceptions rather than
-                // SummaryErrorMessage.
+                // This preliminary query sits inside the try block, so its errors, including an
+                // empty result when the row is read, reach SummaryErrorMessage through the catch.
                 SummaryTable = ExecuteQuery(str, ref sError);
                 FromDate = RowAccessor.Invoke(SingletonHolder029.Invoke(SummaryTable), EmbeddedBlobReader.ReadInt(6628)).Field<DateTime>(EmbeddedStringReader.ReadString(31136));
                 // The preliminary error text is cleared and the table is disposed and replaced, so
@@ -148,8 +149,6 @@ namespace sydaRio.Class.Reports
                 SummaryTable = SingletonHolder120.Create();
             }
 
-            try
-            {
                 // The main query applies FromDate in several places and adds the client filter
                 // twice, once in each part, under the same set-or-not check as the detail query.
                 str = "";
