@@ -139,14 +139,14 @@ namespace sydaRio.Class.Reports
                 reconTable = ExecuteQuery(_er, ref _errm);
                 if (string.Compare(_errm.Substring(EmbeddedBlobReader.ReadInt(6732), EmbeddedBlobReader.ReadInt(6736)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(6740) != 0) != 0)
                 {
-                    _errm = string.Format(EmbeddedStringReader.ReadString(150618), _errm, SingletonHolder96.Current());
+                    status = string.Format(EmbeddedStringReader.ReadString(150618), _errm, SingletonHolder96.Current());
                     return;
                 }
                 SingletonHolder077.Export(reconTable, EmbeddedStringReader.ReadString(134452));
             }
             catch (Exception ex)
             {
-                _errm = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(6744), EmbeddedStringReader.ReadString(154941), EmbeddedStringReader.ReadString(150653));
+                status = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(6744), EmbeddedStringReader.ReadString(154941), EmbeddedStringReader.ReadString(150653));
             }
         }
     }
