@@ -40,6 +40,15 @@ namespace sydaRio.Class.Reports
                 IncludeSummary = ShowFinancialfromBegin;
                 IncludeInactive = IsIncludeClosedAccount;
 
+                FromClientCode = EscapeSqlLiteral(FromClientCode);
+                ToClientCode = EscapeSqlLiteral(ToClientCode);
+                FromClientName = EscapeSqlLiteral(FromClientName);
+                ToClientName = EscapeSqlLiteral(ToClientName);
+                FromFamilyCode = EscapeSqlLiteral(FromFamilyCode);
+                ToFamilyCode = EscapeSqlLiteral(ToFamilyCode);
+                BranchCode = EscapeSqlLiteral(BranchCode);
+                GroupCode = EscapeSqlLiteral(GroupCode);
+
                 string tmpAppFilePath = string.Empty;
                 DataTable Dt_ClientCodes = new DataTable();
 
@@ -760,6 +769,11 @@ namespace sydaRio.Class.Reports
 
                 return new DataSet();
             }
+        }
+
+        private static string EscapeSqlLiteral(string value)
+        {
+            return value == null ? null : value.Replace("'", "''");
         }
 
    }
