@@ -101,6 +101,8 @@ namespace sydaRio.Class.Reports
 			sReportOption = ReportOption; sFiredFrom = FiredFrom;
 			bUnBilledClient = UnBilledClient; bIsIncludeClosedAccount = IsIncludeClosedAccount;
 			ClientWiseCombined_HTF_ErrorMessage = string.Empty;
+			dsHolding = new DataSet(); dsTransaction = new DataSet(); dsLedger = new DataSet();
+			sClientWiseHolding_ErrorMessage = string.Empty; sClientWiseTransaction_ErrorMessage = string.Empty; sClientWiseLedger_ErrorMessage = string.Empty;
 
 			// The service check runs before any task starts, so a refused call does no database
 			// work.
