@@ -76,7 +76,7 @@ namespace sydaRio.Class.Reports
                 // DT_STAMP when no transaction date exists. The bounds are inclusive, so 1 Apr to
                 // 31 Mar covers both end days.
                 strSQLClientDetails += string.Format(" AND NVL(TRANS_DT, DT_STAMP) >= TO_DATE('{0:yyyyMMdd}', 'YYYYMMDD') ", (object)FromTransactionDate);
-                strSQLClientDetails += string.Format(" AND NVL(TRANS_DT, DT_STAMP) <= TO_DATE('{0:yyyyMMdd}', 'YYYYMMDD') ", (object)ToTransactionDate);
+                strSQLClientDetails += string.Format(" AND NVL(TRANS_DT, DT_STAMP) < TO_DATE('{0:yyyyMMdd}', 'YYYYMMDD') + 1 ", (object)ToTransactionDate);
 
                 if (!string.IsNullOrEmpty(BranchCode))
                 {
