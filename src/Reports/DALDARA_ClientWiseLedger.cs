@@ -47,7 +47,7 @@ namespace sydaRio.Class.Reports
 
                 sSqlSTR = String.Empty;
                 sSqlSTR = "";
-                if (!FromFamilyCode.DALDARA_IsEmpty() && !ToFamilyCode.DALDARA_IsEmpty() && !GroupCode.DALDARA_IsEmpty())
+                if (!FromFamilyCode.DALDARA_IsEmpty() || !ToFamilyCode.DALDARA_IsEmpty() || !GroupCode.DALDARA_IsEmpty())
                 {
                     sSqlSTR = sSqlSTR.DALDARA_ConcatString("BTrnView.DrCr, SettNo, SettType, ");
                     sSqlSTR = sSqlSTR.DALDARA_ConcatString("ISNULL(Posted, 'N') AS Posted, ");
