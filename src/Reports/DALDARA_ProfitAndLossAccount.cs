@@ -70,7 +70,7 @@ namespace sydaRio.Class.Reports
                 SQLSMT = SQLSMT + "AND NVL(ASC.APPVDT,ASC.APPLDT) < '01/APR/'||( dax_get_fin.f_get_finyear('" + FromPLDate.ToString("dd/MM/yyyy") + "') )+1 ) " ; 
                 SQLSMT = SQLSMT + ",TBL2 AS ( SELECT S2 AS \"S1\" , T1.FUSEFUL_COD,SUM((SQ) * T2.MULTIPLIER) AS BF FROM TBLSUM T1 JOIN " ; 
                 SQLSMT = SQLSMT + "(SELECT * FROM DAX.WS_SCHEDULE SBS WHERE SBS.TYPE = 'P' AND SBS.CUTOFF NOT BETWEEN 1 AND 29 ) T2 ON(T1.FUSEFUL_COD = NVL('" + financialYearValue + "','') " ; 
-                SQLSMT = SQLSMT + "AND T1.FINYEAR = '" + financialYearValue + "') GROUP BY T1.FINYEAR,S2 ORDER BY S2 ) SELECT * FROM TBLSUM x " ; 
+                SQLSMT = SQLSMT + "AND T1.FINYEAR = '" + financialYearValue + "') GROUP BY T1.FINYEAR,S2,T1.FUSEFUL_COD ORDER BY S2 ) SELECT * FROM TBLSUM x " ; 
                 SQLSMT = SQLSMT + "INNER JOIN TBL2 XX ON(XX.S1 IN (323,373,403,433,466,494,606)) WHERE XX.S1 = X.FINYEAR ORDER BY \"S1\" " ; 
                 // ExecuteQuery reports failures through ErrorMessage rather than by throwing, so
                 // the check below is the only place a query error is caught.
@@ -170,9 +170,9 @@ namespace sydaRio.Class.Reports
                     }
                     else
                     {
-                        // When the total is zero, the line is still added, using a different
+                        // When the total is zero, the line is still added, using the same
                         // column layout.
-                        dt1Return.Rows.Add("", "Profit & Loss A/c.", balance, "", "", 85);
+                        dt1Return.Rows.Add("", "", 85, "", balance, "", "Profit & Loss A/c.");
                     }
                 }
                 // S1 is removed only after the merge because the merge logic reads it. This runs
