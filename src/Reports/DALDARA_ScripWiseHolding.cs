@@ -37,19 +37,19 @@ namespace sydaRio.Class.Reports {
         }
 
         if (SharedInstanceHolder124.IsBlank(BranchCode) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(108374), BranchCode);
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(108374), InstanceHolder006.Encode(StaticHolder039.Replace(BranchCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
         if (SharedInstanceHolder124.IsBlank(FromFamilyCode) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326263), FromFamilyCode);
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326263), InstanceHolder006.Encode(StaticHolder039.Replace(FromFamilyCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
         if (SharedInstanceHolder124.IsBlank(ToFamilyCode) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326342), ToFamilyCode);
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326342), InstanceHolder006.Encode(StaticHolder039.Replace(ToFamilyCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
         if (SharedInstanceHolder124.IsBlank(GroupCode) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(108633), GroupCode);
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(108633), InstanceHolder006.Encode(StaticHolder039.Replace(GroupCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
         SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326421), FirmNumber);
 
@@ -89,15 +89,15 @@ namespace sydaRio.Class.Reports {
         SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(86648), HoldingDate);
 
         if (SharedInstanceHolder124.IsBlank(UDSISINCode) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327991), UDSISINCode);
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327991), InstanceHolder006.Encode(StaticHolder039.Replace(UDSISINCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
         if (SharedInstanceHolder124.IsBlank(FromISINCode) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328066), FromISINCode);
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328066), InstanceHolder006.Encode(StaticHolder039.Replace(FromISINCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
         if (SharedInstanceHolder124.IsBlank(ToISINCode) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328141), ToISINCode);
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328141), InstanceHolder006.Encode(StaticHolder039.Replace(ToISINCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
         if (SharedInstanceHolder124.IsBlank(FromISINName) == false){
