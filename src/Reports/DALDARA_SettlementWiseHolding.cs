@@ -6,6 +6,8 @@ using System.Data.OleDb;
 
 using System.Data.SqlClient;
 
+using System.Globalization;
+
 using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports {
@@ -130,7 +132,7 @@ namespace sydaRio.Class.Reports {
 
                 str_Command = (str_Command + " FROM " + DataString  + "DEMAT_MSTR WHERE DMDT_DM_ID = " + FirmNumber);
                 str_Command = (str_Command + " )DD,");
-                str_Command = (str_Command + " (SELECT ISIN_RATE TRADING_RATE, ISIN_CODE, ISIN_NAME, ISIN_INT_ID, TODAYRATE TRADING_DATE, ISIN_RATE_INT_ID TRADING_RATE_INT_ID");
+                str_Command = (str_Command + " (SELECT ISIN_RATE TRADING_RATE, ISIN_RATE RATE, ISIN_CODE, ISIN_NAME, ISIN_INT_ID, TODAYRATE TRADING_DATE, ISIN_RATE_INT_ID TRADING_RATE_INT_ID");
 
                 str_Command = (str_Command + " FROM TEMP_SELVOTEC_ISIN_MSTR) RT,");
 
@@ -172,11 +174,11 @@ namespace sydaRio.Class.Reports {
                         str_Command = (str_Command + " AND DMBAL_CLOSE_DATE <= To_Date('" + (ToSettlement ?? "").Replace("'", "''") + "','rrrr-mm-dd')");
                     }
         
-                    str_Command = (str_Command + " AND DMBAL_DATE <  To_Date('" + HoldingDate + "','Mon dd yyyy hh:mi:ss')");
+                    str_Command = (str_Command + " AND DMBAL_DATE <  To_Date('" + HoldingDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','yyyy-mm-dd hh24:mi:ss')");
 
                 }
 
-                str_Command = (str_Command + " AND DMBAL_ISIN_INT_ID = RT.ISIN_INT_ID");
+                str_Command = (str_Command + ") WHERE DMBAL_ISIN_INT_ID = RT.ISIN_INT_ID");
 
                 str_Command = (str_Command + " AND DMBAL_ACCT_INT_ID = INT_ID)TAB");
 
