@@ -105,7 +105,7 @@ namespace sydaRio.Class.Reports.MIS
                     strquery = strquery + "   AND  FirmNumber = :FirmNumber" + Environment.NewLine;
                     // Replace swaps every ":FirmNumber" already in the string for the literal firm
                     // number. The ":FirmNumber" and ":From_Date"/":To_Date" text appended further
-                    // down is added after this call, so it is left in the script as written.
+                    // down is replaced once the script is complete, just before it runs.
                     strquery = strquery.Replace(":FirmNumber", FirmNumber.ToString());
                     // CombinedText is a comma-separated list of client codes. Quotes are doubled
                     // first, then each comma becomes "','", so "A1,B2" gives IN ('A1','B2'). When
@@ -368,6 +368,10 @@ namespace sydaRio.Class.Reports.MIS
                     #endregion
 
                     #region "Execute Query"
+
+                    strquery = strquery.Replace(":FirmNumber", FirmNumber.ToString());
+                    strquery = strquery.Replace(":From_Date", string.Format("TO_DATE('{0:dd-MMM-yyyy}', 'DD-MON-YYYY')", FromDate));
+                    strquery = strquery.Replace(":To_Date", string.Format("TO_DATE('{0:dd-MMM-yyyy}', 'DD-MON-YYYY')", ToDate));
 
                     DataTable dtBill = new DataTable();
                     // The whole script, from CREATE to the final SELECT, is sent in one call. The
