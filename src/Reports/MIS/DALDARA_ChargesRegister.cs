@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports.MIS
@@ -120,8 +121,8 @@ namespace sydaRio.Class.Reports.MIS
                         Query = Query + "SET @SQLChargesType = 'Pledge Invocation';" + System.Environment.NewLine;
                         break;
                 }
-                Query = Query + string.Format("SET @SQLFromDate = '{0}';" + System.Environment.NewLine, FromDate);
-                Query = Query + string.Format("SET @SQLToDate = '{0}';" + System.Environment.NewLine, ToDate);
+                Query = Query + string.Format("SET @SQLFromDate = '{0}';" + System.Environment.NewLine, FromDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+                Query = Query + string.Format("SET @SQLToDate = '{0}';" + System.Environment.NewLine, ToDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
                 Query = Query + "EXEC S_BillingSheetRegister @SQLFirmCode,@SQLFromDate,@SQLToDate,@SQLBranchCode,@SQLFromFamilyCode,@SQLToFamilyCode,@SQLToFamilyCode,@SQLGroupCode,@SQLChargesType,@SQLChargesType,@SQLFromClientCode,@SQLToClientCode;";
 
                 result = ExecuteQuery(Query, ref Error);
