@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports.MIS
@@ -44,7 +45,7 @@ namespace sydaRio.Class.Reports.MIS
                     Query = Query + "\n CLIENTNAME3 'ACCT.HOLDER.THIRD.NAME'" + System.Environment.NewLine;
                     Query = Query + "\n FROM V_PEC_ACCOUNTOPENEDCLOSED" + System.Environment.NewLine;
                     Query = String.Format(Query + "\n WHERE FIRMNUMBER = {0}", FirmNumber);
-                    Query = Query + String.Format("\n AND TRANSDATE BETWEEN  '{0}' AND '{1}' ", FromDate, ToDate);
+                    Query = Query + String.Format(CultureInfo.InvariantCulture, "\n AND TRANSDATE BETWEEN  '{0:yyyy-MM-ddTHH:mm:ss}' AND '{1:yyyy-MM-ddTHH:mm:ss}' ", FromDate, ToDate);
                     if (!StringOperation.IsBlankString(BranchCode))
                     {
                         Query = Query + string.Format("\n AND ISNULL(BRANCHCODE,'') = '{0}'", BranchCode.Replace("'", "''"));
@@ -73,7 +74,7 @@ namespace sydaRio.Class.Reports.MIS
                     Query = Query + "\n CLIENTNAME3 'ACCT.HOLDER.THIRD.NAME'" + System.Environment.NewLine;
                     Query = Query + "\n FROM V_PEC_ACCOUNTOPENEDCLOSED" + System.Environment.NewLine;
                     Query = String.Format(Query + "\n WHERE FIRMNUMBER = {0}", FirmNumber);
-                    Query = Query + String.Format("\n AND ACCOUNTCLOSINGDATE BETWEEN  '{0}' AND '{1}' ", FromDate, ToDate);
+                    Query = Query + String.Format(CultureInfo.InvariantCulture, "\n AND ACCOUNTCLOSINGDATE BETWEEN  '{0:yyyy-MM-ddTHH:mm:ss}' AND '{1:yyyy-MM-ddTHH:mm:ss}' ", FromDate, ToDate);
                     Query = Query + "\n AND ISNULL(ACTIVEDEACTIVE,'') IN ('1','97')" + System.Environment.NewLine;
                 }
 
