@@ -132,11 +132,11 @@ namespace sydaRio.Class.Reports.MIS
                 sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(385965));
                 sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(362241));
                 sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(386092));
-                // When the holding amount read from the firm's setting still equals zero after the
-                // lookup, it is bound as a parameter; any other value takes the fixed clause
+                // When the holding amount read from the firm's setting is not zero after the
+                // lookup, it is bound as a parameter; a zero value takes the fixed clause
                 // instead. Moving this branch changes which form of the holding-amount filter the
                 // report uses.
-                if (DecimalEqualityCheck.Matches(CurrentHeldAmt, Decimal.Zero))
+                if (!DecimalEqualityCheck.Matches(CurrentHeldAmt, Decimal.Zero))
                     sqlname = SharedInstanceHolder90.Append(sqlname, ParameterBuilder.Build(EmbeddedStringReader.Get(386159), CurrentHeldAmt));
                 else
                     sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(171156));
