@@ -1,6 +1,7 @@
 using sydaRio.Class.Utility;
 using System;
 using System.Data;
+using System.Globalization;
 using Oracle.ManagedDataAccess.Client;
 
 namespace sydaRio.Class.Reports.MIS
@@ -37,7 +38,7 @@ namespace sydaRio.Class.Reports.MIS
                 string LstrErrMessage_YN = string.Empty;
 
                 //Extract Information Of Quantity/Economic Balance As On Holding Date
-                strSql = strSql + "Select 	  HoldingDate_ED"+Environment.NewLine;
+                strSql = strSql + "Select 	  Max(HoldingDate_ED) HoldingDate_ED"+Environment.NewLine;
                 strSql = strSql + ",	 Sum(Quantity_NU) Quantity_NU"+Environment.NewLine;
                 strSql = strSql + "From     CMM_HLD_HOLDINGS H"+Environment.NewLine;
                 strSql = strSql + "Where    Firm_NU = "+FirmNumber.ToString()+Environment.NewLine;
@@ -73,8 +74,8 @@ namespace sydaRio.Class.Reports.MIS
                 if (!string.IsNullOrWhiteSpace(this.CombinedText)) {
                     strSql = strSql + "	And	Trim(H.BranchCode_CD) In ('" + this.CombinedText.Replace("'", "''").Replace(",", "', '") + "')"+Environment.NewLine;
                 }
-                strSql = strSql + "	And	H.HoldingDate_ED Between To_Date ('" + HoldingDate + "', 'DD-MON-YYYY') And To_Date ('" + HoldingDate + "', 'DD-MON-YYYY')" +Environment.NewLine;
-                strSql = strSql + "				And To_Date ('" + ClosingRateDate + "', 'DD-MON-YYYY')"+Environment.NewLine;
+                strSql = strSql + "	And	H.HoldingDate_ED Between To_Date ('" + HoldingDate.ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture) + "', 'DD-MON-YYYY') And To_Date ('" + HoldingDate.ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture) + "', 'DD-MON-YYYY')" +Environment.NewLine;
+                strSql = strSql + "	And	H.ClosingRateDate_ED = To_Date ('" + ClosingRateDate.ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture) + "', 'DD-MON-YYYY')"+Environment.NewLine;
                 dtReturn = this.ExecuteQuery(strSql,
                     ref LstrErrMessage_YN);
                 if (string.Compare(LstrErrMessage_YN, string.Empty, true) != 0) {
@@ -101,8 +102,8 @@ namespace sydaRio.Class.Reports.MIS
                 strSql = strSql + "	     ,CMMC_CLTSRVREC CZ"+Environment.NewLine;
                 strSql = strSql + "	     ,CMMC_AISD_ASONHLD H"+Environment.NewLine;
                 strSql = strSql + "Where    H.Firm_Number = "+FirmNumber.ToString()+Environment.NewLine;
-                strSql = strSql + "	And	H.HoldingDate_ED Between To_Date ('" + HoldingDate + "', 'DD-MON-YYYY') And To_Date ('" + HoldingDate + "', 'DD-MON-YYYY')" +Environment.NewLine;
-                strSql = strSql + "	And	H.ClosingRateDate_ED = To_Date ('" + ClosingRateDate + "', 'DD-MON-YYYY')"+Environment.NewLine;
+                strSql = strSql + "	And	H.HoldingDate_ED Between To_Date ('" + HoldingDate.ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture) + "', 'DD-MON-YYYY') And To_Date ('" + HoldingDate.ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture) + "', 'DD-MON-YYYY')" +Environment.NewLine;
+                strSql = strSql + "	And	H.ClosingRateDate_ED = To_Date ('" + ClosingRateDate.ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture) + "', 'DD-MON-YYYY')"+Environment.NewLine;
                 if (!string.IsNullOrWhiteSpace(this.CombinedText)) {
                     strSql = strSql + "	And	Trim(H.BranchCode_CD) In ('" + this.CombinedText.Replace("'", "''").Replace(",", "','") + "')"+Environment.NewLine;
                 }
