@@ -201,7 +201,7 @@ namespace sydaRio.Class.Reports.MIS
 
                 if (DrCr == EmbeddedStringReader.ReadString(3560))
                 {
-                    int[] DebitSumText = { 397585, 397960, 398335, 398710, 399085, 399835, 399835, 400210, 400585, 400968, 401355, 401742 };
+                    int[] DebitSumText = { 397585, 397960, 398335, 398710, 399085, 399460, 399835, 400210, 400585, 400968, 401355, 401742 };
                     Qry001 += EmbeddedStringReader.ReadString(407848);
                     for (int index = 0; index < BucketOpenText.Length; ++index)
                     {
