@@ -335,10 +335,10 @@ namespace sydaRio.Class.Reports.MIS
 
                                 if (FilteredRow.Length != 0)
                                 {
-                                    // Convert.ToDecimal turns DBNull into 0, so a matched row with
+                                    // A DBNull lookup value is stored as 0, so a matched row with
                                     // an empty lookup value shows zero rather than null.
-                                    Row2[ldConstants.DALDARA_DebitorsCreditorsAgeingAnalysis_35] = Convert.ToDecimal(FilteredRow[0][ldConstants.DALDARA_DebitorsCreditorsAgeingAnalysis_41]);
-                                    Row2[ldConstants.DALDARA_DebitorsCreditorsAgeingAnalysis_37] = Convert.ToDecimal(FilteredRow[0][ldConstants.DALDARA_DebitorsCreditorsAgeingAnalysis_42]);
+                                    Row2[ldConstants.DALDARA_DebitorsCreditorsAgeingAnalysis_35] = FilteredRow[0].IsNull(ldConstants.DALDARA_DebitorsCreditorsAgeingAnalysis_41) ? 0m : Convert.ToDecimal(FilteredRow[0][ldConstants.DALDARA_DebitorsCreditorsAgeingAnalysis_41]);
+                                    Row2[ldConstants.DALDARA_DebitorsCreditorsAgeingAnalysis_37] = FilteredRow[0].IsNull(ldConstants.DALDARA_DebitorsCreditorsAgeingAnalysis_42) ? 0m : Convert.ToDecimal(FilteredRow[0][ldConstants.DALDARA_DebitorsCreditorsAgeingAnalysis_42]);
                                 }
                             }
                         }
