@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using sydaRio.Class.Utility;
 
@@ -50,7 +51,7 @@ namespace sydaRio.Class.Reports.MIS
                     EOMonth = Convert.ToDateTime(PeriodDate); RequestCreationDate = DALDARA_DateTimeFunctions.Get_FirstDateOfMonth(ref EOMonth, 6);
                 }
 
-                GlobalQueryString = GlobalQueryString + "     select distinct 6u.* ";
+                GlobalQueryString = GlobalQueryString + "     select distinct y.* ";
                 GlobalQueryString = GlobalQueryString + "                   , nvl(zcash.Closebal,'0') ax_cashtotal, zcash.Temp_ISIN_MKT temp_isin_cash ";
                 GlobalQueryString = GlobalQueryString + "                   , nvl(zdcash.Closebal,'0') ax_cashdemat, zdcash.Temp_ISIN_MKT temp_isin_dcash ";
                 GlobalQueryString = GlobalQueryString + "                   , nvl(zderv.Closebal,'0') ax_derivtotal, zderv.Temp_ISIN_DER temp_isin_deriv ";
@@ -120,18 +121,18 @@ namespace sydaRio.Class.Reports.MIS
                 GlobalQueryString = GlobalQueryString + "                   m.y906_tran_status_cd = './'";
                 GlobalQueryString = GlobalQueryString + "                   OR ((m.y906_tran_status_cd = '2'";
                 GlobalQueryString = GlobalQueryString + "                   AND NVL (m.y906_tran_flg1, ' ') NOT IN ('I', 'P'))";
-                GlobalQueryString = GlobalQueryString + "                   AND (m.y906_qty_type = '11' AND m.y906_qty_type = '2'))";
+                GlobalQueryString = GlobalQueryString + "                   AND (m.y906_qty_type = '11' OR m.y906_qty_type = '2'))";
                 GlobalQueryString = GlobalQueryString + "                   )";
                 GlobalQueryString = GlobalQueryString + "                   AND ci.y9524_status_code <> '4'";
                 GlobalQueryString = GlobalQueryString + "                   AND c.ax_bankcode6 = CI.y9524_dp_id";
                 GlobalQueryString = GlobalQueryString + "                   and p.prm_code = 'CO_DP_TYPE'";
                 if (FirmNumber == 59 || FirmNumber == 67)
                 {
-                    GlobalQueryString = GlobalQueryString + "                   AND ci.y9524_date between to_date('"+ FromDate + "','dd-MM-rrrr') AND to_date('"+ ToDate+"','dd-MM-rrrr')";
+                    GlobalQueryString = GlobalQueryString + "                   AND ci.y9524_date between to_date('"+ FromDate.ToString("dd-MM-yyyy", CultureInfo.InvariantCulture) + "','dd-MM-rrrr') AND to_date('"+ ToDate.ToString("dd-MM-yyyy", CultureInfo.InvariantCulture)+"','dd-MM-rrrr')";
                 }
                 else
                 {
-                    GlobalQueryString = GlobalQueryString + "                   AND ci.y9524_date BETWEEN TO_DATE ('" + FromDate +"', 'DD-MM-rrrr') AND TO_DATE ('" + ToDate + "', 'DD-MM-rrrr')";
+                    GlobalQueryString = GlobalQueryString + "                   AND ci.y9524_date BETWEEN TO_DATE ('" + FromDate.ToString("dd-MM-yyyy", CultureInfo.InvariantCulture) +"', 'DD-MM-rrrr') AND TO_DATE ('" + ToDate.ToString("dd-MM-yyyy", CultureInfo.InvariantCulture) + "', 'DD-MM-rrrr')";
                 }
                 GlobalQueryString = GlobalQueryString + "                   and ci.y9524_dp_id || ci.y9524_client_id not in ";
                 GlobalQueryString = GlobalQueryString + "                   (select fref1 || fref2|| fref3 || fref5 || FTFREF2 from TRAN_CASH_PAY_OUT_01_20" + FirmNumber.ToString() + " ";
@@ -303,7 +304,7 @@ namespace sydaRio.Class.Reports.MIS
                 GlobalQueryString = GlobalQueryString + "                   left outer join PERC zcl2 ON y0103_COL_NO=zcl2.temp_isin";
                 GlobalQueryString = GlobalQueryString + "                   put = zcl2.myjbok1";
 
-                GlobalQueryString = GlobalQueryString + "                   left outer join t_cs_dp_demat_request_01_201 ci";
+                GlobalQueryString = GlobalQueryString + "                   left outer join t_cs_dp_demat_request_01_20" + FirmNumber.ToString() + " ci";
                 GlobalQueryString = GlobalQueryString + "                   ON ci.Y9524_SETTLEMENT_NO = y._settlement_id";
                 GlobalQueryString = GlobalQueryString + "                   AND ci.Y9524_MARKET_TYPE = y._market_type";
                 GlobalQueryString = GlobalQueryString + "                   AND ci.Y9524_MKT_COL_NO = y0103_COL_NO";
@@ -347,7 +348,7 @@ namespace sydaRio.Class.Reports.MIS
                 if (PeriodDate.HasValue == true)
                 {
                     GlobalQueryString = GlobalQueryString + string.Format("  AND ci.y9524_DATE <= '{0:dd-MMM-yyyy}' ", Convert.ToDateTime(PeriodDate));
-                    GlobalQueryString = GlobalQueryString + "                   AND ci.Y9524_date <= ( select min(y0003_settlement_date) from t_settlement_calendar where y0003_end_of_day = 'I' and y0003_settlement_date > '" + Convert.ToDateTime(PeriodDate) + "' )";
+                    GlobalQueryString = GlobalQueryString + "                   AND ci.Y9524_date <= ( select min(y0003_settlement_date) from t_settlement_calendar where y0003_end_of_day = 'I' and y0003_settlement_date > to_date('" + Convert.ToDateTime(PeriodDate).ToString("dd-MM-yyyy", CultureInfo.InvariantCulture) + "','dd-MM-rrrr') )";
                 }
 
                 if (ShowValuation == true)
@@ -460,7 +461,7 @@ namespace sydaRio.Class.Reports.MIS
                         break;
                 }
 
-                GlobalQueryString = GlobalQueryString + "                   )";
+                GlobalQueryString = GlobalQueryString + "                   ";
 
                 DT_Data = ExecuteQuery(GlobalQueryString, ref QueryErrorMessage);
                 if (string.IsNullOrEmpty(QueryErrorMessage) == false)
