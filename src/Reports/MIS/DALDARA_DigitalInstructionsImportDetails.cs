@@ -4,6 +4,7 @@ using System.Text;
 using System.Data;
 using System.Data.OleDb;
 using System.Diagnostics;
+using System.Globalization;
 using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports.MIS
@@ -35,8 +36,8 @@ namespace sydaRio.Class.Reports.MIS
                stbAEImportFile.Append(" '" + c_s_daldara_admin + "'");
                stbAEImportFile.Append(",'" + c_s_PKGDIGINST + "'");
                stbAEImportFile.AppendFormat(",{0}", FirmNumber);
-               stbAEImportFile.Append(",'" + FromDate + "'");
-               stbAEImportFile.Append(",'" + ToDate + "'");
+               stbAEImportFile.Append(",to_date('" + FromDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS')");
+               stbAEImportFile.Append(",to_date('" + ToDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS')");
                if (!string.IsNullOrEmpty(InstructionType))
                {
                    stbAEImportFile.Append(",'" + InstructionType.Replace("'", "''") + "'");
