@@ -126,14 +126,14 @@ DELIMITER $$
 
 
 -- PKG_DIGINST2.PR_SELECTDATA: the firm's digital instructions imported between the two dates
--- (sent as the caller's DateTime text, yyyy-MM-dd or M/d/yyyy; the date part is read), of the given instruction type.
+-- of the given instruction type.
 CREATE OR REPLACE PROCEDURE PKG_DIGINST2.PR_SELECTDATA(p_admin VARCHAR2, p_package VARCHAR2, p_firm NUMBER,
-  p_from VARCHAR2, p_to VARCHAR2, p_type VARCHAR2) AS
+  p_from DATE, p_to DATE, p_type VARCHAR2) AS
 BEGIN
   SELECT CLIENT_ID, ISIN, QUANTITY, INSTRUCTION_TYPE, IMPORT_DATE
     FROM PKG_DIGINST2.DIGITAL_INSTRUCTIONS
    WHERE FIRM_NO = p_firm
-     AND IMPORT_DATE BETWEEN COALESCE(STR_TO_DATE(SUBSTRING_INDEX(p_from, ' ', 1), '%Y-%m-%d'), STR_TO_DATE(SUBSTRING_INDEX(p_from, ' ', 1), '%m/%d/%Y')) AND COALESCE(STR_TO_DATE(SUBSTRING_INDEX(p_to, ' ', 1), '%Y-%m-%d'), STR_TO_DATE(SUBSTRING_INDEX(p_to, ' ', 1), '%m/%d/%Y'))
+     AND IMPORT_DATE BETWEEN p_from AND p_to
      AND INSTRUCTION_TYPE = p_type
    ORDER BY IMPORT_DATE, CLIENT_ID;
 END;
@@ -142,7 +142,7 @@ $$
 -- PKG_MIS.PR_DORMANT_HOLDING: holdings of the firm's branch with no transaction between the
 -- two dates. The parameters the caller leaves unbound (:s_dorm_type ...) arrive as NULL.
 CREATE OR REPLACE PROCEDURE PKG_MIS.PR_DORMANT_HOLDING(p_admin VARCHAR2, p_package VARCHAR2, p_firm NUMBER,
-  p_from VARCHAR2, p_to VARCHAR2, s_dorm_type VARCHAR2, P_PERCENTAGE NUMBER, s_dp_Id VARCHAR2, board VARCHAR2,
+  p_from DATE, p_to DATE, s_dorm_type VARCHAR2, P_PERCENTAGE NUMBER, s_dp_Id VARCHAR2, board VARCHAR2,
   s_status VARCHAR2, s_string_isin VARCHAR2, s_isin VARCHAR2, s_string_dp_id VARCHAR2, s_dp_id2 VARCHAR2,
   s_string_client_id VARCHAR2, s_client_id VARCHAR2, i_firm_no NUMBER, s_frm_dt VARCHAR2, s_to_dt VARCHAR2,
   s_status_par VARCHAR2, s_string_branch VARCHAR2, s_branch VARCHAR2, p_branch VARCHAR2) AS
@@ -151,7 +151,7 @@ BEGIN
     FROM PKG_MIS.DORMANT_HOLDING
    WHERE FIRM_NO = p_firm
      AND BRANCH_CODE = p_branch
-     AND NOT (LAST_TRANSACTION_DATE BETWEEN COALESCE(STR_TO_DATE(SUBSTRING_INDEX(p_from, ' ', 1), '%Y-%m-%d'), STR_TO_DATE(SUBSTRING_INDEX(p_from, ' ', 1), '%m/%d/%Y')) AND COALESCE(STR_TO_DATE(SUBSTRING_INDEX(p_to, ' ', 1), '%Y-%m-%d'), STR_TO_DATE(SUBSTRING_INDEX(p_to, ' ', 1), '%m/%d/%Y')))
+     AND NOT (LAST_TRANSACTION_DATE BETWEEN p_from AND p_to)
    ORDER BY CLIENT_ID, ISIN;
 END;
 $$

@@ -3,6 +3,7 @@ using System.Text;
 using System.Data;
 using System.Data.OleDb;
 using System.Diagnostics;
+using System.Globalization;
 using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports.MIS
@@ -36,8 +37,8 @@ namespace sydaRio.Class.Reports.MIS
                 strsSummary += ", '" + c_s_PKG_REPORT + "'";
                 
                 strsSummary += "," + FirmNumber;
-                strsSummary += ", '" + FromDate + "'";
-                strsSummary += ", '" + ToDate + "'";
+                strsSummary += ", to_date('" + FromDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS')";
+                strsSummary += ", to_date('" + ToDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS')";
                 strsSummary += ", :s_dorm_type";
                 strsSummary += ", :P_PERCENTAGE";
                 strsSummary += ",:s_dp_Id";
