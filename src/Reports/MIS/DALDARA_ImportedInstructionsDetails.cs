@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
+using System.Globalization;
 using System.Web;
 using Oracle.ManagedDataAccess.Client;
 using sydaRio.Class.Utility;
@@ -93,14 +94,13 @@ namespace sydaRio.Class.Reports.MIS
                                     s_Query_Str += ("  ,CDSL_TAMAST.CLIENT_STATUS       InstructionExecutionStatus");
                                     s_Query_Str += (" FROM CDSL_DPMT");
                                     s_Query_Str += ("  ,CDSL_TAMAST");
-                                    // The DateTime values are turned into text with the thread's
-                                    // current culture and then parsed with this mask. The bounds
-                                    // are read correctly only when that text has the form
-                                    // month/day/year, 12-hour time, AM/PM. For example, 3/5/2024
-                                    // 2:07:00 PM is read as 5 March. BETWEEN includes both ends,
+                                    // The DateTime values are written as invariant text of the form
+                                    // month/day/year, 12-hour time, AM/PM, which this mask parses.
+                                    // For example, 03/05/2024
+                                    // 02:07:00 PM is read as 5 March. BETWEEN includes both ends,
                                     // and the seconds are kept, so a ToDate of midnight leaves out
                                     // the rest of that day.
-                                    s_Query_Str += (" WHERE CDSL_DPMT.PROCESSING_DATE BETWEEN To_Date('" + FromDate + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + ToDate + "', 'MM/DD/YYYY hh:mi:ss AM')");
+                                    s_Query_Str += (" WHERE CDSL_DPMT.PROCESSING_DATE BETWEEN To_Date('" + FormatOracleDate(FromDate) + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + FormatOracleDate(ToDate) + "', 'MM/DD/YYYY hh:mi:ss AM')");
                                     s_Query_Str += ("   AND CDSL_DPMT.CDSL_ID =" + FirmNumber);
                                     // The same filter is applied to the second source, so rows
                                     // from both tables share one date window and one firm.
@@ -123,7 +123,7 @@ namespace sydaRio.Class.Reports.MIS
                                     // The date literals must stay the same as in the first SELECT.
                                     // If they differ, the two halves of the UNION cover different
                                     // windows.
-                                    s_Query_Str += (" WHERE SELVOTEC_DPMT.PROCESSING_DATE BETWEEN To_Date('" + FromDate + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + ToDate + "', 'MM/DD/YYYY hh:mi:ss AM')");
+                                    s_Query_Str += (" WHERE SELVOTEC_DPMT.PROCESSING_DATE BETWEEN To_Date('" + FormatOracleDate(FromDate) + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + FormatOracleDate(ToDate) + "', 'MM/DD/YYYY hh:mi:ss AM')");
                                     s_Query_Str += ("   AND SELVOTEC_DPMT.CDSL_ID =" + FirmNumber);
 
                                 }
@@ -144,7 +144,7 @@ namespace sydaRio.Class.Reports.MIS
                                     s_Query_Str += ("  ,'DEMATEXE'                  InstructionType");
                                     s_Query_Str += ("  ,CDSL_PMT.EXECSTATUS         InstructionExecutionStatus");
                                     s_Query_Str += (" FROM CDSL_PMT");
-                                    s_Query_Str += (" WHERE CDSL_PMT.PROCESSING_DATE BETWEEN To_Date('" + FromDate + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + ToDate + "', 'MM/DD/YYYY hh:mi:ss AM')");
+                                    s_Query_Str += (" WHERE CDSL_PMT.PROCESSING_DATE BETWEEN To_Date('" + FormatOracleDate(FromDate) + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + FormatOracleDate(ToDate) + "', 'MM/DD/YYYY hh:mi:ss AM')");
                                     s_Query_Str += ("   AND CDSL_PMT.CDSL_ID =" + FirmNumber);
                                     s_Query_Str += (" UNION ALL ");
                                     s_Query_Str += ("SELECT");
@@ -165,7 +165,7 @@ namespace sydaRio.Class.Reports.MIS
                                     s_Query_Str += ("  ,'DEMATEXE'                  InstructionType");
                                     s_Query_Str += ("  ,SELVOTEC_PMT.STATUS             InstructionExecutionStatus");
                                     s_Query_Str += (" FROM SELVOTEC_PMT");
-                                    s_Query_Str += (" WHERE SELVOTEC_PMT.PROCESSING_DATE BETWEEN To_Date('" + FromDate + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + ToDate + "', 'MM/DD/YYYY hh:mi:ss AM')");
+                                    s_Query_Str += (" WHERE SELVOTEC_PMT.PROCESSING_DATE BETWEEN To_Date('" + FormatOracleDate(FromDate) + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + FormatOracleDate(ToDate) + "', 'MM/DD/YYYY hh:mi:ss AM')");
                                     // This branch filters on CDSLID rather than CDSL_ID. Each
                                     // table is filtered by its own firm column name.
                                     s_Query_Str += ("   AND SELVOTEC_PMT.CDSLID = " + FirmNumber);
@@ -205,7 +205,7 @@ namespace sydaRio.Class.Reports.MIS
                                     s_Query_Str += ("  ,InstructionType");
                                     s_Query_Str += ("  ,CDSL_INSTAFILLINVESTOR.INSETRTFLG InstructionExecutionStatus");
                                     s_Query_Str += (" FROM CDSL_INSTAFILLINVESTOR");
-                                    s_Query_Str += (" WHERE CDSL_INSTAFILLINVESTOR.PROCESSING_DATE BETWEEN To_Date('" + FromDate + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + ToDate + "', 'MM/DD/YYYY hh:mi:ss AM')");
+                                    s_Query_Str += (" WHERE CDSL_INSTAFILLINVESTOR.PROCESSING_DATE BETWEEN To_Date('" + FormatOracleDate(FromDate) + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + FormatOracleDate(ToDate) + "', 'MM/DD/YYYY hh:mi:ss AM')");
                                     s_Query_Str += ("   AND CDSL_INSTAFILLINVESTOR.CDSL_ID =" + FirmNumber);
                                     // The filter value is the caller's string exactly as passed.
                                     // The case label ignores case, but this comparison uses the
@@ -231,7 +231,7 @@ namespace sydaRio.Class.Reports.MIS
                                     s_Query_Str += ("  ,InstructionType");
                                     s_Query_Str += ("  ,CDSL_FILLINVESTOR_PLEDGE.EXECSTATUS InstructionExecutionStatus");
                                     s_Query_Str += (" FROM CDSL_FILLINVESTOR_PLEDGE");
-                                    s_Query_Str += (" WHERE CDSL_FILLINVESTOR_PLEDGE.PROCESSING_DATE BETWEEN To_Date('" + FromDate + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + ToDate + "', 'MM/DD/YYYY hh:mi:ss AM')");
+                                    s_Query_Str += (" WHERE CDSL_FILLINVESTOR_PLEDGE.PROCESSING_DATE BETWEEN To_Date('" + FormatOracleDate(FromDate) + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + FormatOracleDate(ToDate) + "', 'MM/DD/YYYY hh:mi:ss AM')");
                                     s_Query_Str += ("   AND CDSL_FILLINVESTOR_PLEDGE.CDSL_ID =" + FirmNumber);
                                     // As in the other single-table branches, the type flag is
                                     // compared using the caller's original casing.
@@ -254,7 +254,7 @@ namespace sydaRio.Class.Reports.MIS
                                     s_Query_Str += ("  ,InstructionType");
                                     s_Query_Str += ("  ,CDSL_FILLPLEDGE.INSEXECFLG     InstructionExecutionStatus");
                                     s_Query_Str += (" FROM CDSL_FILLPLEDGE");
-                                    s_Query_Str += (" WHERE CDSL_FILLPLEDGE.PROCESSING_DATE BETWEEN To_Date('" + FromDate + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + ToDate + "', 'MM/DD/YYYY hh:mi:ss AM')");
+                                    s_Query_Str += (" WHERE CDSL_FILLPLEDGE.PROCESSING_DATE BETWEEN To_Date('" + FormatOracleDate(FromDate) + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + FormatOracleDate(ToDate) + "', 'MM/DD/YYYY hh:mi:ss AM')");
                                     s_Query_Str += ("   AND CDSL_FILLPLEDGE.CDSL_ID =" + FirmNumber);
                                     s_Query_Str += ("   AND CDSL_FILLPLEDGE.INSTATYPFLG= '" + InstructionType + "'");
 
@@ -276,7 +276,7 @@ namespace sydaRio.Class.Reports.MIS
                                     s_Query_Str += ("  ,InstructionType");
                                     s_Query_Str += ("  ,CDSL_PROVERIFT.EXEC_FLG        InstructionExecutionStatus");
                                     s_Query_Str += (" FROM CDSL_PROVERIFT");
-                                    s_Query_Str += (" WHERE CDSL_PROVERIFT.PROCESSING_DATE BETWEEN To_Date('" + FromDate + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + ToDate + "', 'MM/DD/YYYY hh:mi:ss AM')");
+                                    s_Query_Str += (" WHERE CDSL_PROVERIFT.PROCESSING_DATE BETWEEN To_Date('" + FormatOracleDate(FromDate) + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + FormatOracleDate(ToDate) + "', 'MM/DD/YYYY hh:mi:ss AM')");
                                     s_Query_Str += ("   AND CDSL_PROVERIFT.CDSL_ID =" + FirmNumber);
                                     // This table's flag column is INST_TYPFLG, which differs from
                                     // the INSTATYPFLG name used by the other tables.
@@ -300,7 +300,7 @@ namespace sydaRio.Class.Reports.MIS
                                     s_Query_Str += ("  ,InstructionType");
                                     s_Query_Str += ("  ,CDSL_INVOK.EXECFLG             InstructionExecutionStatus");
                                     s_Query_Str += (" FROM CDSL_INVOK");
-                                    s_Query_Str += (" WHERE CDSL_INVOK.PROCESSING_DATE BETWEEN To_Date('" + FromDate + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + ToDate + "', 'MM/DD/YYYY hh:mi:ss AM')");
+                                    s_Query_Str += (" WHERE CDSL_INVOK.PROCESSING_DATE BETWEEN To_Date('" + FormatOracleDate(FromDate) + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + FormatOracleDate(ToDate) + "', 'MM/DD/YYYY hh:mi:ss AM')");
                                     s_Query_Str += ("   AND CDSL_INVOK.CDSL_ID =" + FirmNumber);
                                     s_Query_Str += ("   AND CDSL_INVOK.INSTATYPFLG= '" + InstructionType + "'");
 
@@ -322,7 +322,7 @@ namespace sydaRio.Class.Reports.MIS
                                     s_Query_Str += ("  ,InstructionType");
                                     s_Query_Str += ("  ,CDSL_INSTAREJECT.EXECSTATUS    InstructionExecutionStatus");
                                     s_Query_Str += (" FROM CDSL_INSTAREJECT");
-                                    s_Query_Str += (" WHERE CDSL_INSTAREJECT.PROCESSING_DATE BETWEEN To_Date('" + FromDate + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + ToDate + "', 'MM/DD/YYYY hh:mi:ss AM')");
+                                    s_Query_Str += (" WHERE CDSL_INSTAREJECT.PROCESSING_DATE BETWEEN To_Date('" + FormatOracleDate(FromDate) + "', 'MM/DD/YYYY hh:mi:ss AM') AND To_Date('" + FormatOracleDate(ToDate) + "', 'MM/DD/YYYY hh:mi:ss AM')");
                                     s_Query_Str += ("   AND CDSL_INSTAREJECT.CDSL_ID =" + FirmNumber);
                                     s_Query_Str += ("   AND CDSL_INSTAREJECT.INSTATYPFLG= '" + InstructionType + "'");
 
@@ -374,6 +374,11 @@ namespace sydaRio.Class.Reports.MIS
                 ImportedInstructionsDetails_ErrorMessage = BuildErrorMessage(s_excatchException, C_INT_CONST_19028, "USP_MIS_*", C_DATATABLE_DPM_IMPORTED_INSTRUCTION);
                 return d_datatable_InstructionImportDetails;
             }
+        }
+
+        private static string FormatOracleDate(DateTime value)
+        {
+            return value.ToString("MM/dd/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture);
         }
     }
 }
