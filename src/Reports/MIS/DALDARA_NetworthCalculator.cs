@@ -149,6 +149,10 @@ namespace sydaRio.Class.Reports.MIS
                 FinYearEnd = DataRowExtensions.Field<DateTime>(RowAccessor.GetRow(SingletonHolder029.Rows(_NetworthCalculator_ResultTable), EmbeddedBlobReader.ReadInt(19216)), EmbeddedStringReader.ReadString(557696));
                 // The four balance queries are independent of each other and differ only in their
                 // text, so they run in parallel instead of one after another.
+                ErrorMessage_SecuritySufficiency = string.Empty;
+                ErrorMessage_CollateralRejection = string.Empty;
+                ErrorMessage_ApprovedRequests = string.Empty;
+                ErrorMessage_TermDetails = string.Empty;
                 Task[] _NetworthCalculator_Tasks = TaskArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(19220));
                 _NetworthCalculator_Tasks[EmbeddedBlobReader.ReadInt(19224)] = TaskStarter.Start(InstanceHolder1162.Factory(), new Action(NetworthCalculator_SecuritySufficiency));
                 _NetworthCalculator_Tasks[EmbeddedBlobReader.ReadInt(19228)] = TaskStarter.Start(InstanceHolder1162.Factory(), new Action(NetworthCalculator_CollateralRejection));
