@@ -267,19 +267,19 @@ namespace sydaRio.Class.Reports.MIS
                 }
                 if (!SharedInstanceHolder124.IsBlank(FromRTACode))
                 {
-                    ToRTACode = SharedInstanceHolder90.Append(ToRTACode, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584644), FromRTACode));
+                    strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584644), FromRTACode));
                 }
                 if (!SharedInstanceHolder124.IsBlank(ToRTACode))
                 {
-                    ToRTACode = SharedInstanceHolder90.Append(ToRTACode, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584695), ToRTACode));
+                    strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584695), ToRTACode));
                 }
                 if (!SharedInstanceHolder124.IsBlank(FromRTAName))
                 {
-                    ToRTACode = SharedInstanceHolder90.Append(ToRTACode, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584746), FromRTAName));
+                    strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584746), FromRTAName));
                 }
                 if (!SharedInstanceHolder124.IsBlank(ToRTAName))
                 {
-                    ToRTACode = SharedInstanceHolder90.Append(ToRTACode, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584797), ToRTAName));
+                    strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584797), ToRTAName));
                 }
 
                 // Status filter. RematRequestType.All has no case and appends nothing, so it
