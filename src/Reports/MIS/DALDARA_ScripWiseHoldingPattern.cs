@@ -4,6 +4,7 @@
 
 using System;
 using System.Data;
+using System.Globalization;
 using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports.MIS
@@ -115,7 +116,7 @@ namespace sydaRio.Class.Reports.MIS
                 strSQL = strSQL + ",(ciif.ciif_first_name||ciif.ciif_mid_name||ciif.ciif_last_name) as ci_name ,ciif.ciif_panid ";
                 strSQL = strSQL + ",snm.SACCT_CONTACT_PERSON ,snm.SACCT_OFFICE_NUM ,snm.SACCT_RES_NUM ,snm.SACCT_MOBILE ";
                 strSQL = strSQL + ",hold.TRSC_ISIN_CD ,isin.ISIN_FULL_NAME ,hold.TRSC_QTY ,lbox.LBOX_CURR_RATE ,hold.TRSC_QTY * lbox.LBOX_CURR_RATE as MarketValue ";
-                strSQL = strSQL + string.Format(",((hold.TRSC_QTY * lbox.LBOX_CURR_RATE)/{0}) * 100 as Percentage ", Dp_Level);
+                strSQL = strSQL + string.Format(CultureInfo.InvariantCulture, ",((hold.TRSC_QTY * lbox.LBOX_CURR_RATE)/{0}) * 100 as Percentage ", Dp_Level);
                 strSQL = strSQL + ",ciif.ciif_res_city ,snm.SACCT_ADD_LINE1 ,snm.SACCT_ADD_LINE2 ,snm.SACCT_ADD_LINE3 ,snm.SACCT_ADD_LINE4 ";
                 strSQL = strSQL + " from CDSL_INT_CLNT_INSTR_FIN ciif ";
                 strSQL = strSQL + ",SLICE_ACCOUNT_MSTR snm ";
