@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
+using System.Globalization;
 using sydaRio.Class.Utility;
 
 namespace sydaRio.Class.Reports.MIS
@@ -39,8 +40,8 @@ namespace sydaRio.Class.Reports.MIS
                 SQL += " AND BILL.FIRMNO=SCRIP.FIRMNO  ";
                 SQL += " AND BILL.SCRIPCODE=SCRIP.SCRIPCODE ";
                 SQL += " AND SCRIP.SETTNO LIKE 'N%' ";
-                SQL += " AND TRUNC(BILL.BILLDATE)>='" + FromDate + "'  ";
-                SQL += " AND TRUNC(BILL.BILLDATE)<='" + ToDate + "' ";
+                SQL += " AND TRUNC(BILL.BILLDATE)>=TO_DATE('" + FromDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "','YYYY-MM-DD')  ";
+                SQL += " AND TRUNC(BILL.BILLDATE)<=TO_DATE('" + ToDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "','YYYY-MM-DD') ";
                 if (!string.IsNullOrEmpty(FromBranchCode))
                     SQL += " AND BILL.BRANCHCODE >= '" + FromBranchCode + "'";
                 if (!string.IsNullOrEmpty(ToBranchCode))
@@ -54,7 +55,7 @@ namespace sydaRio.Class.Reports.MIS
                 SQL += " AND BRANCH.BROKCODE=BILL.BRANCHCODE  ";
                 SQL += " AND BILL.CLICODE =REMISIER.REMISIERCODE  ";
                 SQL += " GROUP BY BRANCH.BRANCH_CODE, BRANCH.BRANCH_NAME, REMISIER.REMISIERCODE, REMISIER.REMISIERNAME, REMISIER.REMISIERPAN ) A ";
-                SQL += " INNER JOIN ";
+                SQL += " LEFT OUTER JOIN ";
                 SQL += " ( SELECT BRANCH.BRANCH_CODE, BRANCH.BRANCH_NAME, REMISIER.REMISIERCODE,REMISIER.REMISIERNAME, REMISIER.REMISIERPAN, MAX(BILL.BILLDATE) AS BILLDATE  ";
                 SQL += " FROM BILL, BANKBRANCH BRANCH ,BROKER REMISIER  WHERE BILL.BILLNO <0  ";
                 SQL += " AND BILL.FIRMNO = '" + FirmNumber + "' ";
@@ -179,7 +180,7 @@ namespace sydaRio.Class.Reports.MIS
                 SQL += " ORDER BY COL2 ";
                 SQL += " SELECT DISTINCT BRANCH.BRANCH_CODE AS COL1, BRANCH.BRANCH_NAME AS COL2, REMISIER.REMISIERCODE AS COL3 ";
                 SQL += " , REMISIER.REMISIERNAME AS COL4, '' AS COL5, REMISIER.REMISIERPAN AS COL6 ";
-                SQL += " FROM BILL, BANKBRANCH BRANCH ,BROKER REMISIER  WHERE BILL.BILLNO >0  ";
+                SQL += " FROM BILL, BANKBRANCH BRANCH ,BROKER REMISIER, CLIENTMASTER  WHERE BILL.BILLNO >0  ";
                 SQL += " AND BILL.FIRMNO = '" + FirmNumber + "' ";
                 SQL += " AND BILL.FIRMNO= CLIENTMASTER.FIRMNO  ";
                 SQL += " AND BILL.CLICODE=CLIENTMASTER.CLICODE  ";
@@ -279,7 +280,7 @@ namespace sydaRio.Class.Reports.MIS
                 SQL += " ORDER BY COL2 ";
                 SQL += " SELECT DISTINCT BRANCH.BRANCH_CODE AS COL1, BRANCH.BRANCH_NAME AS COL2, REMISIER.REMISIERCODE AS COL3 ";
                 SQL += " , REMISIER.REMISIERNAME AS COL4, '' AS COL5, REMISIER.REMISIERPAN AS COL6 ";
-                SQL += " FROM BILL, BANKBRANCH BRANCH ,BROKER REMISIER  WHERE BILL.BILLNO >0 ";
+                SQL += " FROM BILL, BANKBRANCH BRANCH ,BROKER REMISIER, CLIENTMASTER  WHERE BILL.BILLNO >0 ";
                 SQL += " AND BILL.FIRMNO = '" + FirmNumber + "' ";
                 SQL += " AND BILL.FIRMNO= CLIENTMASTER.FIRMNO  ";
                 SQL += " AND BILL.CLICODE=CLIENTMASTER.CLICODE  ";
