@@ -90,6 +90,10 @@ namespace sydaRio.Class.Transactions.BankReconciliation
             text = text + "	SELECT LEFT ( V,  CHARINDEX('#',V+'#') - 1 ) AS DATE_1,RIGHT(V, LEN(V) - CHARINDEX('#',V+'#')) AS REST " + Environment.NewLine;
             text = text + " FROM (" + Environment.NewLine;
             text = text + "	SELECT REPLACE(REPLACE(REPLACE(CONVERT ( NVARCHAR (MAX), ( SELECT CONVERT(NVARCHAR (MAX ), MODE)+'#'+LTRIM(RTRIM(BK.NAME))+'#'+LTRIM(RTRIM(BK.HOLDERNAME))+'#'+LTRIM(RTRIM(BK.ACCNT_NO))+'#'+EX.DESCRIPTION+'#'+CONVERT(NVARCHAR (30), CONVERT (MONEY, EX.AMOUNT, 1))+'#'+CONVERT(NVARCHAR (30),AX.DATE,105)+'#'+LTRIM(RTRIM(EX.CHEQUE_NO))+'#'+CONVERT(NVARCHAR (MAX ),EX.CHEQUE_ID)+'#'+CONVERT(NVARCHAR (30), EX.BY_ACCOUNT)+'#'+CONVERT(NVARCHAR (MAX),EX.GROUP_CODE)+'#'+EX.COST_CENTRE+'#'+CONVERT(NVARCHAR (MAX),EX.BOOKTYPE)+'#'+CONVERT(NVARCHAR (MAX),EX.BOOKCODE)+'#'+CONVERT(NVARCHAR (MAX),EX.BOOKNO)+'#'+CONVERT(NVARCHAR (MAX),EX.SR)+'#'+CONVERT(NVARCHAR (MAX),EX.GUID)+'#'+CONVERT(NVARCHAR (MAX),EX.lgID)+'#'+EX.CR_DR" + Environment.NewLine;
+            text = text + "			FROM DETAILS2011..EXCONVOUCHER EX WITH(NOLOCK)" + Environment.NewLine;
+            text = text + "			LEFT OUTER JOIN DETAILS2011..ACMAST AX WITH(NOLOCK) ON AX.CODE =EX.LGID " + Environment.NewLine;
+            text = text + "			LEFT OUTER JOIN DETAILS2011..ACMAST BK WITH(NOLOCK) ON BK.CODE=EX.BY_ACCOUNT" + Environment.NewLine;
+            text = text + "			WHERE 1=1 " + Environment.NewLine;
             text = text + "			AND EX.FIRM=" + this.aDALDARA_FirmNumber.ToString();
             text = text + "			AND EX.BY_ACCOUNT='" + DALDARA_AutoBankReconciliation.pF_EscapeSql(this.aDALDARA_BankCode) + "'";
             // AllEntries adds no AUTO_REC filter. The other two values restrict rows to AUTO_REC
