@@ -4,11 +4,14 @@ using System.Data;
 using System.Configuration;
 using System.IO;
 using System.Data.Common;
+using System.Threading;
 
 namespace sydaRio.Class.Utility
 {
     public partial class DALDARA_Connection : DALDARA_FTPConnect
     {
+        private static long lastExportTicks;
+
         /// <summary>
         /// Runs strQuery and returns its rows. Never throws: failures come back in ErrorMsg with
         /// whatever rows were filled, which may be an empty table.
@@ -57,7 +60,13 @@ namespace sydaRio.Class.Utility
                         DateTime dtNow = DateTime.Now;
                         // Tick values keep file names distinct between calls, so no export
                         // overwrites another.
-                        long lngTicks = dtNow.Ticks;
+                        long lngTicks;
+                        long lngLast;
+                        do
+                        {
+                            lngLast = Interlocked.Read(ref lastExportTicks);
+                            lngTicks = Math.Max(dtNow.Ticks, lngLast + 1);
+                        } while (Interlocked.CompareExchange(ref lastExportTicks, lngTicks, lngLast) != lngLast);
                         objDT.WriteXml(AppDomain.CurrentDomain.BaseDirectory + "\\Export_" + lngTicks.ToString() + ".xml", XmlWriteMode.IgnoreSchema);
                     }
                 }
