@@ -18,8 +18,9 @@ namespace sydaRio.Class.Utility
         /// rowArray must already have an IMPORT_STATUS column.
         /// </summary>
         internal string ImportRows(DataTable rowArray) {
+            System.Data.Common.DbConnection conn = null;
             try {
-                System.Data.Common.DbConnection conn = new Oracle.ManagedDataAccess.Client.OracleConnection();
+                conn = new Oracle.ManagedDataAccess.Client.OracleConnection();
                 if (OraConnection == null || OraConnection.GetType() != typeof(Oracle.ManagedDataAccess.Client.OracleConnection)) {
                     conn = new Oracle.ManagedDataAccess.Client.OracleConnection();
                     OraConnection = conn;
@@ -29,8 +30,8 @@ namespace sydaRio.Class.Utility
                     // oConnection with it.
                     conn = (System.Data.Common.DbConnection)OraConnection;
                 }
-                // Open is called on both paths, so a reused connection that is already open throws
-                // here and is reported by the outer catch.
+                // Open is called on both paths; the finally below closes the connection, so a
+                // reused one opens again here.
                 conn.Open();
 
                 // Create and execute DbCommand
@@ -99,10 +100,17 @@ namespace sydaRio.Class.Utility
                     // Rollback undoes all inserted rows, not just the failing one.
                     gErrorTransaction.Rollback();
                     return BuildErrorMessage(ex, 3, "CreateBulkJob", "Unable to create bulk job.");
+                } finally {
+                    gErrorTransaction.Dispose();
+                    cmd.Dispose();
                 }
                 return "";
             } catch (Exception ex) {
                 return BuildErrorMessage(ex, 3, "CreateBulkJob", "Unable to create bulk job.");
+            } finally {
+                if (conn != null) {
+                    conn.Close();
+                }
             }
         }
 
