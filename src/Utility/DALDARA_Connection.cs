@@ -55,9 +55,9 @@ namespace sydaRio.Class.Utility
                     System.IO.Directory.CreateDirectory(Path.Combine(Directory.GetCurrentDirectory(), "Log"));
                 }
 
-                // This value is the Log folder path and has no trailing separator, so line 300
-                // checks a folder whose name is the Log path with the id and date appended
-                // directly, not a subfolder inside Log.
+                // This value is the Log folder path and has no trailing separator, so the
+                // response check puts a separator before the dated folder name to reach a
+                // subfolder inside Log.
                 connectionString = Path.Combine(Directory.GetCurrentDirectory(), "Log");
             }
             catch (Exception ex)
@@ -312,7 +312,7 @@ namespace sydaRio.Class.Utility
                         dte = Convert.ToString(Clientid).Trim() + DataAccess.GetCurrentDate().ToString("ddMMyyyy");
                     }
 
-                    string path = dte;
+                    string path = Path.DirectorySeparatorChar + dte;
 
                     // A missing folder is reported as a normal false result with a message, not as
                     // an exception.
