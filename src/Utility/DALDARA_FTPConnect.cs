@@ -893,7 +893,7 @@ namespace sydaRio.Class.Utility
                         {
                             // The loop runs from the last row to the first, so removing a row does
                             // not shift the indexes still to be visited.
-                            if (oTableString.Rows.Contains(oTableString.Rows[i]))
+                            if (oTableString.Rows.IndexOf(oTableString.Rows[i]) >= 0)
                             {
                                 oTableString.Rows.Remove(oTableString.Rows[i]);
                             }
