@@ -94,11 +94,11 @@ namespace sydaRio.Class.Utility
 
                             SQL += " AND " + ReqAtrSMSFrFirmNumber + " = " + FirmNumber;
                             SQL += " AND " + ReqAtrSMSFrMSGType + " = " + SMSMessageType;
-                            // Only the day part of FromDate and ToDate reaches the query. For
-                            // example, 15-03-2024 17:40 becomes To_Date('15-03-2024'), which is
-                            // midnight of that day.
+                            // Only the day part of FromDate and ToDate reaches the query, and the
+                            // whole of ToDate's day is included. For example, 15-03-2024 17:40 as
+                            // ToDate selects messages before To_Date('15-03-2024') + 1.
                             SQL += string.Format(" AND " + ReqAtrSMSFrMSGDate + " >= To_Date('{0:dd-MM-yyyy}', 'DD-MM-YYYY')" + "\n", FromDate);
-                            SQL += string.Format(" AND " + ReqAtrSMSFrMSGDate + " <= To_Date('{0:dd-MM-yyyy}', 'DD-MM-YYYY')" + "\n", ToDate);
+                            SQL += string.Format(" AND " + ReqAtrSMSFrMSGDate + " < To_Date('{0:dd-MM-yyyy}', 'DD-MM-YYYY') + 1" + "\n", ToDate);
 
                             break;
                         }
@@ -438,9 +438,9 @@ namespace sydaRio.Class.Utility
 
                     String_FieldValue = DR.Field<string>("FieldValue");
                     String_FieldName = DR.Field<string>("FieldName");
-                    // The message text is FieldName with every "_vcr_" removed before it goes into
-                    // the URL.
-                    String_FieldName = String_FieldName.Replace("_vcr_", "");
+                    // The message text is FieldName with every "_vcr_" removed, escaped for the
+                    // URL it goes into.
+                    String_FieldName = Uri.EscapeDataString(String_FieldName.Replace("_vcr_", ""));
 
                     // Providers differ only in the name of the sender parameter and, for provider
                     // 1, extra Type and time parameters. URL, user, password, mobile and message
@@ -524,9 +524,9 @@ namespace sydaRio.Class.Utility
 
                     OutReqHttpWebRequest = (HttpWebRequest)WebRequest.Create(strSendSMSPostXMLString);
 
-                    // The proxy is configured whenever the setup row has a SendSMSURL. ProxyPort
+                    // The proxy is configured whenever the setup row has a ProxyAddress. ProxyPort
                     // is read as a non-null int, so a null port in that row throws here.
-                    if (!string.IsNullOrEmpty(DTXMLQueryOutput.Rows[0].Field<string>("SendSMSURL")))
+                    if (!string.IsNullOrEmpty(DTXMLQueryOutput.Rows[0].Field<string>("ProxyAddress")))
                     {
                         OutReqHttpWebRequest.Proxy = new WebProxy(DTXMLQueryOutput.Rows[0].Field<string>("ProxyAddress"),
                                                                   DTXMLQueryOutput.Rows[0].Field<int>("ProxyPort"));
@@ -570,7 +570,7 @@ namespace sydaRio.Class.Utility
                             // filters repeat those used by getSMSMessage.
                             SQL += string.Format(" AND Instr('{0}', '[' || " + ReqAtrSMSID + " || ']') > 0" + "\n", aa.Replace("'", "''"));
                             SQL += string.Format(" AND " + ReqAtrSMSFrMSGDate + " >= To_Date('{0:dd-MM-yyyy}', 'DD-MM-YYYY')" + "\n", FromDate);
-                            SQL += string.Format(" AND " + ReqAtrSMSFrMSGDate + " <= To_Date('{0:dd-MM-yyyy}', 'DD-MM-YYYY')" + "\n", ToDate);
+                            SQL += string.Format(" AND " + ReqAtrSMSFrMSGDate + " < To_Date('{0:dd-MM-yyyy}', 'DD-MM-YYYY') + 1" + "\n", ToDate);
 
                             break;
                         }
