@@ -72,6 +72,8 @@ namespace Oracle.ManagedDataAccess.Client
         private static readonly Regex DefaultDate = new Regex(@"\bTO_DATE\s*\(\s*('[^']*')\s*\)", RegexOptions.IgnoreCase);
         // Oracle also reads text in that format where a date is compared; MariaDB needs it converted.
         private static readonly Regex DateText = new Regex(@"(?<!TO_DATE\s*\(\s*)'(\d{1,2}-[A-Za-z]{3}-\d{4})'", RegexOptions.IgnoreCase);
+        // Oracle adds whole days to a date with "+ n"; MariaDB adds them with ADDDATE.
+        private static readonly Regex DatePlusDays = new Regex(@"(\bTO_DATE\s*\([^()]*\))\s*\+\s*(\d+)", RegexOptions.IgnoreCase);
         private readonly MySqlCommand inner = new MySqlCommand();
         private OracleConnection connection;
 
@@ -136,6 +138,7 @@ namespace Oracle.ManagedDataAccess.Client
         {
             string text = DefaultDate.Replace(CommandText ?? "", "TO_DATE($1, 'DD-MON-RRRR')");
             text = DateText.Replace(text, "TO_DATE('$1', 'DD-MON-RRRR')");
+            text = DatePlusDays.Replace(text, "ADDDATE($1, $2)");
             inner.CommandText = Bind.Replace(CastNumber.Replace(OpenCursor.Replace(OuterJoin.Rewrite(text), "execute immediate "), "AS DECIMAL("), m => m.Groups[1].Success ? m.Value : "@" + m.Groups[2].Value);
             return inner;
         }
