@@ -21,6 +21,9 @@ namespace sydaRio.Tests
             var some = job.BranchMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, 0, "", "", "", StandIn.FiredFrom, FromBranchCode: "B02");
             Assert.Equal(new[] { "B02", "B03" }, some.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["BranchCode"]).OrderBy(c => c));
 
+            var like = job.BranchMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, 0, "BranchName", "Bor%", "", StandIn.FiredFrom);
+            Assert.Equal("B02", Assert.Single(like.Rows.Cast<System.Data.DataRow>())["BranchCode"]);
+
             var none = job.BranchMaster(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, 0, "", "", "", StandIn.FiredFrom, FromBranchName: "Z");
             Assert.Empty(none.Rows);
             Assert.StartsWith("No record found.", job.BranchMaster_ErrorMessage);

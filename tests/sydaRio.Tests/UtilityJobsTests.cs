@@ -15,7 +15,7 @@ namespace sydaRio.Tests
         private static void Queue()
         {
             StandIn.Execute("DELETE FROM SPCSMSFrSELVOTEC; INSERT INTO SPCSMSFrSELVOTEC (SMSID, FirmNumber, Data1, Data3, MSGType, MSGDate, PingCount) VALUES " +
-                "('11', 7, '9800000011', NULL, 0, DATE '2026-03-02', 0), ('12', 7, '9800000012', ' ', 0, DATE '2026-03-20', 0), " +
+                "('11', 7, '9800000011', NULL, 0, DATE '2026-03-02', 0), ('12', 7, '9800000012', ' ', 0, TIMESTAMP '2026-03-31 17:40:00', 0), " +
                 "('13', 7, '9800000013', NULL, 1, DATE '2026-03-05', 0), ('14', 7, '9800000014', NULL, 0, DATE '2026-04-02', 0), ('15', 7, '9800000015', 'SENT', 0, DATE '2026-03-03', 0)");
         }
 
