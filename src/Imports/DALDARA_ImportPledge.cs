@@ -178,7 +178,7 @@ namespace sydaRio.Class.Imports
 
                 // When the check on ClientRole is true, a fixed embedded value replaces the
                 // supplied role.
-                int intClientRoleDetailsArrayListIndex = SingletonHolder50.Add(objSqlCommandDetailsArrayList, SharedInstanceHolder90.Append(EmbeddedStringReader.ReadString(724917), (InstanceHolder1372.IsSet(ClientRole) ? EmbeddedStringReader.ReadString(724952) : ClientRole)));
+                int intClientRoleDetailsArrayListIndex = SingletonHolder50.Add(objSqlCommandDetailsArrayList, SharedInstanceHolder90.Append(EmbeddedStringReader.ReadString(724917), (string.IsNullOrEmpty(ClientRole) ? EmbeddedStringReader.ReadString(724952) : ClientRole)));
 
                 ExceptionErrorMessage = ExecuteParameterizedQuery(EmbeddedStringReader.ReadString(724967), objSqlCommandDetailsArrayList, ref ExceptionErrorMessage);
 

@@ -35,7 +35,7 @@ namespace sydaRio.Class.Masters
                 }
                 ProtectedInstanceHolder102.Append(sbQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(636441), ClientId2));
 
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     ProtectedInstanceHolder102.Append(sbQuery, SharedInstanceHolder28.Format(EmbeddedStringReader.ReadString(632537), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(212779)), EmbeddedStringReader.ReadString(286375)));
                 }

@@ -78,7 +78,7 @@ namespace sydaRio.Class.Reports
                 strSql = strSql + EmbeddedStringReader.ReadString(131583);
                 strSql = strSql + EmbeddedStringReader.ReadString(62988);
                 strSql = strSql + EmbeddedStringReader.ReadString(131658) + _FirmNumber.ToString();
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     strSql = strSql + string.Format(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(95731)));
                 }
@@ -144,7 +144,7 @@ namespace sydaRio.Class.Reports
                     strSql = strSql + EmbeddedStringReader.ReadString(132477);
                     strSql = strSql + EmbeddedStringReader.ReadString(132552);
                     strSql = strSql + EmbeddedStringReader.ReadString(132623) + _FirmNumber.ToString();
-                    if (!InstanceHolder1372.IsSet(CombinedText))
+                    if (!string.IsNullOrEmpty(CombinedText))
                     {
                         strSql = strSql + string.Format(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(72453)));
                     }
@@ -165,7 +165,7 @@ namespace sydaRio.Class.Reports
                     strSql = strSql + EmbeddedStringReader.ReadString(133451);
                     strSql = strSql + EmbeddedStringReader.ReadString(133522);
                     strSql = strSql + EmbeddedStringReader.ReadString(133593);
-                    if (!InstanceHolder1372.IsSet(CombinedText))
+                    if (!string.IsNullOrEmpty(CombinedText))
                     {
                         strSql = strSql + string.Format(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(72453)));
                     }
@@ -199,7 +199,7 @@ namespace sydaRio.Class.Reports
                     strSql = strSql + EmbeddedStringReader.ReadString(133451);
                     strSql = strSql + EmbeddedStringReader.ReadString(133522);
                     strSql = strSql + EmbeddedStringReader.ReadString(133593);
-                    if (!InstanceHolder1372.IsSet(CombinedText))
+                    if (!string.IsNullOrEmpty(CombinedText))
                     {
                         strSql = strSql + string.Format(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(72453)));
                     }

@@ -31,7 +31,7 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(184917));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(185022));
                 msSQL = SharedInstanceHolder28.Format(msSQL, EmbeddedStringReader.Get(185131), SingletonHolder069.ToText(ref this.recordCount));
-                if (!InstanceHolder1372.IsSet(sEntityId))
+                if (!string.IsNullOrEmpty(sEntityId))
                 {
                     msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(143995), sEntityId));
                 }
@@ -85,7 +85,7 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(185386), this.periodStart));
                 msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(185495), this.periodEnd));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(186661));
-                if (!InstanceHolder1372.IsSet(sEntityId))
+                if (!string.IsNullOrEmpty(sEntityId))
                 {
                     msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(143995), sEntityId));
                 }
@@ -107,7 +107,7 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder28.Format(msSQL, EmbeddedStringReader.Get(188855), SingletonHolder069.ToText(ref this.recordCount));
                 msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(188946), this.periodStart));
                 msSQL = SharedInstanceHolder28.Format(msSQL, EmbeddedStringReader.Get(185131), SingletonHolder069.ToText(ref this.recordCount));
-                if (!InstanceHolder1372.IsSet(sEntityId))
+                if (!string.IsNullOrEmpty(sEntityId))
                 {
                     msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(143995), sEntityId));
                 }
@@ -116,7 +116,7 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(189153));
                 msSQL = SharedInstanceHolder28.Format(msSQL, EmbeddedStringReader.Get(189244), SingletonHolder069.ToText(ref this.recordCount));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(189317));
-                if (!InstanceHolder1372.IsSet(sEntityId))
+                if (!string.IsNullOrEmpty(sEntityId))
                 {
                     msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(189426), sEntityId));
                 }

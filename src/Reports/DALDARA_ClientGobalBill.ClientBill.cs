@@ -47,7 +47,7 @@ namespace sydaRio.Class.Reports
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(180273));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(180360));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(180473));
-                    if (!Support.InstanceHolder1372.IsSet(InputDate))
+                    if (!string.IsNullOrEmpty(InputDate))
                     {
                         SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(149695), InputDate));
                     }
@@ -114,7 +114,7 @@ namespace sydaRio.Class.Reports
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(155872), endDate));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(182995));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(148372));
-                    if (!Support.InstanceHolder1372.IsSet(InputDate))
+                    if (!string.IsNullOrEmpty(InputDate))
                     {
                         SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(149695), InputDate));
                     }

@@ -39,7 +39,7 @@ namespace sydaRio.Class.Reports
                 // The client filter is appended only when the guard reports the code as not set,
                 // so the query is built with or without the client restriction depending on that
                 // check alone.
-                if (!InstanceHolder1372.IsSet(lvClientCode))
+                if (!string.IsNullOrEmpty(lvClientCode))
                 {
                     V_WhereClient = SharedInstanceHolder90.Append(V_WhereClient, ParameterBuilder.Build(EmbeddedStringReader.ReadString(143995), lvClientCode));
                 }
@@ -165,7 +165,7 @@ namespace sydaRio.Class.Reports
                 str = SharedInstanceHolder28.Format(str, EmbeddedStringReader.ReadString(43976), SingletonHolder069.ToText(ref recordCount));
                 str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(192475), ClientId));
                 str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(192546), FromDate));
-                if (!InstanceHolder1372.IsSet(lvClientCode))
+                if (!string.IsNullOrEmpty(lvClientCode))
                 {
                     str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(192635), lvClientCode));
                 }
@@ -180,7 +180,7 @@ namespace sydaRio.Class.Reports
                 str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(193399), FromDate));
                 str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(193490), ToDate));
                 str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(192475), ClientId));
-                if (!InstanceHolder1372.IsSet(lvClientCode))
+                if (!string.IsNullOrEmpty(lvClientCode))
                 {
                     str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(192635), lvClientCode));
                 }

@@ -73,7 +73,7 @@ namespace sydaRio.Class.Reports
                     _er = _er + EmbeddedStringReader.ReadString(_part);
                 }
                 _er = _er + EmbeddedStringReader.ReadString(149638) + recordCount.ToString();
-                if (!InstanceHolder1372.IsSet(_strClientFilter))
+                if (!string.IsNullOrEmpty(_strClientFilter))
                 {
                     _er = _er + string.Format(EmbeddedStringReader.ReadString(149695), _strClientFilter);
                 }
@@ -107,7 +107,7 @@ namespace sydaRio.Class.Reports
                 {
                     _er = _er + EmbeddedStringReader.ReadString(197222);
                 }
-                if (!InstanceHolder1372.IsSet(_strClientFilter))
+                if (!string.IsNullOrEmpty(_strClientFilter))
                 {
                     _er = _er + string.Format(EmbeddedStringReader.ReadString(143995), _strClientFilter);
                 }

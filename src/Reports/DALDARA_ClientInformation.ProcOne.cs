@@ -55,7 +55,7 @@ namespace sydaRio.Class.Reports
                 {
                     textQuery = AppendText(textQuery, textId);
                 }
-                if (!InstanceHolder1372.IsSet(dpId))
+                if (!string.IsNullOrEmpty(dpId))
                 {
                     textQuery = AppendText(textQuery, 212301);
                 }
@@ -67,7 +67,7 @@ namespace sydaRio.Class.Reports
                 textQuery = AppendText(textQuery, 212617);
                 textQuery = SharedInstanceHolder90.Append(textQuery,
                     ParameterBuilder.Build(EmbeddedStringReader.ReadString(212732), recordCount));
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     textQuery = SharedInstanceHolder90.Append(textQuery,
                         ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369),

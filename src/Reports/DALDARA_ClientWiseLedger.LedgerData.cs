@@ -54,7 +54,7 @@ namespace sydaRio.Class.Reports
 
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(254835), ClientName));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(254896), FromDate));
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
                 }
@@ -83,7 +83,7 @@ namespace sydaRio.Class.Reports
                     szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(252024));
                 }
 
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
                 }
@@ -138,7 +138,7 @@ namespace sydaRio.Class.Reports
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(256247), FromDate));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(256362), ClientCode));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(191280), ClientName));
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(127506))));
                 }

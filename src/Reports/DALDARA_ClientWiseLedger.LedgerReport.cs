@@ -168,7 +168,7 @@ namespace sydaRio.Class.Reports
                         EmbeddedStringReader.ReadString(252024)
                     );
                 }
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     query = SharedInstanceHolder90.Append(
                         query,
@@ -271,7 +271,7 @@ namespace sydaRio.Class.Reports
                         ClientName
                     )
                 );
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     query = SharedInstanceHolder90.Append(
                         query,

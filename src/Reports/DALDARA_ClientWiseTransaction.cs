@@ -123,7 +123,7 @@ namespace sydaRio.Class.Reports
                     QueryPart = QueryPart + ParameterBuilder.Build(Text(191280), _FinancialYear);
                     QueryPart = QueryPart + "  AND BOUNCE.BOUNCE_SOURCE IS NULL                                ";
                     QueryPart = QueryPart + Text(226435);
-                    if (!InstanceHolder1372.IsSet(CombinedText))
+                    if (!string.IsNullOrEmpty(CombinedText))
                     {
                         QueryPart = QueryPart + ParameterBuilder.Build(Text(72369), CombinedText.Replace(Text(72392), Text(72453)));
                     }
@@ -191,7 +191,7 @@ namespace sydaRio.Class.Reports
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.CLOSED_ACCOUNT = 'N'";
                         }
-                        if (!InstanceHolder1372.IsSet(CombinedText))
+                        if (!string.IsNullOrEmpty(CombinedText))
                         {
                             QueryPart = QueryPart + ParameterBuilder.Build(Text(72369), CombinedText.Replace(Text(72392), Text(72453)));
                         }
@@ -269,7 +269,7 @@ namespace sydaRio.Class.Reports
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.CLOSED_ACCOUNT = 'N'";
                         }
-                        if (!InstanceHolder1372.IsSet(CombinedText))
+                        if (!string.IsNullOrEmpty(CombinedText))
                         {
                             QueryPart = QueryPart + ParameterBuilder.Build(Text(72369), CombinedText.Replace(Text(72392), Text(72453)));
                         }
@@ -316,7 +316,7 @@ namespace sydaRio.Class.Reports
                         QueryPart = QueryPart + ParameterBuilder.Build(Text(269546), ToTransactionDate);
                     }
                 }
-                if (!InstanceHolder1372.IsSet(this.extraFilter))
+                if (!string.IsNullOrEmpty(this.extraFilter))
                 {
                     QueryPart = this.extraFilter;
                 }
@@ -339,7 +339,7 @@ namespace sydaRio.Class.Reports
                 ClientBalanceThread.Name = "Client Wise Balance";
                 ISINCaptionThread.Name = "ISIN Caption";
                 ISINCaptionThread.Start();
-                if (InstanceHolder1372.IsSet(this.extraFilter))
+                if (string.IsNullOrEmpty(this.extraFilter))
                 {
                     ClientThread.Start();
                 }
@@ -452,7 +452,7 @@ namespace sydaRio.Class.Reports
                     CommandText = CommandText + Text(270972);
                     CommandText = CommandText + Text(251667);
                     CommandText = CommandText + Text(271043);
-                    if (!InstanceHolder1372.IsSet(CombinedText))
+                    if (!string.IsNullOrEmpty(CombinedText))
                     {
                         CommandText = CommandText + ParameterBuilder.Build(Text(72369), CombinedText.Replace(Text(72392), Text(83910)));
                     }
@@ -493,7 +493,7 @@ namespace sydaRio.Class.Reports
                 CommandText = CommandText + Text(251667);
                 CommandText = CommandText + Text(271043);
                 CommandText = CommandText + Text(231051) + SingletonHolder069.ToText(ref FirmNumber);
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     CommandText = CommandText + ParameterBuilder.Build(Text(72369), CombinedText.Replace(Text(72392), Text(83910)));
                 }

@@ -188,10 +188,9 @@ namespace sydaRio.Class.Reports
 
                 Sql = Sql + EmbeddedStringReader.ReadString(152590) + FirmNumber.ToString();
 
-                // This filter is appended only when the IsSet check on the inherited CombinedText
-                // returns false. The text has one substring replaced before it is built into the
-                // clause.
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                // This filter is appended only when the inherited CombinedText is not empty. The
+                // text has one substring replaced before it is built into the clause.
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
 
                     Sql = Sql + ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910)));

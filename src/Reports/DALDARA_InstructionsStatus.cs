@@ -215,7 +215,7 @@ namespace sydaRio.Class.Reports
                     Data_text = AppendClientFilters(Data_text, FirmNumber, BranchCode, RegionCode, FromSlipNo, ToSlipNo, FromClientCode, ToClientCode, Maker, 310738, 310956, 307327, 307402, 311342, 311421);
                 }
 
-                if (InstanceHolder1372.IsSet(Data_text))
+                if (string.IsNullOrEmpty(Data_text))
                 {
                     InstructionsStatus_ErrorMessage = SharedInstanceHolder90.Append(EmbeddedStringReader.Get(311500), InstructionTypeOrderNo.ToString());
                     return EmptyResult.Failure;
@@ -259,7 +259,7 @@ namespace sydaRio.Class.Reports
 
         private static string AppendWhenSet(string Data_text, int FormatId, string Value)
         {
-            if (!InstanceHolder1372.IsSet(Value)) { Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(FormatId), Value)); }
+            if (!string.IsNullOrEmpty(Value)) { Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(FormatId), Value)); }
             return Data_text;
         }
 
@@ -274,7 +274,7 @@ namespace sydaRio.Class.Reports
             Data_text = SharedInstanceHolder28.Format(Data_text, EmbeddedStringReader.Get(295720), SingletonHolder069.ToText(ref FirmNumber));
             Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(295789), (object)FromDate));
             Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(295898), (object)ToDate));
-            if (!InstanceHolder1372.IsSet(CombinedText))
+            if (!string.IsNullOrEmpty(CombinedText))
             {
                 Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453))));
             }
@@ -283,7 +283,7 @@ namespace sydaRio.Class.Reports
 
         private string AppendFirmCombinedText(string Data_text, int FormatId, int FirmNumber)
         {
-            if (!InstanceHolder1372.IsSet(CombinedText))
+            if (!string.IsNullOrEmpty(CombinedText))
             {
                 Data_text = SharedInstanceHolder90.Append(Data_text, MessageFormatter.Write(EmbeddedStringReader.Get(FormatId), (object)FirmNumber, StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(304871), EmbeddedStringReader.Get(8465))));
             }

@@ -41,7 +41,7 @@ namespace sydaRio.Class.Reports
 				Query = Support.SharedInstanceHolder28.Format(Query, Support.EmbeddedStringReader.Get(43976), Support.SingletonHolder069.ToText(ref FirmNumber));
 				// This filter reads CombinedText from the base connection rather than from a
 				// parameter, so its value depends on the state of this instance.
-				if (!Support.InstanceHolder1372.IsSet(CombinedText))
+				if (!string.IsNullOrEmpty(CombinedText))
 				{
 					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(72369), Support.StaticHolder039.Replace(CombinedText, Support.EmbeddedStringReader.Get(72392), Support.EmbeddedStringReader.Get(212779))));
 				}
@@ -49,30 +49,30 @@ namespace sydaRio.Class.Reports
 				Query = Support.SharedInstanceHolder90.Append(Query, Support.EmbeddedStringReader.Get(317435));
 				Query = Support.SharedInstanceHolder90.Append(Query, Support.EmbeddedStringReader.Get(317536));
 				// Both date bounds are always applied, while every later filter is added only when
-				// its argument passes the IsSet check.
+				// its argument is not empty.
 				Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(317633), FromDate));
 				Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(317732), ToDate));
-				if (!Support.InstanceHolder1372.IsSet(BranchCode))
+				if (!string.IsNullOrEmpty(BranchCode))
 				{
 					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(120966), BranchCode));
 				}
-				if (!Support.InstanceHolder1372.IsSet(UDSClientCode))
+				if (!string.IsNullOrEmpty(UDSClientCode))
 				{
 					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(317831), UDSClientCode));
 				}
-				if (!Support.InstanceHolder1372.IsSet(FromClientCode))
+				if (!string.IsNullOrEmpty(FromClientCode))
 				{
 					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(317890), FromClientCode));
 				}
-				if (!Support.InstanceHolder1372.IsSet(ToClientCode))
+				if (!string.IsNullOrEmpty(ToClientCode))
 				{
 					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(317949), ToClientCode));
 				}
-				if (!Support.InstanceHolder1372.IsSet(FromClientName))
+				if (!string.IsNullOrEmpty(FromClientName))
 				{
 					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(318008), FromClientName));
 				}
-				if (!Support.InstanceHolder1372.IsSet(ToClientName))
+				if (!string.IsNullOrEmpty(ToClientName))
 				{
 					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(318079), ToClientName));
 				}

@@ -38,23 +38,23 @@ namespace sydaRio.Class.Reports
 				// The financial year filter is always applied, even when FinancialYear is empty,
 				// unlike the optional account filters that follow.
 				Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(53399), FinancialYear));
-				if (!Support.InstanceHolder1372.IsSet(UDSAccountCode))
+				if (!string.IsNullOrEmpty(UDSAccountCode))
 				{
 					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(286991), UDSAccountCode));
 				}
-				if (!Support.InstanceHolder1372.IsSet(FromAccountCode))
+				if (!string.IsNullOrEmpty(FromAccountCode))
 				{
 					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(287056), FromAccountCode));
 				}
-				if (!Support.InstanceHolder1372.IsSet(ToAccountCode))
+				if (!string.IsNullOrEmpty(ToAccountCode))
 				{
 					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(287121), ToAccountCode));
 				}
-				if (!Support.InstanceHolder1372.IsSet(FromAccountName))
+				if (!string.IsNullOrEmpty(FromAccountName))
 				{
 					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(319032), FromAccountName));
 				}
-				if (!Support.InstanceHolder1372.IsSet(ToAccountName))
+				if (!string.IsNullOrEmpty(ToAccountName))
 				{
 					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(319095), ToAccountName));
 				}

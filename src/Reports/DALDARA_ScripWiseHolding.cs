@@ -32,7 +32,7 @@ namespace sydaRio.Class.Reports {
         SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326101), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9908)));
         SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326182), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9912)));
 
-        if (InstanceHolder1372.IsSet(CombinedText) == false){
+        if (string.IsNullOrEmpty(CombinedText) == false){
           SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(72453)));
         }
 
@@ -150,7 +150,7 @@ namespace sydaRio.Class.Reports {
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(329008));
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(329101));
 
-        if (InstanceHolder1372.IsSet(CombinedText) == false){
+        if (string.IsNullOrEmpty(CombinedText) == false){
           strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
         }
 

@@ -72,7 +72,7 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329008));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329101));
 				query = SharedInstanceHolder28.Format(query, EmbeddedStringReader.ReadString(332961), SingletonHolder069.ToText(ref FirmNumber));
-				if (!InstanceHolder1372.IsSet(CombinedText))
+				if (!string.IsNullOrEmpty(CombinedText))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
 				}
@@ -243,7 +243,7 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(328913));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329008));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329101));
-				if (!InstanceHolder1372.IsSet(CombinedText))
+				if (!string.IsNullOrEmpty(CombinedText))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
 				}

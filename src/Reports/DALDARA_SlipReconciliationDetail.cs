@@ -72,7 +72,7 @@ namespace sydaRio.Class.Reports
                 // The extra filter on CombinedText is added only when CombinedText is not set. It
                 // is passed through StaticHolder039.Replace with the same string as both arguments
                 // before being built into a parameter.
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72392))));
                 }
@@ -305,7 +305,7 @@ namespace sydaRio.Class.Reports
                 // This can only happen when no type block matched and every conditional append
                 // contributed nothing. The error message names the rejected type, and the database
                 // is never called.
-                if (InstanceHolder1372.IsSet(str))
+                if (string.IsNullOrEmpty(str))
                 {
                     SlipReconciliationDetail_ErrorMessage = SharedInstanceHolder90.Append(EmbeddedStringReader.Get(311500), SingletonHolder069.ToText(ref InstructionType));
                     return EmptyResult.Failure;

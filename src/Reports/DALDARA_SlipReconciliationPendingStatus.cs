@@ -123,7 +123,7 @@ namespace sydaRio.Class.Reports
                         EscapedBranchCode);
                 }
 
-                if (InstanceHolder1372.IsSet(sqlString))
+                if (string.IsNullOrEmpty(sqlString))
                 {
                     SlipReconciliationPendingStatus_ErrorMessage = SharedInstanceHolder90.Append(EmbeddedStringReader.Get(311500), SingletonHolder069.ToText(ref InstructionType));
                     return EmptyResult.Failure;
@@ -162,12 +162,12 @@ namespace sydaRio.Class.Reports
             sqlString = SharedInstanceHolder90.Append(sqlString, ParameterBuilder.Build(EmbeddedStringReader.Get(343206), slipTypeCondition));
             sqlString = AppendTexts(sqlString, closingTextIds);
 
-            if (!InstanceHolder1372.IsSet(CombinedText))
+            if (!string.IsNullOrEmpty(CombinedText))
             {
                 string combined = StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453));
                 sqlString = SharedInstanceHolder90.Append(sqlString, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), combined));
             }
-            if (!InstanceHolder1372.IsSet(branchCode))
+            if (!string.IsNullOrEmpty(branchCode))
             {
                 sqlString = SharedInstanceHolder90.Append(sqlString, ParameterBuilder.Build(EmbeddedStringReader.Get(101711), branchCode));
             }

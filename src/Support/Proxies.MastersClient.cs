@@ -15,7 +15,6 @@ namespace Support
     internal static partial class SharedInstanceHolder28 { internal static string Format(string Text, string Value1, string Value2) { return Text + Value1 + Value2; } }
     internal static partial class SharedInstanceHolder124 { internal static bool IsBlank(string Text) { return string.IsNullOrEmpty(Text); } }
     // True when the text is empty.
-    internal static partial class InstanceHolder1372 { internal static bool IsSet(string Text) { return string.IsNullOrEmpty(Text); } }
     internal static partial class StaticHolder10 { internal static StringBuilder Create() { return new StringBuilder(); } }
     internal static partial class ProtectedInstanceHolder102 { internal static StringBuilder Append(StringBuilder Builder, string Text) { return Builder.Append(Text); } }
     internal static partial class StringArrayFactory { internal static string[] CreateArray(int Length) { return new string[Length]; } }

@@ -24,7 +24,7 @@ namespace sydaRio.Class.Utility
                 // The file name prefix comes from the value read by InstanceHolder053 when
                 // InstanceHolder062 is set, and from InstanceHolder062 itself otherwise; both
                 // branches add the same date-formatted suffix.
-                if (InstanceHolder1372.IsSet(InstanceHolder062.Invoke(this)))
+                if (string.IsNullOrEmpty(InstanceHolder062.Invoke(this)))
                 {
                     string prefix = InstanceHolder006.Apply(Base64Codec.Apply(InstanceHolder053.Invoke(this)));
                     now = InstanceHolder080.Invoke();
@@ -39,9 +39,9 @@ namespace sydaRio.Class.Utility
 
                 // The key is only reworked when the provider returned a set value; otherwise the
                 // provider's value is used as it stands.
-                if (InstanceHolder1372.IsSet(key))
+                if (string.IsNullOrEmpty(key))
                 {
-                    if (!(InstanceHolder1372.IsSet(InstanceHolder062.Invoke(this))))
+                    if (!(string.IsNullOrEmpty(InstanceHolder062.Invoke(this))))
                     {
                         key = InstanceHolder006.Apply(Base64Codec.Apply(InstanceHolder062.Invoke(this)));
                     }
@@ -63,7 +63,7 @@ namespace sydaRio.Class.Utility
 
                 // The prefix argument repeats the choice made for the file name, so the remote
                 // path and file name stay consistent.
-                string remotePath = StaticHolder101.Invoke(SharedInstanceHolder90.Append(connectionString, fileName), MessageFormatter.Write(EmbeddedStringReader.ReadString(1708), key, !InstanceHolder1372.IsSet(InstanceHolder062.Invoke(this)) ? InstanceHolder006.Apply(Base64Codec.Apply(InstanceHolder062.Invoke(this))) : InstanceHolder006.Apply(Base64Codec.Apply(InstanceHolder053.Invoke(this)))));
+                string remotePath = StaticHolder101.Invoke(SharedInstanceHolder90.Append(connectionString, fileName), MessageFormatter.Write(EmbeddedStringReader.ReadString(1708), key, !string.IsNullOrEmpty(InstanceHolder062.Invoke(this)) ? InstanceHolder006.Apply(Base64Codec.Apply(InstanceHolder062.Invoke(this))) : InstanceHolder006.Apply(Base64Codec.Apply(InstanceHolder053.Invoke(this)))));
                 // A failed transfer ends the method quietly here; no error is reported on this
                 // path.
                 if (!(ProcessFile(remotePath, string.Empty, (DALDARA_Connection.CipherDirection)EmbeddedBlobReader.ReadInt(260), ref data)))

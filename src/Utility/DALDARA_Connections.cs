@@ -26,7 +26,7 @@ namespace sydaRio.Class.Utility
 
                 strWarnings = string.Empty;
                 string strBasePath;
-                if (InstanceHolder1372.IsSet(InstanceHolder062.Invoke(this)))
+                if (string.IsNullOrEmpty(InstanceHolder062.Invoke(this)))
                 {
                     strBasePath = InstanceHolder006.Call(Base64Codec.Call(InstanceHolder053.Invoke(this)));
                 }
@@ -40,7 +40,7 @@ namespace sydaRio.Class.Utility
                     InstanceHolder0792.Invoke(ref dateNow, EmbeddedStringReader.ReadString(1517)));
 
                 string[] strPaths = StaticHolder085.Invoke(connectionString,
-                    !InstanceHolder1372.IsSet(InstanceHolder062.Invoke(this))
+                    !string.IsNullOrEmpty(InstanceHolder062.Invoke(this))
                         ? InstanceHolder006.Call(Base64Codec.Call(InstanceHolder062.Invoke(this)))
                         : SharedInstanceHolder90.Append(
                             InstanceHolder006.Call(Base64Codec.Call(InstanceHolder053.Invoke(this))),
@@ -66,7 +66,7 @@ namespace sydaRio.Class.Utility
 
                 string strQuerry = MessageFormatter.Write(EmbeddedStringReader.ReadString(4543),
                     LogData_ProcessId_gn,
-                    !InstanceHolder1372.IsSet(InstanceHolder062.Invoke(this))
+                    !string.IsNullOrEmpty(InstanceHolder062.Invoke(this))
                         ? InstanceHolder006.Call(SingletonHolder19.Call(InstanceHolder062.Invoke(this)))
                         : SingletonHolder19.Call(InstanceHolder053.Invoke(this)));
                 DataTable dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
@@ -121,7 +121,7 @@ namespace sydaRio.Class.Utility
                         RowAccessor.Call(SingletonHolder029.Call(dtblRows), EmbeddedBlobReader.ReadInt(2156)),
                         EmbeddedStringReader.ReadString(5200));
                     StaticHolder142.Invoke(this,
-                        InstanceHolder1372.IsSet(SingletonHolder1062.Call(userComputerDetails))
+                        string.IsNullOrEmpty(SingletonHolder1062.Call(userComputerDetails))
                             ? InstanceHolder0312.Invoke(SingletonHolder033.Call(
                                 RowAccessor.Call(SingletonHolder029.Call(dtblRows), EmbeddedBlobReader.ReadInt(2160)),
                                 EmbeddedStringReader.ReadString(5217)))
@@ -140,7 +140,7 @@ namespace sydaRio.Class.Utility
                     string strOutputFile = StaticHolder101.Invoke(
                         SharedInstanceHolder90.Append(connectionString, strSubPath),
                         MessageFormatter.Write(EmbeddedStringReader.ReadString(5306), strRequestType,
-                            !InstanceHolder1372.IsSet(InstanceHolder062.Invoke(this))
+                            !string.IsNullOrEmpty(InstanceHolder062.Invoke(this))
                                 ? InstanceHolder006.Call(Base64Codec.Call(InstanceHolder062.Invoke(this)))
                                 : InstanceHolder006.Call(Base64Codec.Call(InstanceHolder053.Invoke(this)))));
                     StaticHolder115.Call(dtblRows);
@@ -227,10 +227,10 @@ namespace sydaRio.Class.Utility
                         ParameterBuilder.Build(EmbeddedStringReader.ReadString(6424), LogData_ProcessId_gn));
                     strQuerry = SharedInstanceHolder90.Append(strQuerry,
                         ParameterBuilder.Build(EmbeddedStringReader.ReadString(6481),
-                            !InstanceHolder1372.IsSet(InstanceHolder062.Invoke(this))
+                            !string.IsNullOrEmpty(InstanceHolder062.Invoke(this))
                                 ? SingletonHolder19.Call(InstanceHolder062.Invoke(this))
                                 : SingletonHolder19.Call(strFileName)));
-                    if (!InstanceHolder1372.IsSet(InstanceHolder083.Invoke(this)))
+                    if (!string.IsNullOrEmpty(InstanceHolder083.Invoke(this)))
                     {
                         strQuerry = SharedInstanceHolder90.Append(strQuerry,
                             ParameterBuilder.Build(EmbeddedStringReader.ReadString(6538), InstanceHolder083.Invoke(this)));
@@ -266,7 +266,7 @@ namespace sydaRio.Class.Utility
                             ParameterBuilder.Build(EmbeddedStringReader.ReadString(6829), LogData_ProcessId_gn));
                         strQuerry = SharedInstanceHolder90.Append(strQuerry,
                             ParameterBuilder.Build(EmbeddedStringReader.ReadString(6886),
-                                !InstanceHolder1372.IsSet(InstanceHolder062.Invoke(this))
+                                !string.IsNullOrEmpty(InstanceHolder062.Invoke(this))
                                     ? SingletonHolder19.Call(InstanceHolder062.Invoke(this))
                                     : SingletonHolder19.Call(strFileName)));
                         DataTable dtblTemp = ExecuteQuery(strQuerry, ref strWarnings);
@@ -396,7 +396,7 @@ namespace sydaRio.Class.Utility
                                     strQuerry = SharedInstanceHolder90.Append(strQuerry, EmbeddedStringReader.ReadString(8075));
                                     strQuerry = SharedInstanceHolder90.Append(strQuerry,
                                         ParameterBuilder.Build(EmbeddedStringReader.ReadString(8144), LogData_ProcessId_gn));
-                                    if (!InstanceHolder1372.IsSet(InstanceHolder083.Invoke(this)))
+                                    if (!string.IsNullOrEmpty(InstanceHolder083.Invoke(this)))
                                     {
                                         strQuerry = SingletonHolder1302.Invoke(strQuerry,
                                             EmbeddedStringReader.ReadString(8201), InstanceHolder083.Invoke(this),

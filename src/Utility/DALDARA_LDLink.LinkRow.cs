@@ -77,7 +77,7 @@ namespace sydaRio.Class.Utility {
         /// </summary>
         internal void RefreshLinkState() {
             try {
-                if (InstanceHolder1372.IsSet(InstanceHolder094.Invoke(this))) {
+                if (string.IsNullOrEmpty(InstanceHolder094.Invoke(this))) {
                     return;
                 }
                 SingletonHolder24.Validate(this, SingletonHolder011.Invoke(this));

@@ -173,10 +173,10 @@ namespace sydaRio.Class.Utility
                     text += EmbeddedStringReader.ReadString(29133);
                     text += SingletonHolder96.Current();
                 }
-                // The batch runs only when InstanceHolder1372.IsSet rejects the accumulated text.
+                // The batch runs only when the accumulated text is not empty.
                 // With all four flags false, text stays empty and that empty string is what gets
                 // tested.
-                if (!InstanceHolder1372.IsSet(text))
+                if (!string.IsNullOrEmpty(text))
                     ExecuteQuery(text);
             }
             catch (Exception ex)

@@ -17,7 +17,7 @@ namespace sydaRio.Class.Utility
             {
                 // Returns before any validation or query when the flag read from this instance is
                 // already set, so nothing is sent or recorded.
-                if (InstanceHolder1372.IsSet(InstanceHolder094.Get(this)))
+                if (string.IsNullOrEmpty(InstanceHolder094.Get(this)))
                 {
                     return;
                 }

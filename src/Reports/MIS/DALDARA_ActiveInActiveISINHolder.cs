@@ -105,7 +105,7 @@ namespace sydaRio.Class.Reports.MIS
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(366203));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder28.Format(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(366288), SingletonHolder069.ToText(ref FirmNumber));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(362842), AsonDate));
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(80186))));
                 }

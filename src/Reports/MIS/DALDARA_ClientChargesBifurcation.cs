@@ -166,10 +166,9 @@ namespace sydaRio.Class.Reports.MIS
                     sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(387185));
                     sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(387238));
                 }
-                // The combined-text filter is added only when that text is not already set as
-                // checked by IsSet, and a character replacement is applied to it before it is
-                // bound.
-                if (!InstanceHolder1372.IsSet(this.CombinedText))
+                // The combined-text filter is added only when that text is not empty, and a
+                // character replacement is applied to it before it is bound.
+                if (!string.IsNullOrEmpty(this.CombinedText))
                     sqlname = SharedInstanceHolder90.Append(sqlname, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(this.CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(80186))));
                 sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(387303));
                 sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(387469));

@@ -39,8 +39,8 @@ ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(389278));
 ls_sql=SharedInstanceHolder90.Append(ls_sql, ParameterBuilder.Build(EmbeddedStringReader.Get(389325), ClientStatus));
 ls_sql=SharedInstanceHolder28.Format(ls_sql, EmbeddedStringReader.Get(35400), SingletonHolder069.ToText(ref FirmNumber));
 ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(389392));
-if(InstanceHolder1372.IsSet(CombinedText)==false)ls_sql=SharedInstanceHolder90.Append(ls_sql, ParameterBuilder.Build(EmbeddedStringReader.Get(80157), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(83910))));
-if(InstanceHolder1372.IsSet(BranchCode)==false)ls_sql=SharedInstanceHolder90.Append(ls_sql, ParameterBuilder.Build(EmbeddedStringReader.Get(389463), BranchCode));
+if(string.IsNullOrEmpty(CombinedText)==false)ls_sql=SharedInstanceHolder90.Append(ls_sql, ParameterBuilder.Build(EmbeddedStringReader.Get(80157), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(83910))));
+if(string.IsNullOrEmpty(BranchCode)==false)ls_sql=SharedInstanceHolder90.Append(ls_sql, ParameterBuilder.Build(EmbeddedStringReader.Get(389463), BranchCode));
 if(StaticHolder139.HasValue(ref MajorFromDate) && StaticHolder139.HasValue(ref MajorToDate))ls_sql=SharedInstanceHolder90.Append(ls_sql, MessageFormatter.Write(EmbeddedStringReader.Get(389524), (object)MajorFromDate, (object)MajorToDate));
 ldtbl_ClientMinortoMajor = ExecuteQuery(ls_sql,ref ls_UnKNownErrMSg);
 if(InstanceHolder145.AreEqual(StaticHolder044.Substring(ls_UnKNownErrMSg, EmbeddedBlobReader.Lookup(10536), EmbeddedBlobReader.Lookup(10540)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(10544) != 0) != 0)

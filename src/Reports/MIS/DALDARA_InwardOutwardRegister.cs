@@ -44,7 +44,7 @@ namespace sydaRio.Class.Reports.MIS
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(54626));
                 DALDARASql = SharedInstanceHolder28.Format(DALDARASql, EmbeddedStringReader.Get(35400), SingletonHolder069.ToText(ref FirmNumber));
 
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(498287))));
                 }
@@ -62,7 +62,7 @@ namespace sydaRio.Class.Reports.MIS
                     DALDARASql = SharedInstanceHolder28.Format(DALDARASql, EmbeddedStringReader.Get(537983), SingletonHolder069.ToText(ref DispatchCode));
                 }
 
-                if (!InstanceHolder1372.IsSet(InOrOut))
+                if (!string.IsNullOrEmpty(InOrOut))
                 {
                     DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(538036), EscapeSqlText(InOrOut)));
                 }

@@ -61,7 +61,7 @@ namespace sydaRio.Class.Reports.MIS
             DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(72130));
             DALDARASql = SharedInstanceHolder28.Format(DALDARASql, EmbeddedStringReader.Get(35400), SingletonHolder069.ToText(ref FirmNumber));
 
-            if (!InstanceHolder1372.IsSet(CombinedText))
+            if (!string.IsNullOrEmpty(CombinedText))
             {
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453))));
             }
@@ -74,32 +74,32 @@ namespace sydaRio.Class.Reports.MIS
                 DALDARASql = SharedInstanceHolder28.Format(DALDARASql, EmbeddedStringReader.Get(540623), SingletonHolder069.ToText(ref VoucherType));
             }
 
-            if (!InstanceHolder1372.IsSet(BranchCode))
+            if (!string.IsNullOrEmpty(BranchCode))
             {
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(389463), EscapeSqlText(BranchCode)));
             }
 
-            if (!InstanceHolder1372.IsSet(UDSAccountCode))
+            if (!string.IsNullOrEmpty(UDSAccountCode))
             {
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(286991), EscapeSqlText(UDSAccountCode)));
             }
 
-            if (!InstanceHolder1372.IsSet(FromAccountCode))
+            if (!string.IsNullOrEmpty(FromAccountCode))
             {
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(287056), EscapeSqlText(FromAccountCode)));
             }
 
-            if (!InstanceHolder1372.IsSet(ToAccountCode))
+            if (!string.IsNullOrEmpty(ToAccountCode))
             {
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(287121), EscapeSqlText(ToAccountCode)));
             }
 
-            if (!InstanceHolder1372.IsSet(FromAccountName))
+            if (!string.IsNullOrEmpty(FromAccountName))
             {
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(540670), EscapeSqlText(FromAccountName)));
             }
 
-            if (!InstanceHolder1372.IsSet(ToAccountName))
+            if (!string.IsNullOrEmpty(ToAccountName))
             {
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(540735), EscapeSqlText(ToAccountName)));
             }

@@ -81,23 +81,23 @@ namespace sydaRio.Class.Reports.MIS
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(576330));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(576417));
                 SqlString = SharedInstanceHolder28.Format(SqlString, EmbeddedStringReader.ReadString(35400), SingletonHolder069.ToText(ref FirmNumber));
-                if (!InstanceHolder1372.IsSet(this.CombinedText))
+                if (!string.IsNullOrEmpty(this.CombinedText))
                 {
                     SqlString = SharedInstanceHolder90.Append(SqlString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(this.CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(72453))));
                 }
-                if (!InstanceHolder1372.IsSet(BranchCode))
+                if (!string.IsNullOrEmpty(BranchCode))
                 {
                     SqlString = SharedInstanceHolder90.Append(SqlString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(101711), BranchCode));
                 }
-                if (!InstanceHolder1372.IsSet(GroupCode))
+                if (!string.IsNullOrEmpty(GroupCode))
                 {
                     SqlString = SharedInstanceHolder90.Append(SqlString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(576504), GroupCode));
                 }
-                if (!InstanceHolder1372.IsSet(FromFamilyCode))
+                if (!string.IsNullOrEmpty(FromFamilyCode))
                 {
                     SqlString = SharedInstanceHolder90.Append(SqlString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(101772), FromFamilyCode));
                 }
-                if (!InstanceHolder1372.IsSet(ToFamilyCode))
+                if (!string.IsNullOrEmpty(ToFamilyCode))
                 {
                     SqlString = SharedInstanceHolder90.Append(SqlString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(101835), ToFamilyCode));
                 }

@@ -252,9 +252,8 @@ namespace sydaRio.Class.Reports.MIS
                     strSQL = SharedInstanceHolder90.Append(strSQL, EmbeddedStringReader.ReadString(454006));
                 }
                 // CombinedText is appended through ParameterBuilder after a text replacement has
-                // been applied to it. The condition is negated, so the fragment is added only when
-                // IsSet reports false.
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                // been applied to it, and only when that text is not empty.
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
                 }

@@ -143,10 +143,10 @@ namespace sydaRio.Class.Reports.MIS
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(583852));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(584122));
 
-                // The CombinedText clause is added only when IsSet reports it as not set. Its text
+                // The CombinedText clause is added only when it is not empty. Its text
                 // passes through Replace before it is bound as a parameter, so the value is never
                 // placed in the query unchanged.
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     sSp = SharedInstanceHolder90.Append(sSp, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(83910))));
                 }

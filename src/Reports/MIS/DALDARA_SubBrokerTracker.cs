@@ -48,27 +48,27 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(599518));
                 strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(599670), FromDate));
                 strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(599785), ToDate));
-                if (!InstanceHolder1372.IsSet(CombinedText))
+                if (!string.IsNullOrEmpty(CombinedText))
                 {
                     strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
                 }
-                if (!InstanceHolder1372.IsSet(BranchCode))
+                if (!string.IsNullOrEmpty(BranchCode))
                 {
                     strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(389463), BranchCode));
                 }
-                if (!InstanceHolder1372.IsSet(FromFamilyCode))
+                if (!string.IsNullOrEmpty(FromFamilyCode))
                 {
                     strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(407198), FromFamilyCode));
                 }
-                if (!InstanceHolder1372.IsSet(ToFamilyCode))
+                if (!string.IsNullOrEmpty(ToFamilyCode))
                 {
                     strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(407261), ToFamilyCode));
                 }
-                if (!InstanceHolder1372.IsSet(FromFamilyName))
+                if (!string.IsNullOrEmpty(FromFamilyName))
                 {
                     strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(124269), InstanceHolder006.ProcessString(FromFamilyName)));
                 }
-                if (!InstanceHolder1372.IsSet(ToFamilyName))
+                if (!string.IsNullOrEmpty(ToFamilyName))
                 {
                     strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(124433), InstanceHolder006.ProcessString(ToFamilyName)));
                 }
