@@ -81,7 +81,7 @@ namespace sydaRio.Class.Masters
                 }
 
                 clientTable1 = ExecuteQuery(sbQuery.ToString(), ref clientLookupText1);
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(clientLookupText1, EmbeddedBlobReader.ReadInt(20220), EmbeddedBlobReader.ReadInt(20224)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20228) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(clientLookupText1, EmbeddedBlobReader.ReadInt(20220), EmbeddedBlobReader.ReadInt(20224)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20228) != 0) != 0)
                 {
                     clientLookupText1 = MessageFormatter.Write(EmbeddedStringReader.ReadString(637390), clientLookupText1, SingletonHolder96.Current());
                 }

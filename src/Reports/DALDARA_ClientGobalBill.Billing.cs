@@ -43,7 +43,7 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(185604));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(185679));
                 this.customerTable = ExecuteQuery(msSQL, ref objMsErr);
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(objMsErr, EmbeddedBlobReader.Lookup(6536), EmbeddedBlobReader.Lookup(6540)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(6544) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(objMsErr, EmbeddedBlobReader.Lookup(6536), EmbeddedBlobReader.Lookup(6540)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(6544) != 0) != 0)
                 {
                     this.reportTitle = MessageFormatter.Write(EmbeddedStringReader.Get(185730), objMsErr, SingletonHolder96.Current());
                     return;
@@ -125,7 +125,7 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(189580), this.periodEnd));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(189683));
                 this.BillTable = ExecuteQuery(msSQL, ref objMsErr);
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(objMsErr, EmbeddedBlobReader.Lookup(6552), EmbeddedBlobReader.Lookup(6556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(6560) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(objMsErr, EmbeddedBlobReader.Lookup(6552), EmbeddedBlobReader.Lookup(6556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(6560) != 0) != 0)
                 {
                     this.LoadErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(189907), objMsErr, SingletonHolder96.Current());
                     return;

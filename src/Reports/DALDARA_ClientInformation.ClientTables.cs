@@ -40,7 +40,7 @@ namespace sydaRio.Class.Reports
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(223039));
 
                 clientTable2 = ExecuteQuery(query, ref message);
-                if (InstanceHolder145.AreEqual(
+                if (string.Compare(
                         StaticHolder044.Substring(message, EmbeddedBlobReader.ReadInt(7392), EmbeddedBlobReader.ReadInt(7396)),
                         EmbeddedStringReader.ReadString(1692),
                         EmbeddedBlobReader.ReadInt(7400) != 0) != 0)
@@ -99,7 +99,7 @@ namespace sydaRio.Class.Reports
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(223926));
 
                 accountTable = ExecuteQuery(query, ref message);
-                if (InstanceHolder145.AreEqual(
+                if (string.Compare(
                         StaticHolder044.Substring(message, EmbeddedBlobReader.ReadInt(7416), EmbeddedBlobReader.ReadInt(7420)),
                         EmbeddedStringReader.ReadString(1692),
                         EmbeddedBlobReader.ReadInt(7424) != 0) != 0)
@@ -161,7 +161,7 @@ namespace sydaRio.Class.Reports
                 query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(225683), clientCode));
 
                 contactTable2 = ExecuteQuery(query, ref message);
-                if (InstanceHolder145.AreEqual(
+                if (string.Compare(
                         StaticHolder044.Substring(message, EmbeddedBlobReader.ReadInt(7440), EmbeddedBlobReader.ReadInt(7444)),
                         EmbeddedStringReader.ReadString(1692),
                         EmbeddedBlobReader.ReadInt(7448) != 0) != 0)

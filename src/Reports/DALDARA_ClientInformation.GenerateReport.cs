@@ -66,7 +66,7 @@ namespace sydaRio.Class.Reports
                 MMStr = Support.SharedInstanceHolder28.Format(MMStr, Support.EmbeddedStringReader.ReadString(58284), Support.SingletonHolder069.ToText(ref recordCount));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(219814), safeClientCode));
                 invoiceTable = ExecuteQuery(MMStr, ref MStr);
-                if (Support.InstanceHolder145.AreEqual(Support.StaticHolder044.Substring(MStr, Support.EmbeddedBlobReader.ReadInt(7300), Support.EmbeddedBlobReader.ReadInt(7304)), Support.EmbeddedStringReader.ReadString(1692), Support.EmbeddedBlobReader.ReadInt(7308) != 0) != 0)
+                if (string.Compare(Support.StaticHolder044.Substring(MStr, Support.EmbeddedBlobReader.ReadInt(7300), Support.EmbeddedBlobReader.ReadInt(7304)), Support.EmbeddedStringReader.ReadString(1692), Support.EmbeddedBlobReader.ReadInt(7308) != 0) != 0)
                 {
                     errorMessage = Support.MessageFormatter.Write(Support.EmbeddedStringReader.ReadString(219875), MStr, Support.SingletonHolder96.Current());
                     return;

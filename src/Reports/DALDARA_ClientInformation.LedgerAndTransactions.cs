@@ -24,7 +24,7 @@ namespace sydaRio.Class.Reports
                 headerString = SharedInstanceHolder28.Format(headerString, EmbeddedStringReader.ReadString(131658), SingletonHolder069.ToText(ref recordCount));
                 headerString = SharedInstanceHolder90.Append(headerString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(191280), (clientCode2 ?? string.Empty).Replace("'", "''")));
                 dt = ExecuteQuery(headerString, ref chdrnum);
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(chdrnum, EmbeddedBlobReader.ReadInt(7156), EmbeddedBlobReader.ReadInt(7160)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7164) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(chdrnum, EmbeddedBlobReader.ReadInt(7156), EmbeddedBlobReader.ReadInt(7160)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7164) != 0) != 0)
                 {
                     ledgerErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(96938), chdrnum, SingletonHolder96.Current());
                     return;
@@ -87,7 +87,7 @@ namespace sydaRio.Class.Reports
                 headerString = SharedInstanceHolder28.Format(headerString, EmbeddedStringReader.ReadString(131658), SingletonHolder069.ToText(ref recordCount));
                 headerString = SharedInstanceHolder90.Append(headerString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(191280), (clientCode2 ?? string.Empty).Replace("'", "''")));
                 dt = ExecuteQuery(headerString, ref chdrnum);
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(chdrnum, EmbeddedBlobReader.ReadInt(7220), EmbeddedBlobReader.ReadInt(7224)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7228) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(chdrnum, EmbeddedBlobReader.ReadInt(7220), EmbeddedBlobReader.ReadInt(7224)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7228) != 0) != 0)
                 {
                     reportNotes = MessageFormatter.Write(EmbeddedStringReader.ReadString(215486), chdrnum, SingletonHolder96.Current());
                     return;

@@ -170,7 +170,7 @@ namespace sydaRio.Class.Reports
         private static bool QueryFailed(string status, int startKey, int lengthKey, int flagKey)
         {
             string head = StaticHolder044.Substring(status, EmbeddedBlobReader.ReadInt(startKey), EmbeddedBlobReader.ReadInt(lengthKey));
-            return InstanceHolder145.AreEqual(head, EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(flagKey) != 0) != 0;
+            return string.Compare(head, EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(flagKey) != 0) != 0;
         }
 
         private void CopyRowValue(DataTable source, int countKey, int targetRowKey, int targetColumnId, int sourceRowKey, int sourceColumnId)

@@ -111,7 +111,7 @@ namespace sydaRio.Class.Reports
 
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(256102));
                 LedgerTable = ExecuteQuery(szQueryString, ref szErrorMessage);
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(szErrorMessage, EmbeddedBlobReader.ReadInt(8044), EmbeddedBlobReader.ReadInt(8048)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(8052) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(szErrorMessage, EmbeddedBlobReader.ReadInt(8044), EmbeddedBlobReader.ReadInt(8048)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(8052) != 0) != 0)
                 {
                     ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(96938), szErrorMessage, SingletonHolder96.Current());
                     return;
@@ -144,7 +144,7 @@ namespace sydaRio.Class.Reports
                 }
 
                 ExportTable = ExecuteQuery(szQueryString, ref szErrorMessage);
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(szErrorMessage, EmbeddedBlobReader.ReadInt(8060), EmbeddedBlobReader.ReadInt(8064)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(8068) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(szErrorMessage, EmbeddedBlobReader.ReadInt(8060), EmbeddedBlobReader.ReadInt(8064)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(8068) != 0) != 0)
                 {
                     ExportErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(256415), szErrorMessage, SingletonHolder96.Current());
                     return;

@@ -418,7 +418,7 @@ namespace sydaRio.Class.Reports
                     query,
                     ref errorText
                 );
-                if (InstanceHolder145.AreEqual(
+                if (string.Compare(
                         StaticHolder044.Substring(
                             errorText,
                             EmbeddedBlobReader.ReadInt(8076),

@@ -231,7 +231,7 @@ namespace sydaRio.Class.Reports
                 }
 
                 dt = ExecuteQuery(Data_text, ref Query_ErrorMessage);
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(Query_ErrorMessage, EmbeddedBlobReader.Lookup(9552), EmbeddedBlobReader.Lookup(9556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(9560) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(Query_ErrorMessage, EmbeddedBlobReader.Lookup(9552), EmbeddedBlobReader.Lookup(9556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(9560) != 0) != 0)
                 {
                     InstructionsStatus_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(311592), Query_ErrorMessage, SingletonHolder96.Current());
                     return EmptyResult.Failure;

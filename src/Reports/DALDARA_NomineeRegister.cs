@@ -83,7 +83,7 @@ namespace sydaRio.Class.Reports
 				DT = this.ExecuteQuery(Query, ref QueryMessage);
 				// Only a fixed slice of QueryMessage is compared with the success text. Any other
 				// prefix is treated as a database failure.
-				if (Support.InstanceHolder145.AreEqual(Support.StaticHolder044.Substring(QueryMessage, Support.EmbeddedBlobReader.Lookup(9600), Support.EmbeddedBlobReader.Lookup(9604)), Support.EmbeddedStringReader.Get(1692), Support.EmbeddedBlobReader.Lookup(9608) != 0) != 0)
+				if (string.Compare(Support.StaticHolder044.Substring(QueryMessage, Support.EmbeddedBlobReader.Lookup(9600), Support.EmbeddedBlobReader.Lookup(9604)), Support.EmbeddedStringReader.Get(1692), Support.EmbeddedBlobReader.Lookup(9608) != 0) != 0)
 				{
 					NomineeRegister_ErrorMessage = Support.MessageFormatter.Write(Support.EmbeddedStringReader.Get(318197), QueryMessage, Support.SingletonHolder96.Current());
 					return Support.EmptyResult.Failure;

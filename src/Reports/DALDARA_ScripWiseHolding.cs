@@ -112,7 +112,7 @@ namespace sydaRio.Class.Reports {
 
         ScripWiseHoldingDataTable = ExecuteQuery(ProtectedInstanceHolder092.ToText(StringBulder), ref ScripWiseHolding_ErrorMessage);
 
-        if (InstanceHolder145.AreEqual(StaticHolder044.Substring(ScripWiseHolding_ErrorMessage, EmbeddedBlobReader.ReadInt(9984), EmbeddedBlobReader.ReadInt(9988)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(9992) != 0) != 0){
+        if (string.Compare(StaticHolder044.Substring(ScripWiseHolding_ErrorMessage, EmbeddedBlobReader.ReadInt(9984), EmbeddedBlobReader.ReadInt(9988)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(9992) != 0) != 0){
           return SingletonHolder120.Create();
         }
 
@@ -173,7 +173,7 @@ namespace sydaRio.Class.Reports {
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(83009));
 
         ScripWiseHoldingDataTable = ExecuteQuery(strResult, ref ScripWiseHolding_ErrorMessage);
-        if (InstanceHolder145.AreEqual(StaticHolder044.Substring(ScripWiseHolding_ErrorMessage, EmbeddedBlobReader.ReadInt(10000), EmbeddedBlobReader.ReadInt(10004)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10008) != 0) != 0){
+        if (string.Compare(StaticHolder044.Substring(ScripWiseHolding_ErrorMessage, EmbeddedBlobReader.ReadInt(10000), EmbeddedBlobReader.ReadInt(10004)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10008) != 0) != 0){
           return SingletonHolder120.Create();
         }
 

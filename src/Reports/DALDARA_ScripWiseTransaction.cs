@@ -29,7 +29,7 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder28.Format(query, EmbeddedStringReader.ReadString(43976), SingletonHolder069.ToText(ref FirmNumber));
 				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329672), (object)FromTransactionDate));
 				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
-				if (InstanceHolder145.AreEqual(StaticHolder044.Substring(ScripWiseTransaction_ErrorMessage, EmbeddedBlobReader.ReadInt(10016), EmbeddedBlobReader.ReadInt(10020)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10024) != 0) != 0)
+				if (string.Compare(StaticHolder044.Substring(ScripWiseTransaction_ErrorMessage, EmbeddedBlobReader.ReadInt(10016), EmbeddedBlobReader.ReadInt(10020)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10024) != 0) != 0)
 				{
 					return SingletonHolder120.Create();
 				}
@@ -205,7 +205,7 @@ namespace sydaRio.Class.Reports
 				}
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(335209));
 				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
-				if (InstanceHolder145.AreEqual(StaticHolder044.Substring(ScripWiseTransaction_ErrorMessage, EmbeddedBlobReader.ReadInt(10040), EmbeddedBlobReader.ReadInt(10044)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10048) != 0) != 0)
+				if (string.Compare(StaticHolder044.Substring(ScripWiseTransaction_ErrorMessage, EmbeddedBlobReader.ReadInt(10040), EmbeddedBlobReader.ReadInt(10044)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10048) != 0) != 0)
 				{
 					return SingletonHolder120.Create();
 				}
@@ -266,7 +266,7 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(83009));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(335819));
 				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
-				if (InstanceHolder145.AreEqual(StaticHolder044.Substring(ScripWiseTransaction_ErrorMessage, EmbeddedBlobReader.ReadInt(10056), EmbeddedBlobReader.ReadInt(10060)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10064) != 0) != 0)
+				if (string.Compare(StaticHolder044.Substring(ScripWiseTransaction_ErrorMessage, EmbeddedBlobReader.ReadInt(10056), EmbeddedBlobReader.ReadInt(10060)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10064) != 0) != 0)
 				{
 					return SingletonHolder120.Create();
 				}

@@ -315,9 +315,9 @@ namespace sydaRio.Class.Reports
                 objDT = ExecuteQuery(str, ref strQueryError);
                 // A fixed-position prefix of strQueryError is compared against the same string
                 // (1692) that is later stored as the success message. A non-zero result from
-                // AreEqual is treated as failure. Any change to how the success message is defined
+                // string.Compare is treated as failure. Any change to how the success message is defined
                 // must keep it matching this prefix check.
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(strQueryError, EmbeddedBlobReader.Lookup(10120), EmbeddedBlobReader.Lookup(10124)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(10128) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(strQueryError, EmbeddedBlobReader.Lookup(10120), EmbeddedBlobReader.Lookup(10124)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(10128) != 0) != 0)
                 {
                     // The error message combines the query error text with the value from
                     // SingletonHolder96.Current().

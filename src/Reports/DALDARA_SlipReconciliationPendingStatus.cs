@@ -132,7 +132,7 @@ namespace sydaRio.Class.Reports
                 retDT = ExecuteQuery(sqlString, ref Query_ErrorMessage);
 
                 string errorPrefix = StaticHolder044.Substring(Query_ErrorMessage, EmbeddedBlobReader.Lookup(10192), EmbeddedBlobReader.Lookup(10196));
-                if (InstanceHolder145.AreEqual(errorPrefix, EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(10200) != 0) != 0)
+                if (string.Compare(errorPrefix, EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(10200) != 0) != 0)
                 {
                     SlipReconciliationPendingStatus_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(347146), Query_ErrorMessage, SingletonHolder96.Current());
                     return EmptyResult.Failure;

@@ -70,7 +70,7 @@ namespace sydaRio.Class.Utility
                         ? InstanceHolder006.Call(SingletonHolder19.Call(InstanceHolder062.Invoke(this)))
                         : SingletonHolder19.Call(InstanceHolder053.Invoke(this)));
                 DataTable dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
-                if (InstanceHolder145.AreEqual(
+                if (string.Compare(
                         StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2092),
                             EmbeddedBlobReader.ReadInt(2096)),
                         EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(2100) != 0) != 0)
@@ -87,15 +87,15 @@ namespace sydaRio.Class.Utility
 
                 strQuerry = string.Empty;
                 strWarnings = string.Empty;
-                if (InstanceHolder145.AreEqual(strMountPath, EmbeddedStringReader.ReadString(1491),
+                if (string.Compare(strMountPath, EmbeddedStringReader.ReadString(1491),
                         EmbeddedBlobReader.ReadInt(2116) != 0) == 0 ||
-                    InstanceHolder145.AreEqual(strMountPath, EmbeddedStringReader.ReadString(1498),
+                    string.Compare(strMountPath, EmbeddedStringReader.ReadString(1498),
                         EmbeddedBlobReader.ReadInt(2120) != 0) == 0)
                 {
                     strQuerry = SharedInstanceHolder90.Append(strQuerry,
                         ParameterBuilder.Build(EmbeddedStringReader.ReadString(4824), LogData_ProcessId_gn));
                     dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
-                    if (InstanceHolder145.AreEqual(
+                    if (string.Compare(
                             StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2124),
                                 EmbeddedBlobReader.ReadInt(2128)),
                             EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(2132) != 0) != 0)
@@ -170,7 +170,7 @@ namespace sydaRio.Class.Utility
                     strQuerry = MessageFormatter.Write(EmbeddedStringReader.ReadString(5548), LogData_ProcessId_gn,
                         dtRequest);
                     dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
-                    if (InstanceHolder145.AreEqual(
+                    if (string.Compare(
                             StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2184),
                                 EmbeddedBlobReader.ReadInt(2188)),
                             EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(2192) != 0) != 0)
@@ -192,7 +192,7 @@ namespace sydaRio.Class.Utility
                     strQuerry = MessageFormatter.Write(EmbeddedStringReader.ReadString(5805), LogData_ProcessId_gn,
                         dtRequest);
                     dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
-                    if (InstanceHolder145.AreEqual(
+                    if (string.Compare(
                             StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2216),
                                 EmbeddedBlobReader.ReadInt(2220)),
                             EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(2224) != 0) != 0)
@@ -237,7 +237,7 @@ namespace sydaRio.Class.Utility
                     }
 
                     dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
-                    if (InstanceHolder145.AreEqual(
+                    if (string.Compare(
                             StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2248),
                                 EmbeddedBlobReader.ReadInt(2252)),
                             EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(2256) != 0) != 0)
@@ -270,7 +270,7 @@ namespace sydaRio.Class.Utility
                                     ? SingletonHolder19.Call(InstanceHolder062.Invoke(this))
                                     : SingletonHolder19.Call(strFileName)));
                         DataTable dtblTemp = ExecuteQuery(strQuerry, ref strWarnings);
-                        if (InstanceHolder145.AreEqual(
+                        if (string.Compare(
                                 StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2276),
                                     EmbeddedBlobReader.ReadInt(2280)),
                                 EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(2284) != 0) != 0)
@@ -407,7 +407,7 @@ namespace sydaRio.Class.Utility
                                     DataTable dtblExisting = ExecuteQuery(strQuerry, ref strWarnings);
                                     try
                                     {
-                                        if (InstanceHolder145.AreEqual(
+                                        if (string.Compare(
                                                 StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2320),
                                                     EmbeddedBlobReader.ReadInt(2324)),
                                                 EmbeddedStringReader.ReadString(1692),

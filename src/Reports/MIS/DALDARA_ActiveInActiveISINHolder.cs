@@ -147,7 +147,7 @@ namespace sydaRio.Class.Reports.MIS
                 }
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(366565));
                 ds = ExecuteQuery(ActiveInActiveISINHolder_SP_ParameterList, ref ActiveInActiveISINHolder_SP_ErrorMessageOut);
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(ActiveInActiveISINHolder_SP_ErrorMessageOut, EmbeddedBlobReader.ReadInt(10372), EmbeddedBlobReader.ReadInt(10376)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10380) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(ActiveInActiveISINHolder_SP_ErrorMessageOut, EmbeddedBlobReader.ReadInt(10372), EmbeddedBlobReader.ReadInt(10376)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10380) != 0) != 0)
                 {
                     ActiveInActiveISINHolder_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(366598), ActiveInActiveISINHolder_SP_ErrorMessageOut, SingletonHolder96.Current());
                     return EmptyResult.Failure;

@@ -177,7 +177,7 @@ namespace sydaRio.Class.Reports.MIS
                 // queryError is compared against a fixed text after cutting a slice from it, so
                 // only that slice decides failure; a non-matching slice returns an empty failure
                 // result with the query error folded into the message.
-                if (InstanceHolder145.AreEqual(
+                if (string.Compare(
                         StaticHolder044.Substring(queryError, EmbeddedBlobReader.Lookup(10520), EmbeddedBlobReader.Lookup(10524)),
                         EmbeddedStringReader.Get(1692),
                         EmbeddedBlobReader.Lookup(10528) != 0) != 0)

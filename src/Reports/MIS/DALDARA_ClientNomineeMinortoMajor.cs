@@ -64,7 +64,7 @@ if(string.IsNullOrEmpty(CombinedText)==false)ls_sql=SharedInstanceHolder90.Appen
 if(string.IsNullOrEmpty(BranchCode)==false)ls_sql=SharedInstanceHolder90.Append(ls_sql, ParameterBuilder.Build(EmbeddedStringReader.Get(389463), BranchCode));
 if(StaticHolder139.HasValue(ref MajorFromDate) && StaticHolder139.HasValue(ref MajorToDate))ls_sql=SharedInstanceHolder90.Append(ls_sql, MessageFormatter.Write(EmbeddedStringReader.Get(393335), (object)MajorFromDate, (object)MajorToDate));
 ldtbl_ClientNomineeMinortoMajor = ExecuteQuery(ls_sql,ref ls_UnKNownErrMSg);
-if(InstanceHolder145.AreEqual(StaticHolder044.Substring(ls_UnKNownErrMSg, EmbeddedBlobReader.Lookup(10552), EmbeddedBlobReader.Lookup(10556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(10560) != 0) != 0)
+if(string.Compare(StaticHolder044.Substring(ls_UnKNownErrMSg, EmbeddedBlobReader.Lookup(10552), EmbeddedBlobReader.Lookup(10556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(10560) != 0) != 0)
 {
 ClientNomineeMinortoMajor_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(393513), ls_UnKNownErrMSg, SingletonHolder96.Current());
 return ldtbl_ClientNomineeMinortoMajor;

@@ -69,7 +69,7 @@ namespace sydaRio.Class.Reports.MIS
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(538095));
 
                 lclResult = ExecuteQuery(DALDARASql, ref DALDARA_SP_Error);
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(DALDARA_SP_Error, EmbeddedBlobReader.ReadInt(19040), EmbeddedBlobReader.ReadInt(19044)), "SUCCESS", EmbeddedBlobReader.ReadInt(19048) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(DALDARA_SP_Error, EmbeddedBlobReader.ReadInt(19040), EmbeddedBlobReader.ReadInt(19044)), "SUCCESS", EmbeddedBlobReader.ReadInt(19048) != 0) != 0)
                 {
                     InwardOutwardRegister_ErrorMessage = MessageFormatter.Write("Error in LedgerRegister Reports Section", DALDARA_SP_Error, SingletonHolder96.Current());
                     return EmptyResult.Failure;

@@ -108,7 +108,7 @@ namespace sydaRio.Class.Reports.MIS
                 lclResult = ExecuteQuery(DALDARASql, ref DALDARA_SP_Error);
 
 
-            if (InstanceHolder145.AreEqual(StaticHolder044.Substring(DALDARA_SP_Error, EmbeddedBlobReader.ReadInt(19056), EmbeddedBlobReader.ReadInt(19060)), "SUCCESS", EmbeddedBlobReader.ReadInt(19064) != 0) != 0)
+            if (string.Compare(StaticHolder044.Substring(DALDARA_SP_Error, EmbeddedBlobReader.ReadInt(19056), EmbeddedBlobReader.ReadInt(19060)), "SUCCESS", EmbeddedBlobReader.ReadInt(19064) != 0) != 0)
             {
                 LedgerRegister_ErrorMessage = MessageFormatter.Write("Error in LedgerRegister Reports Section", DALDARA_SP_Error, SingletonHolder96.Current());
                 return EmptyResult.Failure;

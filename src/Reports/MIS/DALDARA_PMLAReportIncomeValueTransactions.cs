@@ -110,7 +110,7 @@ namespace sydaRio.Class.Reports.MIS
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(577347));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(577460));
                 functionReturnValue = this.ExecuteQuery(SqlString, ref xmlError);
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(xmlError, EmbeddedBlobReader.ReadInt(19516), EmbeddedBlobReader.ReadInt(19520)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19524) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(xmlError, EmbeddedBlobReader.ReadInt(19516), EmbeddedBlobReader.ReadInt(19520)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19524) != 0) != 0)
                 {
                     PMLAReportIncomeValueTransactions_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(577531), xmlError, SingletonHolder96.Current());
                     return EmptyResult.Failure;

@@ -324,7 +324,7 @@ namespace sydaRio.Class.Reports.MIS
                 // comparison result is treated as a failure. In that case the table returned by
                 // ExecuteQuery goes back as is, and the error text is combined with a value from
                 // SingletonHolder96.Current().
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(sErrMsg, EmbeddedBlobReader.ReadInt(19552), EmbeddedBlobReader.ReadInt(19556)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19560) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(sErrMsg, EmbeddedBlobReader.ReadInt(19552), EmbeddedBlobReader.ReadInt(19556)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19560) != 0) != 0)
                 {
                     RematAgeingAnalysis_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(584848), sErrMsg, SingletonHolder96.Current());
                     return tblReportResult;

@@ -188,7 +188,7 @@ namespace sydaRio.Class.Reports.MIS
                 // An empty QueryError passes this check, so the table from ExecuteQuery is
                 // returned, even when it holds no rows. Any other text in that span of QueryError
                 // is treated as a query failure, and no rows are returned.
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(QueryError, EmbeddedBlobReader.Lookup(19568), EmbeddedBlobReader.Lookup(19572)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(19576) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(QueryError, EmbeddedBlobReader.Lookup(19568), EmbeddedBlobReader.Lookup(19572)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(19576) != 0) != 0)
                 {
                     RematRegister_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(586263), QueryError, SingletonHolder96.Current());
                     return EmptyResult.Failure;

@@ -83,7 +83,7 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(600433));
 
                 objDataTable = ExecuteQuery(strQuery, ref strError);
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(strError, EmbeddedBlobReader.ReadInt(19680), EmbeddedBlobReader.ReadInt(19684)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19688) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(strError, EmbeddedBlobReader.ReadInt(19680), EmbeddedBlobReader.ReadInt(19684)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19688) != 0) != 0)
                 {
                     SubBrokerTracker_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(600595), strError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
@@ -154,7 +154,7 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(602269));
 
                 objDataTable = ExecuteQuery(strQuery, ref strError);
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(strError, EmbeddedBlobReader.ReadInt(19696), EmbeddedBlobReader.ReadInt(19700)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19704) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(strError, EmbeddedBlobReader.ReadInt(19696), EmbeddedBlobReader.ReadInt(19700)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19704) != 0) != 0)
                 {
                     SubBrokerTrackerZoom_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(602348), strError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
@@ -208,7 +208,7 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(602210), ClientCode));
 
                 objDataTable = ExecuteQuery(strQuery, ref strError);
-                if (InstanceHolder145.AreEqual(StaticHolder044.Substring(strError, EmbeddedBlobReader.ReadInt(19712), EmbeddedBlobReader.ReadInt(19716)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19720) != 0) != 0)
+                if (string.Compare(StaticHolder044.Substring(strError, EmbeddedBlobReader.ReadInt(19712), EmbeddedBlobReader.ReadInt(19716)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19720) != 0) != 0)
                 {
                     SubBrokerTrackerZoom_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(602348), strError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
