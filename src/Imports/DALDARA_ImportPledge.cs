@@ -130,7 +130,7 @@ namespace sydaRio.Class.Imports
 
                 StaticHolder084.ReadXml(objDs, objStreamReader);
 
-                SingletonHolder077.Export(SharedInstanceHolder29.GetTable(StaticHolder123.GetTables(objDs), EmbeddedBlobReader.ReadInt(22472)), EmbeddedStringReader.ReadString(724710));
+                SharedInstanceHolder29.GetTable(StaticHolder123.GetTables(objDs), EmbeddedBlobReader.ReadInt(22472)).TableName = EmbeddedStringReader.ReadString(724710);
 
                 return SharedInstanceHolder29.GetTable(StaticHolder123.GetTables(objDs), EmbeddedBlobReader.ReadInt(22476));
             }
@@ -207,7 +207,7 @@ namespace sydaRio.Class.Imports
                 // Any error text from running the query goes into ExceptionErrorMessage and is not
                 // copied to the caller's message.
                 objPledgeDetailsStatusDataTable = ExecuteQuery(objSqlBuilder.ToString(), ref ExceptionErrorMessage);
-                SingletonHolder077.Export(objPledgeDetailsStatusDataTable, EmbeddedStringReader.ReadString(725018));
+                objPledgeDetailsStatusDataTable.TableName = EmbeddedStringReader.ReadString(725018);
 
                 return objPledgeDetailsStatusDataTable;
             }

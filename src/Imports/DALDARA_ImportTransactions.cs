@@ -484,7 +484,7 @@ namespace sydaRio.Class.Imports
                               .ForEach(row => ldtbl_Result.Rows.Add(row));
 
                 // The export name is the import option with the cst_Normal text removed.
-                Support.SingletonHolder077.Export(ldtbl_Result, ImportOption.Replace(DALDARA_Constants.cst_Normal, ""));
+                ldtbl_Result.TableName = ImportOption.Replace(DALDARA_Constants.cst_Normal, "");
 
                 return ldtbl_Result;
             }

@@ -93,7 +93,7 @@ namespace sydaRio.Class.Masters
                 {
                     clientLookupText1 = EmbeddedStringReader.ReadString(1692);
                 }
-                SingletonHolder077.Export(clientTable1, EmbeddedStringReader.ReadString(228350));
+                clientTable1.TableName = EmbeddedStringReader.ReadString(228350);
             }
             catch (Exception ex)
             {

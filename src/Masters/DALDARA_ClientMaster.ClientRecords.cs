@@ -69,7 +69,7 @@ namespace sydaRio.Class.Masters
                 {
                     PrimaryMessage = EmbeddedStringReader.ReadString(1692);
                 }
-                SingletonHolder077.Export(ClientTable, EmbeddedStringReader.ReadString(635516));
+                ClientTable.TableName = EmbeddedStringReader.ReadString(635516);
             }
             catch (Exception ex)
             {
@@ -137,7 +137,7 @@ namespace sydaRio.Class.Masters
                 {
                     SecondaryMessage = EmbeddedStringReader.ReadString(1692);
                 }
-                SingletonHolder077.Export(SecondaryTable2, EmbeddedStringReader.ReadString(635553));
+                SecondaryTable2.TableName = EmbeddedStringReader.ReadString(635553);
             }
             catch (Exception ex)
             {

@@ -26,7 +26,7 @@ namespace sydaRio.Class.Masters {
                     if (CreatedOn.HasValue) { StringBuilder _SqlPatternWhere12 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(317633), CreatedOn)); } if (EndDate.HasValue) { StringBuilder _SqlPatternWhere13 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(317732), EndDate)); } StringBuilder _SqlPattern2 = _SqlPattern.Append(EmbeddedStringReader.Get(176898)); }
                 clientTable4 = ExecuteQuery(_SqlPattern.ToString(), ref clientLookupText4); if (string.Compare(StaticHolder044.Substring(clientLookupText4, EmbeddedBlobReader.Lookup(20368), EmbeddedBlobReader.Lookup(20372)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(20376) != 0) != 0) { clientLookupText4 = MessageFormatter.Write(EmbeddedStringReader.Get(639347), clientLookupText4, SingletonHolder96.Current()); }
                 clientLookupText4 = EmbeddedStringReader.Get(1692);
-                SingletonHolder077.Export(clientTable4, EmbeddedStringReader.Get(635588));
+                clientTable4.TableName = EmbeddedStringReader.Get(635588);
             } catch (Exception ex1) {
                 clientLookupText4 = BuildErrorMessage(ex1, EmbeddedBlobReader.Lookup(20380), EmbeddedStringReader.Get(635696), EmbeddedStringReader.Get(639380)); } }
         private void ExportClientDetails() { try { StringBuilder _SqlPattern = new StringBuilder();
@@ -69,7 +69,7 @@ namespace sydaRio.Class.Masters {
                     if (CreatedOn.HasValue) { StringBuilder _SqlPatternWhere32 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(317633), CreatedOn)); } if (EndDate.HasValue) { StringBuilder _SqlPatternWhere33 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(317732), EndDate)); } StringBuilder _SqlPattern2 = _SqlPattern.Append(EmbeddedStringReader.Get(176898)); }
                 clientTable5 = ExecuteQuery(_SqlPattern.ToString(), ref clientLookupText5); if (string.Compare(StaticHolder044.Substring(clientLookupText5, EmbeddedBlobReader.Lookup(20416), EmbeddedBlobReader.Lookup(20420)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(20424) != 0) != 0) { clientLookupText5 = MessageFormatter.Write(EmbeddedStringReader.Get(225740), clientLookupText5, SingletonHolder96.Current()); }
                 clientLookupText5 = EmbeddedStringReader.Get(1692);
-                SingletonHolder077.Export(clientTable5, EmbeddedStringReader.Get(198471));
+                clientTable5.TableName = EmbeddedStringReader.Get(198471);
             } catch (Exception ex1) {
                 clientLookupText5 = BuildErrorMessage(ex1, EmbeddedBlobReader.Lookup(20428), EmbeddedStringReader.Get(635696), EmbeddedStringReader.Get(198471)); } }
     }

@@ -55,7 +55,7 @@ namespace sydaRio.Class.Masters
                     return;
                 }
                 PrimaryStatus = EmbeddedStringReader.ReadString(1692);
-                SingletonHolder077.Export(PrimaryTable, EmbeddedStringReader.ReadString(635609));
+                PrimaryTable.TableName = EmbeddedStringReader.ReadString(635609);
             }
             catch (Exception ex)
             {
@@ -101,7 +101,7 @@ namespace sydaRio.Class.Masters
                     return;
                 }
                 SecondaryStatus = string.Empty;
-                SingletonHolder077.Export(SecondaryTable, EmbeddedStringReader.ReadString(635642));
+                SecondaryTable.TableName = EmbeddedStringReader.ReadString(635642);
             }
             catch (Exception ex)
             {
@@ -150,7 +150,7 @@ namespace sydaRio.Class.Masters
                     return;
                 }
                 TertiaryStatus = string.Empty;
-                SingletonHolder077.Export(TertiaryTable, EmbeddedStringReader.ReadString(635675));
+                TertiaryTable.TableName = EmbeddedStringReader.ReadString(635675);
             }
             catch (Exception ex)
             {

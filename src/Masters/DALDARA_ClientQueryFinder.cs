@@ -466,7 +466,7 @@ namespace sydaRio.Class.Masters
                     ClientQueryFinder_ErrorMessage = EmbeddedStringReader.ReadString(1692);
                     // The result table is handed to Export before it is returned. The same stored
                     // label is passed as context to the error builder in the catch block below.
-                    SingletonHolder077.Export(dt1, EmbeddedStringReader.ReadString(695749));
+                    dt1.TableName = EmbeddedStringReader.ReadString(695749);
                     return dt1;
                 }
             }

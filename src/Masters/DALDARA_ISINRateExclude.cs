@@ -38,7 +38,7 @@ namespace sydaRio.Class.Masters
                     return new DataTable();
                 }
                 ISINRateExclude_ErrorMessage = EmbeddedStringReader.Get(1692);
-                SingletonHolder077.Export(tempKYC, EmbeddedStringReader.Get(708048));
+                tempKYC.TableName = EmbeddedStringReader.Get(708048);
                 return tempKYC;
             }
             catch (Exception exception)

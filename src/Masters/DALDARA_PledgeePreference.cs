@@ -37,7 +37,7 @@ namespace sydaRio.Class.Masters
                     return new DataTable();
                 }
                 PledgeePreference_ErrorMessage = EmbeddedStringReader.Get(1692);
-                SingletonHolder077.Export(tempKYC, EmbeddedStringReader.Get(708555));
+                tempKYC.TableName = EmbeddedStringReader.Get(708555);
                 return tempKYC;
             }
             catch (Exception exception)

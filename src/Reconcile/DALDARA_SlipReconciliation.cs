@@ -434,7 +434,7 @@ namespace sydaRio.Class.Reconcile
                     SlipReconciliation_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(311592), strQueryMessage, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
-                SingletonHolder077.Export(objDSet, EmbeddedStringReader.ReadString(311641));
+                objDSet.TableName = EmbeddedStringReader.ReadString(311641);
                 SlipReconciliation_ErrorMessage = EmbeddedStringReader.ReadString(1692);
                 return objDSet;
             }

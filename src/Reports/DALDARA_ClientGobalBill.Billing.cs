@@ -48,7 +48,7 @@ namespace sydaRio.Class.Reports
                     this.reportTitle = MessageFormatter.Write(EmbeddedStringReader.Get(185730), objMsErr, SingletonHolder96.Current());
                     return;
                 }
-                SingletonHolder077.Export(this.customerTable, EmbeddedStringReader.Get(154695));
+                this.customerTable.TableName = EmbeddedStringReader.Get(154695);
             }
             catch (Exception exception)
             {
@@ -130,7 +130,7 @@ namespace sydaRio.Class.Reports
                     this.LoadErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(189907), objMsErr, SingletonHolder96.Current());
                     return;
                 }
-                SingletonHolder077.Export(this.BillTable, EmbeddedStringReader.Get(154750));
+                this.BillTable.TableName = EmbeddedStringReader.Get(154750);
             }
             catch (Exception exception)
             {

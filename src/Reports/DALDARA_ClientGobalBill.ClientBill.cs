@@ -136,7 +136,7 @@ namespace sydaRio.Class.Reports
                     Support.ProtectedInstanceHolder029.Add(Support.ColumnsAccessor.GetColumns(detailTable), totalColumn);
                 }
 
-                Support.SingletonHolder077.Export(detailTable, Support.EmbeddedStringReader.ReadString(154652));
+                detailTable.TableName = Support.EmbeddedStringReader.ReadString(154652);
             }
             catch (Exception ex)
             {

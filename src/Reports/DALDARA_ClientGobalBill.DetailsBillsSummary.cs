@@ -55,7 +55,7 @@ namespace sydaRio.Class.Reports
                     DetailErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(190976), sError, SingletonHolder96.Current());
                     return;
                 }
-                SingletonHolder077.Export(DetailTable, EmbeddedStringReader.ReadString(154797));
+                DetailTable.TableName = EmbeddedStringReader.ReadString(154797);
             }
             catch (Exception ex)
             {
@@ -100,7 +100,7 @@ namespace sydaRio.Class.Reports
                 // BillTable is taken from the returned data set rather than from the data set
                 // itself, so later code sees one table.
                 BillTable = SharedInstanceHolder139.Invoke(StaticHolder123.Invoke(dataSet), EmbeddedStringReader.ReadString(191096));
-                SingletonHolder077.Export(BillTable, EmbeddedStringReader.ReadString(154750));
+                BillTable.TableName = EmbeddedStringReader.ReadString(154750);
             }
             catch (Exception ex)
             {
@@ -194,7 +194,7 @@ namespace sydaRio.Class.Reports
                     SummaryErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(193632), sError, SingletonHolder96.Current());
                     return;
                 }
-                SingletonHolder077.Export(SummaryTable, EmbeddedStringReader.ReadString(154848));
+                SummaryTable.TableName = EmbeddedStringReader.ReadString(154848);
             }
             catch (Exception ex)
             {

@@ -316,7 +316,7 @@ namespace sydaRio.Class.Reports
                 }
                 // Export is reached only after the errorMessage check passes, so a table is never
                 // exported after a failed query.
-                SingletonHolder077.Export(reportTable, EmbeddedStringReader.ReadString(134328));
+                reportTable.TableName = EmbeddedStringReader.ReadString(134328);
             }
             catch (Exception ex)
             {

@@ -45,7 +45,7 @@ namespace sydaRio.Class.Reports
                     return;
                 }
                 holdingTable = _datasetDaldara.Tables[EmbeddedStringReader.ReadString(194000)];
-                SingletonHolder077.Export(holdingTable, EmbeddedStringReader.ReadString(154885));
+                holdingTable.TableName = EmbeddedStringReader.ReadString(154885);
             }
             catch (Exception ex)
             {
@@ -84,7 +84,7 @@ namespace sydaRio.Class.Reports
                     detailError = string.Format(EmbeddedStringReader.ReadString(149801), _errm, SingletonHolder96.Current());
                     return;
                 }
-                SingletonHolder077.Export(detailTable2, EmbeddedStringReader.ReadString(134425));
+                detailTable2.TableName = EmbeddedStringReader.ReadString(134425);
             }
             catch (Exception ex)
             {
@@ -119,7 +119,7 @@ namespace sydaRio.Class.Reports
                     status = string.Format(EmbeddedStringReader.ReadString(197265), _errm, SingletonHolder96.Current());
                     return;
                 }
-                SingletonHolder077.Export(summaryTable, EmbeddedStringReader.ReadString(154918));
+                summaryTable.TableName = EmbeddedStringReader.ReadString(154918);
             }
             catch (Exception ex)
             {
@@ -142,7 +142,7 @@ namespace sydaRio.Class.Reports
                     status = string.Format(EmbeddedStringReader.ReadString(150618), _errm, SingletonHolder96.Current());
                     return;
                 }
-                SingletonHolder077.Export(reconTable, EmbeddedStringReader.ReadString(134452));
+                reconTable.TableName = EmbeddedStringReader.ReadString(134452);
             }
             catch (Exception ex)
             {

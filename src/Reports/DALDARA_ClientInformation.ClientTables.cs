@@ -49,7 +49,7 @@ namespace sydaRio.Class.Reports
                     return;
                 }
 
-                SingletonHolder077.Export(clientTable2, EmbeddedStringReader.ReadString(198262));
+                clientTable2.TableName = EmbeddedStringReader.ReadString(198262);
 
                 if (loggingEnabled)
                 {
@@ -108,7 +108,7 @@ namespace sydaRio.Class.Reports
                     return;
                 }
 
-                SingletonHolder077.Export(accountTable, EmbeddedStringReader.ReadString(198285));
+                accountTable.TableName = EmbeddedStringReader.ReadString(198285);
 
                 if (loggingEnabled)
                 {
@@ -170,7 +170,7 @@ namespace sydaRio.Class.Reports
                     return;
                 }
 
-                SingletonHolder077.Export(contactTable2, EmbeddedStringReader.ReadString(198471));
+                contactTable2.TableName = EmbeddedStringReader.ReadString(198471);
 
                 if (loggingEnabled)
                 {

@@ -71,7 +71,7 @@ namespace sydaRio.Class.Reports
                     errorMessage = Support.MessageFormatter.Write(Support.EmbeddedStringReader.ReadString(219875), MStr, Support.SingletonHolder96.Current());
                     return;
                 }
-                Support.SingletonHolder077.Export(invoiceTable, Support.EmbeddedStringReader.ReadString(198175));
+                invoiceTable.TableName = Support.EmbeddedStringReader.ReadString(198175);
                 if (loggingEnabled == true)
                 {
                     Support.ErrorLogger.Log(Support.SingletonHolder1312.Format(Support.EmbeddedStringReader.ReadString(215639), Support.InstanceHolder077.GetName(Support.InstanceHolder002.Current()), clientCode, Support.InstanceHolder080.Now()), Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(219922), Support.SingletonHolder109.Now()));

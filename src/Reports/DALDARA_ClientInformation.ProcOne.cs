@@ -131,7 +131,7 @@ namespace sydaRio.Class.Reports
                 }
                 CopyRowValue(table, 7044, 7048, 213684, 7052, 213703);
 
-                SingletonHolder077.Export(clientTable, EmbeddedStringReader.ReadString(134425));
+                clientTable.TableName = EmbeddedStringReader.ReadString(134425);
                 if (loggingEnabled)
                 {
                     ErrorLogger.Log(BuildProgressText(),

@@ -57,7 +57,7 @@ namespace sydaRio.Class.Reports
 					}
 					else
 					{
-						SingletonHolder077.Export(clientInfoTable, EmbeddedStringReader.ReadString(198210));
+						clientInfoTable.TableName = EmbeddedStringReader.ReadString(198210);
 						if (loggingEnabled)
 						{
 							ErrorLogger.Log(SingletonHolder1312.Format(EmbeddedStringReader.ReadString(220101), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.Now()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(221651), SingletonHolder109.GetValue()));
@@ -105,7 +105,7 @@ namespace sydaRio.Class.Reports
 				}
 				else
 				{
-					SingletonHolder077.Export(clientDetailTable, EmbeddedStringReader.ReadString(198231));
+					clientDetailTable.TableName = EmbeddedStringReader.ReadString(198231);
 					if (loggingEnabled)
 					{
 						ErrorLogger.Log(SingletonHolder1312.Format(EmbeddedStringReader.ReadString(221788), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.Now()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(222191), SingletonHolder109.GetValue()));

@@ -117,7 +117,7 @@ namespace sydaRio.Class.Reports
                     return;
                 }
 
-                SingletonHolder077.Export(LedgerTable, EmbeddedStringReader.ReadString(198150));
+                LedgerTable.TableName = EmbeddedStringReader.ReadString(198150);
             }
             catch (Exception ex)
             {
@@ -150,7 +150,7 @@ namespace sydaRio.Class.Reports
                     return;
                 }
 
-                SingletonHolder077.Export(ExportTable, EmbeddedStringReader.ReadString(250696));
+                ExportTable.TableName = EmbeddedStringReader.ReadString(250696);
             }
             catch (Exception ex)
             {

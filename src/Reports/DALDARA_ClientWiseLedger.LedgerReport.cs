@@ -436,10 +436,7 @@ namespace sydaRio.Class.Reports
                     return;
                 }
                 
-                SingletonHolder077.Export(
-                    LedgerTable,
-                    EmbeddedStringReader.ReadString(198150)
-                );
+                LedgerTable.TableName = EmbeddedStringReader.ReadString(198150);
             }
             catch (Exception exception1)
             {

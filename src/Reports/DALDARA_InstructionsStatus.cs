@@ -237,7 +237,7 @@ namespace sydaRio.Class.Reports
                     return EmptyResult.Failure;
                 }
 
-                SingletonHolder077.Export(dt, EmbeddedStringReader.Get(311641));
+                dt.TableName = EmbeddedStringReader.Get(311641);
                 InstructionsStatus_ErrorMessage = EmbeddedStringReader.Get(1692);
                 return dt;
             }

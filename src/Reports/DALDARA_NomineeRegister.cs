@@ -89,7 +89,7 @@ namespace sydaRio.Class.Reports
 					return Support.EmptyResult.Failure;
 				}
 
-				Support.SingletonHolder077.Export(DT, Support.EmbeddedStringReader.Get(318240));
+				DT.TableName = Support.EmbeddedStringReader.Get(318240);
 				// On success the message is set to the same text that the check above treats as
 				// success.
 				NomineeRegister_ErrorMessage = Support.EmbeddedStringReader.Get(1692);

@@ -71,7 +71,7 @@ namespace sydaRio.Class.Reports
 					return Support.EmptyResult.Failure;
 				}
 
-				Support.SingletonHolder077.Export(DT, Support.EmbeddedStringReader.Get(66424));
+				DT.TableName = Support.EmbeddedStringReader.Get(66424);
 				OpeningBalance_ErrorMessage = Support.EmbeddedStringReader.Get(1692);
 				return DT;
 			}

@@ -116,7 +116,7 @@ namespace sydaRio.Class.Reports {
           return SingletonHolder120.Create();
         }
 
-        SingletonHolder077.Export(ScripWiseHoldingDataTable, EmbeddedStringReader.ReadString(328493));
+        ScripWiseHoldingDataTable.TableName = EmbeddedStringReader.ReadString(328493);
 
         return ScripWiseHoldingDataTable;
       }
@@ -177,7 +177,7 @@ namespace sydaRio.Class.Reports {
           return SingletonHolder120.Create();
         }
 
-        SingletonHolder077.Export(ScripWiseHoldingDataTable, EmbeddedStringReader.ReadString(329504));
+        ScripWiseHoldingDataTable.TableName = EmbeddedStringReader.ReadString(329504);
 
         return ScripWiseHoldingDataTable;
       }

@@ -209,7 +209,7 @@ namespace sydaRio.Class.Reports
 				{
 					return SingletonHolder120.Create();
 				}
-				SingletonHolder077.Export(result, EmbeddedStringReader.ReadString(335365));
+				result.TableName = EmbeddedStringReader.ReadString(335365);
 				return result;
 			}
 			catch (Exception ex)
@@ -270,7 +270,7 @@ namespace sydaRio.Class.Reports
 				{
 					return SingletonHolder120.Create();
 				}
-				SingletonHolder077.Export(result, EmbeddedStringReader.ReadString(335868));
+				result.TableName = EmbeddedStringReader.ReadString(335868);
 				return result;
 			}
 			catch (Exception ex)

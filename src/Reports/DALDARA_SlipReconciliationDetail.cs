@@ -326,7 +326,7 @@ namespace sydaRio.Class.Reports
                 }
                 // The table is exported only after the error check passes, so a failed query never
                 // produces an export.
-                SingletonHolder077.Export(objDT, EmbeddedStringReader.Get(311641));
+                objDT.TableName = EmbeddedStringReader.Get(311641);
                 // On success the error message is set to the same string used as the success
                 // marker in the check above. Callers may compare against it.
                 SlipReconciliationDetail_ErrorMessage = EmbeddedStringReader.Get(1692);

@@ -138,7 +138,7 @@ namespace sydaRio.Class.Reports
                     return EmptyResult.Failure;
                 }
 
-                SingletonHolder077.Export(retDT, EmbeddedStringReader.Get(347221));
+                retDT.TableName = EmbeddedStringReader.Get(347221);
 
                 SlipReconciliationPendingStatus_ErrorMessage = EmbeddedStringReader.Get(1692);
 

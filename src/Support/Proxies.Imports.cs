@@ -58,6 +58,5 @@ namespace Support
     internal static partial class StaticHolder123 { internal static DataTableCollection GetTables(DataSet Set) { return Set.Tables; } }
     internal static partial class SharedInstanceHolder29 { internal static DataTable GetTable(DataTableCollection Tables, int Index) { return Tables[Index]; } }
     internal static partial class SharedInstanceHolder125 { internal static DataTable CreateTable(string TableName) { return new DataTable(TableName); } }
-    internal static partial class SingletonHolder077 { internal static void Export(DataTable Table, string Name) { Table.TableName = Name; } }
     #endregion
 }

@@ -78,7 +78,7 @@ namespace sydaRio.Class.Reports.MIS
                     return new DataTable();
                 }
 
-                SingletonHolder077.Export(dt, EmbeddedStringReader.Get(368296));
+                dt.TableName = EmbeddedStringReader.Get(368296);
 
                 AUMReport_ErrorMessage = EmbeddedStringReader.Get(1692);
 

@@ -152,7 +152,7 @@ namespace sydaRio.Class.Reports.MIS
                     ActiveInActiveISINHolder_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(366598), ActiveInActiveISINHolder_SP_ErrorMessageOut, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
-                SingletonHolder077.Export(ds, EmbeddedStringReader.ReadString(366659));
+                ds.TableName = EmbeddedStringReader.ReadString(366659);
                 ActiveInActiveISINHolder_ErrorMessage = EmbeddedStringReader.ReadString(1692);
                 return ds;
             }

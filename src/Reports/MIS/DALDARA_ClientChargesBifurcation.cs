@@ -187,7 +187,7 @@ namespace sydaRio.Class.Reports.MIS
                 }
                 // Results are exported under a fixed name before success is reported, so an export
                 // failure lands in the catch and replaces the success message.
-                SingletonHolder077.Export(dataTable, EmbeddedStringReader.Get(387651));
+                dataTable.TableName = EmbeddedStringReader.Get(387651);
                 // On success the error message is set to the same text the failure check compares
                 // against.
                 ClientChargesBifurcation_ErrorMessage = EmbeddedStringReader.Get(1692);

@@ -48,7 +48,7 @@ if(string.Compare(StaticHolder044.Substring(ls_UnKNownErrMSg, EmbeddedBlobReader
 ClientMinortoMajor_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(389694), ls_UnKNownErrMSg, SingletonHolder96.Current());
 return ldtbl_ClientMinortoMajor;
 }
-SingletonHolder077.Export(ldtbl_ClientMinortoMajor, EmbeddedStringReader.Get(389743));
+ldtbl_ClientMinortoMajor.TableName = EmbeddedStringReader.Get(389743);
 ClientMinortoMajor_ErrorMessage = EmbeddedStringReader.Get(1692);
 return ldtbl_ClientMinortoMajor;
 }

@@ -69,7 +69,7 @@ if(string.Compare(StaticHolder044.Substring(ls_UnKNownErrMSg, EmbeddedBlobReader
 ClientNomineeMinortoMajor_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(393513), ls_UnKNownErrMSg, SingletonHolder96.Current());
 return ldtbl_ClientNomineeMinortoMajor;
 }
-SingletonHolder077.Export(ldtbl_ClientNomineeMinortoMajor, EmbeddedStringReader.Get(393576));
+ldtbl_ClientNomineeMinortoMajor.TableName = EmbeddedStringReader.Get(393576);
 ClientNomineeMinortoMajor_ErrorMessage = EmbeddedStringReader.Get(1692);
 return ldtbl_ClientNomineeMinortoMajor;
 }

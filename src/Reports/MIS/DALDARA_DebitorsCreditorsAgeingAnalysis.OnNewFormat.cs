@@ -149,7 +149,7 @@ namespace sydaRio.Class.Reports.MIS
                     return EmptyResult.Failure;
                 }
 
-                SingletonHolder077.Export(dtDebitorsCreditorsAgeingAnalysis, EmbeddedStringReader.ReadString(409057));
+                dtDebitorsCreditorsAgeingAnalysis.TableName = EmbeddedStringReader.ReadString(409057);
                 DebitorsCreditorsAgeingAnalysis_ErrorMessage = EmbeddedStringReader.ReadString(1692);
 
                 // The DEBIT and CREDIT columns are added before the merge, so each merged row

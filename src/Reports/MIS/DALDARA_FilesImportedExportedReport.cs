@@ -970,7 +970,7 @@ namespace sydaRio.Class.Reports.MIS
 
 
 
-				SingletonHolder077.Export(dtResult, EmbeddedStringReader.Get(528804));
+				dtResult.TableName = EmbeddedStringReader.Get(528804);
 
 
 

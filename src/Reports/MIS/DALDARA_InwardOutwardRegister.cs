@@ -75,7 +75,7 @@ namespace sydaRio.Class.Reports.MIS
                     return EmptyResult.Failure;
                 }
 
-                SingletonHolder077.Export(lclResult, "InwardOutwardRegister");
+                lclResult.TableName = "InwardOutwardRegister";
                 InwardOutwardRegister_ErrorMessage = "SUCCESS";
 
                 return lclResult;

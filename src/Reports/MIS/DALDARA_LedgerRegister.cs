@@ -114,7 +114,7 @@ namespace sydaRio.Class.Reports.MIS
                 return EmptyResult.Failure;
             }
 
-            SingletonHolder077.Export(lclResult, "LedgerRegister");
+            lclResult.TableName = "LedgerRegister";
             LedgerRegister_ErrorMessage = "SUCCESS";
 
             return lclResult;

@@ -122,7 +122,7 @@ namespace sydaRio.Class.Reports.MIS {
                     MakerCheckerReport_ErrorMessage = MessageFormatter.Write(Text(556974), queryMessage, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
-                SingletonHolder077.Export(dt, Text(557023));
+                dt.TableName = Text(557023);
                 MakerCheckerReport_ErrorMessage = Text(1692);
                 return dt;
             } catch (Exception ex) {

@@ -201,7 +201,7 @@ namespace sydaRio.Class.Reports.MIS
                 _NetworthCalculator_ResultObjects[EmbeddedBlobReader.ReadInt(19260)] = DataRowExtensions.Field<decimal>(RowAccessor.GetRow(SingletonHolder029.Rows(ApprovedRequests), EmbeddedBlobReader.ReadInt(19264)), EmbeddedStringReader.ReadString(558473));
                 _NetworthCalculator_ResultObjects[EmbeddedBlobReader.ReadInt(19268)] = DataRowExtensions.Field<decimal>(RowAccessor.GetRow(SingletonHolder029.Rows(TermDetails), EmbeddedBlobReader.ReadInt(19272)), EmbeddedStringReader.ReadString(558506));
                 DataRow _NetworthCalculator_ResultNewRow = InstanceHolder039.Add(_NetworthCalculator_ResultDataRows, _NetworthCalculator_ResultObjects);
-                SingletonHolder077.Export(_NetworthCalculator_ResultTable, EmbeddedStringReader.ReadString(558535));
+                _NetworthCalculator_ResultTable.TableName = EmbeddedStringReader.ReadString(558535);
                 // On success the error text is set to the same value that the query helper uses
                 // for success, so callers can test it in one way.
                 NetworthCalculator_ErrorMessage = EmbeddedStringReader.ReadString(1692);
@@ -251,7 +251,7 @@ namespace sydaRio.Class.Reports.MIS
                 {
                     ErrorMessage_SecuritySufficiency = MessageFormatter.Write(EmbeddedStringReader.ReadString(559356), SError, SingletonHolder96.Current());
                 }
-                SingletonHolder077.Export(SecuritySufficiency, EmbeddedStringReader.ReadString(559397));
+                SecuritySufficiency.TableName = EmbeddedStringReader.ReadString(559397);
             }
             catch (Exception ex)
             {
@@ -282,7 +282,7 @@ namespace sydaRio.Class.Reports.MIS
                 {
                     ErrorMessage_CollateralRejection = MessageFormatter.Write(EmbeddedStringReader.ReadString(559793), SError, SingletonHolder96.Current());
                 }
-                SingletonHolder077.Export(CollateralRejection, EmbeddedStringReader.ReadString(559836));
+                CollateralRejection.TableName = EmbeddedStringReader.ReadString(559836);
             }
             catch (Exception ex)
             {
@@ -321,7 +321,7 @@ namespace sydaRio.Class.Reports.MIS
                 {
                     ErrorMessage_ApprovedRequests = MessageFormatter.Write(EmbeddedStringReader.ReadString(560663), SError, SingletonHolder96.Current());
                 }
-                SingletonHolder077.Export(ApprovedRequests, EmbeddedStringReader.ReadString(560698));
+                ApprovedRequests.TableName = EmbeddedStringReader.ReadString(560698);
             }
             catch (Exception ex)
             {
@@ -349,7 +349,7 @@ namespace sydaRio.Class.Reports.MIS
                 {
                     ErrorMessage_TermDetails = MessageFormatter.Write(EmbeddedStringReader.ReadString(561021), SError, SingletonHolder96.Current());
                 }
-                SingletonHolder077.Export(TermDetails, EmbeddedStringReader.ReadString(561052));
+                TermDetails.TableName = EmbeddedStringReader.ReadString(561052);
             }
             catch (Exception ex)
             {

@@ -115,7 +115,7 @@ namespace sydaRio.Class.Reports.MIS
                     PMLAReportIncomeValueTransactions_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(577531), xmlError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
-                SingletonHolder077.Export(functionReturnValue, EmbeddedStringReader.ReadString(577610));
+                functionReturnValue.TableName = EmbeddedStringReader.ReadString(577610);
                 PMLAReportIncomeValueTransactions_ErrorMessage = EmbeddedStringReader.ReadString(1692);
                 return functionReturnValue;
             }

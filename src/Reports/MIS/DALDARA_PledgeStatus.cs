@@ -75,7 +75,7 @@ namespace sydaRio.Class.Reports.MIS
                     PledgeStatus_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(572643), xmlError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
-                SingletonHolder077.Export(functionReturnValue, EmbeddedStringReader.ReadString(572680));
+                functionReturnValue.TableName = EmbeddedStringReader.ReadString(572680);
                 PledgeStatus_ErrorMessage = EmbeddedStringReader.ReadString(1692);
                 return functionReturnValue;
             }

@@ -332,7 +332,7 @@ namespace sydaRio.Class.Reports.MIS
 
                 // The export runs only on the success path, after the error check, so a failed
                 // query never reaches it.
-                SingletonHolder077.Export(tblReportResult, EmbeddedStringReader.ReadString(584899));
+                tblReportResult.TableName = EmbeddedStringReader.ReadString(584899);
                 // On success the message is set to the same reference string the error check
                 // compares against. Callers can use it to tell success from failure.
                 RematAgeingAnalysis_ErrorMessage = EmbeddedStringReader.ReadString(1692);

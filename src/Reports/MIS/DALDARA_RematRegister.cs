@@ -196,7 +196,7 @@ namespace sydaRio.Class.Reports.MIS
 
                 // The table is exported only after the error check above, so a failed query is
                 // never exported.
-                SingletonHolder077.Export(dtResult, EmbeddedStringReader.Get(586302));
+                dtResult.TableName = EmbeddedStringReader.Get(586302);
 
                 // On success the message is set to the same text that the error check treats as no
                 // error. Callers can test for that value to tell success from failure.

@@ -235,7 +235,7 @@ namespace sydaRio.Class.Reports.MIS
                 }
                 // The table is exported under a fixed name before it is returned, so an export
                 // failure is caught below and the caller gets its message.
-                SingletonHolder077.Export(dtTable, EmbeddedStringReader.ReadString(597930));
+                dtTable.TableName = EmbeddedStringReader.ReadString(597930);
                 // On success the message is set to the same fixed string used as the success code
                 // above, so callers can test it the same way.
                 ServiceTaxRegister_ErrorMessage = EmbeddedStringReader.ReadString(1692);

@@ -88,7 +88,7 @@ namespace sydaRio.Class.Reports.MIS
                     SubBrokerTracker_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(600595), strError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
-                SingletonHolder077.Export(objDataTable, EmbeddedStringReader.ReadString(600640));
+                objDataTable.TableName = EmbeddedStringReader.ReadString(600640);
                 SubBrokerTracker_ErrorMessage = EmbeddedStringReader.ReadString(1692);
                 return objDataTable;
             }
@@ -159,7 +159,7 @@ namespace sydaRio.Class.Reports.MIS
                     SubBrokerTrackerZoom_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(602348), strError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
-                SingletonHolder077.Export(objDataTable, EmbeddedStringReader.ReadString(602401));
+                objDataTable.TableName = EmbeddedStringReader.ReadString(602401);
                 SubBrokerTrackerZoom_ErrorMessage = EmbeddedStringReader.ReadString(1692);
                 return objDataTable;
             }
@@ -213,7 +213,7 @@ namespace sydaRio.Class.Reports.MIS
                     SubBrokerTrackerZoom_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(602348), strError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
-                SingletonHolder077.Export(objDataTable, EmbeddedStringReader.ReadString(602401));
+                objDataTable.TableName = EmbeddedStringReader.ReadString(602401);
                 SubBrokerTrackerZoom_ErrorMessage = EmbeddedStringReader.ReadString(1692);
                 return objDataTable;
             }
