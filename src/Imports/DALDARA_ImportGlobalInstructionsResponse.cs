@@ -34,9 +34,9 @@ namespace sydaRio.Class.Imports
 
             try
             {
-                BothInstanceHolder064.Validate(this, UserName);
-                SingletonHolder80.Validate(this, Password);
-                SingletonHolder24.Validate(this, DataString);
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
                 _iFirmNumber = FirmNumber;
 

@@ -37,11 +37,11 @@ namespace sydaRio.Class.Imports
         {
             try
             {
-                BothInstanceHolder064.Validate(this, UserName);
+                this.OraUserName = UserName;
 
-                SingletonHolder80.Validate(this, Password);
+                this.OraPassword = Password;
 
-                SingletonHolder24.Validate(this, DataString);
+                this.OraDataString = DataString;
 
                 // When authorization fails, the error message is set through the ref argument and
                 // the fixed failure table is returned. No database call is made.
@@ -151,11 +151,11 @@ namespace sydaRio.Class.Imports
         {
             try
             {
-                BothInstanceHolder064.Validate(this, UserName);
+                this.OraUserName = UserName;
 
-                SingletonHolder80.Validate(this, Password);
+                this.OraPassword = Password;
 
-                SingletonHolder24.Validate(this, DataString);
+                this.OraDataString = DataString;
 
                 bool flag1 = MethodCheck(FiredFrom, FirmNumber, ref ImportPledgeStatusErrorMessage);
                 if (!flag1)

@@ -34,9 +34,9 @@ namespace sydaRio.Class.Masters
                 // The credentials and the data string are checked against this instance before
                 // anything is built. Whatever these checks do on bad input happens before the mode
                 // check and before any database work.
-                BothInstanceHolder064.Validate(this, UserName);
-                SingletonHolder80.Validate(this, Password);
-                SingletonHolder24.Validate(this, DataString);
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 // The index that ArrayList.Add returns is kept in Da, but Da is overwritten on
                 // every line and never read. It has no effect on what is sent.
                 int Da = pa.Add(EmbeddedStringReader.ReadString(630447));

@@ -35,10 +35,10 @@ namespace sydaRio.Class.Masters
                 // The three checks run before the firm check and before any SQL is built. A
                 // failing check that throws is caught below and reported through the error
                 // message.
-                BothInstanceHolder064.Validate(this, UserName);
-                SingletonHolder80.Validate(this, Password);
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
 
-                SingletonHolder24.Validate(this, DataString);
+                this.OraDataString = DataString;
                 // Authorize may set the error message itself through the ref parameter. On refusal
                 // the method returns at once, so no query is built or run.
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ClientQueryFinder_ErrorMessage))

@@ -39,9 +39,9 @@ namespace sydaRio.Class.Reports
 
             try
             {
-                BothInstanceHolder064.Validate(this, UserName);
-                SingletonHolder80.Validate(this, Password);
-                SingletonHolder24.Validate(this, DataString);
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 _FirmNumber = FirmNumber;
                 _FromBSDate = FromBSDate;
                 _ToBSDate = ToBSDate;

@@ -51,9 +51,9 @@ namespace sydaRio.Class.Reports
             DataSet ds = new DataSet();
             try
             {
-                BothInstanceHolder064.Validate(this, UserName);
-                SingletonHolder80.Validate(this, Password);
-                SingletonHolder24.Validate(this, DataString);
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
                 this._FirmNumber = FirmNumber;
                 this._ReportOption = ReportOption;

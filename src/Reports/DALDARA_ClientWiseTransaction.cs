@@ -71,9 +71,9 @@ namespace sydaRio.Class.Reports
             string QueryPart = string.Empty;
             try
             {
-                BothInstanceHolder064.Validate(this, UserName);
-                SingletonHolder80.Validate(this, Password);
-                SingletonHolder24.Validate(this, DataString);
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 _FirmNumber = FirmNumber;
                 _SortOrder = SortOrder;
                 _FromTransactionDate = FromTransactionDate;
@@ -418,9 +418,9 @@ namespace sydaRio.Class.Reports
         {
             try
             {
-                BothInstanceHolder064.Validate(this, UserName);
-                SingletonHolder80.Validate(this, Password);
-                SingletonHolder24.Validate(this, DataString);
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
 
                 DataTable ClientTable = new DataTable();
                 string CommandText = string.Empty;

@@ -17,9 +17,9 @@ namespace sydaRio.Class.Reports
 			System.Data.DataTable DT = Support.SingletonHolder120.Create();
 			try
 			{
-				Support.BothInstanceHolder064.Validate(this, UserName);
-				Support.SingletonHolder80.Validate(this, Password);
-				Support.SingletonHolder24.Validate(this, DataString);
+				this.OraUserName = UserName;
+				this.OraPassword = Password;
+				this.OraDataString = DataString;
 				// When firm access is refused, the failure result goes back and the message set by
 				// Authorize is kept, so no query is ever built.
 				if (!Support.FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref NomineeRegister_ErrorMessage))

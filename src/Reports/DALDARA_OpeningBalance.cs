@@ -15,9 +15,9 @@ namespace sydaRio.Class.Reports
 			System.Data.DataTable DT = Support.SingletonHolder120.Create();
 			try
 			{
-				Support.BothInstanceHolder064.Validate(this, UserName);
-				Support.SingletonHolder80.Validate(this, Password);
-				Support.SingletonHolder24.Validate(this, DataString);
+				this.OraUserName = UserName;
+				this.OraPassword = Password;
+				this.OraDataString = DataString;
 				// A refused firm check ends the call before any SQL is built and keeps the message
 				// set by Authorize.
 				if (!Support.FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref OpeningBalance_ErrorMessage))

@@ -13,9 +13,9 @@ namespace sydaRio.Class.Reports {
 
     public DataTable ScripWiseHolding(string UserName, string Password, string DataString, DateTime HoldingDate, DateTime ClosingDate, bool IsClosingDate, string BranchCode, string FromFamilyCode, string ToFamilyCode, string GroupCode, string UDSISINCode, string FromISINName, string ToISINName, string FromISINCode, string ToISINCode, int FirmNumber, string FiredFrom, ref string ScripWiseHolding_ErrorMessage){
       try{
-        BothInstanceHolder064.Validate(this, UserName);
-        SingletonHolder80.Validate(this, Password);
-        SingletonHolder24.Validate(this, DataString);
+        this.OraUserName = UserName;
+        this.OraPassword = Password;
+        this.OraDataString = DataString;
 
         DataTable ScripWiseHoldingDataTable = SingletonHolder120.Create();
         string strResult = string.Empty;
@@ -129,9 +129,9 @@ namespace sydaRio.Class.Reports {
 
     public DataTable ScripWiseHolding(string UserName, string Password, string DataString, DateTime HoldingDate, string BranchCode, string FromFamilyCode, string ToFamilyCode, string GroupCode, int FirmNumber, string FiredFrom, ref string ScripWiseHolding_ErrorMessage){
       try{
-        BothInstanceHolder064.Validate(this, UserName);
-        SingletonHolder80.Validate(this, Password);
-        SingletonHolder24.Validate(this, DataString);
+        this.OraUserName = UserName;
+        this.OraPassword = Password;
+        this.OraDataString = DataString;
 
         DataTable ScripWiseHoldingDataTable = SingletonHolder120.Create();
         string strResult = string.Empty;

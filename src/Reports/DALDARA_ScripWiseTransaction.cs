@@ -15,9 +15,9 @@ namespace sydaRio.Class.Reports
 		{
 			try
 			{
-				BothInstanceHolder064.Validate(this, UserName);
-				SingletonHolder80.Validate(this, Password);
-				SingletonHolder24.Validate(this, DataString);
+				this.OraUserName = UserName;
+				this.OraPassword = Password;
+				this.OraDataString = DataString;
 				DataTable result = SingletonHolder120.Create();
 				string query = string.Empty;
 				if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ScripWiseTransaction_ErrorMessage))
@@ -223,9 +223,9 @@ namespace sydaRio.Class.Reports
 		{
 			try
 			{
-				BothInstanceHolder064.Validate(this, UserName);
-				SingletonHolder80.Validate(this, Password);
-				SingletonHolder24.Validate(this, DataString);
+				this.OraUserName = UserName;
+				this.OraPassword = Password;
+				this.OraDataString = DataString;
 				DataTable result = SingletonHolder120.Create();
 				string query = string.Empty;
 				if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ScripWiseTransaction_ErrorMessage))

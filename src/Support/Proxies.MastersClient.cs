@@ -27,9 +27,6 @@ namespace Support
 
     // The licence gate and the credential hand-off, as DALDARA_Connection holds them.
     internal static partial class FirmAccessChecker { internal static bool Authorize(DALDARA_Connection Connection, string FiredFrom, int FirmNumber, ref string ErrorMessage) { return Connection.MethodCheck(FiredFrom, FirmNumber, ref ErrorMessage); } }
-    internal static partial class BothInstanceHolder064 { internal static void Validate(DALDARA_Connection Connection, string UserName) { Connection.OraUserName = UserName; } }
-    internal static partial class SingletonHolder80 { internal static void Validate(DALDARA_Connection Connection, string Password) { Connection.OraPassword = Password; } }
-    internal static partial class SingletonHolder24 { internal static void Validate(DALDARA_Connection Connection, string DataString) { Connection.OraDataString = DataString; } }
 
     // DALDARA_ClientMaster.AddEditDelete: each proxy reads one record property, in the order the
     // properties are declared (the first is the firm number, sent after the firm prefix).

@@ -13,9 +13,9 @@ namespace sydaRio.Class.Utility
             string strCurrentSender, string strMountPath, int LogData_ProcessId_gn,
             UserComputerDetails userComputerDetails, ref string strWarnings)
         {
-            BothInstanceHolder064.Validate(this, strFileName);
-            SingletonHolder80.Validate(this, strOrignalSender);
-            SingletonHolder24.Validate(this, strCurrentSender);
+            this.OraUserName = strFileName;
+            this.OraPassword = strOrignalSender;
+            this.OraDataString = strCurrentSender;
             try
             {
                 strWarnings = EmbeddedStringReader.ReadString(4469);

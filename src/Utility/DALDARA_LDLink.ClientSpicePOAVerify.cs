@@ -14,9 +14,9 @@ namespace sydaRio.Class.Utility
         {
             try
             {
-                SingletonHolder24.Validate(this, SingletonHolder011.Get(this));
-                SingletonHolder80.Validate(this, StaticHolder087.Get(this));
-                BothInstanceHolder064.Validate(this, SingletonHolder51.Get(this));
+                this.OraDataString = SingletonHolder011.Get(this);
+                this.OraPassword = StaticHolder087.Get(this);
+                this.OraUserName = SingletonHolder51.Get(this);
                 // Authorization failure returns before any query text is built, leaving ErrorMsg
                 // as set by the checker.
                 if (!FirmAccessChecker.Authorize(this, InstanceHolder1102.Get(this), ClientAddress.Get(this), ref ErrorMsg))

@@ -80,9 +80,9 @@ namespace sydaRio.Class.Utility {
                 if (string.IsNullOrEmpty(InstanceHolder094.Invoke(this))) {
                     return;
                 }
-                SingletonHolder24.Validate(this, SingletonHolder011.Invoke(this));
-                SingletonHolder80.Validate(this, StaticHolder087.Invoke(this));
-                BothInstanceHolder064.Validate(this, SingletonHolder51.Invoke(this));
+                this.OraDataString = SingletonHolder011.Invoke(this);
+                this.OraPassword = StaticHolder087.Invoke(this);
+                this.OraUserName = SingletonHolder51.Invoke(this);
                 if (this.TryRunQuery(InstanceHolder094.Invoke(this), ref this.lastErrorMessage)) {
                     ArrayList ns_table = new ArrayList();
                     ns_table.Clear();

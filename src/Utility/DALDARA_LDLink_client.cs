@@ -21,9 +21,9 @@ namespace sydaRio.Class.Utility
                 {
                     return;
                 }
-                SingletonHolder24.Validate(this, SingletonHolder011.Get(this));
-                SingletonHolder80.Validate(this, StaticHolder087.Get(this));
-                BothInstanceHolder064.Validate(this, SingletonHolder51.Get(this));
+                this.OraDataString = SingletonHolder011.Get(this);
+                this.OraPassword = StaticHolder087.Get(this);
+                this.OraUserName = SingletonHolder51.Get(this);
                 // Everything below runs only when this query succeeds; on failure lastErrorMessage
                 // is left as the query set it and the method ends quietly.
                 if (TryRunQuery(InstanceHolder094.Get(this), ref lastErrorMessage))

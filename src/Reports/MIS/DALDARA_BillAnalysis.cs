@@ -49,9 +49,9 @@ namespace sydaRio.Class.Reports.MIS
 
                 try
                 {
-                    BothInstanceHolder064.Validate(this, UserName);
-                    SingletonHolder80.Validate(this, Password);
-                    SingletonHolder24.Validate(this, DataString);
+                    this.OraUserName = UserName;
+                    this.OraPassword = Password;
+                    this.OraDataString = DataString;
 
                     #region "Access Rights"
 
@@ -452,9 +452,9 @@ namespace sydaRio.Class.Reports.MIS
 
                 try
                 {
-                    BothInstanceHolder064.Validate(this, UserName);
-                    SingletonHolder80.Validate(this, Password);
-                    SingletonHolder24.Validate(this, DataString);
+                    this.OraUserName = UserName;
+                    this.OraPassword = Password;
+                    this.OraDataString = DataString;
 
                     #region "Access Rights"
 

@@ -35,9 +35,9 @@ namespace sydaRio.Class.Reports.MIS
                 // Login name, password and data string are each validated before any database
                 // work; these calls are expected to throw on failure, which the catch below turns
                 // into an error message.
-                BothInstanceHolder064.Validate(this, UserName);
-                SingletonHolder80.Validate(this, Password);
-                SingletonHolder24.Validate(this, DataString);
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 // Firm access is checked next; on refusal the error message is filled by the
                 // checker and an empty failure result is returned without touching the database.
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ClientChargesBifurcation_ErrorMessage))

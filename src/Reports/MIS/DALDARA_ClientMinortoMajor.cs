@@ -16,9 +16,9 @@ string ls_sql = string.Empty;
 string ls_UnKNownErrMSg = string.Empty;       
 try
 {
-BothInstanceHolder064.Validate(this, UserName);
-SingletonHolder80.Validate(this, Password);
-SingletonHolder24.Validate(this, DataString);
+this.OraUserName = UserName;
+this.OraPassword = Password;
+this.OraDataString = DataString;
 if(FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ClientMinortoMajor_ErrorMessage) == false)return EmptyResult.Failure;
 ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(387854));
 ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(388004));

@@ -55,9 +55,9 @@ namespace sydaRio.Class.Reports.MIS
             DataTable DebitorsCreditorsAgeingAnalysis_Result = new DataTable();
             try
             {
-                BothInstanceHolder064.Validate(this, QueryState.CompanyCode);
-                SingletonHolder80.Validate(this, QueryState.BranchCode);
-                SingletonHolder24.Validate(this, QueryState.UserName);
+                this.OraUserName = QueryState.CompanyCode;
+                this.OraPassword = QueryState.BranchCode;
+                this.OraDataString = QueryState.UserName;
 
                 if (!FirmAccessChecker.Authorize(this, QueryState.Reference, QueryState.Period, ref DebitorsCreditorsAgeingAnalysis_ErrorMessage))
                 {return EmptyResult.Failure;}

@@ -62,9 +62,9 @@ namespace sydaRio.Class.Reports.MIS
                 string sReturnValue = string.Empty;
                 query.ReportTitle = string.Empty;
 
-                BothInstanceHolder064.Validate(this, query.CompanyCode);
-                SingletonHolder80.Validate(this, query.BranchCode);
-                SingletonHolder24.Validate(this, query.UserName);
+                this.OraUserName = query.CompanyCode;
+                this.OraPassword = query.BranchCode;
+                this.OraDataString = query.UserName;
 
                 if (!FirmAccessChecker.Authorize(this, query.Reference, query.Period, ref DebitorsCreditorsAgeingAnalysis_ErrorMessage))
                 {

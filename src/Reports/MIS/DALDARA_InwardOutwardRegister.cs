@@ -17,9 +17,9 @@ namespace sydaRio.Class.Reports.MIS
             DataTable lclResult = SingletonHolder120.Create();
             try
             {
-                BothInstanceHolder064.Validate(this, UserName);
-                SingletonHolder80.Validate(this, Password);
-                SingletonHolder24.Validate(this, DataString);
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref InwardOutwardRegister_ErrorMessage))
                 {
                     return EmptyResult.Failure;

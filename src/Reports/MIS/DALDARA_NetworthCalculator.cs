@@ -92,9 +92,9 @@ namespace sydaRio.Class.Reports.MIS
             {
                 // Login name, password and connection text are validated and stored on this
                 // instance before any query uses them.
-                BothInstanceHolder064.Validate(this, UserName);
-                SingletonHolder80.Validate(this, Password);
-                SingletonHolder24.Validate(this, DataString);
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 // FirmNumber and the as-on date are copied to fields because the worker methods
                 // take no arguments and read them from here.
                 this.FirmNumber = FirmNumber;

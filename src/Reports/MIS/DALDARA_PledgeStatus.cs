@@ -25,9 +25,9 @@ namespace sydaRio.Class.Reports.MIS
             DataTable functionReturnValue = SingletonHolder120.Create();
             try
             {
-                BothInstanceHolder064.Validate(this, UserName);
-                SingletonHolder80.Validate(this, Password);
-                SingletonHolder24.Validate(this, DataString);
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref PledgeStatus_ErrorMessage))
                 {
                     return EmptyResult.Failure;

@@ -61,11 +61,11 @@ namespace sydaRio.Class.Reports.MIS
                 // The user name, password and data string are validated before the firm check. If
                 // a validator throws, the catch block turns it into the error message and no query
                 // is built.
-                BothInstanceHolder064.Validate(this, UserName);
+                this.OraUserName = UserName;
 
-                SingletonHolder80.Validate(this, Password);
+                this.OraPassword = Password;
 
-                SingletonHolder24.Validate(this, DataString);
+                this.OraDataString = DataString;
 
                 // A denied firm returns EmptyResult.Failure rather than tblReportResult, so this
                 // path returns a different object from every other exit. The error text here comes

@@ -40,11 +40,11 @@ namespace sydaRio.Class.Reports.MIS
             try
             {
 
-                BothInstanceHolder064.Validate(this, UserName);
+                this.OraUserName = UserName;
 
-                SingletonHolder80.Validate(this, Password);
+                this.OraPassword = Password;
 
-                SingletonHolder24.Validate(this, DataString);
+                this.OraDataString = DataString;
 
                 // A caller that fails the firm check gets EmptyResult.Failure with the reason in
                 // RematRegister_ErrorMessage. No query is built or run for that caller.

@@ -17,9 +17,9 @@ namespace sydaRio.Class.Reports.MIS
             DataTable objDataTable = new DataTable();
             try
             {
-                BothInstanceHolder064.Validate(this, UserName);
-                SingletonHolder80.Validate(this, Password);
-                SingletonHolder24.Validate(this, DataString);
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 if (FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref SubBrokerTracker_ErrorMessage) == false)
                 {
                     return EmptyResult.Failure;
@@ -104,9 +104,9 @@ namespace sydaRio.Class.Reports.MIS
             DataTable objDataTable = new DataTable();
             try
             {
-                BothInstanceHolder064.Validate(this, UserName);
-                SingletonHolder80.Validate(this, Password);
-                SingletonHolder24.Validate(this, DataString);
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 if (FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref SubBrokerTrackerZoom_ErrorMessage) == false)
                 {
                     return EmptyResult.Failure;
@@ -175,9 +175,9 @@ namespace sydaRio.Class.Reports.MIS
             DataTable objDataTable = new DataTable();
             try
             {
-                BothInstanceHolder064.Validate(this, UserName);
-                SingletonHolder80.Validate(this, Password);
-                SingletonHolder24.Validate(this, DataString);
+                this.OraUserName = UserName;
+                this.OraPassword = Password;
+                this.OraDataString = DataString;
                 if (FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref SubBrokerTrackerZoom_ErrorMessage) == false)
                 {
                     return EmptyResult.Failure;
