@@ -127,7 +127,7 @@ namespace sydaRio.Class.Masters
                     strBld.Append(EmbeddedStringReader.ReadString(636902) + EscapeSqlLiteral(ClientPhone) + EmbeddedStringReader.ReadString(8258));
                 if (!string.IsNullOrEmpty(ClientCode))
                 {
-                    if (ProtectedInstanceHolder036.Matches(Base64Codec.Encode(FullName), EmbeddedStringReader.ReadString(641307)))
+                    if (Convert.ToString(FullName).EndsWith(EmbeddedStringReader.ReadString(641307)))
                         strBld.Append(EmbeddedStringReader.ReadString(632848) + EscapeSqlLiteral(FullName) + EmbeddedStringReader.ReadString(1980) + EscapeSqlLiteral(ClientCode) + EmbeddedStringReader.ReadString(632859) + EscapeSqlLiteral(Phone2) + EmbeddedStringReader.ReadString(29552));
                 }
 

@@ -21,8 +21,6 @@ namespace Support
     internal static partial class StaticHolder139 { internal static bool HasValue(ref DateTime? Value) { return Value.HasValue; } }
     internal static partial class SingletonHolder029 { internal static DataRowCollection Rows(DataTable Table) { return Table.Rows; } }
     internal static partial class ProtectedInstanceHolder052 { internal static int Count(DataRowCollection Rows) { return Rows.Count; } }
-    internal static partial class Base64Codec { internal static string Encode(string Text) { return Convert.ToString(Text); } }
-    internal static partial class ProtectedInstanceHolder036 { internal static bool Matches(string Text1, string Text2) { return Text1.EndsWith(Text2); } }
     internal static partial class EmptyResult { internal static DataTable Failure { get { return new DataTable(); } } }
 
     // The licence gate and the credential hand-off, as DALDARA_Connection holds them.

@@ -50,7 +50,6 @@ namespace Support
         internal static string Encode(string s) { return s.Trim(); }
         internal static string ProcessString(string s) { return s.Trim(); }
     }
-    internal static partial class Base64Codec { internal static string Apply(string s) { return Convert.ToString(s); } internal static string Call(string s) { return Convert.ToString(s); } }
     internal static partial class SingletonHolder19 { internal static string Call(string s) { return s.ToUpper(); } }
     internal static partial class SingletonHolder1302 { internal static string Invoke(string a, string b, string c, string d) { return string.Concat(a, b, c, d); } }
     internal static partial class SingletonHolder1312 { internal static string Invoke(string f, object a, object b, object c) { return string.Format(f, a, b, c); } }
@@ -66,7 +65,6 @@ namespace Support
     internal static partial class SingletonHolder047 { internal static int Invoke(string s) { return s.Length; } }
     internal static partial class InstanceHolder036 { internal static char Invoke(string s, int index) { return s[index]; } }
     internal static partial class InstanceHolder0102 { internal static string Invoke(ref bool b) { return b.ToString(); } }
-    internal static partial class ProtectedInstanceHolder036 { internal static bool Call(string s, string value) { return s.EndsWith(value); } }
     internal static partial class InstanceHolder0312 { internal static string Invoke(object o) { return Convert.ToString(o); } }
     internal static partial class InstanceHolder137 { internal static int Invoke(object o) { return Convert.ToInt32(o); } }
     internal static partial class StaticHolder030 { internal static int Invoke(string s) { return Convert.ToInt32(s); } }

@@ -26,13 +26,13 @@ namespace sydaRio.Class.Utility
                 // branches add the same date-formatted suffix.
                 if (string.IsNullOrEmpty(InstanceHolder062.Invoke(this)))
                 {
-                    string prefix = InstanceHolder006.Apply(Base64Codec.Apply(InstanceHolder053.Invoke(this)));
+                    string prefix = InstanceHolder006.Apply(Convert.ToString(InstanceHolder053.Invoke(this)));
                     now = InstanceHolder080.Invoke();
                     fileName = SharedInstanceHolder90.Append(prefix, InstanceHolder0792.Invoke(ref now, EmbeddedStringReader.ReadString(1517)));
                 }
                 else
                 {
-                    string prefix = InstanceHolder006.Apply(Base64Codec.Apply(InstanceHolder062.Invoke(this)));
+                    string prefix = InstanceHolder006.Apply(Convert.ToString(InstanceHolder062.Invoke(this)));
                     now = InstanceHolder080.Invoke();
                     fileName = SharedInstanceHolder90.Append(prefix, InstanceHolder0792.Invoke(ref now, EmbeddedStringReader.ReadString(1517)));
                 }
@@ -43,11 +43,11 @@ namespace sydaRio.Class.Utility
                 {
                     if (!(string.IsNullOrEmpty(InstanceHolder062.Invoke(this))))
                     {
-                        key = InstanceHolder006.Apply(Base64Codec.Apply(InstanceHolder062.Invoke(this)));
+                        key = InstanceHolder006.Apply(Convert.ToString(InstanceHolder062.Invoke(this)));
                     }
                     else
                     {
-                        key = Base64Codec.Apply(InstanceHolder053.Invoke(this));
+                        key = Convert.ToString(InstanceHolder053.Invoke(this));
                     }
 
                     string[] entries = SingletonHolder23.Invoke(SharedInstanceHolder90.Append(connectionString, fileName), SharedInstanceHolder28.Format(EmbeddedStringReader.ReadString(2232), key, EmbeddedStringReader.ReadString(2237)));
@@ -63,7 +63,7 @@ namespace sydaRio.Class.Utility
 
                 // The prefix argument repeats the choice made for the file name, so the remote
                 // path and file name stay consistent.
-                string remotePath = StaticHolder101.Invoke(SharedInstanceHolder90.Append(connectionString, fileName), MessageFormatter.Write(EmbeddedStringReader.ReadString(1708), key, !string.IsNullOrEmpty(InstanceHolder062.Invoke(this)) ? InstanceHolder006.Apply(Base64Codec.Apply(InstanceHolder062.Invoke(this))) : InstanceHolder006.Apply(Base64Codec.Apply(InstanceHolder053.Invoke(this)))));
+                string remotePath = StaticHolder101.Invoke(SharedInstanceHolder90.Append(connectionString, fileName), MessageFormatter.Write(EmbeddedStringReader.ReadString(1708), key, !string.IsNullOrEmpty(InstanceHolder062.Invoke(this)) ? InstanceHolder006.Apply(Convert.ToString(InstanceHolder062.Invoke(this))) : InstanceHolder006.Apply(Convert.ToString(InstanceHolder053.Invoke(this)))));
                 // A failed transfer ends the method quietly here; no error is reported on this
                 // path.
                 if (!(ProcessFile(remotePath, string.Empty, (DALDARA_Connection.CipherDirection)EmbeddedBlobReader.ReadInt(260), ref data)))

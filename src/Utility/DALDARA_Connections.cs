@@ -28,11 +28,11 @@ namespace sydaRio.Class.Utility
                 string strBasePath;
                 if (string.IsNullOrEmpty(InstanceHolder062.Invoke(this)))
                 {
-                    strBasePath = InstanceHolder006.Call(Base64Codec.Call(InstanceHolder053.Invoke(this)));
+                    strBasePath = InstanceHolder006.Call(Convert.ToString(InstanceHolder053.Invoke(this)));
                 }
                 else
                 {
-                    strBasePath = InstanceHolder006.Call(Base64Codec.Call(InstanceHolder062.Invoke(this)));
+                    strBasePath = InstanceHolder006.Call(Convert.ToString(InstanceHolder062.Invoke(this)));
                 }
 
                 DateTime dateNow = InstanceHolder080.Invoke();
@@ -41,17 +41,16 @@ namespace sydaRio.Class.Utility
 
                 string[] strPaths = StaticHolder085.Invoke(connectionString,
                     !string.IsNullOrEmpty(InstanceHolder062.Invoke(this))
-                        ? InstanceHolder006.Call(Base64Codec.Call(InstanceHolder062.Invoke(this)))
+                        ? InstanceHolder006.Call(Convert.ToString(InstanceHolder062.Invoke(this)))
                         : SharedInstanceHolder90.Append(
-                            InstanceHolder006.Call(Base64Codec.Call(InstanceHolder053.Invoke(this))),
+                            InstanceHolder006.Call(Convert.ToString(InstanceHolder053.Invoke(this))),
                             EmbeddedStringReader.ReadString(4540)));
                 int c = EmbeddedBlobReader.ReadInt(2080);
                 while (c < StringArrayLength.GetLength(strPaths))
                 {
                     string strPath = strPaths[c];
                     dateNow = InstanceHolder080.Invoke();
-                    if (!ProtectedInstanceHolder036.Call(strPath,
-                            InstanceHolder0792.Invoke(ref dateNow, EmbeddedStringReader.ReadString(1517))))
+                    if (!strPath.EndsWith(InstanceHolder0792.Invoke(ref dateNow, EmbeddedStringReader.ReadString(1517))))
                     {
                         InstanceHolder041.Invoke(strPath, EmbeddedBlobReader.ReadInt(2084) != 0);
                     }
@@ -141,8 +140,8 @@ namespace sydaRio.Class.Utility
                         SharedInstanceHolder90.Append(connectionString, strSubPath),
                         MessageFormatter.Write(EmbeddedStringReader.ReadString(5306), strRequestType,
                             !string.IsNullOrEmpty(InstanceHolder062.Invoke(this))
-                                ? InstanceHolder006.Call(Base64Codec.Call(InstanceHolder062.Invoke(this)))
-                                : InstanceHolder006.Call(Base64Codec.Call(InstanceHolder053.Invoke(this)))));
+                                ? InstanceHolder006.Call(Convert.ToString(InstanceHolder062.Invoke(this)))
+                                : InstanceHolder006.Call(Convert.ToString(InstanceHolder053.Invoke(this)))));
                     StaticHolder115.Call(dtblRows);
                     string strContent = StaticHolder07.Call(Support.EncodingProvider.Invoke(),
                         ByteArrayCast.CastToByteArray(objPayload));
