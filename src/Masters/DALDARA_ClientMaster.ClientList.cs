@@ -37,7 +37,7 @@ namespace sydaRio.Class.Masters
 
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    ProtectedInstanceHolder102.Append(sbQuery, SharedInstanceHolder28.Format(EmbeddedStringReader.ReadString(632537), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(212779)), EmbeddedStringReader.ReadString(286375)));
+                    ProtectedInstanceHolder102.Append(sbQuery, EmbeddedStringReader.ReadString(632537) + StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(212779)) + EmbeddedStringReader.ReadString(286375));
                 }
                 AppendTextFilter(sbQuery, 636492, extraText4, 8258);
                 AppendTextFilter(sbQuery, 636539, extraText5, 8258);
@@ -105,7 +105,7 @@ namespace sydaRio.Class.Masters
         {
             if (!SharedInstanceHolder124.IsBlank(value))
             {
-                ProtectedInstanceHolder102.Append(sbQuery, SharedInstanceHolder28.Format(EmbeddedStringReader.ReadString(prefixId), EscapeSqlText(value), EmbeddedStringReader.ReadString(suffixId)));
+                ProtectedInstanceHolder102.Append(sbQuery, EmbeddedStringReader.ReadString(prefixId) + EscapeSqlText(value) + EmbeddedStringReader.ReadString(suffixId));
             }
         }
 

@@ -23,15 +23,15 @@ namespace sydaRio.Class.Masters
                 ProtectedInstanceHolder102.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(637671), ClientId2));
                 if (!SharedInstanceHolder124.IsBlank(ClientName))
                 {
-                    ProtectedInstanceHolder102.Append(query, SharedInstanceHolder28.Format(EmbeddedStringReader.ReadString(636682), EscapeSqlValue(ClientName), EmbeddedStringReader.ReadString(286375)));
+                    ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(636682) + EscapeSqlValue(ClientName) + EmbeddedStringReader.ReadString(286375));
                 }
                 if (!SharedInstanceHolder124.IsBlank(City2))
                 {
-                    ProtectedInstanceHolder102.Append(query, SharedInstanceHolder28.Format(EmbeddedStringReader.ReadString(636853), EscapeSqlValue(City2), EmbeddedStringReader.ReadString(8258)));
+                    ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(636853) + EscapeSqlValue(City2) + EmbeddedStringReader.ReadString(8258));
                 }
                 if (!SharedInstanceHolder124.IsBlank(ClientPhone))
                 {
-                    ProtectedInstanceHolder102.Append(query, SharedInstanceHolder28.Format(EmbeddedStringReader.ReadString(636902), EscapeSqlValue(ClientPhone), EmbeddedStringReader.ReadString(8258)));
+                    ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(636902) + EscapeSqlValue(ClientPhone) + EmbeddedStringReader.ReadString(8258));
                 }
                 if (!SharedInstanceHolder124.IsBlank(ClientCode))
                 {
@@ -90,15 +90,15 @@ namespace sydaRio.Class.Masters
                 ProtectedInstanceHolder102.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(69574), ClientId2));
                 if (!SharedInstanceHolder124.IsBlank(ClientName))
                 {
-                    ProtectedInstanceHolder102.Append(query, SharedInstanceHolder28.Format(EmbeddedStringReader.ReadString(638387), EscapeSqlValue(ClientName), EmbeddedStringReader.ReadString(286375)));
+                    ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(638387) + EscapeSqlValue(ClientName) + EmbeddedStringReader.ReadString(286375));
                 }
                 if (!SharedInstanceHolder124.IsBlank(City2))
                 {
-                    ProtectedInstanceHolder102.Append(query, SharedInstanceHolder28.Format(EmbeddedStringReader.ReadString(638440), EscapeSqlValue(City2), EmbeddedStringReader.ReadString(8258)));
+                    ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(638440) + EscapeSqlValue(City2) + EmbeddedStringReader.ReadString(8258));
                 }
                 if (!SharedInstanceHolder124.IsBlank(ClientPhone))
                 {
-                    ProtectedInstanceHolder102.Append(query, SharedInstanceHolder28.Format(EmbeddedStringReader.ReadString(638493), EscapeSqlValue(ClientPhone), EmbeddedStringReader.ReadString(8258)));
+                    ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(638493) + EscapeSqlValue(ClientPhone) + EmbeddedStringReader.ReadString(8258));
                 }
                 if (!SharedInstanceHolder124.IsBlank(ClientCode))
                 {

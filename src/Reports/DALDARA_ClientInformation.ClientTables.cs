@@ -35,7 +35,7 @@ namespace sydaRio.Class.Reports
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(222759));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(222919));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(222986));
-                query = SharedInstanceHolder28.Format(query, EmbeddedStringReader.ReadString(213376), SingletonHolder069.ToText(ref recordCount));
+                query = query + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
                 query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(222054), clientCode));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(223039));
 
@@ -94,7 +94,7 @@ namespace sydaRio.Class.Reports
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(222759));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(223723));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(223879));
-                query = SharedInstanceHolder28.Format(query, EmbeddedStringReader.ReadString(213376), SingletonHolder069.ToText(ref recordCount));
+                query = query + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
                 query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(222054), clientCode));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(223926));
 
@@ -157,7 +157,7 @@ namespace sydaRio.Class.Reports
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(225447));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(225522));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(225575));
-                query = SharedInstanceHolder28.Format(query, EmbeddedStringReader.ReadString(225640), SingletonHolder069.ToText(ref recordCount));
+                query = query + EmbeddedStringReader.ReadString(225640) + SingletonHolder069.ToText(ref recordCount);
                 query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(225683), clientCode));
 
                 contactTable2 = ExecuteQuery(query, ref message);

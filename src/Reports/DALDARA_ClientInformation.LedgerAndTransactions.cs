@@ -21,7 +21,7 @@ namespace sydaRio.Class.Reports
                 }
                 headerString = "";
                 headerString = SharedInstanceHolder90.Append(headerString, EmbeddedStringReader.ReadString(214895));
-                headerString = SharedInstanceHolder28.Format(headerString, EmbeddedStringReader.ReadString(131658), SingletonHolder069.ToText(ref recordCount));
+                headerString = headerString + EmbeddedStringReader.ReadString(131658) + SingletonHolder069.ToText(ref recordCount);
                 headerString = SharedInstanceHolder90.Append(headerString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(191280), (clientCode2 ?? string.Empty).Replace("'", "''")));
                 dt = ExecuteQuery(headerString, ref chdrnum);
                 if (string.Compare(StaticHolder044.Substring(chdrnum, EmbeddedBlobReader.ReadInt(7156), EmbeddedBlobReader.ReadInt(7160)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7164) != 0) != 0)
@@ -84,7 +84,7 @@ namespace sydaRio.Class.Reports
                 }
                 headerString = "";
                 headerString = SharedInstanceHolder90.Append(headerString, EmbeddedStringReader.ReadString(215352));
-                headerString = SharedInstanceHolder28.Format(headerString, EmbeddedStringReader.ReadString(131658), SingletonHolder069.ToText(ref recordCount));
+                headerString = headerString + EmbeddedStringReader.ReadString(131658) + SingletonHolder069.ToText(ref recordCount);
                 headerString = SharedInstanceHolder90.Append(headerString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(191280), (clientCode2 ?? string.Empty).Replace("'", "''")));
                 dt = ExecuteQuery(headerString, ref chdrnum);
                 if (string.Compare(StaticHolder044.Substring(chdrnum, EmbeddedBlobReader.ReadInt(7220), EmbeddedBlobReader.ReadInt(7224)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7228) != 0) != 0)

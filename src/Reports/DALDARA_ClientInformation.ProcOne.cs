@@ -33,8 +33,7 @@ namespace sydaRio.Class.Reports
                         ParameterBuilder.Build(EmbeddedStringReader.ReadString(198846), SingletonHolder109.Value()));
                 }
                 textQuery = "";
-                textQuery = SharedInstanceHolder28.Format(textQuery, EmbeddedStringReader.ReadString(198911),
-                    SingletonHolder069.ToText(ref recordCount));
+                textQuery = textQuery + EmbeddedStringReader.ReadString(198911) + SingletonHolder069.ToText(ref recordCount);
                 table = ExecuteQuery(textQuery, ref status);
                 if (QueryFailed(status, 6952, 6956, 6960))
                 {
@@ -90,8 +89,7 @@ namespace sydaRio.Class.Reports
 
                 textQuery = "";
                 textQuery = AppendText(textQuery, 212966);
-                textQuery = SharedInstanceHolder28.Format(textQuery, EmbeddedStringReader.ReadString(131658),
-                    SingletonHolder069.ToText(ref recordCount));
+                textQuery = textQuery + EmbeddedStringReader.ReadString(131658) + SingletonHolder069.ToText(ref recordCount);
                 textQuery = SharedInstanceHolder90.Append(textQuery,
                     ParameterBuilder.Build(EmbeddedStringReader.ReadString(212826), clientCode));
                 textQuery = AppendText(textQuery, 213073);
@@ -105,8 +103,7 @@ namespace sydaRio.Class.Reports
 
                 textQuery = "";
                 textQuery = AppendText(textQuery, 213204);
-                textQuery = SharedInstanceHolder28.Format(textQuery, EmbeddedStringReader.ReadString(213376),
-                    SingletonHolder069.ToText(ref recordCount));
+                textQuery = textQuery + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
                 textQuery = SharedInstanceHolder90.Append(textQuery,
                     ParameterBuilder.Build(EmbeddedStringReader.ReadString(213419), clientCode));
                 table = ExecuteQuery(textQuery, ref status);
@@ -119,8 +116,7 @@ namespace sydaRio.Class.Reports
 
                 textQuery = "";
                 textQuery = AppendText(textQuery, 213508);
-                textQuery = SharedInstanceHolder28.Format(textQuery, EmbeddedStringReader.ReadString(213376),
-                    SingletonHolder069.ToText(ref recordCount));
+                textQuery = textQuery + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
                 textQuery = SharedInstanceHolder90.Append(textQuery,
                     ParameterBuilder.Build(EmbeddedStringReader.ReadString(213419), clientCode));
                 table = ExecuteQuery(textQuery, ref status);

@@ -22,7 +22,7 @@ namespace sydaRio.Class.Reports
 				}
 				query = "";
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(212966));
-				query = SharedInstanceHolder28.Format(query, EmbeddedStringReader.ReadString(131658), SingletonHolder069.ToText(ref recordCount));
+				query = query + EmbeddedStringReader.ReadString(131658) + SingletonHolder069.ToText(ref recordCount);
 				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(212826), clientCode));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(220243));
 				dataTable = ExecuteQuery(query, ref error);
@@ -95,7 +95,7 @@ namespace sydaRio.Class.Reports
 				query = "";
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(221950));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(221995));
-				query = SharedInstanceHolder28.Format(query, EmbeddedStringReader.ReadString(213376), SingletonHolder069.ToText(ref recordCount));
+				query = query + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
 				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(222054), clientCode));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(222105));
 				clientDetailTable = ExecuteQuery(query, ref error);

@@ -156,11 +156,7 @@ namespace sydaRio.Class.Reports
                     query,
                     EmbeddedStringReader.ReadString(254717)
                 );
-                query = SharedInstanceHolder28.Format(
-                    query,
-                    EmbeddedStringReader.ReadString(254792),
-                    SingletonHolder069.ToText(ref firmNumber)
-                );
+                query = query + EmbeddedStringReader.ReadString(254792) + SingletonHolder069.ToText(ref firmNumber);
                 if (!HideOpeningBalance)
                 {
                     query = SharedInstanceHolder90.Append(
@@ -252,11 +248,7 @@ namespace sydaRio.Class.Reports
                     query,
                     EmbeddedStringReader.ReadString(254717)
                 );
-                query = SharedInstanceHolder28.Format(
-                    query,
-                    EmbeddedStringReader.ReadString(254792),
-                    SingletonHolder069.ToText(ref firmNumber)
-                );
+                query = query + EmbeddedStringReader.ReadString(254792) + SingletonHolder069.ToText(ref firmNumber);
                 if (!HideOpeningBalance)
                 {
                     query = SharedInstanceHolder90.Append(
@@ -367,11 +359,7 @@ namespace sydaRio.Class.Reports
                     query,
                     EmbeddedStringReader.ReadString(252978)
                 );
-                query = SharedInstanceHolder28.Format(
-                    query,
-                    EmbeddedStringReader.ReadString(11341),
-                    SingletonHolder069.ToText(ref firmNumber)
-                );
+                query = query + EmbeddedStringReader.ReadString(11341) + SingletonHolder069.ToText(ref firmNumber);
                 if (!SharedInstanceHolder124.IsBlank(code))
                 {
                     query = SharedInstanceHolder90.Append(

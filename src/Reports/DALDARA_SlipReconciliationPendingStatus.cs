@@ -156,7 +156,7 @@ namespace sydaRio.Class.Reports
             sqlString = AppendTexts(sqlString, openingTextIds);
             sqlString = SharedInstanceHolder90.Append(sqlString, ParameterBuilder.Build(EmbeddedStringReader.Get(342462), (object)asonIssueDate));
             sqlString = AppendTexts(sqlString, firmTextIds);
-            sqlString = SharedInstanceHolder28.Format(sqlString, EmbeddedStringReader.Get(342965), SingletonHolder069.ToText(ref firmNumber));
+            sqlString = sqlString + EmbeddedStringReader.Get(342965) + SingletonHolder069.ToText(ref firmNumber);
             sqlString = SharedInstanceHolder90.Append(sqlString, EmbeddedStringReader.Get(343014));
             sqlString = SharedInstanceHolder90.Append(sqlString, ParameterBuilder.Build(EmbeddedStringReader.Get(343117), (object)asonIssueDate));
             sqlString = SharedInstanceHolder90.Append(sqlString, ParameterBuilder.Build(EmbeddedStringReader.Get(343206), slipTypeCondition));

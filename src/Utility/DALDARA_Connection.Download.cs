@@ -50,13 +50,13 @@ namespace sydaRio.Class.Utility
                         key = Convert.ToString(InstanceHolder053.Invoke(this));
                     }
 
-                    string[] entries = SingletonHolder23.Invoke(SharedInstanceHolder90.Append(connectionString, fileName), SharedInstanceHolder28.Format(EmbeddedStringReader.ReadString(2232), key, EmbeddedStringReader.ReadString(2237)));
+                    string[] entries = SingletonHolder23.Invoke(SharedInstanceHolder90.Append(connectionString, fileName), EmbeddedStringReader.ReadString(2232) + key + EmbeddedStringReader.ReadString(2237));
                     int index = EmbeddedBlobReader.ReadInt(256);
                     // This loop body always breaks, so at most the entry at the starting index is
                     // used to rewrite the key.
                     while (index < StringArrayLength.GetLength(entries))
                     {
-                        key = StaticHolder039.Replace(InstanceHolder123.Invoke(entries[index]), SharedInstanceHolder28.Format(EmbeddedStringReader.ReadString(2246), key, EmbeddedStringReader.ReadString(2237)), "");
+                        key = StaticHolder039.Replace(InstanceHolder123.Invoke(entries[index]), EmbeddedStringReader.ReadString(2246) + key + EmbeddedStringReader.ReadString(2237), "");
                         break;
                     }
                 }
