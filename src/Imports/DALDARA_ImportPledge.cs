@@ -90,7 +90,7 @@ namespace sydaRio.Class.Imports
 
                 // With no server path, the result file is downloaded to the local path first.
                 // Otherwise it is read directly from the server path.
-                if (SharedInstanceHolder124.IsBlank(InstanceHolder006.Trim(ServerOutPutPath)))
+                if (string.IsNullOrEmpty(InstanceHolder006.Trim(ServerOutPutPath)))
                 {
                     // The separator is appended only when it is missing, so the path-and-name join
                     // does not double it.

@@ -57,7 +57,7 @@ namespace sydaRio.Class.Masters
                 {
                     ProtectedInstanceHolder102.Append(sbQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(317732), EndDate));
                 }
-                if (!SharedInstanceHolder124.IsBlank(ClientCode))
+                if (!string.IsNullOrEmpty(ClientCode))
                 {
                     string[] codeParts = StringArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(20188));
                     codeParts[EmbeddedBlobReader.ReadInt(20192)] = EmbeddedStringReader.ReadString(636951);
@@ -103,7 +103,7 @@ namespace sydaRio.Class.Masters
 
         private static void AppendTextFilter(StringBuilder sbQuery, int prefixId, string value, int suffixId)
         {
-            if (!SharedInstanceHolder124.IsBlank(value))
+            if (!string.IsNullOrEmpty(value))
             {
                 ProtectedInstanceHolder102.Append(sbQuery, EmbeddedStringReader.ReadString(prefixId) + EscapeSqlText(value) + EmbeddedStringReader.ReadString(suffixId));
             }

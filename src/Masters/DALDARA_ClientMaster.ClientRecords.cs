@@ -21,19 +21,19 @@ namespace sydaRio.Class.Masters
                 ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(637541));
                 ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(637612));
                 ProtectedInstanceHolder102.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(637671), ClientId2));
-                if (!SharedInstanceHolder124.IsBlank(ClientName))
+                if (!string.IsNullOrEmpty(ClientName))
                 {
                     ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(636682) + EscapeSqlValue(ClientName) + EmbeddedStringReader.ReadString(286375));
                 }
-                if (!SharedInstanceHolder124.IsBlank(City2))
+                if (!string.IsNullOrEmpty(City2))
                 {
                     ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(636853) + EscapeSqlValue(City2) + EmbeddedStringReader.ReadString(8258));
                 }
-                if (!SharedInstanceHolder124.IsBlank(ClientPhone))
+                if (!string.IsNullOrEmpty(ClientPhone))
                 {
                     ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(636902) + EscapeSqlValue(ClientPhone) + EmbeddedStringReader.ReadString(8258));
                 }
-                if (!SharedInstanceHolder124.IsBlank(ClientCode))
+                if (!string.IsNullOrEmpty(ClientCode))
                 {
                     StringBuilder target = query;
                     string[] parts = StringArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(20240));
@@ -88,19 +88,19 @@ namespace sydaRio.Class.Masters
                 ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(35171));
                 ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(638302));
                 ProtectedInstanceHolder102.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(69574), ClientId2));
-                if (!SharedInstanceHolder124.IsBlank(ClientName))
+                if (!string.IsNullOrEmpty(ClientName))
                 {
                     ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(638387) + EscapeSqlValue(ClientName) + EmbeddedStringReader.ReadString(286375));
                 }
-                if (!SharedInstanceHolder124.IsBlank(City2))
+                if (!string.IsNullOrEmpty(City2))
                 {
                     ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(638440) + EscapeSqlValue(City2) + EmbeddedStringReader.ReadString(8258));
                 }
-                if (!SharedInstanceHolder124.IsBlank(ClientPhone))
+                if (!string.IsNullOrEmpty(ClientPhone))
                 {
                     ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(638493) + EscapeSqlValue(ClientPhone) + EmbeddedStringReader.ReadString(8258));
                 }
-                if (!SharedInstanceHolder124.IsBlank(ClientCode))
+                if (!string.IsNullOrEmpty(ClientCode))
                 {
                     StringBuilder target = query;
                     string[] parts = StringArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(20288));

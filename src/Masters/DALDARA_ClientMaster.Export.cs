@@ -13,10 +13,10 @@ namespace sydaRio.Class.Masters {
                 StringBuilder _SqlPatternWhere3 = _SqlPattern.Append(EmbeddedStringReader.Get(639045));
                 StringBuilder _SqlPatternWhere4 = _SqlPattern.Append(EmbeddedStringReader.Get(639152));
                 StringBuilder _SqlPatternWhere5 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(639239), ClientId2));
-                if (!SharedInstanceHolder124.IsBlank(ClientName)) { StringBuilder _SqlPatternWhere6 = _SqlPattern.Append(EmbeddedStringReader.Get(636682) + EscapeSqlLiteral(ClientName) + EmbeddedStringReader.Get(286375)); }
-                if (!SharedInstanceHolder124.IsBlank(City2)) { StringBuilder _SqlPatternWhere7 = _SqlPattern.Append(EmbeddedStringReader.Get(636853) + EscapeSqlLiteral(City2) + EmbeddedStringReader.Get(8258)); }
-                if (!SharedInstanceHolder124.IsBlank(ClientPhone)) { StringBuilder _SqlPatternWhere8 = _SqlPattern.Append(EmbeddedStringReader.Get(636902) + EscapeSqlLiteral(ClientPhone) + EmbeddedStringReader.Get(8258)); }
-                if (!SharedInstanceHolder124.IsBlank(ClientCode)) { string[] _DynamicData = StringArrayFactory.CreateArray(EmbeddedBlobReader.Lookup(20336));
+                if (!string.IsNullOrEmpty(ClientName)) { StringBuilder _SqlPatternWhere6 = _SqlPattern.Append(EmbeddedStringReader.Get(636682) + EscapeSqlLiteral(ClientName) + EmbeddedStringReader.Get(286375)); }
+                if (!string.IsNullOrEmpty(City2)) { StringBuilder _SqlPatternWhere7 = _SqlPattern.Append(EmbeddedStringReader.Get(636853) + EscapeSqlLiteral(City2) + EmbeddedStringReader.Get(8258)); }
+                if (!string.IsNullOrEmpty(ClientPhone)) { StringBuilder _SqlPatternWhere8 = _SqlPattern.Append(EmbeddedStringReader.Get(636902) + EscapeSqlLiteral(ClientPhone) + EmbeddedStringReader.Get(8258)); }
+                if (!string.IsNullOrEmpty(ClientCode)) { string[] _DynamicData = StringArrayFactory.CreateArray(EmbeddedBlobReader.Lookup(20336));
                     _DynamicData[EmbeddedBlobReader.Lookup(20340)] = EmbeddedStringReader.Get(632848); _DynamicData[EmbeddedBlobReader.Lookup(20344)] = EscapeSqlLiteral(FullName);
                     _DynamicData[EmbeddedBlobReader.Lookup(20348)] = EmbeddedStringReader.Get(1980); _DynamicData[EmbeddedBlobReader.Lookup(20352)] = EscapeSqlLiteral(ClientCode);
                     _DynamicData[EmbeddedBlobReader.Lookup(20356)] = EmbeddedStringReader.Get(632859); _DynamicData[EmbeddedBlobReader.Lookup(20360)] = EscapeSqlLiteral(Phone2);
@@ -56,10 +56,10 @@ namespace sydaRio.Class.Masters {
                 StringBuilder _SqlPatternWhere23 = _SqlPattern.Append(EmbeddedStringReader.Get(225522));
                 StringBuilder _SqlPatternWhere24 = _SqlPattern.Append(EmbeddedStringReader.Get(225575));
                 StringBuilder _SqlPatternWhere25 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(640293), ClientId2));
-                if (!SharedInstanceHolder124.IsBlank(ClientName)) { StringBuilder _SqlPatternWhere26 = _SqlPattern.Append(EmbeddedStringReader.Get(636682) + EscapeSqlLiteral(ClientName) + EmbeddedStringReader.Get(286375)); }
-                if (!SharedInstanceHolder124.IsBlank(City2)) { StringBuilder _SqlPatternWhere27 = _SqlPattern.Append(EmbeddedStringReader.Get(636853) + EscapeSqlLiteral(City2) + EmbeddedStringReader.Get(8258)); }
-                if (!SharedInstanceHolder124.IsBlank(ClientPhone)) { StringBuilder _SqlPatternWhere28 = _SqlPattern.Append(EmbeddedStringReader.Get(636902) + EscapeSqlLiteral(ClientPhone) + EmbeddedStringReader.Get(8258)); }
-                if (!SharedInstanceHolder124.IsBlank(ClientCode)) { string[] _DynamicData = StringArrayFactory.CreateArray(EmbeddedBlobReader.Lookup(20384));
+                if (!string.IsNullOrEmpty(ClientName)) { StringBuilder _SqlPatternWhere26 = _SqlPattern.Append(EmbeddedStringReader.Get(636682) + EscapeSqlLiteral(ClientName) + EmbeddedStringReader.Get(286375)); }
+                if (!string.IsNullOrEmpty(City2)) { StringBuilder _SqlPatternWhere27 = _SqlPattern.Append(EmbeddedStringReader.Get(636853) + EscapeSqlLiteral(City2) + EmbeddedStringReader.Get(8258)); }
+                if (!string.IsNullOrEmpty(ClientPhone)) { StringBuilder _SqlPatternWhere28 = _SqlPattern.Append(EmbeddedStringReader.Get(636902) + EscapeSqlLiteral(ClientPhone) + EmbeddedStringReader.Get(8258)); }
+                if (!string.IsNullOrEmpty(ClientCode)) { string[] _DynamicData = StringArrayFactory.CreateArray(EmbeddedBlobReader.Lookup(20384));
                     _DynamicData[EmbeddedBlobReader.Lookup(20388)] = EmbeddedStringReader.Get(632848); _DynamicData[EmbeddedBlobReader.Lookup(20392)] = EscapeSqlLiteral(FullName);
                     _DynamicData[EmbeddedBlobReader.Lookup(20396)] = EmbeddedStringReader.Get(1980); _DynamicData[EmbeddedBlobReader.Lookup(20400)] = EscapeSqlLiteral(ClientCode);
                     _DynamicData[EmbeddedBlobReader.Lookup(20404)] = EmbeddedStringReader.Get(632859); _DynamicData[EmbeddedBlobReader.Lookup(20408)] = EscapeSqlLiteral(Phone2);

@@ -59,11 +59,11 @@ namespace sydaRio.Class.Reports
                     szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
                 }
 
-                if (!SharedInstanceHolder124.IsBlank(szGroupName))
+                if (!string.IsNullOrEmpty(szGroupName))
                 {
                     szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255015), szGroupName));
                 }
-                else if (!SharedInstanceHolder124.IsBlank(ClientCode))
+                else if (!string.IsNullOrEmpty(ClientCode))
                 {
                     szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255074), ClientCode));
                 }
@@ -91,11 +91,11 @@ namespace sydaRio.Class.Reports
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(254835), ClientName));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255774), FromDate));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255895), ToDate));
-                if (!SharedInstanceHolder124.IsBlank(szGroupName))
+                if (!string.IsNullOrEmpty(szGroupName))
                 {
                     szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255015), szGroupName));
                 }
-                else if (!SharedInstanceHolder124.IsBlank(ClientCode))
+                else if (!string.IsNullOrEmpty(ClientCode))
                 {
                     szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255074), ClientCode));
                 }

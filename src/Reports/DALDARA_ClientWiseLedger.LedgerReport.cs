@@ -192,7 +192,7 @@ namespace sydaRio.Class.Reports
                         FromDate
                     )
                 );
-                if (!SharedInstanceHolder124.IsBlank(code))
+                if (!string.IsNullOrEmpty(code))
                 {
                     query = SharedInstanceHolder90.Append(
                         query,
@@ -202,7 +202,7 @@ namespace sydaRio.Class.Reports
                         )
                     );
                 }
-                else if (!SharedInstanceHolder124.IsBlank(ClientCode))
+                else if (!string.IsNullOrEmpty(ClientCode))
                 {
                     query = SharedInstanceHolder90.Append(
                         query,
@@ -291,7 +291,7 @@ namespace sydaRio.Class.Reports
                         ToDate
                     )
                 );
-                if (!SharedInstanceHolder124.IsBlank(code))
+                if (!string.IsNullOrEmpty(code))
                 {
                     query = SharedInstanceHolder90.Append(
                         query,
@@ -301,7 +301,7 @@ namespace sydaRio.Class.Reports
                         )
                     );
                 }
-                else if (!SharedInstanceHolder124.IsBlank(ClientCode))
+                else if (!string.IsNullOrEmpty(ClientCode))
                 {
                     query = SharedInstanceHolder90.Append(
                         query,
@@ -360,7 +360,7 @@ namespace sydaRio.Class.Reports
                     EmbeddedStringReader.ReadString(252978)
                 );
                 query = query + EmbeddedStringReader.ReadString(11341) + SingletonHolder069.ToText(ref firmNumber);
-                if (!SharedInstanceHolder124.IsBlank(code))
+                if (!string.IsNullOrEmpty(code))
                 {
                     query = SharedInstanceHolder90.Append(
                         query,
@@ -370,7 +370,7 @@ namespace sydaRio.Class.Reports
                         )
                     );
                 }
-                else if (!SharedInstanceHolder124.IsBlank(ClientCode))
+                else if (!string.IsNullOrEmpty(ClientCode))
                 {
                     query = SharedInstanceHolder90.Append(
                         query,

@@ -86,7 +86,7 @@ namespace sydaRio.Class.Reports
                 _OmitTransaction = OmitTransaction;
                 _IsLedgerBalance = IsLedgerBalance;
                 _IsinCode = IsinCode + string.Empty;
-                if (!SharedInstanceHolder124.IsBlank(_IsinCode))
+                if (!string.IsNullOrEmpty(_IsinCode))
                 {
                     if (!_IsinCode.StartsWith(Text(29552)))
                     {
@@ -129,39 +129,39 @@ namespace sydaRio.Class.Reports
                     }
                     QueryPart = QueryPart + ParameterBuilder.Build(Text(132827), BounceDateFrom);
                     QueryPart = QueryPart + ParameterBuilder.Build(Text(132924), BounceDateTo);
-                    if (!SharedInstanceHolder124.IsBlank(BranchCode))
+                    if (!string.IsNullOrEmpty(BranchCode))
                     {
                         QueryPart = QueryPart + " AND INSTANTREF.BRANCH = '" + SqlText(BranchCode) + "'";
                     }
-                    if (!SharedInstanceHolder124.IsBlank(FromFamilyCode))
+                    if (!string.IsNullOrEmpty(FromFamilyCode))
                     {
                         QueryPart = QueryPart + " AND INSTANTREF.FAMILYCODE >= '" + SqlText(FromFamilyCode) + "'";
                     }
-                    if (!SharedInstanceHolder124.IsBlank(ToFamilyCode))
+                    if (!string.IsNullOrEmpty(ToFamilyCode))
                     {
                         QueryPart = QueryPart + " AND INSTANTREF.FAMILYCODE <= '" + SqlText(ToFamilyCode) + "'";
                     }
-                    if (!SharedInstanceHolder124.IsBlank(GroupCode))
+                    if (!string.IsNullOrEmpty(GroupCode))
                     {
                         QueryPart = QueryPart + " AND INSTANTREF.GROUPCODE = '" + SqlText(GroupCode) + "'";
                     }
-                    if (!SharedInstanceHolder124.IsBlank(UDSClientId))
+                    if (!string.IsNullOrEmpty(UDSClientId))
                     {
                         QueryPart = QueryPart + " AND INSTANTREF.CLIENT_ID  IN ('" + SqlTextList(UDSClientId) + "')";
                     }
-                    if (!SharedInstanceHolder124.IsBlank(FromClientName))
+                    if (!string.IsNullOrEmpty(FromClientName))
                     {
                         QueryPart = QueryPart + " AND INSTANTREF.NAME1 >= '" + SqlText(FromClientName) + "'";
                     }
-                    if (!SharedInstanceHolder124.IsBlank(ToClientName))
+                    if (!string.IsNullOrEmpty(ToClientName))
                     {
                         QueryPart = QueryPart + " AND INSTANTREF.NAME1 <= '" + SqlText(ToClientName) + "'";
                     }
-                    if (!SharedInstanceHolder124.IsBlank(FromClientCode))
+                    if (!string.IsNullOrEmpty(FromClientCode))
                     {
                         QueryPart = QueryPart + " AND INSTANTREF.CLIENTCODE >= '" + SqlText(FromClientCode) + "'";
                     }
-                    if (!SharedInstanceHolder124.IsBlank(ToClientCode))
+                    if (!string.IsNullOrEmpty(ToClientCode))
                     {
                         QueryPart = QueryPart + " AND INSTANTREF.CLIENTCODE <= '" + SqlText(ToClientCode) + "'";
                     }
@@ -211,44 +211,44 @@ namespace sydaRio.Class.Reports
                                 QueryPart = QueryPart + Text(269688);
                             }
                             else if (!(StringLibrary.IsEqual(FromClientName, ToClientName) && StringLibrary.IsEqual(FromClientCode, ToClientCode)
-                                && (!SharedInstanceHolder124.IsBlank(FromClientName) || !SharedInstanceHolder124.IsBlank(FromClientCode))))
+                                && (!string.IsNullOrEmpty(FromClientName) || !string.IsNullOrEmpty(FromClientCode))))
                             {
                                 QueryPart = QueryPart + Text(269767);
                             }
                         }
-                        if (!SharedInstanceHolder124.IsBlank(BranchCode))
+                        if (!string.IsNullOrEmpty(BranchCode))
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.BRANCH = '" + SqlText(BranchCode) + "'";
                         }
-                        if (!SharedInstanceHolder124.IsBlank(FromFamilyCode))
+                        if (!string.IsNullOrEmpty(FromFamilyCode))
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.FAMILYCODE >= '" + SqlText(FromFamilyCode) + "'";
                         }
-                        if (!SharedInstanceHolder124.IsBlank(ToFamilyCode))
+                        if (!string.IsNullOrEmpty(ToFamilyCode))
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.FAMILYCODE <= '" + SqlText(ToFamilyCode) + "'";
                         }
-                        if (!SharedInstanceHolder124.IsBlank(GroupCode))
+                        if (!string.IsNullOrEmpty(GroupCode))
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.GROUPCODE = '" + SqlText(GroupCode) + "'";
                         }
-                        if (!SharedInstanceHolder124.IsBlank(UDSClientId))
+                        if (!string.IsNullOrEmpty(UDSClientId))
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.CLIENT_ID  IN ('" + SqlTextList(UDSClientId) + "')";
                         }
-                        if (!SharedInstanceHolder124.IsBlank(FromClientName))
+                        if (!string.IsNullOrEmpty(FromClientName))
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.NAME1 >= '" + SqlText(FromClientName) + "'";
                         }
-                        if (!SharedInstanceHolder124.IsBlank(ToClientName))
+                        if (!string.IsNullOrEmpty(ToClientName))
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.NAME1 <= '" + SqlText(ToClientName) + "'";
                         }
-                        if (!SharedInstanceHolder124.IsBlank(FromClientCode))
+                        if (!string.IsNullOrEmpty(FromClientCode))
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.CLIENTCODE >= '" + SqlText(FromClientCode) + "'";
                         }
-                        if (!SharedInstanceHolder124.IsBlank(ToClientCode))
+                        if (!string.IsNullOrEmpty(ToClientCode))
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.CLIENTCODE <= '" + SqlText(ToClientCode) + "'";
                         }
@@ -287,23 +287,23 @@ namespace sydaRio.Class.Reports
                             QueryPart = QueryPart + Text(269688);
                         }
                         else if (!(StringLibrary.IsEqual(FromClientName, ToClientName) && StringLibrary.IsEqual(FromClientCode, ToClientCode)
-                            && (!SharedInstanceHolder124.IsBlank(FromClientName) || !SharedInstanceHolder124.IsBlank(FromClientCode))))
+                            && (!string.IsNullOrEmpty(FromClientName) || !string.IsNullOrEmpty(FromClientCode))))
                         {
                             QueryPart = QueryPart + Text(269767);
                         }
-                        if (!SharedInstanceHolder124.IsBlank(BranchCode))
+                        if (!string.IsNullOrEmpty(BranchCode))
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.BRANCH = '" + SqlText(BranchCode) + "'";
                         }
-                        if (!SharedInstanceHolder124.IsBlank(FromFamilyCode))
+                        if (!string.IsNullOrEmpty(FromFamilyCode))
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.FAMILYCODE >= '" + SqlText(FromFamilyCode) + "'";
                         }
-                        if (!SharedInstanceHolder124.IsBlank(ToFamilyCode))
+                        if (!string.IsNullOrEmpty(ToFamilyCode))
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.FAMILYCODE <= '" + SqlText(ToFamilyCode) + "'";
                         }
-                        if (!SharedInstanceHolder124.IsBlank(GroupCode))
+                        if (!string.IsNullOrEmpty(GroupCode))
                         {
                             QueryPart = QueryPart + " AND INSTANTREF.GROUPCODE = '" + SqlText(GroupCode) + "'";
                         }
@@ -353,11 +353,11 @@ namespace sydaRio.Class.Reports
                     {
                         break;
                     }
-                    if (!SharedInstanceHolder124.IsBlank(_ClientInformationError))
+                    if (!string.IsNullOrEmpty(_ClientInformationError))
                     {
                         break;
                     }
-                    if (!SharedInstanceHolder124.IsBlank(_ClientBalanceError))
+                    if (!string.IsNullOrEmpty(_ClientBalanceError))
                     {
                         break;
                     }
@@ -376,20 +376,20 @@ namespace sydaRio.Class.Reports
                 ISINCaptionThread = null;
                 ClientWiseTransaction_ErrorMessage = _ClientInformationError;
                 ClientWiseTransaction_ErrorMessage = ClientWiseTransaction_ErrorMessage + _ClientBalanceError;
-                if (!SharedInstanceHolder124.IsBlank(ClientWiseTransaction_ErrorMessage))
+                if (!string.IsNullOrEmpty(ClientWiseTransaction_ErrorMessage))
                 {
                     ClientWiseTransaction_ErrorMessage = "Error While Connection " + ClientWiseTransaction_ErrorMessage;
                     return new DataSet();
                 }
-                if (SharedInstanceHolder124.IsBlank(_ClientColumnInfomation.TableName))
+                if (string.IsNullOrEmpty(_ClientColumnInfomation.TableName))
                 {
                     _ClientColumnInfomation.TableName = "Client Information";
                 }
-                if (SharedInstanceHolder124.IsBlank(_BalanceColumnInformaiton.TableName))
+                if (string.IsNullOrEmpty(_BalanceColumnInformaiton.TableName))
                 {
                     _BalanceColumnInformaiton.TableName = "Client Wise Balance";
                 }
-                if (SharedInstanceHolder124.IsBlank(_ISINCaption.TableName))
+                if (string.IsNullOrEmpty(_ISINCaption.TableName))
                 {
                     _ISINCaption.TableName = Text(134452);
                 }
@@ -457,27 +457,27 @@ namespace sydaRio.Class.Reports
                         CommandText = CommandText + ParameterBuilder.Build(Text(72369), CombinedText.Replace(Text(72392), Text(83910)));
                     }
                     CommandText = CommandText + ParameterBuilder.Build(Text(271114), ClientTable.Rows[Number(8788)][Text(271215)]);
-                    if (!SharedInstanceHolder124.IsBlank(BranchCode))
+                    if (!string.IsNullOrEmpty(BranchCode))
                     {
                         CommandText = CommandText + " AND INSTANTREF.BRANCH = '" + SqlText(BranchCode) + "'";
                     }
-                    if (!SharedInstanceHolder124.IsBlank(FromFamilyCode))
+                    if (!string.IsNullOrEmpty(FromFamilyCode))
                     {
                         CommandText = CommandText + " AND INSTANTREF.FAMILYCODE >= '" + SqlText(FromFamilyCode) + "'";
                     }
-                    if (!SharedInstanceHolder124.IsBlank(ToFamilyCode))
+                    if (!string.IsNullOrEmpty(ToFamilyCode))
                     {
                         CommandText = CommandText + " AND INSTANTREF.FAMILYCODE <= '" + SqlText(ToFamilyCode) + "'";
                     }
-                    if (!SharedInstanceHolder124.IsBlank(GroupCode))
+                    if (!string.IsNullOrEmpty(GroupCode))
                     {
                         CommandText = CommandText + " AND INSTANTREF.GROUPCODE = '" + SqlText(GroupCode) + "'";
                     }
-                    if (!SharedInstanceHolder124.IsBlank(ClientNameLike))
+                    if (!string.IsNullOrEmpty(ClientNameLike))
                     {
                         CommandText = CommandText + " AND INSTANTREF.NAME1 LIKE '" + SqlText(ClientNameLike) + "'";
                     }
-                    if (!SharedInstanceHolder124.IsBlank(UDSClientId))
+                    if (!string.IsNullOrEmpty(UDSClientId))
                     {
                         CommandText = CommandText + " AND INSTANTREF.CLIENT_ID IN ('" + SqlTextList(UDSClientId) + "')";
                     }
@@ -499,27 +499,27 @@ namespace sydaRio.Class.Reports
                 }
                 CommandText = CommandText + ParameterBuilder.Build(Text(271428), FromTransactionDate);
                 CommandText = CommandText + ParameterBuilder.Build(Text(271547), ToTransactionDate);
-                if (!SharedInstanceHolder124.IsBlank(BranchCode))
+                if (!string.IsNullOrEmpty(BranchCode))
                 {
                     CommandText = CommandText + " AND INSTANTREF.BRANCH = '" + SqlText(BranchCode) + "'";
                 }
-                if (!SharedInstanceHolder124.IsBlank(FromFamilyCode))
+                if (!string.IsNullOrEmpty(FromFamilyCode))
                 {
                     CommandText = CommandText + " AND INSTANTREF.FAMILYCODE >= '" + SqlText(FromFamilyCode) + "'";
                 }
-                if (!SharedInstanceHolder124.IsBlank(ToFamilyCode))
+                if (!string.IsNullOrEmpty(ToFamilyCode))
                 {
                     CommandText = CommandText + " AND INSTANTREF.FAMILYCODE <= '" + SqlText(ToFamilyCode) + "'";
                 }
-                if (!SharedInstanceHolder124.IsBlank(GroupCode))
+                if (!string.IsNullOrEmpty(GroupCode))
                 {
                     CommandText = CommandText + " AND INSTANTREF.GROUPCODE = '" + SqlText(GroupCode) + "'";
                 }
-                if (!SharedInstanceHolder124.IsBlank(ClientNameLike))
+                if (!string.IsNullOrEmpty(ClientNameLike))
                 {
                     CommandText = CommandText + " AND INSTANTREF.NAME1 LIKE '" + SqlText(ClientNameLike) + "'";
                 }
-                if (!SharedInstanceHolder124.IsBlank(UDSClientId))
+                if (!string.IsNullOrEmpty(UDSClientId))
                 {
                     CommandText = CommandText + " AND INSTANTREF.CLIENT_ID IN ('" + SqlTextList(UDSClientId) + "')";
                 }
@@ -580,7 +580,7 @@ namespace sydaRio.Class.Reports
                     CommandText = CommandText + Text(11341) + SingletonHolder069.ToText(ref _FirmNumber);
                     CommandText = CommandText + ParameterBuilder.Build(Text(236090), _ToTransactionDate);
                     CommandText = CommandText + ParameterBuilder.Build(Text(191280), _FinancialYear);
-                    if (!SharedInstanceHolder124.IsBlank(QueryPart))
+                    if (!string.IsNullOrEmpty(QueryPart))
                     {
                         CommandText = CommandText + ParameterBuilder.Build(Text(192635), QueryPart);
                     }
@@ -630,7 +630,7 @@ namespace sydaRio.Class.Reports
                     CommandText = CommandText + ParameterBuilder.Build(Text(273016), LastDate);
                     CommandText = CommandText + Text(113174);
                 }
-                if (!SharedInstanceHolder124.IsBlank(QueryPart))
+                if (!string.IsNullOrEmpty(QueryPart))
                 {
                     CommandText = CommandText + ParameterBuilder.Build(Text(143995), QueryPart);
                 }
@@ -736,7 +736,7 @@ namespace sydaRio.Class.Reports
                 {
                     SettingValue = ResultTable.Rows[Number(8948)][Text(274621)].ToString();
                 }
-                if (SharedInstanceHolder124.IsBlank(OpeningDate))
+                if (string.IsNullOrEmpty(OpeningDate))
                 {
                     OpeningDate = _FromTransactionDate.ToString(Text(31213));
                 }
@@ -772,11 +772,11 @@ namespace sydaRio.Class.Reports
                 Query.AppendFormat(Text(276409), new object[Number(9060)]);
                 Query.AppendFormat(Text(276490), _FirmNumber);
                 Query.AppendFormat(Text(276551), new object[Number(9064)]);
-                if (!SharedInstanceHolder124.IsBlank(_IsinCode))
+                if (!string.IsNullOrEmpty(_IsinCode))
                 {
                     Query.AppendFormat(Text(276620), _IsinCode);
                 }
-                if (!SharedInstanceHolder124.IsBlank(reportFilter))
+                if (!string.IsNullOrEmpty(reportFilter))
                 {
                     Query.AppendFormat(Text(276683), reportFilter);
                 }

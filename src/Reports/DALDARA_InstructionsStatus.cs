@@ -265,7 +265,7 @@ namespace sydaRio.Class.Reports
 
         private static string AppendWhenNotBlank(string Data_text, int FormatId, string Value)
         {
-            if (!SharedInstanceHolder124.IsBlank(Value)) { Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(FormatId), Value)); }
+            if (!string.IsNullOrEmpty(Value)) { Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(FormatId), Value)); }
             return Data_text;
         }
 
@@ -293,7 +293,7 @@ namespace sydaRio.Class.Reports
         private static string AppendClientFilters(string Data_text, int FirmNumber, string BranchCode, string RegionCode, string FromSlipNo, string ToSlipNo, string FromClientCode, string ToClientCode, string Maker, int BranchFormatId, int RegionFormatId, int FromSlipFormatId, int ToSlipFormatId, int FromClientFormatId, int ToClientFormatId)
         {
             Data_text = AppendWhenNotBlank(Data_text, BranchFormatId, BranchCode);
-            if (!SharedInstanceHolder124.IsBlank(RegionCode))
+            if (!string.IsNullOrEmpty(RegionCode))
             {
                 Data_text = SharedInstanceHolder90.Append(Data_text, MessageFormatter.Write(EmbeddedStringReader.Get(RegionFormatId), (object)FirmNumber, RegionCode));
             }

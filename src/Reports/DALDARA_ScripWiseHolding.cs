@@ -36,19 +36,19 @@ namespace sydaRio.Class.Reports {
           SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(72453)));
         }
 
-        if (SharedInstanceHolder124.IsBlank(BranchCode) == false){
+        if (string.IsNullOrEmpty(BranchCode) == false){
           SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(108374), InstanceHolder006.Encode(StaticHolder039.Replace(BranchCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
-        if (SharedInstanceHolder124.IsBlank(FromFamilyCode) == false){
+        if (string.IsNullOrEmpty(FromFamilyCode) == false){
           SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326263), InstanceHolder006.Encode(StaticHolder039.Replace(FromFamilyCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
-        if (SharedInstanceHolder124.IsBlank(ToFamilyCode) == false){
+        if (string.IsNullOrEmpty(ToFamilyCode) == false){
           SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326342), InstanceHolder006.Encode(StaticHolder039.Replace(ToFamilyCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
-        if (SharedInstanceHolder124.IsBlank(GroupCode) == false){
+        if (string.IsNullOrEmpty(GroupCode) == false){
           SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(108633), InstanceHolder006.Encode(StaticHolder039.Replace(GroupCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
         SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326421), FirmNumber);
@@ -88,23 +88,23 @@ namespace sydaRio.Class.Reports {
 
         SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(86648), HoldingDate);
 
-        if (SharedInstanceHolder124.IsBlank(UDSISINCode) == false){
+        if (string.IsNullOrEmpty(UDSISINCode) == false){
           SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327991), InstanceHolder006.Encode(StaticHolder039.Replace(UDSISINCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
-        if (SharedInstanceHolder124.IsBlank(FromISINCode) == false){
+        if (string.IsNullOrEmpty(FromISINCode) == false){
           SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328066), InstanceHolder006.Encode(StaticHolder039.Replace(FromISINCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
-        if (SharedInstanceHolder124.IsBlank(ToISINCode) == false){
+        if (string.IsNullOrEmpty(ToISINCode) == false){
           SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328141), InstanceHolder006.Encode(StaticHolder039.Replace(ToISINCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
-        if (SharedInstanceHolder124.IsBlank(FromISINName) == false){
+        if (string.IsNullOrEmpty(FromISINName) == false){
           SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328216), InstanceHolder006.Encode(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
-        if (SharedInstanceHolder124.IsBlank(ToISINName) == false){
+        if (string.IsNullOrEmpty(ToISINName) == false){
           SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328299), InstanceHolder006.Encode(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
@@ -154,19 +154,19 @@ namespace sydaRio.Class.Reports {
           strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
         }
 
-        if (SharedInstanceHolder124.IsBlank(BranchCode) == false){
+        if (string.IsNullOrEmpty(BranchCode) == false){
           strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329194), BranchCode));
         }
 
-        if (SharedInstanceHolder124.IsBlank(FromFamilyCode) == false){
+        if (string.IsNullOrEmpty(FromFamilyCode) == false){
           strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
         }
 
-        if (SharedInstanceHolder124.IsBlank(ToFamilyCode) == false){
+        if (string.IsNullOrEmpty(ToFamilyCode) == false){
           strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
         }
 
-        if (SharedInstanceHolder124.IsBlank(GroupCode) == false){
+        if (string.IsNullOrEmpty(GroupCode) == false){
           strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329429), GroupCode));
         }
 

@@ -76,40 +76,40 @@ namespace sydaRio.Class.Reports
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
 				}
-				if (!SharedInstanceHolder124.IsBlank(BranchCode))
+				if (!string.IsNullOrEmpty(BranchCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329194), BranchCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(FromFamilyCode))
+				if (!string.IsNullOrEmpty(FromFamilyCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(ToFamilyCode))
+				if (!string.IsNullOrEmpty(ToFamilyCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(GroupCode))
+				if (!string.IsNullOrEmpty(GroupCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329429), GroupCode));
 				}
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(83009));
-				if (!SharedInstanceHolder124.IsBlank(UDSISINCode))
+				if (!string.IsNullOrEmpty(UDSISINCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(327991), UDSISINCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(FromISINCode))
+				if (!string.IsNullOrEmpty(FromISINCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(328066), FromISINCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(ToISINCode))
+				if (!string.IsNullOrEmpty(ToISINCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(328141), ToISINCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(FromISINName))
+				if (!string.IsNullOrEmpty(FromISINName))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(333026), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 				}
-				if (!SharedInstanceHolder124.IsBlank(ToISINName))
+				if (!string.IsNullOrEmpty(ToISINName))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(333190), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 				}
@@ -133,19 +133,19 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329008));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329101));
 				query = query + EmbeddedStringReader.ReadString(332961) + SingletonHolder069.ToText(ref FirmNumber);
-				if (!SharedInstanceHolder124.IsBlank(BranchCode))
+				if (!string.IsNullOrEmpty(BranchCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329194), BranchCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(FromFamilyCode))
+				if (!string.IsNullOrEmpty(FromFamilyCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(ToFamilyCode))
+				if (!string.IsNullOrEmpty(ToFamilyCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(GroupCode))
+				if (!string.IsNullOrEmpty(GroupCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329429), GroupCode));
 				}
@@ -161,45 +161,45 @@ namespace sydaRio.Class.Reports
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(334341));
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334422), (object)FromTransactionDate));
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334535), (object)ToTransactionDate));
-					if (!SharedInstanceHolder124.IsBlank(UDSISINCode))
+					if (!string.IsNullOrEmpty(UDSISINCode))
 					{
 						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334648), UDSISINCode));
 					}
-					if (!SharedInstanceHolder124.IsBlank(FromISINCode))
+					if (!string.IsNullOrEmpty(FromISINCode))
 					{
 						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334723), FromISINCode));
 					}
-					if (!SharedInstanceHolder124.IsBlank(ToISINCode))
+					if (!string.IsNullOrEmpty(ToISINCode))
 					{
 						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334798), ToISINCode));
 					}
-					if (!SharedInstanceHolder124.IsBlank(FromISINName))
+					if (!string.IsNullOrEmpty(FromISINName))
 					{
 						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(333026), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 					}
-					if (!SharedInstanceHolder124.IsBlank(ToISINName))
+					if (!string.IsNullOrEmpty(ToISINName))
 					{
 						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(333190), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 					}
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(83009));
 				}
-				if (!SharedInstanceHolder124.IsBlank(UDSISINCode))
+				if (!string.IsNullOrEmpty(UDSISINCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(327991), UDSISINCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(FromISINCode))
+				if (!string.IsNullOrEmpty(FromISINCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(328066), FromISINCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(ToISINCode))
+				if (!string.IsNullOrEmpty(ToISINCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(328141), ToISINCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(FromISINName))
+				if (!string.IsNullOrEmpty(FromISINName))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334873), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 				}
-				if (!SharedInstanceHolder124.IsBlank(ToISINName))
+				if (!string.IsNullOrEmpty(ToISINName))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(335041), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 				}
@@ -247,19 +247,19 @@ namespace sydaRio.Class.Reports
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
 				}
-				if (!SharedInstanceHolder124.IsBlank(BranchCode))
+				if (!string.IsNullOrEmpty(BranchCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329194), BranchCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(FromFamilyCode))
+				if (!string.IsNullOrEmpty(FromFamilyCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(ToFamilyCode))
+				if (!string.IsNullOrEmpty(ToFamilyCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
 				}
-				if (!SharedInstanceHolder124.IsBlank(GroupCode))
+				if (!string.IsNullOrEmpty(GroupCode))
 				{
 					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329429), GroupCode));
 				}

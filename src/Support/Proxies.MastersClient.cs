@@ -11,7 +11,6 @@ namespace Support
     internal static partial class ParameterBuilder { internal static string Build(string Format, object Value) { return string.Format(Format, Value); } }
     internal static partial class StaticHolder044 { internal static string Substring(string Text, int StartIndex, int Length) { return Text.Substring(StartIndex, Length); } }
     internal static partial class StaticHolder039 { internal static string Replace(string Text, string OldValue, string NewValue) { return Text.Replace(OldValue, NewValue); } }
-    internal static partial class SharedInstanceHolder124 { internal static bool IsBlank(string Text) { return string.IsNullOrEmpty(Text); } }
     // True when the text is empty.
     internal static partial class StaticHolder10 { internal static StringBuilder Create() { return new StringBuilder(); } }
     internal static partial class ProtectedInstanceHolder102 { internal static StringBuilder Append(StringBuilder Builder, string Text) { return Builder.Append(Text); } }

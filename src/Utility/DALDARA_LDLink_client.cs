@@ -43,7 +43,7 @@ namespace sydaRio.Class.Utility
                         // The login is attached to the client only when the value derived from
                         // strLogTableName is not blank; otherwise the request goes without
                         // credentials.
-                        if (!SharedInstanceHolder124.IsBlank(InstanceHolder006.Invoke(strLogTableName)))
+                        if (!string.IsNullOrEmpty(InstanceHolder006.Invoke(strLogTableName)))
                         {
                             SingletonHolder128.Invoke(wc, SingletonHolder86.Create(strLogTableName, strReceiveIp));
                         }

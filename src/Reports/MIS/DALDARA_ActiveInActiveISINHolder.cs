@@ -109,39 +109,39 @@ namespace sydaRio.Class.Reports.MIS
                 {
                     ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(80186))));
                 }
-                if (!SharedInstanceHolder124.IsBlank(BranchCode))
+                if (!string.IsNullOrEmpty(BranchCode))
                 {
                     ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(252319), BranchCode));
                 }
-                if (!SharedInstanceHolder124.IsBlank(FromFamilyCode))
+                if (!string.IsNullOrEmpty(FromFamilyCode))
                 {
                     ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(252374), FromFamilyCode));
                 }
-                if (!SharedInstanceHolder124.IsBlank(ToFamilyCode))
+                if (!string.IsNullOrEmpty(ToFamilyCode))
                 {
                     ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(252431), ToFamilyCode));
                 }
-                if (!SharedInstanceHolder124.IsBlank(GroupCode))
+                if (!string.IsNullOrEmpty(GroupCode))
                 {
                     ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(252488), GroupCode));
                 }
-                if (!SharedInstanceHolder124.IsBlank(UDSClientId))
+                if (!string.IsNullOrEmpty(UDSClientId))
                 {
                     ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(252602), UDSClientId));
                 }
-                if (!SharedInstanceHolder124.IsBlank(FromClientName))
+                if (!string.IsNullOrEmpty(FromClientName))
                 {
                     ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(366337), FromClientName));
                 }
-                if (!SharedInstanceHolder124.IsBlank(ToClientName))
+                if (!string.IsNullOrEmpty(ToClientName))
                 {
                     ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(366394), ToClientName));
                 }
-                if (!SharedInstanceHolder124.IsBlank(FromClientCode))
+                if (!string.IsNullOrEmpty(FromClientCode))
                 {
                     ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(366451), FromClientCode));
                 }
-                if (!SharedInstanceHolder124.IsBlank(ToClientCode))
+                if (!string.IsNullOrEmpty(ToClientCode))
                 {
                     ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(366508), ToClientCode));
                 }

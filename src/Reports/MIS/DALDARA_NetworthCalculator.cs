@@ -170,7 +170,7 @@ namespace sydaRio.Class.Reports.MIS
                 NetworthCalculator_ErrorMessage = SharedInstanceHolder90.Append(NetworthCalculator_ErrorMessage, ErrorMessage_TermDetails);
                 // If any worker failed, a common prefix is put in front of the joined text and the
                 // opening query's table is returned instead of a result row.
-                if (!SharedInstanceHolder124.IsBlank(NetworthCalculator_ErrorMessage))
+                if (!string.IsNullOrEmpty(NetworthCalculator_ErrorMessage))
                 {
                     NetworthCalculator_ErrorMessage = SharedInstanceHolder90.Append(EmbeddedStringReader.ReadString(9923), NetworthCalculator_ErrorMessage);
                     return _NetworthCalculator_ResultTable;

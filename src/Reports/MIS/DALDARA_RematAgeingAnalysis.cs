@@ -264,19 +264,19 @@ namespace sydaRio.Class.Reports.MIS
                 {
                     strSQL = strSQL + EmbeddedStringReader.ReadString(454180) + SingletonHolder069.ToText(ref PreviousDays);
                 }
-                if (!SharedInstanceHolder124.IsBlank(FromRTACode))
+                if (!string.IsNullOrEmpty(FromRTACode))
                 {
                     strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584644), FromRTACode));
                 }
-                if (!SharedInstanceHolder124.IsBlank(ToRTACode))
+                if (!string.IsNullOrEmpty(ToRTACode))
                 {
                     strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584695), ToRTACode));
                 }
-                if (!SharedInstanceHolder124.IsBlank(FromRTAName))
+                if (!string.IsNullOrEmpty(FromRTAName))
                 {
                     strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584746), FromRTAName));
                 }
-                if (!SharedInstanceHolder124.IsBlank(ToRTAName))
+                if (!string.IsNullOrEmpty(ToRTAName))
                 {
                     strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584797), ToRTAName));
                 }

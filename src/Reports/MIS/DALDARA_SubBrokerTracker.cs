@@ -72,7 +72,7 @@ namespace sydaRio.Class.Reports.MIS
                 {
                     strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(124433), InstanceHolder006.ProcessString(ToFamilyName)));
                 }
-                if (!SharedInstanceHolder124.IsBlank(UDSFamilyCode))
+                if (!string.IsNullOrEmpty(UDSFamilyCode))
                 {
                     strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(599900), UDSFamilyCode));
                 }
