@@ -110,11 +110,11 @@ namespace sydaRio.Class.Imports
                         return SharedInstanceHolder125.CreateTable(EmbeddedStringReader.ReadString(722305));
                     }
 
-                    SelectedFileList = InstanceHolder0042.ReadAllLines(MessageFormatter.Write(EmbeddedStringReader.ReadString(10533), LocalOutPutPath, EmbeddedStringReader.ReadString(724710)));
+                    SelectedFileList = InstanceHolder0042.ReadAllLines(string.Format(EmbeddedStringReader.ReadString(10533), LocalOutPutPath, EmbeddedStringReader.ReadString(724710)));
                 }
                 else
                 {
-                    SelectedFileList = InstanceHolder0042.ReadAllLines(MessageFormatter.Write(EmbeddedStringReader.ReadString(10533), ServerOutPutPath, EmbeddedStringReader.ReadString(724710)));
+                    SelectedFileList = InstanceHolder0042.ReadAllLines(string.Format(EmbeddedStringReader.ReadString(10533), ServerOutPutPath, EmbeddedStringReader.ReadString(724710)));
                 }
 
                 // The query is lazy. Lines are split and turned into elements only when the
@@ -201,7 +201,7 @@ namespace sydaRio.Class.Imports
                 SingletonHolder79.AppendFormat(objSqlBuilder, EmbeddedStringReader.ReadString(725953), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(22512)));
                 // Only this fragment carries FirmNumber, so this is where the query is limited to
                 // the requested firm.
-                SingletonHolder79.AppendFormat(objSqlBuilder, ParameterBuilder.Build(EmbeddedStringReader.ReadString(726004), FirmNumber), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(22516)));
+                SingletonHolder79.AppendFormat(objSqlBuilder, string.Format(EmbeddedStringReader.ReadString(726004), FirmNumber), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(22516)));
                 SingletonHolder79.AppendFormat(objSqlBuilder, EmbeddedStringReader.ReadString(726055), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(22520)));
 
                 // Any error text from running the query goes into ExceptionErrorMessage and is not

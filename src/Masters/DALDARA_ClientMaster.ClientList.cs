@@ -33,7 +33,7 @@ namespace sydaRio.Class.Masters
                 {
                     ProtectedInstanceHolder102.Append(sbQuery, EmbeddedStringReader.ReadString(textId));
                 }
-                ProtectedInstanceHolder102.Append(sbQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(636441), ClientId2));
+                ProtectedInstanceHolder102.Append(sbQuery, string.Format(EmbeddedStringReader.ReadString(636441), ClientId2));
 
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
@@ -51,11 +51,11 @@ namespace sydaRio.Class.Masters
 
                 if (StaticHolder139.HasValue(ref CreatedOn))
                 {
-                    ProtectedInstanceHolder102.Append(sbQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(317633), CreatedOn));
+                    ProtectedInstanceHolder102.Append(sbQuery, string.Format(EmbeddedStringReader.ReadString(317633), CreatedOn));
                 }
                 if (StaticHolder139.HasValue(ref EndDate))
                 {
-                    ProtectedInstanceHolder102.Append(sbQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(317732), EndDate));
+                    ProtectedInstanceHolder102.Append(sbQuery, string.Format(EmbeddedStringReader.ReadString(317732), EndDate));
                 }
                 if (!string.IsNullOrEmpty(ClientCode))
                 {
@@ -74,20 +74,20 @@ namespace sydaRio.Class.Masters
                     ProtectedInstanceHolder102.Append(sbQuery, EmbeddedStringReader.ReadString(636968));
                     ProtectedInstanceHolder102.Append(sbQuery, EmbeddedStringReader.ReadString(637019));
                     ProtectedInstanceHolder102.Append(sbQuery, EmbeddedStringReader.ReadString(637082));
-                    ProtectedInstanceHolder102.Append(sbQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(6829), ClientId2));
-                    ProtectedInstanceHolder102.Append(sbQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(637163), ValidFrom));
-                    ProtectedInstanceHolder102.Append(sbQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(637270), ValidTo));
+                    ProtectedInstanceHolder102.Append(sbQuery, string.Format(EmbeddedStringReader.ReadString(6829), ClientId2));
+                    ProtectedInstanceHolder102.Append(sbQuery, string.Format(EmbeddedStringReader.ReadString(637163), ValidFrom));
+                    ProtectedInstanceHolder102.Append(sbQuery, string.Format(EmbeddedStringReader.ReadString(637270), ValidTo));
                     ProtectedInstanceHolder102.Append(sbQuery, EmbeddedStringReader.ReadString(637377));
                 }
 
                 clientTable1 = ExecuteQuery(sbQuery.ToString(), ref clientLookupText1);
                 if (string.Compare(StaticHolder044.Substring(clientLookupText1, EmbeddedBlobReader.ReadInt(20220), EmbeddedBlobReader.ReadInt(20224)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20228) != 0) != 0)
                 {
-                    clientLookupText1 = MessageFormatter.Write(EmbeddedStringReader.ReadString(637390), clientLookupText1, SingletonHolder96.Current());
+                    clientLookupText1 = string.Format(EmbeddedStringReader.ReadString(637390), clientLookupText1, SingletonHolder96.Current());
                 }
                 else if (ProtectedInstanceHolder052.Count(SingletonHolder029.Rows(clientTable1)) < EmbeddedBlobReader.ReadInt(20232))
                 {
-                    clientLookupText1 = ParameterBuilder.Build(EmbeddedStringReader.ReadString(637427), SingletonHolder96.Current());
+                    clientLookupText1 = string.Format(EmbeddedStringReader.ReadString(637427), SingletonHolder96.Current());
                 }
                 else
                 {

@@ -20,7 +20,7 @@ namespace sydaRio.Class.Masters
                 StringBuilder query = StaticHolder10.Create();
                 ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(637541));
                 ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(637612));
-                ProtectedInstanceHolder102.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(637671), ClientId2));
+                ProtectedInstanceHolder102.Append(query, string.Format(EmbeddedStringReader.ReadString(637671), ClientId2));
                 if (!string.IsNullOrEmpty(ClientName))
                 {
                     ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(636682) + EscapeSqlValue(ClientName) + EmbeddedStringReader.ReadString(286375));
@@ -49,21 +49,21 @@ namespace sydaRio.Class.Masters
                 if (StaticHolder139.HasValue(ref CreatedOn) || StaticHolder139.HasValue(ref EndDate))
                 {
                     ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(637724));
-                    ProtectedInstanceHolder102.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(637671), ClientId2));
+                    ProtectedInstanceHolder102.Append(query, string.Format(EmbeddedStringReader.ReadString(637671), ClientId2));
                     if (StaticHolder139.HasValue(ref CreatedOn))
                     {
-                        ProtectedInstanceHolder102.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(317633), CreatedOn));
+                        ProtectedInstanceHolder102.Append(query, string.Format(EmbeddedStringReader.ReadString(317633), CreatedOn));
                     }
                     if (StaticHolder139.HasValue(ref EndDate))
                     {
-                        ProtectedInstanceHolder102.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(317732), EndDate));
+                        ProtectedInstanceHolder102.Append(query, string.Format(EmbeddedStringReader.ReadString(317732), EndDate));
                     }
                     ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(176898));
                 }
                 ClientTable = ExecuteQuery(query.ToString(), ref PrimaryMessage);
                 if (string.Compare(StaticHolder044.Substring(PrimaryMessage, EmbeddedBlobReader.ReadInt(20272), EmbeddedBlobReader.ReadInt(20276)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20280) != 0) != 0)
                 {
-                    PrimaryMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(637860), PrimaryMessage, SingletonHolder96.Current());
+                    PrimaryMessage = string.Format(EmbeddedStringReader.ReadString(637860), PrimaryMessage, SingletonHolder96.Current());
                 }
                 else
                 {
@@ -87,7 +87,7 @@ namespace sydaRio.Class.Masters
                 ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(638211));
                 ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(35171));
                 ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(638302));
-                ProtectedInstanceHolder102.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(69574), ClientId2));
+                ProtectedInstanceHolder102.Append(query, string.Format(EmbeddedStringReader.ReadString(69574), ClientId2));
                 if (!string.IsNullOrEmpty(ClientName))
                 {
                     ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(638387) + EscapeSqlValue(ClientName) + EmbeddedStringReader.ReadString(286375));
@@ -116,14 +116,14 @@ namespace sydaRio.Class.Masters
                 if (StaticHolder139.HasValue(ref CreatedOn) || StaticHolder139.HasValue(ref EndDate))
                 {
                     ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(638546));
-                    ProtectedInstanceHolder102.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(638686), ClientId2));
+                    ProtectedInstanceHolder102.Append(query, string.Format(EmbeddedStringReader.ReadString(638686), ClientId2));
                     if (StaticHolder139.HasValue(ref CreatedOn))
                     {
-                        ProtectedInstanceHolder102.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(317633), CreatedOn));
+                        ProtectedInstanceHolder102.Append(query, string.Format(EmbeddedStringReader.ReadString(317633), CreatedOn));
                     }
                     if (StaticHolder139.HasValue(ref EndDate))
                     {
-                        ProtectedInstanceHolder102.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(317732), EndDate));
+                        ProtectedInstanceHolder102.Append(query, string.Format(EmbeddedStringReader.ReadString(317732), EndDate));
                     }
                     ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(176898));
                 }
@@ -131,7 +131,7 @@ namespace sydaRio.Class.Masters
                 SecondaryTable2 = ExecuteQuery(query.ToString(), ref SecondaryMessage);
                 if (string.Compare(StaticHolder044.Substring(SecondaryMessage, EmbeddedBlobReader.ReadInt(20320), EmbeddedBlobReader.ReadInt(20324)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20328) != 0) != 0)
                 {
-                    SecondaryMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(638840), SecondaryMessage, SingletonHolder96.Current());
+                    SecondaryMessage = string.Format(EmbeddedStringReader.ReadString(638840), SecondaryMessage, SingletonHolder96.Current());
                 }
                 else
                 {

@@ -12,7 +12,7 @@ namespace sydaRio.Class.Masters {
                 StringBuilder _SqlPatternWhere2 = _SqlPattern.Append(EmbeddedStringReader.Get(639012));
                 StringBuilder _SqlPatternWhere3 = _SqlPattern.Append(EmbeddedStringReader.Get(639045));
                 StringBuilder _SqlPatternWhere4 = _SqlPattern.Append(EmbeddedStringReader.Get(639152));
-                StringBuilder _SqlPatternWhere5 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(639239), ClientId2));
+                StringBuilder _SqlPatternWhere5 = _SqlPattern.Append(string.Format(EmbeddedStringReader.Get(639239), ClientId2));
                 if (!string.IsNullOrEmpty(ClientName)) { StringBuilder _SqlPatternWhere6 = _SqlPattern.Append(EmbeddedStringReader.Get(636682) + EscapeSqlLiteral(ClientName) + EmbeddedStringReader.Get(286375)); }
                 if (!string.IsNullOrEmpty(City2)) { StringBuilder _SqlPatternWhere7 = _SqlPattern.Append(EmbeddedStringReader.Get(636853) + EscapeSqlLiteral(City2) + EmbeddedStringReader.Get(8258)); }
                 if (!string.IsNullOrEmpty(ClientPhone)) { StringBuilder _SqlPatternWhere8 = _SqlPattern.Append(EmbeddedStringReader.Get(636902) + EscapeSqlLiteral(ClientPhone) + EmbeddedStringReader.Get(8258)); }
@@ -22,9 +22,9 @@ namespace sydaRio.Class.Masters {
                     _DynamicData[EmbeddedBlobReader.Lookup(20356)] = EmbeddedStringReader.Get(632859); _DynamicData[EmbeddedBlobReader.Lookup(20360)] = EscapeSqlLiteral(Phone2);
                     _DynamicData[EmbeddedBlobReader.Lookup(20364)] = EmbeddedStringReader.Get(29552); StringBuilder _SqlPatternWhere9 = _SqlPattern.Append(string.Concat(_DynamicData)); }
                 if (CreatedOn.HasValue || EndDate.HasValue) { StringBuilder _SqlPatternWhere10 = _SqlPattern.Append(EmbeddedStringReader.Get(637724));
-                    StringBuilder _SqlPatternWhere11 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(639294), ClientId2));
-                    if (CreatedOn.HasValue) { StringBuilder _SqlPatternWhere12 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(317633), CreatedOn)); } if (EndDate.HasValue) { StringBuilder _SqlPatternWhere13 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(317732), EndDate)); } StringBuilder _SqlPattern2 = _SqlPattern.Append(EmbeddedStringReader.Get(176898)); }
-                clientTable4 = ExecuteQuery(_SqlPattern.ToString(), ref clientLookupText4); if (string.Compare(StaticHolder044.Substring(clientLookupText4, EmbeddedBlobReader.Lookup(20368), EmbeddedBlobReader.Lookup(20372)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(20376) != 0) != 0) { clientLookupText4 = MessageFormatter.Write(EmbeddedStringReader.Get(639347), clientLookupText4, SingletonHolder96.Current()); }
+                    StringBuilder _SqlPatternWhere11 = _SqlPattern.Append(string.Format(EmbeddedStringReader.Get(639294), ClientId2));
+                    if (CreatedOn.HasValue) { StringBuilder _SqlPatternWhere12 = _SqlPattern.Append(string.Format(EmbeddedStringReader.Get(317633), CreatedOn)); } if (EndDate.HasValue) { StringBuilder _SqlPatternWhere13 = _SqlPattern.Append(string.Format(EmbeddedStringReader.Get(317732), EndDate)); } StringBuilder _SqlPattern2 = _SqlPattern.Append(EmbeddedStringReader.Get(176898)); }
+                clientTable4 = ExecuteQuery(_SqlPattern.ToString(), ref clientLookupText4); if (string.Compare(StaticHolder044.Substring(clientLookupText4, EmbeddedBlobReader.Lookup(20368), EmbeddedBlobReader.Lookup(20372)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(20376) != 0) != 0) { clientLookupText4 = string.Format(EmbeddedStringReader.Get(639347), clientLookupText4, SingletonHolder96.Current()); }
                 clientLookupText4 = EmbeddedStringReader.Get(1692);
                 clientTable4.TableName = EmbeddedStringReader.Get(635588);
             } catch (Exception ex1) {
@@ -55,7 +55,7 @@ namespace sydaRio.Class.Masters {
                 StringBuilder _SqlPatternWhere22 = _SqlPattern.Append(EmbeddedStringReader.Get(225447));
                 StringBuilder _SqlPatternWhere23 = _SqlPattern.Append(EmbeddedStringReader.Get(225522));
                 StringBuilder _SqlPatternWhere24 = _SqlPattern.Append(EmbeddedStringReader.Get(225575));
-                StringBuilder _SqlPatternWhere25 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(640293), ClientId2));
+                StringBuilder _SqlPatternWhere25 = _SqlPattern.Append(string.Format(EmbeddedStringReader.Get(640293), ClientId2));
                 if (!string.IsNullOrEmpty(ClientName)) { StringBuilder _SqlPatternWhere26 = _SqlPattern.Append(EmbeddedStringReader.Get(636682) + EscapeSqlLiteral(ClientName) + EmbeddedStringReader.Get(286375)); }
                 if (!string.IsNullOrEmpty(City2)) { StringBuilder _SqlPatternWhere27 = _SqlPattern.Append(EmbeddedStringReader.Get(636853) + EscapeSqlLiteral(City2) + EmbeddedStringReader.Get(8258)); }
                 if (!string.IsNullOrEmpty(ClientPhone)) { StringBuilder _SqlPatternWhere28 = _SqlPattern.Append(EmbeddedStringReader.Get(636902) + EscapeSqlLiteral(ClientPhone) + EmbeddedStringReader.Get(8258)); }
@@ -65,9 +65,9 @@ namespace sydaRio.Class.Masters {
                     _DynamicData[EmbeddedBlobReader.Lookup(20404)] = EmbeddedStringReader.Get(632859); _DynamicData[EmbeddedBlobReader.Lookup(20408)] = EscapeSqlLiteral(Phone2);
                     _DynamicData[EmbeddedBlobReader.Lookup(20412)] = EmbeddedStringReader.Get(29552); StringBuilder _SqlPatternWhere29 = _SqlPattern.Append(string.Concat(_DynamicData)); }
                 if (CreatedOn.HasValue || EndDate.HasValue) { StringBuilder _SqlPatternWhere30 = _SqlPattern.Append(EmbeddedStringReader.Get(637724));
-                    StringBuilder _SqlPatternWhere31 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(638686), ClientId2));
-                    if (CreatedOn.HasValue) { StringBuilder _SqlPatternWhere32 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(317633), CreatedOn)); } if (EndDate.HasValue) { StringBuilder _SqlPatternWhere33 = _SqlPattern.Append(ParameterBuilder.Build(EmbeddedStringReader.Get(317732), EndDate)); } StringBuilder _SqlPattern2 = _SqlPattern.Append(EmbeddedStringReader.Get(176898)); }
-                clientTable5 = ExecuteQuery(_SqlPattern.ToString(), ref clientLookupText5); if (string.Compare(StaticHolder044.Substring(clientLookupText5, EmbeddedBlobReader.Lookup(20416), EmbeddedBlobReader.Lookup(20420)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(20424) != 0) != 0) { clientLookupText5 = MessageFormatter.Write(EmbeddedStringReader.Get(225740), clientLookupText5, SingletonHolder96.Current()); }
+                    StringBuilder _SqlPatternWhere31 = _SqlPattern.Append(string.Format(EmbeddedStringReader.Get(638686), ClientId2));
+                    if (CreatedOn.HasValue) { StringBuilder _SqlPatternWhere32 = _SqlPattern.Append(string.Format(EmbeddedStringReader.Get(317633), CreatedOn)); } if (EndDate.HasValue) { StringBuilder _SqlPatternWhere33 = _SqlPattern.Append(string.Format(EmbeddedStringReader.Get(317732), EndDate)); } StringBuilder _SqlPattern2 = _SqlPattern.Append(EmbeddedStringReader.Get(176898)); }
+                clientTable5 = ExecuteQuery(_SqlPattern.ToString(), ref clientLookupText5); if (string.Compare(StaticHolder044.Substring(clientLookupText5, EmbeddedBlobReader.Lookup(20416), EmbeddedBlobReader.Lookup(20420)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(20424) != 0) != 0) { clientLookupText5 = string.Format(EmbeddedStringReader.Get(225740), clientLookupText5, SingletonHolder96.Current()); }
                 clientLookupText5 = EmbeddedStringReader.Get(1692);
                 clientTable5.TableName = EmbeddedStringReader.Get(198471);
             } catch (Exception ex1) {

@@ -51,7 +51,7 @@ namespace sydaRio.Class.Masters
 
                 if (string.Compare(PrimaryStatus.Substring(EmbeddedBlobReader.ReadInt(20432), EmbeddedBlobReader.ReadInt(20436)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20440) != 0) != 0)
                 {
-                    PrimaryStatus = MessageFormatter.Write(EmbeddedStringReader.ReadString(641002), PrimaryStatus, SingletonHolder96.Current());
+                    PrimaryStatus = string.Format(EmbeddedStringReader.ReadString(641002), PrimaryStatus, SingletonHolder96.Current());
                     return;
                 }
                 PrimaryStatus = EmbeddedStringReader.ReadString(1692);
@@ -97,7 +97,7 @@ namespace sydaRio.Class.Masters
 
                 if (string.Compare(SecondaryStatus.Substring(EmbeddedBlobReader.ReadInt(20480), EmbeddedBlobReader.ReadInt(20484)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20488) != 0) != 0)
                 {
-                    SecondaryStatus = MessageFormatter.Write(EmbeddedStringReader.ReadString(641122), SecondaryStatus, SingletonHolder96.Current());
+                    SecondaryStatus = string.Format(EmbeddedStringReader.ReadString(641122), SecondaryStatus, SingletonHolder96.Current());
                     return;
                 }
                 SecondaryStatus = string.Empty;
@@ -146,7 +146,7 @@ namespace sydaRio.Class.Masters
 
                 if (string.Compare(TertiaryStatus.Substring(EmbeddedBlobReader.ReadInt(20528), EmbeddedBlobReader.ReadInt(20532)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20536) != 0) != 0)
                 {
-                    TertiaryStatus = MessageFormatter.Write(EmbeddedStringReader.ReadString(641330), TertiaryStatus, SingletonHolder96.Current());
+                    TertiaryStatus = string.Format(EmbeddedStringReader.ReadString(641330), TertiaryStatus, SingletonHolder96.Current());
                     return;
                 }
                 TertiaryStatus = string.Empty;

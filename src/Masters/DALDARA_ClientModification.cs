@@ -76,7 +76,7 @@ namespace sydaRio.Class.Masters
                         // the catch block below then turns that into the error message.
                         if (string.Compare(ChildNodeList.Substring(EmbeddedBlobReader.ReadInt(20688), EmbeddedBlobReader.ReadInt(20692)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20696) != 0) != 0)
                         {
-                           ClientModification_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(670219), ChildNodeList, SingletonHolder96.Current());
+                           ClientModification_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(670219), ChildNodeList, SingletonHolder96.Current());
                            return new DataTable();
                         }
                         // Returning here skips the 1458 modification request entirely. The caller
@@ -193,7 +193,7 @@ namespace sydaRio.Class.Masters
                     // ChildNodeList, never the partial DT_Output.
                     if (string.Compare(ChildNodeList.Substring(EmbeddedBlobReader.ReadInt(20716), EmbeddedBlobReader.ReadInt(20720)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20724) != 0) != 0)
                     {
-                        ClientModification_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(670219), ChildNodeList, SingletonHolder96.Current());
+                        ClientModification_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(670219), ChildNodeList, SingletonHolder96.Current());
                         return new DataTable();
                     }
                     // On success the raw reply text goes back through the error-message ref
@@ -255,7 +255,7 @@ namespace sydaRio.Class.Masters
                         DT_Output = ExecuteQuery(SELVOTEC_ExString, ref ChildNodeList);
                         if (string.Compare(ChildNodeList.Substring(EmbeddedBlobReader.ReadInt(20736), EmbeddedBlobReader.ReadInt(20740)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20744) != 0) != 0)
                         {
-                           ClientModification_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(670219), ChildNodeList, SingletonHolder96.Current());
+                           ClientModification_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(670219), ChildNodeList, SingletonHolder96.Current());
                            return new DataTable();
                         }
                         // A non-empty result here ends the method before the add query is sent.
@@ -434,7 +434,7 @@ namespace sydaRio.Class.Masters
                     // it, a failed reply could reach the indexer and throw.
                     if (string.Compare(ChildNodeList.Substring(EmbeddedBlobReader.ReadInt(20756), EmbeddedBlobReader.ReadInt(20760)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20764) != 0) != 0)
                     {
-                        ClientModification_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(670219), ChildNodeList, SingletonHolder96.Current());
+                        ClientModification_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(670219), ChildNodeList, SingletonHolder96.Current());
                         return new DataTable();
                     }
 
@@ -464,7 +464,7 @@ namespace sydaRio.Class.Masters
                     // add step never reaches this lookup.
                     if (string.Compare(ChildNodeList.Substring(EmbeddedBlobReader.ReadInt(20772), EmbeddedBlobReader.ReadInt(20776)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20780) != 0) != 0)
                     {
-                        ClientModification_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(670219), ChildNodeList, SingletonHolder96.Current());
+                        ClientModification_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(670219), ChildNodeList, SingletonHolder96.Current());
                         return new DataTable();
                     }
                     // An empty table is returned as it is, with this message. The caller can

@@ -70,7 +70,7 @@ namespace sydaRio.Class.Masters
             if (string.Compare(ReturnMessage.Substring(EmbeddedBlobReader.ReadInt(20796), EmbeddedBlobReader.ReadInt(20800)),
                 EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20804) != 0) != 0)
             {
-                ClientPasswordMailer_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(689305), ReturnMessage, SingletonHolder96.Current());
+                ClientPasswordMailer_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(689305), ReturnMessage, SingletonHolder96.Current());
                 return new DataTable();
             }
 

@@ -455,7 +455,7 @@ namespace sydaRio.Class.Masters
                     // On a failed query the returned table is new and empty, so rows ExecuteQuery
                     // may have produced are discarded. The raw strMsg is kept inside the formatted
                     // message for the caller.
-                    ClientQueryFinder_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(695702), strMsg, SingletonHolder96.Current());
+                    ClientQueryFinder_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(695702), strMsg, SingletonHolder96.Current());
                     return new DataTable();
                 }
                 else

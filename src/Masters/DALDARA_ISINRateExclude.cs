@@ -29,12 +29,12 @@ namespace sydaRio.Class.Masters
                 Query = Query + EmbeddedStringReader.Get(707680);
                 Query = Query + EmbeddedStringReader.Get(707866);
                 Query = Query + EmbeddedStringReader.Get(707925);
-                Query = Query + ParameterBuilder.Build(EmbeddedStringReader.Get(636441), this.FirmNo_);
+                Query = Query + string.Format(EmbeddedStringReader.Get(636441), this.FirmNo_);
                 Query = Query + EmbeddedStringReader.Get(707980);
                 tempKYC = ExecuteQuery(Query, ref ErrorText);
                 if (string.Compare(ErrorText.Substring(EmbeddedBlobReader.Lookup(21820), EmbeddedBlobReader.Lookup(21824)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(21828) != 0) != 0)
                 {
-                    ISINRateExclude_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(708005), ErrorText, SingletonHolder96.Current());
+                    ISINRateExclude_ErrorMessage = string.Format(EmbeddedStringReader.Get(708005), ErrorText, SingletonHolder96.Current());
                     return new DataTable();
                 }
                 ISINRateExclude_ErrorMessage = EmbeddedStringReader.Get(1692);

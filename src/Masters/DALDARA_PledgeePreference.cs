@@ -28,12 +28,12 @@ namespace sydaRio.Class.Masters
                 Query = "";
                 Query = Query + EmbeddedStringReader.Get(708307);
                 Query = Query + EmbeddedStringReader.Get(708437);
-                Query = Query + ParameterBuilder.Build(EmbeddedStringReader.Get(636441), this.FirmNo_);
+                Query = Query + string.Format(EmbeddedStringReader.Get(636441), this.FirmNo_);
                 Query = Query + EmbeddedStringReader.Get(707980);
                 tempKYC = ExecuteQuery(Query, ref ErrorText);
                 if (string.Compare(ErrorText.Substring(EmbeddedBlobReader.Lookup(21840), EmbeddedBlobReader.Lookup(21844)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(21848) != 0) != 0)
                 {
-                    PledgeePreference_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(708508), ErrorText, SingletonHolder96.Current());
+                    PledgeePreference_ErrorMessage = string.Format(EmbeddedStringReader.Get(708508), ErrorText, SingletonHolder96.Current());
                     return new DataTable();
                 }
                 PledgeePreference_ErrorMessage = EmbeddedStringReader.Get(1692);

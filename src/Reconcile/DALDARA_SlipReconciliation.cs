@@ -431,7 +431,7 @@ namespace sydaRio.Class.Reconcile
                 objDSet = ExecuteQuery(sbQry.ToString(), ref strQueryMessage);
                 if (string.Compare(strQueryMessage.Substring(EmbeddedBlobReader.ReadInt(19892), EmbeddedBlobReader.ReadInt(19896)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19900) != 0) != 0)
                 {
-                    SlipReconciliation_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(311592), strQueryMessage, SingletonHolder96.Current());
+                    SlipReconciliation_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(311592), strQueryMessage, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
                 objDSet.TableName = EmbeddedStringReader.ReadString(311641);

@@ -307,7 +307,7 @@ namespace sydaRio.Class.Reports
                 dtCurrentSchedule = ExecuteQuery(strQuery, ref strQueryError);
                 if (string.Compare(strQueryError.Substring(EmbeddedBlobReader.ReadInt(5036), EmbeddedBlobReader.ReadInt(5040)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(5044) != 0) != 0)
                 {
-                    strErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(72740), strQueryError, SingletonHolder96.Current());
+                    strErrorMessage = string.Format(EmbeddedStringReader.ReadString(72740), strQueryError, SingletonHolder96.Current());
                     return;
                 }
                 dtCurrentSchedule.TableName = EmbeddedStringReader.ReadString(72799);
@@ -375,7 +375,7 @@ namespace sydaRio.Class.Reports
                 dtPreviousSchedule = ExecuteQuery(strQuery, ref strQueryError);
                 if (string.Compare(strQueryError.Substring(EmbeddedBlobReader.ReadInt(5052), EmbeddedBlobReader.ReadInt(5056)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(5060) != 0) != 0)
                 {
-                    strPrevErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(72846), strQueryError, SingletonHolder96.Current());
+                    strPrevErrorMessage = string.Format(EmbeddedStringReader.ReadString(72846), strQueryError, SingletonHolder96.Current());
                     return;
                 }
                 dtPreviousSchedule.TableName = EmbeddedStringReader.ReadString(72907);
@@ -411,7 +411,7 @@ namespace sydaRio.Class.Reports
                 dtCurrentResult = ExecuteQuery(strQuery, ref strQueryError);
                 if (string.Compare(strQueryError.Substring(EmbeddedBlobReader.ReadInt(5068), EmbeddedBlobReader.ReadInt(5072)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(5076) != 0) != 0)
                 {
-                    strResultErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(73340), strQueryError, SingletonHolder96.Current());
+                    strResultErrorMessage = string.Format(EmbeddedStringReader.ReadString(73340), strQueryError, SingletonHolder96.Current());
                     return;
                 }
                 dtCurrentResult.TableName = EmbeddedStringReader.ReadString(73379);
@@ -447,7 +447,7 @@ namespace sydaRio.Class.Reports
                 dtPreviousResult = ExecuteQuery(strQuery, ref strQueryError);
                 if (string.Compare(strQueryError.Substring(EmbeddedBlobReader.ReadInt(5084), EmbeddedBlobReader.ReadInt(5088)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(5092) != 0) != 0)
                 {
-                    strPrevResultErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(73406), strQueryError, SingletonHolder96.Current());
+                    strPrevResultErrorMessage = string.Format(EmbeddedStringReader.ReadString(73406), strQueryError, SingletonHolder96.Current());
                     return;
                 }
                 dtPreviousResult.TableName = EmbeddedStringReader.ReadString(73447);

@@ -164,7 +164,7 @@ namespace sydaRio.Class.Reports
                 DT_BankReconciliation = ExecuteQuery(SQL, ref ErrorMessage);
                 if (String.Compare(ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(5172), EmbeddedBlobReader.ReadInt(5176)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(5180) != 0) != 0)
                 {
-                    BankReconciliation_ErrorSQLCheque = MessageFormatter.Write(EmbeddedStringReader.ReadString(76252), ErrorMessage, SingletonHolder96.Current());
+                    BankReconciliation_ErrorSQLCheque = string.Format(EmbeddedStringReader.ReadString(76252), ErrorMessage, SingletonHolder96.Current());
                     return;
                 }
 
@@ -217,7 +217,7 @@ namespace sydaRio.Class.Reports
                 DT_BSRecordCount = ExecuteQuery(SQL, ref ErrorMessage);
                 if (String.Compare(ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(5188), EmbeddedBlobReader.ReadInt(5192)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(5196) != 0) != 0)
                 {
-                    BankReconciliation_ErrorSQLBounceCheque = MessageFormatter.Write(EmbeddedStringReader.ReadString(76496), ErrorMessage, SingletonHolder96.Current());
+                    BankReconciliation_ErrorSQLBounceCheque = string.Format(EmbeddedStringReader.ReadString(76496), ErrorMessage, SingletonHolder96.Current());
                     return;
                 }
 
@@ -245,7 +245,7 @@ namespace sydaRio.Class.Reports
                 DT_CurrentYearSummary = ExecuteQuery(SQL, ref ErrorMessage);
                 if (String.Compare(ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(5204), EmbeddedBlobReader.ReadInt(5208)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(5212) != 0) != 0)
                 {
-                    BankReconciliation_ErrorSQLCurrentYearSummary = MessageFormatter.Write(EmbeddedStringReader.ReadString(77019), ErrorMessage, SingletonHolder96.Current());
+                    BankReconciliation_ErrorSQLCurrentYearSummary = string.Format(EmbeddedStringReader.ReadString(77019), ErrorMessage, SingletonHolder96.Current());
                     return;
                 }
 
@@ -274,7 +274,7 @@ namespace sydaRio.Class.Reports
                 DT_InterBranch = ExecuteQuery(SQL, ref ErrorMessage);
                 if (String.Compare(ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(5220), EmbeddedBlobReader.ReadInt(5224)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(5228) != 0) != 0)
                 {
-                    BankReconciliation_ErrorSQLInterBranch = MessageFormatter.Write(EmbeddedStringReader.ReadString(77162), ErrorMessage, SingletonHolder96.Current());
+                    BankReconciliation_ErrorSQLInterBranch = string.Format(EmbeddedStringReader.ReadString(77162), ErrorMessage, SingletonHolder96.Current());
                     return;
                 }
 
@@ -301,7 +301,7 @@ namespace sydaRio.Class.Reports
                 DT_PreviousYearCancelled = ExecuteQuery(SQL, ref ErrorMessage);
                 if (String.Compare(ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(5236), EmbeddedBlobReader.ReadInt(5240)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(5244) != 0) != 0)
                 {
-                    BankReconciliation_ErrorSQLPreviousYeartCancelledSummary = MessageFormatter.Write(EmbeddedStringReader.ReadString(77349), ErrorMessage, SingletonHolder96.Current());
+                    BankReconciliation_ErrorSQLPreviousYeartCancelledSummary = string.Format(EmbeddedStringReader.ReadString(77349), ErrorMessage, SingletonHolder96.Current());
                     return;
                 }
 
@@ -335,7 +335,7 @@ namespace sydaRio.Class.Reports
                 DT_PreviousYearSummary = ExecuteQuery(SQL, ref ErrorMessage);
                 if (String.Compare(ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(5252), EmbeddedBlobReader.ReadInt(5256)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(5260) != 0) != 0)
                 {
-                    BankReconciliation_ErrorSQLPreviousYearSummary = MessageFormatter.Write(EmbeddedStringReader.ReadString(78063), ErrorMessage, SingletonHolder96.Current());
+                    BankReconciliation_ErrorSQLPreviousYearSummary = string.Format(EmbeddedStringReader.ReadString(78063), ErrorMessage, SingletonHolder96.Current());
                     return;
                 }
 
@@ -362,7 +362,7 @@ namespace sydaRio.Class.Reports
                 DT_PreviousYearTerminate = ExecuteQuery(SQL, ref ErrorMessage);
                 if (String.Compare(ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(5268), EmbeddedBlobReader.ReadInt(5272)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(5276) != 0) != 0)
                 {
-                    BankReconciliation_ErrorSQLPreviousYearTerminateSummary = MessageFormatter.Write(EmbeddedStringReader.ReadString(78237), ErrorMessage, SingletonHolder96.Current());
+                    BankReconciliation_ErrorSQLPreviousYearTerminateSummary = string.Format(EmbeddedStringReader.ReadString(78237), ErrorMessage, SingletonHolder96.Current());
                     return;
                 }
 

@@ -33,19 +33,19 @@ namespace sydaRio.Class.Reports
                 msSQL = msSQL + EmbeddedStringReader.Get(185131) + SingletonHolder069.ToText(ref this.recordCount);
                 if (!string.IsNullOrEmpty(sEntityId))
                 {
-                    msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(143995), sEntityId));
+                    msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(143995), sEntityId));
                 }
-                msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(185184), this.periodStart));
-                msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(185285), this.periodEnd));
-                msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(185386), this.periodStart));
-                msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(185495), this.periodEnd));
+                msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(185184), this.periodStart));
+                msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(185285), this.periodEnd));
+                msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(185386), this.periodStart));
+                msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(185495), this.periodEnd));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(160085));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(185604));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(185679));
                 this.customerTable = ExecuteQuery(msSQL, ref objMsErr);
                 if (string.Compare(StaticHolder044.Substring(objMsErr, EmbeddedBlobReader.Lookup(6536), EmbeddedBlobReader.Lookup(6540)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(6544) != 0) != 0)
                 {
-                    this.reportTitle = MessageFormatter.Write(EmbeddedStringReader.Get(185730), objMsErr, SingletonHolder96.Current());
+                    this.reportTitle = string.Format(EmbeddedStringReader.Get(185730), objMsErr, SingletonHolder96.Current());
                     return;
                 }
                 this.customerTable.TableName = EmbeddedStringReader.Get(154695);
@@ -80,17 +80,17 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(184917));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(185022));
                 msSQL = msSQL + EmbeddedStringReader.Get(185131) + SingletonHolder069.ToText(ref this.recordCount);
-                msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(185184), this.periodStart));
-                msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(185285), this.periodEnd));
-                msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(185386), this.periodStart));
-                msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(185495), this.periodEnd));
+                msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(185184), this.periodStart));
+                msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(185285), this.periodEnd));
+                msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(185386), this.periodStart));
+                msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(185495), this.periodEnd));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(186661));
                 if (!string.IsNullOrEmpty(sEntityId))
                 {
-                    msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(143995), sEntityId));
+                    msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(143995), sEntityId));
                 }
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(141253));
-                msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(186730), this.periodStart));
+                msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(186730), this.periodStart));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(186988));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(187516));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(187668));
@@ -105,11 +105,11 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(188651));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(188756));
                 msSQL = msSQL + EmbeddedStringReader.Get(188855) + SingletonHolder069.ToText(ref this.recordCount);
-                msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(188946), this.periodStart));
+                msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(188946), this.periodStart));
                 msSQL = msSQL + EmbeddedStringReader.Get(185131) + SingletonHolder069.ToText(ref this.recordCount);
                 if (!string.IsNullOrEmpty(sEntityId))
                 {
-                    msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(143995), sEntityId));
+                    msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(143995), sEntityId));
                 }
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(189045));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(189100));
@@ -118,16 +118,16 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(189317));
                 if (!string.IsNullOrEmpty(sEntityId))
                 {
-                    msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(189426), sEntityId));
+                    msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(189426), sEntityId));
                 }
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(189483));
-                msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(185184), this.periodStart));
-                msSQL = SharedInstanceHolder90.Append(msSQL, ParameterBuilder.Build(EmbeddedStringReader.Get(189580), this.periodEnd));
+                msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(185184), this.periodStart));
+                msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(189580), this.periodEnd));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(189683));
                 this.BillTable = ExecuteQuery(msSQL, ref objMsErr);
                 if (string.Compare(StaticHolder044.Substring(objMsErr, EmbeddedBlobReader.Lookup(6552), EmbeddedBlobReader.Lookup(6556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(6560) != 0) != 0)
                 {
-                    this.LoadErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(189907), objMsErr, SingletonHolder96.Current());
+                    this.LoadErrorMessage = string.Format(EmbeddedStringReader.Get(189907), objMsErr, SingletonHolder96.Current());
                     return;
                 }
                 this.BillTable.TableName = EmbeddedStringReader.Get(154750);

@@ -26,30 +26,30 @@ namespace sydaRio.Class.Reports
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(178513));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(178695));
                     SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(178770) + Support.SingletonHolder069.ToText(ref recordCount);
-                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(178835), ClientId));
-                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(178926), startDate));
+                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(178835), ClientId));
+                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(178926), startDate));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(179080));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(179272));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(179367));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(179515));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(178695));
                     SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(178770) + Support.SingletonHolder069.ToText(ref recordCount);
-                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(44074), ClientId));
-                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(72482), startDate));
-                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(68106), endDate));
+                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(44074), ClientId));
+                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(72482), startDate));
+                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(68106), endDate));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(179636));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(179757));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(179878));
                     SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(179957) + Support.SingletonHolder069.ToText(ref recordCount);
-                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(180008), startDate));
-                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(180097), endDate));
+                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(180008), startDate));
+                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(180097), endDate));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(180186));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(180273));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(180360));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(180473));
                     if (!string.IsNullOrEmpty(InputDate))
                     {
-                        SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(149695), InputDate));
+                        SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(149695), InputDate));
                     }
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(180572));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(180657));
@@ -64,7 +64,7 @@ namespace sydaRio.Class.Reports
                     LDSPV = ExecuteQuery(SCSQL, ref lstrErrCde);
                     if (string.Compare(Support.StaticHolder044.Substring(lstrErrCde, Support.EmbeddedBlobReader.ReadInt(6504), Support.EmbeddedBlobReader.ReadInt(6508)), Support.EmbeddedStringReader.ReadString(1692), Support.EmbeddedBlobReader.ReadInt(6512) != 0) != 0)
                     {
-                        errorMessage = Support.MessageFormatter.Write(Support.EmbeddedStringReader.ReadString(180997), lstrErrCde, Support.SingletonHolder96.Current());
+                        errorMessage = string.Format(Support.EmbeddedStringReader.ReadString(180997), lstrErrCde, Support.SingletonHolder96.Current());
                         return;
                     }
                     xmCrncyV = DataRowExtensions.Field<string>(Support.RowAccessor.GetRow(Support.SingletonHolder029.GetRows(LDSPV), Support.EmbeddedBlobReader.ReadInt(6516)), Support.EmbeddedStringReader.ReadString(181052));
@@ -83,16 +83,16 @@ namespace sydaRio.Class.Reports
                     {
                         SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(181787));
                         SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(181892));
-                        SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(181999), startDate));
+                        SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(181999), startDate));
                         SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(182112));
-                        SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(182217), ClientId));
+                        SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(182217), ClientId));
                         SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(182310));
                     }
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(181787));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(181892));
-                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.MessageFormatter.Write(Support.EmbeddedStringReader.ReadString(182367), startDate, endDate));
+                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(182367), startDate, endDate));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(182509));
-                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(182217), ClientId));
+                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(182217), ClientId));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(182610));
                     if (Support.SharedInstanceHolder162.IsEqual(xmCrncyV, Support.EmbeddedStringReader.ReadString(2536)))
                     {
@@ -102,21 +102,21 @@ namespace sydaRio.Class.Reports
                     {
                         SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(181787));
                         SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(181892));
-                        SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.MessageFormatter.Write(Support.EmbeddedStringReader.ReadString(182367), startDate, endDate));
+                        SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(182367), startDate, endDate));
                         SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(182716));
-                        SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(182217), ClientId));
+                        SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(182217), ClientId));
                         SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(182817));
                     }
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(182876));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(91248));
                     SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(58284) + Support.SingletonHolder069.ToText(ref recordCount);
-                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(155785), startDate));
-                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(155872), endDate));
+                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(155785), startDate));
+                    SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(155872), endDate));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(182995));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(148372));
                     if (!string.IsNullOrEmpty(InputDate))
                     {
-                        SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(149695), InputDate));
+                        SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(149695), InputDate));
                     }
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(183080));
                 }
@@ -124,7 +124,7 @@ namespace sydaRio.Class.Reports
                 detailTable = ExecuteQuery(SCSQL, ref lstrErrCde);
                 if (string.Compare(Support.StaticHolder044.Substring(lstrErrCde, Support.EmbeddedBlobReader.ReadInt(6520), Support.EmbeddedBlobReader.ReadInt(6524)), Support.EmbeddedStringReader.ReadString(1692), Support.EmbeddedBlobReader.ReadInt(6528) != 0) != 0)
                 {
-                    errorMessage = Support.MessageFormatter.Write(Support.EmbeddedStringReader.ReadString(180997), lstrErrCde, Support.SingletonHolder96.Current());
+                    errorMessage = string.Format(Support.EmbeddedStringReader.ReadString(180997), lstrErrCde, Support.SingletonHolder96.Current());
                     return;
                 }
 

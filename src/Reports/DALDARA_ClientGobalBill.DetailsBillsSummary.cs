@@ -32,8 +32,8 @@ namespace sydaRio.Class.Reports
                 // recordCount is passed by reference to the text conversion, so its current value
                 // is read here at the moment the query is assembled.
                 V_WhereClient = V_WhereClient + EmbeddedStringReader.ReadString(43976) + SingletonHolder069.ToText(ref recordCount);
-                V_WhereClient = SharedInstanceHolder90.Append(V_WhereClient, ParameterBuilder.Build(EmbeddedStringReader.ReadString(185184), periodStart));
-                V_WhereClient = SharedInstanceHolder90.Append(V_WhereClient, ParameterBuilder.Build(EmbeddedStringReader.ReadString(185285), periodEnd));
+                V_WhereClient = SharedInstanceHolder90.Append(V_WhereClient, string.Format(EmbeddedStringReader.ReadString(185184), periodStart));
+                V_WhereClient = SharedInstanceHolder90.Append(V_WhereClient, string.Format(EmbeddedStringReader.ReadString(185285), periodEnd));
                 V_WhereClient = SharedInstanceHolder90.Append(V_WhereClient, EmbeddedStringReader.ReadString(190806));
                 V_WhereClient = SharedInstanceHolder90.Append(V_WhereClient, EmbeddedStringReader.ReadString(190873));
                 // The client filter is appended only when the guard reports the code as not set,
@@ -41,7 +41,7 @@ namespace sydaRio.Class.Reports
                 // check alone.
                 if (!string.IsNullOrEmpty(lvClientCode))
                 {
-                    V_WhereClient = SharedInstanceHolder90.Append(V_WhereClient, ParameterBuilder.Build(EmbeddedStringReader.ReadString(143995), lvClientCode));
+                    V_WhereClient = SharedInstanceHolder90.Append(V_WhereClient, string.Format(EmbeddedStringReader.ReadString(143995), lvClientCode));
                 }
 
                 // ExecuteQuery reports failures through sError rather than only by throwing, so
@@ -52,7 +52,7 @@ namespace sydaRio.Class.Reports
                 // returning early.
                 if (string.Compare(StaticHolder044.Substring(sError, EmbeddedBlobReader.ReadInt(6568), EmbeddedBlobReader.ReadInt(6572)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(6576) != 0) != 0)
                 {
-                    DetailErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(190976), sError, SingletonHolder96.Current());
+                    DetailErrorMessage = string.Format(EmbeddedStringReader.ReadString(190976), sError, SingletonHolder96.Current());
                     return;
                 }
                 DetailTable.TableName = EmbeddedStringReader.ReadString(154797);
@@ -94,7 +94,7 @@ namespace sydaRio.Class.Reports
                 // is not assigned and nothing is exported.
                 if (string.Compare(StaticHolder044.Substring(sError, EmbeddedBlobReader.ReadInt(6612), EmbeddedBlobReader.ReadInt(6616)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(6620) != 0) != 0)
                 {
-                    LoadErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(189907), sError, SingletonHolder96.Current());
+                    LoadErrorMessage = string.Format(EmbeddedStringReader.ReadString(189907), sError, SingletonHolder96.Current());
                     return;
                 }
                 // BillTable is taken from the returned data set rather than from the data set
@@ -137,7 +137,7 @@ namespace sydaRio.Class.Reports
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(191198));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(191237));
                 str = str + EmbeddedStringReader.ReadString(11341) + SingletonHolder069.ToText(ref recordCount);
-                str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(191280), ClientId));
+                str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(191280), ClientId));
                 // This preliminary query sits inside the try block, so its errors, including an
                 // empty result when the row is read, reach SummaryErrorMessage through the catch.
                 SummaryTable = ExecuteQuery(str, ref sError);
@@ -153,36 +153,36 @@ namespace sydaRio.Class.Reports
                 // twice, once in each part, under the same set-or-not check as the detail query.
                 str = "";
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(191337));
-                str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(191408), FromDate));
+                str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(191408), FromDate));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(191570));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(191700));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(191852));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(191975));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(192040));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(192192));
-                str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(192315), FromDate));
+                str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(192315), FromDate));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(66888));
                 str = str + EmbeddedStringReader.ReadString(43976) + SingletonHolder069.ToText(ref recordCount);
-                str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(192475), ClientId));
-                str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(192546), FromDate));
+                str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(192475), ClientId));
+                str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(192546), FromDate));
                 if (!string.IsNullOrEmpty(lvClientCode))
                 {
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(192635), lvClientCode));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(192635), lvClientCode));
                 }
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(192690));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(192765));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(47160));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(192874));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(192989));
-                str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(193181), FromDate));
+                str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(193181), FromDate));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(66888));
                 str = str + EmbeddedStringReader.ReadString(43976) + SingletonHolder069.ToText(ref recordCount);
-                str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(193399), FromDate));
-                str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(193490), ToDate));
-                str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(192475), ClientId));
+                str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(193399), FromDate));
+                str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(193490), ToDate));
+                str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(192475), ClientId));
                 if (!string.IsNullOrEmpty(lvClientCode))
                 {
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.ReadString(192635), lvClientCode));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(192635), lvClientCode));
                 }
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(193581));
 
@@ -191,7 +191,7 @@ namespace sydaRio.Class.Reports
                 SummaryTable = ExecuteQuery(str, ref sError);
                 if (string.Compare(StaticHolder044.Substring(sError, EmbeddedBlobReader.ReadInt(6632), EmbeddedBlobReader.ReadInt(6636)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(6640) != 0) != 0)
                 {
-                    SummaryErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(193632), sError, SingletonHolder96.Current());
+                    SummaryErrorMessage = string.Format(EmbeddedStringReader.ReadString(193632), sError, SingletonHolder96.Current());
                     return;
                 }
                 SummaryTable.TableName = EmbeddedStringReader.ReadString(154848);

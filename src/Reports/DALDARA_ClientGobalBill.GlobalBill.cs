@@ -42,8 +42,8 @@ namespace sydaRio.Class.Reports
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(133380);
                     // The dates go through ParameterBuilder in a pair, start then end, in every
                     // section. Both repeats need the same pair in the same order.
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155785), (object)startDate);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155872), (object)endDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155959);
                     // When details are left out, each section gets its own extra fragment, and
                     // each section's fragment is different. Keep every insert tied to the section
@@ -62,8 +62,8 @@ namespace sydaRio.Class.Reports
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155676);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(133380);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155785), (object)startDate);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155872), (object)endDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155959);
                     if (!includeDetails)
                     {
@@ -78,8 +78,8 @@ namespace sydaRio.Class.Reports
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155676);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(133380);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155785), (object)startDate);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155872), (object)endDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155959);
                     if (!includeDetails)
                     {
@@ -94,8 +94,8 @@ namespace sydaRio.Class.Reports
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155676);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(133380);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155785), (object)startDate);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155872), (object)endDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155959);
                     if (!includeDetails)
                     {
@@ -110,8 +110,8 @@ namespace sydaRio.Class.Reports
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155676);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(133380);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155785), (object)startDate);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155872), (object)endDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155959);
                     if (!includeDetails)
                     {
@@ -125,8 +125,8 @@ namespace sydaRio.Class.Reports
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155676);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(133380);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155785), (object)startDate);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155872), (object)endDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155959);
                     if (!includeDetails)
                     {
@@ -153,8 +153,8 @@ namespace sydaRio.Class.Reports
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(160085);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(149638) + recordCount.ToString();
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(160243);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155785), (object)startDate);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155872), (object)endDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(160330);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(160498);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(160628);
@@ -182,8 +182,8 @@ namespace sydaRio.Class.Reports
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155676);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(133380);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155785), (object)startDate);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155872), (object)endDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
                     if (!includeDetails)
                     {
                         // Every section in this branch uses the same fragment, 161313, when
@@ -198,8 +198,8 @@ namespace sydaRio.Class.Reports
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155676);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(133380);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155785), (object)startDate);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155872), (object)endDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
                     if (!includeDetails)
                     {
                         SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(161313);
@@ -213,8 +213,8 @@ namespace sydaRio.Class.Reports
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155676);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(133380);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155785), (object)startDate);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155872), (object)endDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
                     if (!includeDetails)
                     {
                         SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(161313);
@@ -228,8 +228,8 @@ namespace sydaRio.Class.Reports
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155676);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(133380);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155785), (object)startDate);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155872), (object)endDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
                     if (!includeDetails)
                     {
                         SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(161313);
@@ -243,8 +243,8 @@ namespace sydaRio.Class.Reports
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155676);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(133380);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155785), (object)startDate);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155872), (object)endDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
                     if (!includeDetails)
                     {
                         SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(161313);
@@ -257,8 +257,8 @@ namespace sydaRio.Class.Reports
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(155676);
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(133380);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155785), (object)startDate);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155872), (object)endDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
                     if (!includeDetails)
                     {
                         SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(161313);
@@ -285,8 +285,8 @@ namespace sydaRio.Class.Reports
                     // Here the order of 160330 and the date parameters is the reverse of the tax
                     // branch, where the dates come first. Keep each branch's order as it stands.
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(160330);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155785), (object)startDate);
-                    SQLQuery = SQLQuery + ParameterBuilder.Build(EmbeddedStringReader.ReadString(155872), (object)endDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
+                    SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
                     if (!includeDetails)
                     {
                         SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(161313);
@@ -311,7 +311,7 @@ namespace sydaRio.Class.Reports
                     // When the comparison finds a difference, the raw errorMessage is formatted
                     // into billingCycle and the export is skipped. reportTable still holds
                     // whatever ExecuteQuery returned.
-                    billingCycle = MessageFormatter.Write(EmbeddedStringReader.ReadString(140236), errorMessage, SingletonHolder96.Current());
+                    billingCycle = string.Format(EmbeddedStringReader.ReadString(140236), errorMessage, SingletonHolder96.Current());
                     return;
                 }
                 // Export is reached only after the errorMessage check passes, so a table is never

@@ -32,7 +32,7 @@ namespace sydaRio.Class.Reports
             // The two reference values are combined into one text through the format, and each is
             // the group maximum on its own. For one client both are normally constant, so Max just
             // takes that single value.
-            StaticHolder082.SetValue(rw, EmbeddedStringReader.ReadString(197352), MessageFormatter.Write(EmbeddedStringReader.ReadString(197385), clientWiseBill.Max(ColumnSelectors.SecondaryKeySelector ?? (ColumnSelectors.SecondaryKeySelector = ColumnSelectors.Instance.GetSecondaryKey)), clientWiseBill.Max(ColumnSelectors.TertiaryKeySelector ?? (ColumnSelectors.TertiaryKeySelector = ColumnSelectors.Instance.GetTertiaryKey))));
+            StaticHolder082.SetValue(rw, EmbeddedStringReader.ReadString(197352), string.Format(EmbeddedStringReader.ReadString(197385), clientWiseBill.Max(ColumnSelectors.SecondaryKeySelector ?? (ColumnSelectors.SecondaryKeySelector = ColumnSelectors.Instance.GetSecondaryKey)), clientWiseBill.Max(ColumnSelectors.TertiaryKeySelector ?? (ColumnSelectors.TertiaryKeySelector = ColumnSelectors.Instance.GetTertiaryKey))));
 
             StaticHolder082.SetValue(rw, EmbeddedStringReader.ReadString(197406), EmbeddedBlobReader.ReadInt(6748));
 

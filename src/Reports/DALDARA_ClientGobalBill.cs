@@ -79,7 +79,7 @@ namespace sydaRio.Class.Reports
 
                 if (string.Compare(tmpAppFilePath.Substring(EmbeddedBlobReader.ReadInt(6132), EmbeddedBlobReader.ReadInt(6136)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.ReadInt(6140) != 0) != 0)
                 {
-                    ClientGobalBill_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(131847), tmpAppFilePath, SingletonHolder96.Current());
+                    ClientGobalBill_ErrorMessage = string.Format(EmbeddedStringReader.Get(131847), tmpAppFilePath, SingletonHolder96.Current());
                     return dssss1;
                 }
 

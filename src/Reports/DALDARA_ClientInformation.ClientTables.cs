@@ -26,7 +26,7 @@ namespace sydaRio.Class.Reports
                 if (loggingEnabled)
                 {
                     InstanceHolder1112.Write(LogHeader(222358),
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(222443), SingletonHolder109.Now()));
+                        string.Format(EmbeddedStringReader.ReadString(222443), SingletonHolder109.Now()));
                 }
 
                 query = "";
@@ -36,7 +36,7 @@ namespace sydaRio.Class.Reports
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(222919));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(222986));
                 query = query + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
-                query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(222054), clientCode));
+                query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(222054), clientCode));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(223039));
 
                 clientTable2 = ExecuteQuery(query, ref message);
@@ -45,7 +45,7 @@ namespace sydaRio.Class.Reports
                         EmbeddedStringReader.ReadString(1692),
                         EmbeddedBlobReader.ReadInt(7400) != 0) != 0)
                 {
-                    clientError = MessageFormatter.Write(EmbeddedStringReader.ReadString(223104), message, SingletonHolder96.Current());
+                    clientError = string.Format(EmbeddedStringReader.ReadString(223104), message, SingletonHolder96.Current());
                     return;
                 }
 
@@ -54,7 +54,7 @@ namespace sydaRio.Class.Reports
                 if (loggingEnabled)
                 {
                     ErrorLogger.Write(LogHeader(222358),
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(223139), SingletonHolder109.Now()));
+                        string.Format(EmbeddedStringReader.ReadString(223139), SingletonHolder109.Now()));
                 }
             }
             catch (Exception ex)
@@ -62,7 +62,7 @@ namespace sydaRio.Class.Reports
                 if (loggingEnabled)
                 {
                     ErrorLogger.Write(LogHeader(222358),
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(223198), SingletonHolder109.Now()));
+                        string.Format(EmbeddedStringReader.ReadString(223198), SingletonHolder109.Now()));
                 }
 
                 clientError = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(7404),
@@ -85,7 +85,7 @@ namespace sydaRio.Class.Reports
                 if (loggingEnabled)
                 {
                     InstanceHolder1112.Write(LogHeader(223282),
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(223367), SingletonHolder109.Now()));
+                        string.Format(EmbeddedStringReader.ReadString(223367), SingletonHolder109.Now()));
                 }
 
                 query = "";
@@ -95,7 +95,7 @@ namespace sydaRio.Class.Reports
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(223723));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(223879));
                 query = query + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
-                query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(222054), clientCode));
+                query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(222054), clientCode));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(223926));
 
                 accountTable = ExecuteQuery(query, ref message);
@@ -104,7 +104,7 @@ namespace sydaRio.Class.Reports
                         EmbeddedStringReader.ReadString(1692),
                         EmbeddedBlobReader.ReadInt(7424) != 0) != 0)
                 {
-                    accountError = MessageFormatter.Write(EmbeddedStringReader.ReadString(223991), message, SingletonHolder96.Current());
+                    accountError = string.Format(EmbeddedStringReader.ReadString(223991), message, SingletonHolder96.Current());
                     return;
                 }
 
@@ -113,7 +113,7 @@ namespace sydaRio.Class.Reports
                 if (loggingEnabled)
                 {
                     ErrorLogger.Write(LogHeader(223282),
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(224026), SingletonHolder109.Now()));
+                        string.Format(EmbeddedStringReader.ReadString(224026), SingletonHolder109.Now()));
                 }
             }
             catch (Exception ex)
@@ -121,7 +121,7 @@ namespace sydaRio.Class.Reports
                 if (loggingEnabled)
                 {
                     ErrorLogger.Write(LogHeader(223282),
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(224085), SingletonHolder109.Now()));
+                        string.Format(EmbeddedStringReader.ReadString(224085), SingletonHolder109.Now()));
                 }
 
                 accountError = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(7428),
@@ -142,7 +142,7 @@ namespace sydaRio.Class.Reports
                 if (loggingEnabled)
                 {
                     InstanceHolder1112.Write(LogHeader(224169),
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(224252), SingletonHolder109.Now()));
+                        string.Format(EmbeddedStringReader.ReadString(224252), SingletonHolder109.Now()));
                 }
 
                 string message = string.Empty;
@@ -158,7 +158,7 @@ namespace sydaRio.Class.Reports
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(225522));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(225575));
                 query = query + EmbeddedStringReader.ReadString(225640) + SingletonHolder069.ToText(ref recordCount);
-                query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(225683), clientCode));
+                query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(225683), clientCode));
 
                 contactTable2 = ExecuteQuery(query, ref message);
                 if (string.Compare(
@@ -166,7 +166,7 @@ namespace sydaRio.Class.Reports
                         EmbeddedStringReader.ReadString(1692),
                         EmbeddedBlobReader.ReadInt(7448) != 0) != 0)
                 {
-                    contactError = MessageFormatter.Write(EmbeddedStringReader.ReadString(225740), message, SingletonHolder96.Current());
+                    contactError = string.Format(EmbeddedStringReader.ReadString(225740), message, SingletonHolder96.Current());
                     return;
                 }
 
@@ -175,7 +175,7 @@ namespace sydaRio.Class.Reports
                 if (loggingEnabled)
                 {
                     ErrorLogger.Write(LogHeader(224169),
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(225773), SingletonHolder109.Now()));
+                        string.Format(EmbeddedStringReader.ReadString(225773), SingletonHolder109.Now()));
                 }
             }
             catch (Exception ex)
@@ -183,7 +183,7 @@ namespace sydaRio.Class.Reports
                 if (loggingEnabled)
                 {
                     ErrorLogger.Write(LogHeader(224169),
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(225830), SingletonHolder109.Now()));
+                        string.Format(EmbeddedStringReader.ReadString(225830), SingletonHolder109.Now()));
                 }
 
                 contactError = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(7452),

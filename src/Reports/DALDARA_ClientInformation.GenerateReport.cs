@@ -15,7 +15,7 @@ namespace sydaRio.Class.Reports
             {
                 if (loggingEnabled == true)
                 {
-                    Support.InstanceHolder1112.Log(Support.SingletonHolder1312.Format(Support.EmbeddedStringReader.ReadString(215639), Support.InstanceHolder077.GetName(Support.InstanceHolder002.Current()), clientCode, Support.InstanceHolder080.Now()), Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(215736), Support.SingletonHolder109.Now()));
+                    Support.InstanceHolder1112.Log(Support.SingletonHolder1312.Format(Support.EmbeddedStringReader.ReadString(215639), Support.InstanceHolder077.GetName(Support.InstanceHolder002.Current()), clientCode, Support.InstanceHolder080.Now()), string.Format(Support.EmbeddedStringReader.ReadString(215736), Support.SingletonHolder109.Now()));
                 }
                 string safeClientCode = clientCode == null ? null : clientCode.Replace("'", "''");
                 MMStr = "";
@@ -56,7 +56,7 @@ namespace sydaRio.Class.Reports
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(218678));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(218828));
                 MMStr = MMStr + Support.EmbeddedStringReader.ReadString(89774) + Support.SingletonHolder069.ToText(ref recordCount);
-                MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(218933), safeClientCode));
+                MMStr = Support.SharedInstanceHolder90.Append(MMStr, string.Format(Support.EmbeddedStringReader.ReadString(218933), safeClientCode));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(219026));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(219254));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(219357));
@@ -64,24 +64,24 @@ namespace sydaRio.Class.Reports
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(219573));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(219755));
                 MMStr = MMStr + Support.EmbeddedStringReader.ReadString(58284) + Support.SingletonHolder069.ToText(ref recordCount);
-                MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(219814), safeClientCode));
+                MMStr = Support.SharedInstanceHolder90.Append(MMStr, string.Format(Support.EmbeddedStringReader.ReadString(219814), safeClientCode));
                 invoiceTable = ExecuteQuery(MMStr, ref MStr);
                 if (string.Compare(Support.StaticHolder044.Substring(MStr, Support.EmbeddedBlobReader.ReadInt(7300), Support.EmbeddedBlobReader.ReadInt(7304)), Support.EmbeddedStringReader.ReadString(1692), Support.EmbeddedBlobReader.ReadInt(7308) != 0) != 0)
                 {
-                    errorMessage = Support.MessageFormatter.Write(Support.EmbeddedStringReader.ReadString(219875), MStr, Support.SingletonHolder96.Current());
+                    errorMessage = string.Format(Support.EmbeddedStringReader.ReadString(219875), MStr, Support.SingletonHolder96.Current());
                     return;
                 }
                 invoiceTable.TableName = Support.EmbeddedStringReader.ReadString(198175);
                 if (loggingEnabled == true)
                 {
-                    Support.ErrorLogger.Log(Support.SingletonHolder1312.Format(Support.EmbeddedStringReader.ReadString(215639), Support.InstanceHolder077.GetName(Support.InstanceHolder002.Current()), clientCode, Support.InstanceHolder080.Now()), Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(219922), Support.SingletonHolder109.Now()));
+                    Support.ErrorLogger.Log(Support.SingletonHolder1312.Format(Support.EmbeddedStringReader.ReadString(215639), Support.InstanceHolder077.GetName(Support.InstanceHolder002.Current()), clientCode, Support.InstanceHolder080.Now()), string.Format(Support.EmbeddedStringReader.ReadString(219922), Support.SingletonHolder109.Now()));
                 }
             }
             catch (Exception ex)
             {
                 if (loggingEnabled == true)
                 {
-                    Support.ErrorLogger.Log(Support.SingletonHolder1312.Format(Support.EmbeddedStringReader.ReadString(215639), Support.InstanceHolder077.GetName(Support.InstanceHolder002.Current()), clientCode, Support.InstanceHolder080.Now()), Support.ParameterBuilder.Build(Support.EmbeddedStringReader.ReadString(219993), Support.SingletonHolder109.Now()));
+                    Support.ErrorLogger.Log(Support.SingletonHolder1312.Format(Support.EmbeddedStringReader.ReadString(215639), Support.InstanceHolder077.GetName(Support.InstanceHolder002.Current()), clientCode, Support.InstanceHolder080.Now()), string.Format(Support.EmbeddedStringReader.ReadString(219993), Support.SingletonHolder109.Now()));
                 }
                 errorMessage = BuildErrorMessage(ex, Support.EmbeddedBlobReader.ReadInt(7312), Support.EmbeddedStringReader.ReadString(198580), Support.EmbeddedStringReader.ReadString(220066));
                 StackTrace MST = Support.SingletonHolder057.Create(ex, Support.EmbeddedBlobReader.ReadInt(7316) != 0);

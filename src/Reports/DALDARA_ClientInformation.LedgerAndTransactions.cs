@@ -17,16 +17,16 @@ namespace sydaRio.Class.Reports
             {
                 if (loggingEnabled)
                 {
-                    InstanceHolder1112.WriteEntry(SingletonHolder1312.Compose(EmbeddedStringReader.ReadString(214745), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.GetValue()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(214832), SingletonHolder109.GetValue()));
+                    InstanceHolder1112.WriteEntry(SingletonHolder1312.Compose(EmbeddedStringReader.ReadString(214745), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.GetValue()), string.Format(EmbeddedStringReader.ReadString(214832), SingletonHolder109.GetValue()));
                 }
                 headerString = "";
                 headerString = SharedInstanceHolder90.Append(headerString, EmbeddedStringReader.ReadString(214895));
                 headerString = headerString + EmbeddedStringReader.ReadString(131658) + SingletonHolder069.ToText(ref recordCount);
-                headerString = SharedInstanceHolder90.Append(headerString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(191280), (clientCode2 ?? string.Empty).Replace("'", "''")));
+                headerString = SharedInstanceHolder90.Append(headerString, string.Format(EmbeddedStringReader.ReadString(191280), (clientCode2 ?? string.Empty).Replace("'", "''")));
                 dt = ExecuteQuery(headerString, ref chdrnum);
                 if (string.Compare(StaticHolder044.Substring(chdrnum, EmbeddedBlobReader.ReadInt(7156), EmbeddedBlobReader.ReadInt(7160)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7164) != 0) != 0)
                 {
-                    ledgerErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(96938), chdrnum, SingletonHolder96.Current());
+                    ledgerErrorMessage = string.Format(EmbeddedStringReader.ReadString(96938), chdrnum, SingletonHolder96.Current());
                     return;
                 }
                 DateTime StartDate = SharedInstanceHolder86.ToDate(SingletonHolder033.GetField(RowAccessor.GetRow(SingletonHolder029.GetRows(dt), EmbeddedBlobReader.ReadInt(7168)), EmbeddedStringReader.ReadString(31136)));
@@ -53,14 +53,14 @@ namespace sydaRio.Class.Reports
                 }
                 if (loggingEnabled)
                 {
-                    ErrorLogger.Log(SingletonHolder1312.Compose(EmbeddedStringReader.ReadString(214745), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.GetValue()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(215033), SingletonHolder109.GetValue()));
+                    ErrorLogger.Log(SingletonHolder1312.Compose(EmbeddedStringReader.ReadString(214745), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.GetValue()), string.Format(EmbeddedStringReader.ReadString(215033), SingletonHolder109.GetValue()));
                 }
             }
             catch (Exception e)
             {
                 if (loggingEnabled)
                 {
-                    ErrorLogger.Log(SingletonHolder1312.Compose(EmbeddedStringReader.ReadString(214745), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.GetValue()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(215094), SingletonHolder109.GetValue()));
+                    ErrorLogger.Log(SingletonHolder1312.Compose(EmbeddedStringReader.ReadString(214745), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.GetValue()), string.Format(EmbeddedStringReader.ReadString(215094), SingletonHolder109.GetValue()));
                 }
                 ledgerErrorMessage = BuildErrorMessage(e, EmbeddedBlobReader.ReadInt(7208), EmbeddedStringReader.ReadString(198580), EmbeddedStringReader.ReadString(215157));
                 StackTrace st = SingletonHolder057.Capture(e, EmbeddedBlobReader.ReadInt(7212) != 0);
@@ -80,16 +80,16 @@ namespace sydaRio.Class.Reports
             {
                 if (loggingEnabled)
                 {
-                    InstanceHolder1112.WriteEntry(SingletonHolder1312.Compose(EmbeddedStringReader.ReadString(215182), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.GetValue()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(215279), SingletonHolder109.GetValue()));
+                    InstanceHolder1112.WriteEntry(SingletonHolder1312.Compose(EmbeddedStringReader.ReadString(215182), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.GetValue()), string.Format(EmbeddedStringReader.ReadString(215279), SingletonHolder109.GetValue()));
                 }
                 headerString = "";
                 headerString = SharedInstanceHolder90.Append(headerString, EmbeddedStringReader.ReadString(215352));
                 headerString = headerString + EmbeddedStringReader.ReadString(131658) + SingletonHolder069.ToText(ref recordCount);
-                headerString = SharedInstanceHolder90.Append(headerString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(191280), (clientCode2 ?? string.Empty).Replace("'", "''")));
+                headerString = SharedInstanceHolder90.Append(headerString, string.Format(EmbeddedStringReader.ReadString(191280), (clientCode2 ?? string.Empty).Replace("'", "''")));
                 dt = ExecuteQuery(headerString, ref chdrnum);
                 if (string.Compare(StaticHolder044.Substring(chdrnum, EmbeddedBlobReader.ReadInt(7220), EmbeddedBlobReader.ReadInt(7224)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7228) != 0) != 0)
                 {
-                    reportNotes = MessageFormatter.Write(EmbeddedStringReader.ReadString(215486), chdrnum, SingletonHolder96.Current());
+                    reportNotes = string.Format(EmbeddedStringReader.ReadString(215486), chdrnum, SingletonHolder96.Current());
                     return;
                 }
                 DateTime StartDate = SharedInstanceHolder86.ToDate(SingletonHolder033.GetField(RowAccessor.GetRow(SingletonHolder029.GetRows(dt), EmbeddedBlobReader.ReadInt(7232)), EmbeddedStringReader.ReadString(31136)));
@@ -116,14 +116,14 @@ namespace sydaRio.Class.Reports
                 }
                 if (loggingEnabled)
                 {
-                    ErrorLogger.Log(SingletonHolder1312.Compose(EmbeddedStringReader.ReadString(215182), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.GetValue()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(215533), SingletonHolder109.GetValue()));
+                    ErrorLogger.Log(SingletonHolder1312.Compose(EmbeddedStringReader.ReadString(215182), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.GetValue()), string.Format(EmbeddedStringReader.ReadString(215533), SingletonHolder109.GetValue()));
                 }
             }
             catch (Exception e)
             {
                 if (loggingEnabled)
                 {
-                    ErrorLogger.Log(SingletonHolder1312.Compose(EmbeddedStringReader.ReadString(215182), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.GetValue()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(215094), SingletonHolder109.GetValue()));
+                    ErrorLogger.Log(SingletonHolder1312.Compose(EmbeddedStringReader.ReadString(215182), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.GetValue()), string.Format(EmbeddedStringReader.ReadString(215094), SingletonHolder109.GetValue()));
                 }
                 reportNotes = BuildErrorMessage(e, EmbeddedBlobReader.ReadInt(7288), EmbeddedStringReader.ReadString(198580), EmbeddedStringReader.ReadString(215604));
                 StackTrace st = SingletonHolder057.Capture(e, EmbeddedBlobReader.ReadInt(7292) != 0);

@@ -30,14 +30,14 @@ namespace sydaRio.Class.Reports
                 if (loggingEnabled)
                 {
                     InstanceHolder1112.Show(BuildProgressText(),
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(198846), SingletonHolder109.Value()));
+                        string.Format(EmbeddedStringReader.ReadString(198846), SingletonHolder109.Value()));
                 }
                 textQuery = "";
                 textQuery = textQuery + EmbeddedStringReader.ReadString(198911) + SingletonHolder069.ToText(ref recordCount);
                 table = ExecuteQuery(textQuery, ref status);
                 if (QueryFailed(status, 6952, 6956, 6960))
                 {
-                    reportTitle = MessageFormatter.Write(EmbeddedStringReader.ReadString(199055), status, SingletonHolder96.Current());
+                    reportTitle = string.Format(EmbeddedStringReader.ReadString(199055), status, SingletonHolder96.Current());
                     return;
                 }
                 string dpId = RowAccessor.GetRow(SingletonHolder029.Rows(table), EmbeddedBlobReader.ReadInt(6964))
@@ -47,9 +47,9 @@ namespace sydaRio.Class.Reports
                 textQuery = AppendText(textQuery, 199170);
                 textQuery = AppendText(textQuery, 199334);
                 textQuery = SharedInstanceHolder90.Append(textQuery,
-                    ParameterBuilder.Build(EmbeddedStringReader.ReadString(6829), recordCount));
+                    string.Format(EmbeddedStringReader.ReadString(6829), recordCount));
                 textQuery = SharedInstanceHolder90.Append(textQuery,
-                    ParameterBuilder.Build(EmbeddedStringReader.ReadString(199393), clientCode2));
+                    string.Format(EmbeddedStringReader.ReadString(199393), clientCode2));
                 foreach (int textId in ClientInfoQueryTextIds)
                 {
                     textQuery = AppendText(textQuery, textId);
@@ -65,25 +65,25 @@ namespace sydaRio.Class.Reports
                 textQuery = AppendText(textQuery, 212562);
                 textQuery = AppendText(textQuery, 212617);
                 textQuery = SharedInstanceHolder90.Append(textQuery,
-                    ParameterBuilder.Build(EmbeddedStringReader.ReadString(212732), recordCount));
+                    string.Format(EmbeddedStringReader.ReadString(212732), recordCount));
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
                     textQuery = SharedInstanceHolder90.Append(textQuery,
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369),
+                        string.Format(EmbeddedStringReader.ReadString(72369),
                             StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392),
                                 EmbeddedStringReader.ReadString(212779))));
                 }
                 textQuery = SharedInstanceHolder90.Append(textQuery,
-                    ParameterBuilder.Build(EmbeddedStringReader.ReadString(212826), clientCode));
+                    string.Format(EmbeddedStringReader.ReadString(212826), clientCode));
                 clientTable = ExecuteQuery(textQuery, ref status);
                 if (QueryFailed(status, 6968, 6972, 6976))
                 {
-                    reportTitle = MessageFormatter.Write(EmbeddedStringReader.ReadString(199055), status, SingletonHolder96.Current());
+                    reportTitle = string.Format(EmbeddedStringReader.ReadString(199055), status, SingletonHolder96.Current());
                     return;
                 }
                 if (ProtectedInstanceHolder052.Count(SingletonHolder029.Rows(clientTable)) < EmbeddedBlobReader.ReadInt(6980))
                 {
-                    reportTitle = ParameterBuilder.Build(EmbeddedStringReader.ReadString(212877), SingletonHolder96.Current());
+                    reportTitle = string.Format(EmbeddedStringReader.ReadString(212877), SingletonHolder96.Current());
                     return;
                 }
 
@@ -91,12 +91,12 @@ namespace sydaRio.Class.Reports
                 textQuery = AppendText(textQuery, 212966);
                 textQuery = textQuery + EmbeddedStringReader.ReadString(131658) + SingletonHolder069.ToText(ref recordCount);
                 textQuery = SharedInstanceHolder90.Append(textQuery,
-                    ParameterBuilder.Build(EmbeddedStringReader.ReadString(212826), clientCode));
+                    string.Format(EmbeddedStringReader.ReadString(212826), clientCode));
                 textQuery = AppendText(textQuery, 213073);
                 table = ExecuteQuery(textQuery, ref status);
                 if (QueryFailed(status, 6984, 6988, 6992))
                 {
-                    reportTitle = MessageFormatter.Write(EmbeddedStringReader.ReadString(199055), status, SingletonHolder96.Current());
+                    reportTitle = string.Format(EmbeddedStringReader.ReadString(199055), status, SingletonHolder96.Current());
                     return;
                 }
                 CopyRowValue(table, 6996, 7000, 213160, 7004, 213177);
@@ -105,11 +105,11 @@ namespace sydaRio.Class.Reports
                 textQuery = AppendText(textQuery, 213204);
                 textQuery = textQuery + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
                 textQuery = SharedInstanceHolder90.Append(textQuery,
-                    ParameterBuilder.Build(EmbeddedStringReader.ReadString(213419), clientCode));
+                    string.Format(EmbeddedStringReader.ReadString(213419), clientCode));
                 table = ExecuteQuery(textQuery, ref status);
                 if (QueryFailed(status, 7008, 7012, 7016))
                 {
-                    reportTitle = MessageFormatter.Write(EmbeddedStringReader.ReadString(199055), status, SingletonHolder96.Current());
+                    reportTitle = string.Format(EmbeddedStringReader.ReadString(199055), status, SingletonHolder96.Current());
                     return;
                 }
                 CopyRowValue(table, 7020, 7024, 213470, 7028, 213489);
@@ -118,11 +118,11 @@ namespace sydaRio.Class.Reports
                 textQuery = AppendText(textQuery, 213508);
                 textQuery = textQuery + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
                 textQuery = SharedInstanceHolder90.Append(textQuery,
-                    ParameterBuilder.Build(EmbeddedStringReader.ReadString(213419), clientCode));
+                    string.Format(EmbeddedStringReader.ReadString(213419), clientCode));
                 table = ExecuteQuery(textQuery, ref status);
                 if (QueryFailed(status, 7032, 7036, 7040))
                 {
-                    reportTitle = MessageFormatter.Write(EmbeddedStringReader.ReadString(199055), status, SingletonHolder96.Current());
+                    reportTitle = string.Format(EmbeddedStringReader.ReadString(199055), status, SingletonHolder96.Current());
                     return;
                 }
                 CopyRowValue(table, 7044, 7048, 213684, 7052, 213703);
@@ -131,7 +131,7 @@ namespace sydaRio.Class.Reports
                 if (loggingEnabled)
                 {
                     ErrorLogger.Log(BuildProgressText(),
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(213722), SingletonHolder109.Value()));
+                        string.Format(EmbeddedStringReader.ReadString(213722), SingletonHolder109.Value()));
                 }
             }
             catch (Exception ex)
@@ -139,7 +139,7 @@ namespace sydaRio.Class.Reports
                 if (loggingEnabled)
                 {
                     ErrorLogger.Log(BuildProgressText(),
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(213785), SingletonHolder109.Value()));
+                        string.Format(EmbeddedStringReader.ReadString(213785), SingletonHolder109.Value()));
                 }
                 reportTitle = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(7056),
                     EmbeddedStringReader.ReadString(198580), EmbeddedStringReader.ReadString(134227));

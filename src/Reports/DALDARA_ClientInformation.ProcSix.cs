@@ -18,17 +18,17 @@ namespace sydaRio.Class.Reports
 			{
 				if (loggingEnabled)
 				{
-					InstanceHolder1112.Log(SingletonHolder1312.Format(EmbeddedStringReader.ReadString(220101), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.Now()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(220184), SingletonHolder109.GetValue()));
+					InstanceHolder1112.Log(SingletonHolder1312.Format(EmbeddedStringReader.ReadString(220101), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.Now()), string.Format(EmbeddedStringReader.ReadString(220184), SingletonHolder109.GetValue()));
 				}
 				query = "";
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(212966));
 				query = query + EmbeddedStringReader.ReadString(131658) + SingletonHolder069.ToText(ref recordCount);
-				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(212826), clientCode));
+				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(212826), clientCode));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(220243));
 				dataTable = ExecuteQuery(query, ref error);
 				if (string.Compare(StaticHolder044.Substring(error, EmbeddedBlobReader.ReadInt(7324), EmbeddedBlobReader.ReadInt(7328)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7332) != 0) != 0)
 				{
-					errorMessage3 = MessageFormatter.Write(EmbeddedStringReader.ReadString(220344), error, SingletonHolder96.Current());
+					errorMessage3 = string.Format(EmbeddedStringReader.ReadString(220344), error, SingletonHolder96.Current());
 				}
 				else
 				{
@@ -46,21 +46,21 @@ namespace sydaRio.Class.Reports
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(221147));
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(221281));
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(221350));
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(221393), text));
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(221452), recordCount));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(221393), text));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(221452), recordCount));
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(221505));
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(221576));
 					clientInfoTable = ExecuteQuery(query, ref error);
 					if (string.Compare(StaticHolder044.Substring(error, EmbeddedBlobReader.ReadInt(7344), EmbeddedBlobReader.ReadInt(7348)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7352) != 0) != 0)
 					{
-						errorMessage3 = MessageFormatter.Write(EmbeddedStringReader.ReadString(220344), error, SingletonHolder96.Current());
+						errorMessage3 = string.Format(EmbeddedStringReader.ReadString(220344), error, SingletonHolder96.Current());
 					}
 					else
 					{
 						clientInfoTable.TableName = EmbeddedStringReader.ReadString(198210);
 						if (loggingEnabled)
 						{
-							ErrorLogger.Log(SingletonHolder1312.Format(EmbeddedStringReader.ReadString(220101), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.Now()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(221651), SingletonHolder109.GetValue()));
+							ErrorLogger.Log(SingletonHolder1312.Format(EmbeddedStringReader.ReadString(220101), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.Now()), string.Format(EmbeddedStringReader.ReadString(221651), SingletonHolder109.GetValue()));
 						}
 					}
 				}
@@ -69,7 +69,7 @@ namespace sydaRio.Class.Reports
 			{
 				if (loggingEnabled)
 				{
-					ErrorLogger.Log(SingletonHolder1312.Format(EmbeddedStringReader.ReadString(220101), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.Now()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(221708), SingletonHolder109.GetValue()));
+					ErrorLogger.Log(SingletonHolder1312.Format(EmbeddedStringReader.ReadString(220101), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.Now()), string.Format(EmbeddedStringReader.ReadString(221708), SingletonHolder109.GetValue()));
 				}
 				errorMessage3 = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(7356), EmbeddedStringReader.ReadString(198580), EmbeddedStringReader.ReadString(221767));
 				StackTrace stackTrace = SingletonHolder057.Create(ex, EmbeddedBlobReader.ReadInt(7360) != 0);
@@ -90,25 +90,25 @@ namespace sydaRio.Class.Reports
 			{
 				if (loggingEnabled)
 				{
-					InstanceHolder1112.Log(SingletonHolder1312.Format(EmbeddedStringReader.ReadString(221788), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.Now()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(221881), SingletonHolder109.GetValue()));
+					InstanceHolder1112.Log(SingletonHolder1312.Format(EmbeddedStringReader.ReadString(221788), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.Now()), string.Format(EmbeddedStringReader.ReadString(221881), SingletonHolder109.GetValue()));
 				}
 				query = "";
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(221950));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(221995));
 				query = query + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
-				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(222054), clientCode));
+				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(222054), clientCode));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(222105));
 				clientDetailTable = ExecuteQuery(query, ref error);
 				if (string.Compare(StaticHolder044.Substring(error, EmbeddedBlobReader.ReadInt(7368), EmbeddedBlobReader.ReadInt(7372)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7376) != 0) != 0)
 				{
-					detailErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(222148), error, SingletonHolder96.Current());
+					detailErrorMessage = string.Format(EmbeddedStringReader.ReadString(222148), error, SingletonHolder96.Current());
 				}
 				else
 				{
 					clientDetailTable.TableName = EmbeddedStringReader.ReadString(198231);
 					if (loggingEnabled)
 					{
-						ErrorLogger.Log(SingletonHolder1312.Format(EmbeddedStringReader.ReadString(221788), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.Now()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(222191), SingletonHolder109.GetValue()));
+						ErrorLogger.Log(SingletonHolder1312.Format(EmbeddedStringReader.ReadString(221788), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.Now()), string.Format(EmbeddedStringReader.ReadString(222191), SingletonHolder109.GetValue()));
 					}
 				}
 			}
@@ -116,7 +116,7 @@ namespace sydaRio.Class.Reports
 			{
 				if (loggingEnabled)
 				{
-					ErrorLogger.Log(SingletonHolder1312.Format(EmbeddedStringReader.ReadString(221788), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.Now()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(222258), SingletonHolder109.GetValue()));
+					ErrorLogger.Log(SingletonHolder1312.Format(EmbeddedStringReader.ReadString(221788), InstanceHolder077.GetName(InstanceHolder002.GetCurrent()), clientCode, InstanceHolder080.Now()), string.Format(EmbeddedStringReader.ReadString(222258), SingletonHolder109.GetValue()));
 				}
 				detailErrorMessage = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(7380), EmbeddedStringReader.ReadString(198580), EmbeddedStringReader.ReadString(222327));
 				StackTrace stackTrace = SingletonHolder057.Create(ex, EmbeddedBlobReader.ReadInt(7384) != 0);

@@ -28,7 +28,7 @@ namespace sydaRio.Class.Reports
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(253320));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(253500));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(253601));
-                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(253616), FromDate));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(253616), FromDate));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(253798));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(165194));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(253911));
@@ -52,20 +52,20 @@ namespace sydaRio.Class.Reports
                     szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(252024));
                 }
 
-                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(254835), ClientName));
-                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(254896), FromDate));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(254835), ClientName));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(254896), FromDate));
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
                 }
 
                 if (!string.IsNullOrEmpty(szGroupName))
                 {
-                    szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255015), szGroupName));
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(255015), szGroupName));
                 }
                 else if (!string.IsNullOrEmpty(ClientCode))
                 {
-                    szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255074), ClientCode));
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(255074), ClientCode));
                 }
 
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(255137));
@@ -85,19 +85,19 @@ namespace sydaRio.Class.Reports
 
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
                 }
 
-                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(254835), ClientName));
-                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255774), FromDate));
-                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255895), ToDate));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(254835), ClientName));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(255774), FromDate));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(255895), ToDate));
                 if (!string.IsNullOrEmpty(szGroupName))
                 {
-                    szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255015), szGroupName));
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(255015), szGroupName));
                 }
                 else if (!string.IsNullOrEmpty(ClientCode))
                 {
-                    szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(255074), ClientCode));
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(255074), ClientCode));
                 }
 
                 if (GroupId == 0L)
@@ -113,7 +113,7 @@ namespace sydaRio.Class.Reports
                 LedgerTable = ExecuteQuery(szQueryString, ref szErrorMessage);
                 if (string.Compare(StaticHolder044.Substring(szErrorMessage, EmbeddedBlobReader.ReadInt(8044), EmbeddedBlobReader.ReadInt(8048)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(8052) != 0) != 0)
                 {
-                    ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(96938), szErrorMessage, SingletonHolder96.Current());
+                    ErrorMessage = string.Format(EmbeddedStringReader.ReadString(96938), szErrorMessage, SingletonHolder96.Current());
                     return;
                 }
 
@@ -135,18 +135,18 @@ namespace sydaRio.Class.Reports
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(256111));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(236039));
                 szQueryString = szQueryString + EmbeddedStringReader.ReadString(11341) + SingletonHolder069.ToText(ref firmNumber);
-                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(256247), FromDate));
-                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(256362), ClientCode));
-                szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(191280), ClientName));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(256247), FromDate));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(256362), ClientCode));
+                szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(191280), ClientName));
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    szQueryString = SharedInstanceHolder90.Append(szQueryString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(127506))));
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(127506))));
                 }
 
                 ExportTable = ExecuteQuery(szQueryString, ref szErrorMessage);
                 if (string.Compare(StaticHolder044.Substring(szErrorMessage, EmbeddedBlobReader.ReadInt(8060), EmbeddedBlobReader.ReadInt(8064)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(8068) != 0) != 0)
                 {
-                    ExportErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(256415), szErrorMessage, SingletonHolder96.Current());
+                    ExportErrorMessage = string.Format(EmbeddedStringReader.ReadString(256415), szErrorMessage, SingletonHolder96.Current());
                     return;
                 }
 

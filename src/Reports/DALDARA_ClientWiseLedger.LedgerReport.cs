@@ -83,7 +83,7 @@ namespace sydaRio.Class.Reports
                 );
                 query = SharedInstanceHolder90.Append(
                     query,
-                    ParameterBuilder.Build(
+                    string.Format(
                         EmbeddedStringReader.ReadString(253616),
                         FromDate
                     )
@@ -168,7 +168,7 @@ namespace sydaRio.Class.Reports
                 {
                     query = SharedInstanceHolder90.Append(
                         query,
-                        ParameterBuilder.Build(
+                        string.Format(
                             EmbeddedStringReader.ReadString(72369),
                             StaticHolder039.Replace(
                                 CombinedText,
@@ -180,14 +180,14 @@ namespace sydaRio.Class.Reports
                 }
                 query = SharedInstanceHolder90.Append(
                     query,
-                    ParameterBuilder.Build(
+                    string.Format(
                         EmbeddedStringReader.ReadString(254835),
                         ClientName
                     )
                 );
                 query = SharedInstanceHolder90.Append(
                     query,
-                    ParameterBuilder.Build(
+                    string.Format(
                         EmbeddedStringReader.ReadString(254896),
                         FromDate
                     )
@@ -196,7 +196,7 @@ namespace sydaRio.Class.Reports
                 {
                     query = SharedInstanceHolder90.Append(
                         query,
-                        ParameterBuilder.Build(
+                        string.Format(
                             EmbeddedStringReader.ReadString(255015),
                             code
                         )
@@ -206,7 +206,7 @@ namespace sydaRio.Class.Reports
                 {
                     query = SharedInstanceHolder90.Append(
                         query,
-                        ParameterBuilder.Build(
+                        string.Format(
                             EmbeddedStringReader.ReadString(255074),
                             ClientCode
                         )
@@ -258,7 +258,7 @@ namespace sydaRio.Class.Reports
                 }
                 query = SharedInstanceHolder90.Append(
                     query,
-                    ParameterBuilder.Build(
+                    string.Format(
                         EmbeddedStringReader.ReadString(254835),
                         ClientName
                     )
@@ -267,7 +267,7 @@ namespace sydaRio.Class.Reports
                 {
                     query = SharedInstanceHolder90.Append(
                         query,
-                        ParameterBuilder.Build(
+                        string.Format(
                             EmbeddedStringReader.ReadString(72369),
                             StaticHolder039.Replace(
                                 CombinedText,
@@ -279,14 +279,14 @@ namespace sydaRio.Class.Reports
                 }
                 query = SharedInstanceHolder90.Append(
                     query,
-                    ParameterBuilder.Build(
+                    string.Format(
                         EmbeddedStringReader.ReadString(255774),
                         FromDate
                     )
                 );
                 query = SharedInstanceHolder90.Append(
                     query,
-                    ParameterBuilder.Build(
+                    string.Format(
                         EmbeddedStringReader.ReadString(255895),
                         ToDate
                     )
@@ -295,7 +295,7 @@ namespace sydaRio.Class.Reports
                 {
                     query = SharedInstanceHolder90.Append(
                         query,
-                        ParameterBuilder.Build(
+                        string.Format(
                             EmbeddedStringReader.ReadString(255015),
                             code
                         )
@@ -305,7 +305,7 @@ namespace sydaRio.Class.Reports
                 {
                     query = SharedInstanceHolder90.Append(
                         query,
-                        ParameterBuilder.Build(
+                        string.Format(
                             EmbeddedStringReader.ReadString(255074),
                             ClientCode
                         )
@@ -364,7 +364,7 @@ namespace sydaRio.Class.Reports
                 {
                     query = SharedInstanceHolder90.Append(
                         query,
-                        ParameterBuilder.Build(
+                        string.Format(
                             EmbeddedStringReader.ReadString(143995),
                             code
                         )
@@ -374,7 +374,7 @@ namespace sydaRio.Class.Reports
                 {
                     query = SharedInstanceHolder90.Append(
                         query,
-                        ParameterBuilder.Build(
+                        string.Format(
                             EmbeddedStringReader.ReadString(253013),
                             ClientCode
                         )
@@ -416,7 +416,7 @@ namespace sydaRio.Class.Reports
                         EmbeddedBlobReader.ReadInt(8084) != 0) != 0)
                 {
                     ErrorMessage =
-                        MessageFormatter.Write(
+                        string.Format(
                             EmbeddedStringReader.ReadString(96938),
                             errorText,
                             SingletonHolder96.Current()

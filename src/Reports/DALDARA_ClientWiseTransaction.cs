@@ -120,15 +120,15 @@ namespace sydaRio.Class.Reports
                     {
                         QueryPart = QueryPart + " AND INSTANTREF.CLOSED_ACCOUNT = 'N'";
                     }
-                    QueryPart = QueryPart + ParameterBuilder.Build(Text(191280), _FinancialYear);
+                    QueryPart = QueryPart + string.Format(Text(191280), _FinancialYear);
                     QueryPart = QueryPart + "  AND BOUNCE.BOUNCE_SOURCE IS NULL                                ";
                     QueryPart = QueryPart + Text(226435);
                     if (!string.IsNullOrEmpty(CombinedText))
                     {
-                        QueryPart = QueryPart + ParameterBuilder.Build(Text(72369), CombinedText.Replace(Text(72392), Text(72453)));
+                        QueryPart = QueryPart + string.Format(Text(72369), CombinedText.Replace(Text(72392), Text(72453)));
                     }
-                    QueryPart = QueryPart + ParameterBuilder.Build(Text(132827), BounceDateFrom);
-                    QueryPart = QueryPart + ParameterBuilder.Build(Text(132924), BounceDateTo);
+                    QueryPart = QueryPart + string.Format(Text(132827), BounceDateFrom);
+                    QueryPart = QueryPart + string.Format(Text(132924), BounceDateTo);
                     if (!string.IsNullOrEmpty(BranchCode))
                     {
                         QueryPart = QueryPart + " AND INSTANTREF.BRANCH = '" + SqlText(BranchCode) + "'";
@@ -169,8 +169,8 @@ namespace sydaRio.Class.Reports
                     {
                         QueryPart = QueryPart + Text(269236);
                         QueryPart = QueryPart + Text(213376) + SingletonHolder069.ToText(ref _FirmNumber);
-                        QueryPart = QueryPart + ParameterBuilder.Build(Text(269406), FromTransactionDate);
-                        QueryPart = QueryPart + ParameterBuilder.Build(Text(269546), ToTransactionDate);
+                        QueryPart = QueryPart + string.Format(Text(269406), FromTransactionDate);
+                        QueryPart = QueryPart + string.Format(Text(269546), ToTransactionDate);
                     }
                 }
                 else
@@ -193,7 +193,7 @@ namespace sydaRio.Class.Reports
                         }
                         if (!string.IsNullOrEmpty(CombinedText))
                         {
-                            QueryPart = QueryPart + ParameterBuilder.Build(Text(72369), CombinedText.Replace(Text(72392), Text(72453)));
+                            QueryPart = QueryPart + string.Format(Text(72369), CombinedText.Replace(Text(72392), Text(72453)));
                         }
                         if (string.Compare(FiredFrom, "INSTANT", Number(8688) != 0) != 0)
                         {
@@ -271,7 +271,7 @@ namespace sydaRio.Class.Reports
                         }
                         if (!string.IsNullOrEmpty(CombinedText))
                         {
-                            QueryPart = QueryPart + ParameterBuilder.Build(Text(72369), CombinedText.Replace(Text(72392), Text(72453)));
+                            QueryPart = QueryPart + string.Format(Text(72369), CombinedText.Replace(Text(72392), Text(72453)));
                         }
                         if (string.Compare(ReportOption, Text(133834), Number(8708) != 0) == 0
                             || string.Compare(ReportOption, Text(133849), Number(8712) != 0) == 0
@@ -312,8 +312,8 @@ namespace sydaRio.Class.Reports
                     {
                         QueryPart = QueryPart + Text(269236);
                         QueryPart = QueryPart + Text(213376) + SingletonHolder069.ToText(ref _FirmNumber);
-                        QueryPart = QueryPart + ParameterBuilder.Build(Text(269406), FromTransactionDate);
-                        QueryPart = QueryPart + ParameterBuilder.Build(Text(269546), ToTransactionDate);
+                        QueryPart = QueryPart + string.Format(Text(269406), FromTransactionDate);
+                        QueryPart = QueryPart + string.Format(Text(269546), ToTransactionDate);
                     }
                 }
                 if (!string.IsNullOrEmpty(this.extraFilter))
@@ -432,10 +432,10 @@ namespace sydaRio.Class.Reports
                 CommandText = "";
                 if (AllHolding)
                 {
-                    CommandText = CommandText + ParameterBuilder.Build(Text(270039), FromTransactionDate);
+                    CommandText = CommandText + string.Format(Text(270039), FromTransactionDate);
                     CommandText = CommandText + Text(270215);
                     CommandText = CommandText + Text(11341) + SingletonHolder069.ToText(ref FirmNumber);
-                    CommandText = CommandText + ParameterBuilder.Build(Text(270264), FromTransactionDate);
+                    CommandText = CommandText + string.Format(Text(270264), FromTransactionDate);
                     ClientTable = ExecuteQuery(CommandText, ref ErrorMessage);
                     if (string.Compare(StaticHolder044.Substring(ErrorMessage, Number(8776), Number(8780)), "", Number(8784) != 0) != 0)
                     {
@@ -454,9 +454,9 @@ namespace sydaRio.Class.Reports
                     CommandText = CommandText + Text(271043);
                     if (!string.IsNullOrEmpty(CombinedText))
                     {
-                        CommandText = CommandText + ParameterBuilder.Build(Text(72369), CombinedText.Replace(Text(72392), Text(83910)));
+                        CommandText = CommandText + string.Format(Text(72369), CombinedText.Replace(Text(72392), Text(83910)));
                     }
-                    CommandText = CommandText + ParameterBuilder.Build(Text(271114), ClientTable.Rows[Number(8788)][Text(271215)]);
+                    CommandText = CommandText + string.Format(Text(271114), ClientTable.Rows[Number(8788)][Text(271215)]);
                     if (!string.IsNullOrEmpty(BranchCode))
                     {
                         CommandText = CommandText + " AND INSTANTREF.BRANCH = '" + SqlText(BranchCode) + "'";
@@ -495,10 +495,10 @@ namespace sydaRio.Class.Reports
                 CommandText = CommandText + Text(231051) + SingletonHolder069.ToText(ref FirmNumber);
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    CommandText = CommandText + ParameterBuilder.Build(Text(72369), CombinedText.Replace(Text(72392), Text(83910)));
+                    CommandText = CommandText + string.Format(Text(72369), CombinedText.Replace(Text(72392), Text(83910)));
                 }
-                CommandText = CommandText + ParameterBuilder.Build(Text(271428), FromTransactionDate);
-                CommandText = CommandText + ParameterBuilder.Build(Text(271547), ToTransactionDate);
+                CommandText = CommandText + string.Format(Text(271428), FromTransactionDate);
+                CommandText = CommandText + string.Format(Text(271547), ToTransactionDate);
                 if (!string.IsNullOrEmpty(BranchCode))
                 {
                     CommandText = CommandText + " AND INSTANTREF.BRANCH = '" + SqlText(BranchCode) + "'";
@@ -578,11 +578,11 @@ namespace sydaRio.Class.Reports
                     CommandText = CommandText + Text(272149);
                     CommandText = CommandText + Text(236039);
                     CommandText = CommandText + Text(11341) + SingletonHolder069.ToText(ref _FirmNumber);
-                    CommandText = CommandText + ParameterBuilder.Build(Text(236090), _ToTransactionDate);
-                    CommandText = CommandText + ParameterBuilder.Build(Text(191280), _FinancialYear);
+                    CommandText = CommandText + string.Format(Text(236090), _ToTransactionDate);
+                    CommandText = CommandText + string.Format(Text(191280), _FinancialYear);
                     if (!string.IsNullOrEmpty(QueryPart))
                     {
-                        CommandText = CommandText + ParameterBuilder.Build(Text(192635), QueryPart);
+                        CommandText = CommandText + string.Format(Text(192635), QueryPart);
                     }
                     CommandText = CommandText + Text(236207);
                     CommandText = CommandText + Text(272291);
@@ -599,8 +599,8 @@ namespace sydaRio.Class.Reports
                     CommandText = CommandText + Text(272667);
                     CommandText = CommandText + Text(228706);
                     CommandText = CommandText + Text(272734) + SingletonHolder069.ToText(ref _FirmNumber);
-                    CommandText = CommandText + ParameterBuilder.Build(Text(272787), _FromTransactionDate);
-                    CommandText = CommandText + ParameterBuilder.Build(Text(272870), _ToTransactionDate);
+                    CommandText = CommandText + string.Format(Text(272787), _FromTransactionDate);
+                    CommandText = CommandText + string.Format(Text(272870), _ToTransactionDate);
                     CommandText = CommandText + Text(113174);
                 }
                 if (_AllHolding)
@@ -608,10 +608,10 @@ namespace sydaRio.Class.Reports
                     string DateQuery = string.Empty;
                     string LastDate = string.Empty;
                     DataTable DateTable = new DataTable();
-                    DateQuery = DateQuery + ParameterBuilder.Build(Text(270039), _FromTransactionDate);
+                    DateQuery = DateQuery + string.Format(Text(270039), _FromTransactionDate);
                     DateQuery = DateQuery + Text(270215);
                     DateQuery = DateQuery + Text(11341) + SingletonHolder069.ToText(ref _FirmNumber);
-                    DateQuery = DateQuery + ParameterBuilder.Build(Text(270264), _FromTransactionDate);
+                    DateQuery = DateQuery + string.Format(Text(270264), _FromTransactionDate);
                     DateTable = ExecuteQuery(DateQuery, ref ErrorText);
                     if (string.Compare(StaticHolder044.Substring(ErrorText, Number(8820), Number(8824)), "", Number(8828) != 0) != 0)
                     {
@@ -627,12 +627,12 @@ namespace sydaRio.Class.Reports
                     CommandText = CommandText + Text(272667);
                     CommandText = CommandText + Text(272953);
                     CommandText = CommandText + Text(272734) + SingletonHolder069.ToText(ref _FirmNumber);
-                    CommandText = CommandText + ParameterBuilder.Build(Text(273016), LastDate);
+                    CommandText = CommandText + string.Format(Text(273016), LastDate);
                     CommandText = CommandText + Text(113174);
                 }
                 if (!string.IsNullOrEmpty(QueryPart))
                 {
-                    CommandText = CommandText + ParameterBuilder.Build(Text(143995), QueryPart);
+                    CommandText = CommandText + string.Format(Text(143995), QueryPart);
                 }
                 string SortText;
                 if (_SortOrder == Number(8844))
@@ -687,7 +687,7 @@ namespace sydaRio.Class.Reports
                 _ClientColumnInfomation = ExecuteQuery(CommandText, ref ErrorText);
                 if (string.Compare(StaticHolder044.Substring(ErrorText, Number(8888), Number(8892)), "", Number(8896) != 0) != 0)
                 {
-                    _ClientInformationError = MessageFormatter.Write(Text(199055), ErrorText, Environment.NewLine);
+                    _ClientInformationError = string.Format(Text(199055), ErrorText, Environment.NewLine);
                     return;
                 }
                 _ClientColumnInfomation.TableName = "Client Information";
@@ -716,7 +716,7 @@ namespace sydaRio.Class.Reports
                 DataTable ResultTable = ExecuteQuery(Query.ToString(), ref ErrorText);
                 if (string.Compare(StaticHolder044.Substring(ErrorText, Number(8912), Number(8916)), "", Number(8920) != 0) != 0)
                 {
-                    _ClientBalanceError = MessageFormatter.Write(Text(215486), ErrorText, Environment.NewLine);
+                    _ClientBalanceError = string.Format(Text(215486), ErrorText, Environment.NewLine);
                     return;
                 }
                 if (ResultTable.Rows.Count > Number(8924))
@@ -729,7 +729,7 @@ namespace sydaRio.Class.Reports
                 ResultTable = ExecuteQuery(Query.ToString(), ref ErrorText);
                 if (string.Compare(StaticHolder044.Substring(ErrorText, Number(8932), Number(8936)), "", Number(8940) != 0) != 0)
                 {
-                    _ClientBalanceError = MessageFormatter.Write(Text(215486), ErrorText, Environment.NewLine);
+                    _ClientBalanceError = string.Format(Text(215486), ErrorText, Environment.NewLine);
                     return;
                 }
                 if (ResultTable.Rows.Count > Number(8944))
@@ -879,7 +879,7 @@ namespace sydaRio.Class.Reports
                 _BalanceColumnInformaiton = ExecuteQuery(Query.ToString(), ref ErrorText);
                 if (string.Compare(StaticHolder044.Substring(ErrorText, Number(9376), Number(9380)), "", Number(9384) != 0) != 0)
                 {
-                    _ClientBalanceError = MessageFormatter.Write(Text(215486), ErrorText, Environment.NewLine);
+                    _ClientBalanceError = string.Format(Text(215486), ErrorText, Environment.NewLine);
                     return;
                 }
                 _BalanceColumnInformaiton.TableName = "Client Wise Balance";
@@ -906,7 +906,7 @@ namespace sydaRio.Class.Reports
                 _ISINCaption = ExecuteQuery(CommandText, ref ErrorText);
                 if (string.Compare(StaticHolder044.Substring(ErrorText, Number(9392), Number(9396)), "", Number(9400) != 0) != 0)
                 {
-                    ErrorText = MessageFormatter.Write(Text(150618), ErrorText, Environment.NewLine);
+                    ErrorText = string.Format(Text(150618), ErrorText, Environment.NewLine);
                     return;
                 }
                 _ISINCaption.TableName = Text(134452);

@@ -53,7 +53,7 @@ namespace sydaRio.Class.Reports
                 // through ParameterBuilder.
                 Sql = Sql + EmbeddedStringReader.ReadString(43976) + FirmNumber.ToString();
 
-                Sql = Sql + ParameterBuilder.Build(EmbeddedStringReader.ReadString(44074), FinancialYear);
+                Sql = Sql + string.Format(EmbeddedStringReader.ReadString(44074), FinancialYear);
 
                 GroupwiseTrialBalanceTbl = this.ExecuteQuery(Sql, ref ErrorMessage);
 
@@ -156,7 +156,7 @@ namespace sydaRio.Class.Reports
 
                 // FromTBDate is bound here and again below, in two separate fragments of the
                 // query.
-                Sql = Sql + ParameterBuilder.Build(EmbeddedStringReader.ReadString(289070), (object)FromTBDate);
+                Sql = Sql + string.Format(EmbeddedStringReader.ReadString(289070), (object)FromTBDate);
 
                 Sql = Sql + EmbeddedStringReader.ReadString(289250);
 
@@ -168,7 +168,7 @@ namespace sydaRio.Class.Reports
 
                 Sql = Sql + EmbeddedStringReader.ReadString(289017);
 
-                Sql = Sql + ParameterBuilder.Build(EmbeddedStringReader.ReadString(289518), (object)FromTBDate);
+                Sql = Sql + string.Format(EmbeddedStringReader.ReadString(289518), (object)FromTBDate);
 
                 Sql = Sql + EmbeddedStringReader.ReadString(289250);
 
@@ -193,23 +193,23 @@ namespace sydaRio.Class.Reports
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
 
-                    Sql = Sql + ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910)));
+                    Sql = Sql + string.Format(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910)));
                 }
 
-                Sql = Sql + ParameterBuilder.Build(EmbeddedStringReader.ReadString(290064), FinancialYear);
+                Sql = Sql + string.Format(EmbeddedStringReader.ReadString(290064), FinancialYear);
 
                 // The period runs from the firm start date read above to ToTBDate. FromTBDate is
                 // used only in the earlier fragments.
-                Sql = Sql + ParameterBuilder.Build(EmbeddedStringReader.ReadString(290149), (object)FirmStartDate);
+                Sql = Sql + string.Format(EmbeddedStringReader.ReadString(290149), (object)FirmStartDate);
 
-                Sql = Sql + ParameterBuilder.Build(EmbeddedStringReader.ReadString(290250), (object)ToTBDate);
+                Sql = Sql + string.Format(EmbeddedStringReader.ReadString(290250), (object)ToTBDate);
 
                 // A null or empty BranchCode leaves out the branch filter, so the query is not
                 // limited to any branch.
                 if (!string.IsNullOrEmpty(BranchCode))
                 {
 
-                    Sql = Sql + ParameterBuilder.Build(EmbeddedStringReader.ReadString(227911), BranchCode);
+                    Sql = Sql + string.Format(EmbeddedStringReader.ReadString(227911), BranchCode);
                 }
 
                 Sql = Sql + EmbeddedStringReader.ReadString(290351);

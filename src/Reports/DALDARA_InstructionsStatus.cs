@@ -183,8 +183,8 @@ namespace sydaRio.Class.Reports
                     Data_text = string.Empty;
                     Data_text = AppendParts(Data_text, 302421, 302512, 302646, 302848, 302957, 303089, 303245, 303393, 303559, 303733, 303909, 293958, 294232, 294520, 304209);
                     Data_text = Data_text + EmbeddedStringReader.Get(304276) + SingletonHolder069.ToText(ref FirmNumber);
-                    Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(304345), (object)FromDate));
-                    Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(304450), (object)ToDate));
+                    Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(304345), (object)FromDate));
+                    Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(304450), (object)ToDate));
                     Data_text = AppendFirmCombinedText(Data_text, 304555, FirmNumber);
                     Data_text = AppendWhenSet(Data_text, 296007, VerificationStatus);
                     Data_text = AppendClientFilters(Data_text, FirmNumber, BranchCode, RegionCode, FromSlipNo, ToSlipNo, FromClientCode, ToClientCode, Maker, 304930, 305098, 305434, 305509, 305584, 305661);
@@ -195,8 +195,8 @@ namespace sydaRio.Class.Reports
                     Data_text = string.Empty;
                     Data_text = AppendParts(Data_text, 305738, 302512, 305829, 306199, 306294, 303089, 306548, 306643, 306744, 307046, 293958, 294232, 294520, 307252);
                     Data_text = Data_text + EmbeddedStringReader.Get(304276) + SingletonHolder069.ToText(ref FirmNumber);
-                    Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(304345), (object)FromDate));
-                    Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(304450), (object)ToDate));
+                    Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(304345), (object)FromDate));
+                    Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(304450), (object)ToDate));
                     Data_text = AppendFirmCombinedText(Data_text, 304555, FirmNumber);
                     Data_text = AppendWhenSet(Data_text, 296007, VerificationStatus);
                     Data_text = AppendClientFilters(Data_text, FirmNumber, BranchCode, RegionCode, FromSlipNo, ToSlipNo, FromClientCode, ToClientCode, Maker, 304930, 305098, 307327, 307402, 305584, 305661);
@@ -208,8 +208,8 @@ namespace sydaRio.Class.Reports
                     Data_text = AppendParts(Data_text, 307477, 307653, 307849, 308057, 308321, 308587, 308827, 308942, 309148, 309298, 33889, 309442, 309547, 309596, 309701, 309750, 309855, 34046, 309910, 309963, 293958, 294232, 294520, 310010);
                     Data_text = Data_text + EmbeddedStringReader.Get(304276) + SingletonHolder069.ToText(ref FirmNumber);
                     Data_text = AppendParts(Data_text, 310089);
-                    Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(310162), (object)FromDate));
-                    Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(310279), (object)ToDate));
+                    Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(310162), (object)FromDate));
+                    Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(310279), (object)ToDate));
                     Data_text = AppendFirmCombinedText(Data_text, 310396, FirmNumber);
                     Data_text = AppendWhenSet(Data_text, 296007, VerificationStatus);
                     Data_text = AppendClientFilters(Data_text, FirmNumber, BranchCode, RegionCode, FromSlipNo, ToSlipNo, FromClientCode, ToClientCode, Maker, 310738, 310956, 307327, 307402, 311342, 311421);
@@ -233,7 +233,7 @@ namespace sydaRio.Class.Reports
                 dt = ExecuteQuery(Data_text, ref Query_ErrorMessage);
                 if (string.Compare(StaticHolder044.Substring(Query_ErrorMessage, EmbeddedBlobReader.Lookup(9552), EmbeddedBlobReader.Lookup(9556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(9560) != 0) != 0)
                 {
-                    InstructionsStatus_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(311592), Query_ErrorMessage, SingletonHolder96.Current());
+                    InstructionsStatus_ErrorMessage = string.Format(EmbeddedStringReader.Get(311592), Query_ErrorMessage, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
 
@@ -259,24 +259,24 @@ namespace sydaRio.Class.Reports
 
         private static string AppendWhenSet(string Data_text, int FormatId, string Value)
         {
-            if (!string.IsNullOrEmpty(Value)) { Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(FormatId), Value)); }
+            if (!string.IsNullOrEmpty(Value)) { Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(FormatId), Value)); }
             return Data_text;
         }
 
         private static string AppendWhenNotBlank(string Data_text, int FormatId, string Value)
         {
-            if (!string.IsNullOrEmpty(Value)) { Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(FormatId), Value)); }
+            if (!string.IsNullOrEmpty(Value)) { Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(FormatId), Value)); }
             return Data_text;
         }
 
         private string AppendFirmAndDates(string Data_text, int FirmNumber, DateTime FromDate, DateTime ToDate)
         {
             Data_text = Data_text + EmbeddedStringReader.Get(295720) + SingletonHolder069.ToText(ref FirmNumber);
-            Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(295789), (object)FromDate));
-            Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(295898), (object)ToDate));
+            Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(295789), (object)FromDate));
+            Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(295898), (object)ToDate));
             if (!string.IsNullOrEmpty(CombinedText))
             {
-                Data_text = SharedInstanceHolder90.Append(Data_text, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453))));
+                Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453))));
             }
             return Data_text;
         }
@@ -285,7 +285,7 @@ namespace sydaRio.Class.Reports
         {
             if (!string.IsNullOrEmpty(CombinedText))
             {
-                Data_text = SharedInstanceHolder90.Append(Data_text, MessageFormatter.Write(EmbeddedStringReader.Get(FormatId), (object)FirmNumber, StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(304871), EmbeddedStringReader.Get(8465))));
+                Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(FormatId), (object)FirmNumber, StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(304871), EmbeddedStringReader.Get(8465))));
             }
             return Data_text;
         }
@@ -295,7 +295,7 @@ namespace sydaRio.Class.Reports
             Data_text = AppendWhenNotBlank(Data_text, BranchFormatId, BranchCode);
             if (!string.IsNullOrEmpty(RegionCode))
             {
-                Data_text = SharedInstanceHolder90.Append(Data_text, MessageFormatter.Write(EmbeddedStringReader.Get(RegionFormatId), (object)FirmNumber, RegionCode));
+                Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(RegionFormatId), (object)FirmNumber, RegionCode));
             }
             Data_text = AppendWhenNotBlank(Data_text, FromSlipFormatId, FromSlipNo);
             Data_text = AppendWhenNotBlank(Data_text, ToSlipFormatId, ToSlipNo);

@@ -43,38 +43,38 @@ namespace sydaRio.Class.Reports
 				// parameter, so its value depends on the state of this instance.
 				if (!string.IsNullOrEmpty(CombinedText))
 				{
-					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(72369), Support.StaticHolder039.Replace(CombinedText, Support.EmbeddedStringReader.Get(72392), Support.EmbeddedStringReader.Get(212779))));
+					Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(72369), Support.StaticHolder039.Replace(CombinedText, Support.EmbeddedStringReader.Get(72392), Support.EmbeddedStringReader.Get(212779))));
 				}
 				Query = Support.SharedInstanceHolder90.Append(Query, Support.EmbeddedStringReader.Get(317338));
 				Query = Support.SharedInstanceHolder90.Append(Query, Support.EmbeddedStringReader.Get(317435));
 				Query = Support.SharedInstanceHolder90.Append(Query, Support.EmbeddedStringReader.Get(317536));
 				// Both date bounds are always applied, while every later filter is added only when
 				// its argument is not empty.
-				Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(317633), FromDate));
-				Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(317732), ToDate));
+				Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(317633), FromDate));
+				Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(317732), ToDate));
 				if (!string.IsNullOrEmpty(BranchCode))
 				{
-					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(120966), BranchCode));
+					Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(120966), BranchCode));
 				}
 				if (!string.IsNullOrEmpty(UDSClientCode))
 				{
-					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(317831), UDSClientCode));
+					Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(317831), UDSClientCode));
 				}
 				if (!string.IsNullOrEmpty(FromClientCode))
 				{
-					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(317890), FromClientCode));
+					Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(317890), FromClientCode));
 				}
 				if (!string.IsNullOrEmpty(ToClientCode))
 				{
-					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(317949), ToClientCode));
+					Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(317949), ToClientCode));
 				}
 				if (!string.IsNullOrEmpty(FromClientName))
 				{
-					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(318008), FromClientName));
+					Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(318008), FromClientName));
 				}
 				if (!string.IsNullOrEmpty(ToClientName))
 				{
-					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(318079), ToClientName));
+					Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(318079), ToClientName));
 				}
 				// The closing text is appended after all optional filters so that it always ends
 				// the statement whichever filters were added.
@@ -85,7 +85,7 @@ namespace sydaRio.Class.Reports
 				// prefix is treated as a database failure.
 				if (string.Compare(Support.StaticHolder044.Substring(QueryMessage, Support.EmbeddedBlobReader.Lookup(9600), Support.EmbeddedBlobReader.Lookup(9604)), Support.EmbeddedStringReader.Get(1692), Support.EmbeddedBlobReader.Lookup(9608) != 0) != 0)
 				{
-					NomineeRegister_ErrorMessage = Support.MessageFormatter.Write(Support.EmbeddedStringReader.Get(318197), QueryMessage, Support.SingletonHolder96.Current());
+					NomineeRegister_ErrorMessage = string.Format(Support.EmbeddedStringReader.Get(318197), QueryMessage, Support.SingletonHolder96.Current());
 					return Support.EmptyResult.Failure;
 				}
 

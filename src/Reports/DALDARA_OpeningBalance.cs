@@ -37,26 +37,26 @@ namespace sydaRio.Class.Reports
 				Query = Query + Support.EmbeddedStringReader.Get(35400) + Support.SingletonHolder069.ToText(ref FirmNumber);
 				// The financial year filter is always applied, even when FinancialYear is empty,
 				// unlike the optional account filters that follow.
-				Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(53399), FinancialYear));
+				Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(53399), FinancialYear));
 				if (!string.IsNullOrEmpty(UDSAccountCode))
 				{
-					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(286991), UDSAccountCode));
+					Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(286991), UDSAccountCode));
 				}
 				if (!string.IsNullOrEmpty(FromAccountCode))
 				{
-					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(287056), FromAccountCode));
+					Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(287056), FromAccountCode));
 				}
 				if (!string.IsNullOrEmpty(ToAccountCode))
 				{
-					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(287121), ToAccountCode));
+					Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(287121), ToAccountCode));
 				}
 				if (!string.IsNullOrEmpty(FromAccountName))
 				{
-					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(319032), FromAccountName));
+					Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(319032), FromAccountName));
 				}
 				if (!string.IsNullOrEmpty(ToAccountName))
 				{
-					Query = Support.SharedInstanceHolder90.Append(Query, Support.ParameterBuilder.Build(Support.EmbeddedStringReader.Get(319095), ToAccountName));
+					Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(319095), ToAccountName));
 				}
 				// The trailing text must come after every optional filter so that it closes the
 				// statement.
@@ -67,7 +67,7 @@ namespace sydaRio.Class.Reports
 				// text, so any other reply returns the failure result.
 				if (string.Compare(Support.StaticHolder044.Substring(QueryMessage, Support.EmbeddedBlobReader.Lookup(9616), Support.EmbeddedBlobReader.Lookup(9620)), Support.EmbeddedStringReader.Get(1692), Support.EmbeddedBlobReader.Lookup(9624) != 0) != 0)
 				{
-					OpeningBalance_ErrorMessage = Support.MessageFormatter.Write(Support.EmbeddedStringReader.Get(77349), QueryMessage, Support.SingletonHolder96.Current());
+					OpeningBalance_ErrorMessage = string.Format(Support.EmbeddedStringReader.Get(77349), QueryMessage, Support.SingletonHolder96.Current());
 					return Support.EmptyResult.Failure;
 				}
 

@@ -144,30 +144,30 @@ namespace sydaRio.Class.Reports {
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(328666));
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(328852));
         strResult = strResult + EmbeddedStringReader.ReadString(11341) + SingletonHolder069.ToText(ref FirmNumber);
-        strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(82011), HoldingDate));
+        strResult = SharedInstanceHolder90.Append(strResult, string.Format(EmbeddedStringReader.ReadString(82011), HoldingDate));
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(82088));
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(328913));
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(329008));
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(329101));
 
         if (string.IsNullOrEmpty(CombinedText) == false){
-          strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+          strResult = SharedInstanceHolder90.Append(strResult, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
         }
 
         if (string.IsNullOrEmpty(BranchCode) == false){
-          strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329194), BranchCode));
+          strResult = SharedInstanceHolder90.Append(strResult, string.Format(EmbeddedStringReader.ReadString(329194), BranchCode));
         }
 
         if (string.IsNullOrEmpty(FromFamilyCode) == false){
-          strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
+          strResult = SharedInstanceHolder90.Append(strResult, string.Format(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
         }
 
         if (string.IsNullOrEmpty(ToFamilyCode) == false){
-          strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
+          strResult = SharedInstanceHolder90.Append(strResult, string.Format(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
         }
 
         if (string.IsNullOrEmpty(GroupCode) == false){
-          strResult = SharedInstanceHolder90.Append(strResult, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329429), GroupCode));
+          strResult = SharedInstanceHolder90.Append(strResult, string.Format(EmbeddedStringReader.ReadString(329429), GroupCode));
         }
 
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(83009));

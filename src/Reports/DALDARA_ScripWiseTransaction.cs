@@ -27,7 +27,7 @@ namespace sydaRio.Class.Reports
 				query = "";
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329549));
 				query = query + EmbeddedStringReader.ReadString(43976) + SingletonHolder069.ToText(ref FirmNumber);
-				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329672), (object)FromTransactionDate));
+				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329672), (object)FromTransactionDate));
 				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
 				if (string.Compare(StaticHolder044.Substring(ScripWiseTransaction_ErrorMessage, EmbeddedBlobReader.ReadInt(10016), EmbeddedBlobReader.ReadInt(10020)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10024) != 0) != 0)
 				{
@@ -65,8 +65,8 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332833));
 				query = query + EmbeddedStringReader.ReadString(43976) + SingletonHolder069.ToText(ref FirmNumber);
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332900));
-				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(150896), (object)FromTransactionDate));
-				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(150989), (object)ToTransactionDate));
+				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(150896), (object)FromTransactionDate));
+				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(150989), (object)ToTransactionDate));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(82088));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(328913));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329008));
@@ -74,44 +74,44 @@ namespace sydaRio.Class.Reports
 				query = query + EmbeddedStringReader.ReadString(332961) + SingletonHolder069.ToText(ref FirmNumber);
 				if (!string.IsNullOrEmpty(CombinedText))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
 				}
 				if (!string.IsNullOrEmpty(BranchCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329194), BranchCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329194), BranchCode));
 				}
 				if (!string.IsNullOrEmpty(FromFamilyCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
 				}
 				if (!string.IsNullOrEmpty(ToFamilyCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
 				}
 				if (!string.IsNullOrEmpty(GroupCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329429), GroupCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329429), GroupCode));
 				}
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(83009));
 				if (!string.IsNullOrEmpty(UDSISINCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(327991), UDSISINCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(327991), UDSISINCode));
 				}
 				if (!string.IsNullOrEmpty(FromISINCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(328066), FromISINCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(328066), FromISINCode));
 				}
 				if (!string.IsNullOrEmpty(ToISINCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(328141), ToISINCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(328141), ToISINCode));
 				}
 				if (!string.IsNullOrEmpty(FromISINName))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(333026), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(333026), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 				}
 				if (!string.IsNullOrEmpty(ToISINName))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(333190), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(333190), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 				}
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(47160));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(333354));
@@ -127,7 +127,7 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(333945));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(81683));
 				query = query + EmbeddedStringReader.ReadString(43976) + SingletonHolder069.ToText(ref FirmNumber);
-				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(82011), (object)holdingDate));
+				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(82011), (object)holdingDate));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(82088));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(328913));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329008));
@@ -135,19 +135,19 @@ namespace sydaRio.Class.Reports
 				query = query + EmbeddedStringReader.ReadString(332961) + SingletonHolder069.ToText(ref FirmNumber);
 				if (!string.IsNullOrEmpty(BranchCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329194), BranchCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329194), BranchCode));
 				}
 				if (!string.IsNullOrEmpty(FromFamilyCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
 				}
 				if (!string.IsNullOrEmpty(ToFamilyCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
 				}
 				if (!string.IsNullOrEmpty(GroupCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329429), GroupCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329429), GroupCode));
 				}
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(83009));
 				if (!AllHolding)
@@ -159,49 +159,49 @@ namespace sydaRio.Class.Reports
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(334256));
 					query = query + EmbeddedStringReader.ReadString(332961) + SingletonHolder069.ToText(ref FirmNumber);
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(334341));
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334422), (object)FromTransactionDate));
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334535), (object)ToTransactionDate));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(334422), (object)FromTransactionDate));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(334535), (object)ToTransactionDate));
 					if (!string.IsNullOrEmpty(UDSISINCode))
 					{
-						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334648), UDSISINCode));
+						query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(334648), UDSISINCode));
 					}
 					if (!string.IsNullOrEmpty(FromISINCode))
 					{
-						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334723), FromISINCode));
+						query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(334723), FromISINCode));
 					}
 					if (!string.IsNullOrEmpty(ToISINCode))
 					{
-						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334798), ToISINCode));
+						query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(334798), ToISINCode));
 					}
 					if (!string.IsNullOrEmpty(FromISINName))
 					{
-						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(333026), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+						query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(333026), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 					}
 					if (!string.IsNullOrEmpty(ToISINName))
 					{
-						query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(333190), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+						query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(333190), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 					}
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(83009));
 				}
 				if (!string.IsNullOrEmpty(UDSISINCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(327991), UDSISINCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(327991), UDSISINCode));
 				}
 				if (!string.IsNullOrEmpty(FromISINCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(328066), FromISINCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(328066), FromISINCode));
 				}
 				if (!string.IsNullOrEmpty(ToISINCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(328141), ToISINCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(328141), ToISINCode));
 				}
 				if (!string.IsNullOrEmpty(FromISINName))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(334873), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(334873), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 				}
 				if (!string.IsNullOrEmpty(ToISINName))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(335041), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(335041), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 				}
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(335209));
 				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
@@ -237,31 +237,31 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(335756));
 				query = query + EmbeddedStringReader.ReadString(11341) + SingletonHolder069.ToText(ref FirmNumber);
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332900));
-				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(150896), (object)FromTransactionDate));
-				query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(150989), (object)ToTransactionDate));
+				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(150896), (object)FromTransactionDate));
+				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(150989), (object)ToTransactionDate));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(82088));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(328913));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329008));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329101));
 				if (!string.IsNullOrEmpty(CombinedText))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
 				}
 				if (!string.IsNullOrEmpty(BranchCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329194), BranchCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329194), BranchCode));
 				}
 				if (!string.IsNullOrEmpty(FromFamilyCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329271), FromFamilyCode));
 				}
 				if (!string.IsNullOrEmpty(ToFamilyCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329350), ToFamilyCode));
 				}
 				if (!string.IsNullOrEmpty(GroupCode))
 				{
-					query = SharedInstanceHolder90.Append(query, ParameterBuilder.Build(EmbeddedStringReader.ReadString(329429), GroupCode));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329429), GroupCode));
 				}
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(83009));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(335819));

@@ -68,13 +68,13 @@ namespace sydaRio.Class.Reports
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(336120));
                 // FirmNumber goes through ParameterBuilder here rather than being concatenated as
                 // text.
-                str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(336177), (object)FirmNumber));
+                str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(336177), (object)FirmNumber));
                 // The extra filter on CombinedText is added only when CombinedText is not set. It
                 // is passed through StaticHolder039.Replace with the same string as both arguments
                 // before being built into a parameter.
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72392))));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72392))));
                 }
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(336234));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(336243));
@@ -137,16 +137,16 @@ namespace sydaRio.Class.Reports
                     // The report parameter is bound twice in this block, here and again with
                     // fragment 339229. Both uses must carry the same value for the two halves of
                     // the block to agree.
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(338830), strReportParameter));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338830), strReportParameter));
                     // FromDate and ToDate are passed as objects to ParameterBuilder, so any
                     // conversion or formatting of the date happens there, not here.
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(338889), (object)FromDate));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(338978), (object)ToDate));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338889), (object)FromDate));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338978), (object)ToDate));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(87304));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339067));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339144));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(339229), strReportParameter));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(339318), (object)FirmNumber));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(339229), strReportParameter));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(339318), (object)FirmNumber));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339389));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339470));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339549));
@@ -191,14 +191,14 @@ namespace sydaRio.Class.Reports
                     // As in the first block, Format here rewrites the whole accumulated query, not
                     // just the text of this block.
                     str = str + EmbeddedStringReader.Get(35400) + SingletonHolder069.ToText(ref FirmNumber);
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(338830), strReportParameter1));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(338889), (object)FromDate));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(338978), (object)ToDate));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338830), strReportParameter1));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338889), (object)FromDate));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338978), (object)ToDate));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(87304));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339067));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339144));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(339229), strReportParameter1));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(339318), (object)FirmNumber));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(339229), strReportParameter1));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(339318), (object)FirmNumber));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339389));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339470));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339549));
@@ -239,14 +239,14 @@ namespace sydaRio.Class.Reports
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(338614));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(338713));
                     str = str + EmbeddedStringReader.Get(35400) + SingletonHolder069.ToText(ref FirmNumber);
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(338830), strReportParameter2));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(338889), (object)FromDate));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(338978), (object)ToDate));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338830), strReportParameter2));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338889), (object)FromDate));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338978), (object)ToDate));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(87304));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339067));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339144));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(339229), strReportParameter2));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(339318), (object)FirmNumber));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(339229), strReportParameter2));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(339318), (object)FirmNumber));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339389));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339470));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(340834));
@@ -286,14 +286,14 @@ namespace sydaRio.Class.Reports
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(338614));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(338713));
                     str = str + EmbeddedStringReader.Get(35400) + SingletonHolder069.ToText(ref FirmNumber);
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(338830), strReportParameter3));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(338889), (object)FromDate));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(338978), (object)ToDate));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338830), strReportParameter3));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338889), (object)FromDate));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338978), (object)ToDate));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(87304));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339067));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339144));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(339229), strReportParameter3));
-                    str = SharedInstanceHolder90.Append(str, ParameterBuilder.Build(EmbeddedStringReader.Get(339318), (object)FirmNumber));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(339229), strReportParameter3));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(339318), (object)FirmNumber));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339389));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339470));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(339549));
@@ -321,7 +321,7 @@ namespace sydaRio.Class.Reports
                 {
                     // The error message combines the query error text with the value from
                     // SingletonHolder96.Current().
-                    SlipReconciliationDetail_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(311592), strQueryError, SingletonHolder96.Current());
+                    SlipReconciliationDetail_ErrorMessage = string.Format(EmbeddedStringReader.Get(311592), strQueryError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
                 // The table is exported only after the error check passes, so a failed query never

@@ -134,7 +134,7 @@ namespace sydaRio.Class.Reports
                 string errorPrefix = StaticHolder044.Substring(Query_ErrorMessage, EmbeddedBlobReader.Lookup(10192), EmbeddedBlobReader.Lookup(10196));
                 if (string.Compare(errorPrefix, EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(10200) != 0) != 0)
                 {
-                    SlipReconciliationPendingStatus_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(347146), Query_ErrorMessage, SingletonHolder96.Current());
+                    SlipReconciliationPendingStatus_ErrorMessage = string.Format(EmbeddedStringReader.Get(347146), Query_ErrorMessage, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
 
@@ -154,22 +154,22 @@ namespace sydaRio.Class.Reports
         private string AppendInstructionBlock(string sqlString, int[] openingTextIds, DateTime asonIssueDate, int[] firmTextIds, int firmNumber, string slipTypeCondition, int[] closingTextIds, string branchCode)
         {
             sqlString = AppendTexts(sqlString, openingTextIds);
-            sqlString = SharedInstanceHolder90.Append(sqlString, ParameterBuilder.Build(EmbeddedStringReader.Get(342462), (object)asonIssueDate));
+            sqlString = SharedInstanceHolder90.Append(sqlString, string.Format(EmbeddedStringReader.Get(342462), (object)asonIssueDate));
             sqlString = AppendTexts(sqlString, firmTextIds);
             sqlString = sqlString + EmbeddedStringReader.Get(342965) + SingletonHolder069.ToText(ref firmNumber);
             sqlString = SharedInstanceHolder90.Append(sqlString, EmbeddedStringReader.Get(343014));
-            sqlString = SharedInstanceHolder90.Append(sqlString, ParameterBuilder.Build(EmbeddedStringReader.Get(343117), (object)asonIssueDate));
-            sqlString = SharedInstanceHolder90.Append(sqlString, ParameterBuilder.Build(EmbeddedStringReader.Get(343206), slipTypeCondition));
+            sqlString = SharedInstanceHolder90.Append(sqlString, string.Format(EmbeddedStringReader.Get(343117), (object)asonIssueDate));
+            sqlString = SharedInstanceHolder90.Append(sqlString, string.Format(EmbeddedStringReader.Get(343206), slipTypeCondition));
             sqlString = AppendTexts(sqlString, closingTextIds);
 
             if (!string.IsNullOrEmpty(CombinedText))
             {
                 string combined = StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453));
-                sqlString = SharedInstanceHolder90.Append(sqlString, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), combined));
+                sqlString = SharedInstanceHolder90.Append(sqlString, string.Format(EmbeddedStringReader.Get(72369), combined));
             }
             if (!string.IsNullOrEmpty(branchCode))
             {
-                sqlString = SharedInstanceHolder90.Append(sqlString, ParameterBuilder.Build(EmbeddedStringReader.Get(101711), branchCode));
+                sqlString = SharedInstanceHolder90.Append(sqlString, string.Format(EmbeddedStringReader.Get(101711), branchCode));
             }
 
             return sqlString;

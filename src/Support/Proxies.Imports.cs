@@ -39,7 +39,6 @@ namespace Support
     internal static partial class StaticHolder090 { internal static ArrayList CreateList() { return new ArrayList(); } }
     internal static partial class SingletonHolder50 { internal static int Add(ArrayList List, string Item) { return List.Add(Item); } }
     internal static partial class ProtectedInstanceHolder009 { internal static bool EndsWith(string Text, string Value) { return Text.EndsWith(Value); } }
-    internal static partial class MessageFormatter { internal static string Write(string f, object a, object b) { return string.Format(f, a, b); } }
     internal static partial class EmptyArray { internal static string[] Value { get { return new string[0]; } } }
     internal static partial class CharArrayFactory { internal static char[] CreateArray(int n) { return new char[n]; } }
     internal static partial class SingletonHolder134 { internal static string[] Split(string Text, char[] Separator) { return Text.Split(Separator); } }

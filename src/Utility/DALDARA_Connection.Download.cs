@@ -63,7 +63,7 @@ namespace sydaRio.Class.Utility
 
                 // The prefix argument repeats the choice made for the file name, so the remote
                 // path and file name stay consistent.
-                string remotePath = StaticHolder101.Invoke(SharedInstanceHolder90.Append(connectionString, fileName), MessageFormatter.Write(EmbeddedStringReader.ReadString(1708), key, !string.IsNullOrEmpty(InstanceHolder062.Invoke(this)) ? InstanceHolder006.Apply(Convert.ToString(InstanceHolder062.Invoke(this))) : InstanceHolder006.Apply(Convert.ToString(InstanceHolder053.Invoke(this)))));
+                string remotePath = StaticHolder101.Invoke(SharedInstanceHolder90.Append(connectionString, fileName), string.Format(EmbeddedStringReader.ReadString(1708), key, !string.IsNullOrEmpty(InstanceHolder062.Invoke(this)) ? InstanceHolder006.Apply(Convert.ToString(InstanceHolder062.Invoke(this))) : InstanceHolder006.Apply(Convert.ToString(InstanceHolder053.Invoke(this)))));
                 // A failed transfer ends the method quietly here; no error is reported on this
                 // path.
                 if (!(ProcessFile(remotePath, string.Empty, (DALDARA_Connection.CipherDirection)EmbeddedBlobReader.ReadInt(260), ref data)))

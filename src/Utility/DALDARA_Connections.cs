@@ -63,7 +63,7 @@ namespace sydaRio.Class.Utility
                     SingletonHolder74.Invoke(SharedInstanceHolder90.Append(connectionString, strSubPath));
                 }
 
-                string strQuerry = MessageFormatter.Write(EmbeddedStringReader.ReadString(4543),
+                string strQuerry = string.Format(EmbeddedStringReader.ReadString(4543),
                     LogData_ProcessId_gn,
                     !string.IsNullOrEmpty(InstanceHolder062.Invoke(this))
                         ? InstanceHolder006.Call(SingletonHolder19.Call(InstanceHolder062.Invoke(this)))
@@ -92,7 +92,7 @@ namespace sydaRio.Class.Utility
                         EmbeddedBlobReader.ReadInt(2120) != 0) == 0)
                 {
                     strQuerry = SharedInstanceHolder90.Append(strQuerry,
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(4824), LogData_ProcessId_gn));
+                        string.Format(EmbeddedStringReader.ReadString(4824), LogData_ProcessId_gn));
                     dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
                     if (string.Compare(
                             StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2124),
@@ -132,13 +132,13 @@ namespace sydaRio.Class.Utility
 
                     if (DBNullAs.AsDBNull(objPayload) != null)
                     {
-                        strWarnings = ParameterBuilder.Build(EmbeddedStringReader.ReadString(5255), strRequestType);
+                        strWarnings = string.Format(EmbeddedStringReader.ReadString(5255), strRequestType);
                         return EmbeddedBlobReader.ReadInt(2168) != 0;
                     }
 
                     string strOutputFile = StaticHolder101.Invoke(
                         SharedInstanceHolder90.Append(connectionString, strSubPath),
-                        MessageFormatter.Write(EmbeddedStringReader.ReadString(5306), strRequestType,
+                        string.Format(EmbeddedStringReader.ReadString(5306), strRequestType,
                             !string.IsNullOrEmpty(InstanceHolder062.Invoke(this))
                                 ? InstanceHolder006.Call(Convert.ToString(InstanceHolder062.Invoke(this)))
                                 : InstanceHolder006.Call(Convert.ToString(InstanceHolder053.Invoke(this)))));
@@ -166,7 +166,7 @@ namespace sydaRio.Class.Utility
                         return EmbeddedBlobReader.ReadInt(2180) != 0;
                     }
 
-                    strQuerry = MessageFormatter.Write(EmbeddedStringReader.ReadString(5548), LogData_ProcessId_gn,
+                    strQuerry = string.Format(EmbeddedStringReader.ReadString(5548), LogData_ProcessId_gn,
                         dtRequest);
                     dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
                     if (string.Compare(
@@ -188,7 +188,7 @@ namespace sydaRio.Class.Utility
                         }
                     }
 
-                    strQuerry = MessageFormatter.Write(EmbeddedStringReader.ReadString(5805), LogData_ProcessId_gn,
+                    strQuerry = string.Format(EmbeddedStringReader.ReadString(5805), LogData_ProcessId_gn,
                         dtRequest);
                     dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
                     if (string.Compare(
@@ -223,16 +223,16 @@ namespace sydaRio.Class.Utility
                     strQuerry = SharedInstanceHolder90.Append(strQuerry, EmbeddedStringReader.ReadString(6278));
                     strQuerry = SharedInstanceHolder90.Append(strQuerry, EmbeddedStringReader.ReadString(6355));
                     strQuerry = SharedInstanceHolder90.Append(strQuerry,
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(6424), LogData_ProcessId_gn));
+                        string.Format(EmbeddedStringReader.ReadString(6424), LogData_ProcessId_gn));
                     strQuerry = SharedInstanceHolder90.Append(strQuerry,
-                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(6481),
+                        string.Format(EmbeddedStringReader.ReadString(6481),
                             !string.IsNullOrEmpty(InstanceHolder062.Invoke(this))
                                 ? SingletonHolder19.Call(InstanceHolder062.Invoke(this))
                                 : SingletonHolder19.Call(strFileName)));
                     if (!string.IsNullOrEmpty(InstanceHolder083.Invoke(this)))
                     {
                         strQuerry = SharedInstanceHolder90.Append(strQuerry,
-                            ParameterBuilder.Build(EmbeddedStringReader.ReadString(6538), InstanceHolder083.Invoke(this)));
+                            string.Format(EmbeddedStringReader.ReadString(6538), InstanceHolder083.Invoke(this)));
                     }
 
                     dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
@@ -262,9 +262,9 @@ namespace sydaRio.Class.Utility
                         strQuerry = SharedInstanceHolder90.Append(strQuerry, EmbeddedStringReader.ReadString(6630));
                         strQuerry = SharedInstanceHolder90.Append(strQuerry, EmbeddedStringReader.ReadString(6772));
                         strQuerry = SharedInstanceHolder90.Append(strQuerry,
-                            ParameterBuilder.Build(EmbeddedStringReader.ReadString(6829), LogData_ProcessId_gn));
+                            string.Format(EmbeddedStringReader.ReadString(6829), LogData_ProcessId_gn));
                         strQuerry = SharedInstanceHolder90.Append(strQuerry,
-                            ParameterBuilder.Build(EmbeddedStringReader.ReadString(6886),
+                            string.Format(EmbeddedStringReader.ReadString(6886),
                                 !string.IsNullOrEmpty(InstanceHolder062.Invoke(this))
                                     ? SingletonHolder19.Call(InstanceHolder062.Invoke(this))
                                     : SingletonHolder19.Call(strFileName)));
@@ -394,7 +394,7 @@ namespace sydaRio.Class.Utility
                                     strQuerry = SharedInstanceHolder90.Append(strQuerry, EmbeddedStringReader.ReadString(7998));
                                     strQuerry = SharedInstanceHolder90.Append(strQuerry, EmbeddedStringReader.ReadString(8075));
                                     strQuerry = SharedInstanceHolder90.Append(strQuerry,
-                                        ParameterBuilder.Build(EmbeddedStringReader.ReadString(8144), LogData_ProcessId_gn));
+                                        string.Format(EmbeddedStringReader.ReadString(8144), LogData_ProcessId_gn));
                                     if (!string.IsNullOrEmpty(InstanceHolder083.Invoke(this)))
                                     {
                                         strQuerry = SingletonHolder1302.Invoke(strQuerry,
@@ -429,7 +429,7 @@ namespace sydaRio.Class.Utility
                                                 if (ProtectedInstanceHolder052.Call(SingletonHolder029.Call(dtblDistinct)) >
                                                     SharedInstanceHolder49.Invoke(this))
                                                 {
-                                                    strWarnings = ParameterBuilder.Build(
+                                                    strWarnings = string.Format(
                                                         EmbeddedStringReader.ReadString(8325),
                                                         SharedInstanceHolder49.Invoke(this));
                                                     return EmbeddedBlobReader.ReadInt(2352) != 0;
@@ -446,7 +446,7 @@ namespace sydaRio.Class.Utility
                                         else if (ProtectedInstanceHolder052.Call(SingletonHolder029.Call(dtblExisting)) >
                                                  SharedInstanceHolder49.Invoke(this))
                                         {
-                                            strWarnings = ParameterBuilder.Build(EmbeddedStringReader.ReadString(8325),
+                                            strWarnings = string.Format(EmbeddedStringReader.ReadString(8325),
                                                 SharedInstanceHolder49.Invoke(this));
                                             return EmbeddedBlobReader.ReadInt(2356) != 0;
                                         }

@@ -65,13 +65,13 @@ namespace sydaRio.Class.Utility
             // ParameterBuilder.
             sql = sql + separator + SingletonHolder069.ToText(ref address);
             sql = AppendText(sql, 45824);
-            sql = SharedInstanceHolder90.Append(sql, ParameterBuilder.Build(EmbeddedStringReader.Get(45879), AccountIdProvider.Get(this)));
+            sql = SharedInstanceHolder90.Append(sql, string.Format(EmbeddedStringReader.Get(45879), AccountIdProvider.Get(this)));
             sql = AppendText(sql, 45938);
-            sql = SharedInstanceHolder90.Append(sql, ParameterBuilder.Build(EmbeddedStringReader.Get(46005), AccountTypeProvider.Get(this)));
+            sql = SharedInstanceHolder90.Append(sql, string.Format(EmbeddedStringReader.Get(46005), AccountTypeProvider.Get(this)));
             sql = AppendText(sql, 46080, 46195, 46314, 46435);
-            sql = SharedInstanceHolder90.Append(sql, ParameterBuilder.Build(EmbeddedStringReader.Get(46548), AccountTypeProvider.Get(this)));
+            sql = SharedInstanceHolder90.Append(sql, string.Format(EmbeddedStringReader.Get(46548), AccountTypeProvider.Get(this)));
             sql = AppendText(sql, 46671);
-            sql = SharedInstanceHolder90.Append(sql, ParameterBuilder.Build(EmbeddedStringReader.Get(46786), AccountIdProvider.Get(this)));
+            sql = SharedInstanceHolder90.Append(sql, string.Format(EmbeddedStringReader.Get(46786), AccountIdProvider.Get(this)));
             sql = AppendText(sql, 46893);
             return sql;
         }

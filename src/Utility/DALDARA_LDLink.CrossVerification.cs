@@ -48,7 +48,7 @@ namespace sydaRio.Class.Utility
                                   EmbeddedStringReader.ReadString(35325) +
                                   EmbeddedStringReader.ReadString(35400) + this.SELVOTECFirmNumber.ToString() +
                                   EmbeddedStringReader.ReadString(35449) +
-                                  ParameterBuilder.Build(EmbeddedStringReader.ReadString(35534), this.LDFirmNumber) +
+                                  string.Format(EmbeddedStringReader.ReadString(35534), this.LDFirmNumber) +
                                   EmbeddedStringReader.ReadString(35593) +
                                   EmbeddedStringReader.ReadString(35646);
                     String Final_ReuestXML =  strCVDSmsg;
@@ -125,8 +125,8 @@ namespace sydaRio.Class.Utility
                                   EmbeddedStringReader.ReadString(37826) +
                                   EmbeddedStringReader.ReadString(37899) +
                                   EmbeddedStringReader.ReadString(37964) +
-                                  ParameterBuilder.Build(EmbeddedStringReader.ReadString(38029), this.LDFirmNumber) +
-                                  ParameterBuilder.Build(EmbeddedStringReader.ReadString(38088), this.AccountType) +
+                                  string.Format(EmbeddedStringReader.ReadString(38029), this.LDFirmNumber) +
+                                  string.Format(EmbeddedStringReader.ReadString(38088), this.AccountType) +
                                   EmbeddedStringReader.ReadString(38153) +
                                   EmbeddedStringReader.ReadString(38226) +
                                   EmbeddedStringReader.ReadString(38283) +
@@ -142,15 +142,15 @@ namespace sydaRio.Class.Utility
                         // FromAccountOpeningDate is not after ToAccountOpeningDate.
                         strCVDSmsg += EmbeddedStringReader.ReadString(38601) +
                                       EmbeddedStringReader.ReadString(38743) + this.SELVOTECFirmNumber.ToString() +
-                                      ParameterBuilder.Build(EmbeddedStringReader.ReadString(38854), (object)FromAccountOpeningDate) +
-                                      ParameterBuilder.Build(EmbeddedStringReader.ReadString(39016), (object)ToAccountOpeningDate);
+                                      string.Format(EmbeddedStringReader.ReadString(38854), (object)FromAccountOpeningDate) +
+                                      string.Format(EmbeddedStringReader.ReadString(39016), (object)ToAccountOpeningDate);
                     }
                     else if (datetype == EmbeddedStringReader.ReadString(39180))
                     {
                         // For this datetype the filter holds only the two date bounds, with no
                         // second ClientId.
-                        strCVDSmsg += ParameterBuilder.Build(EmbeddedStringReader.ReadString(39195), (object)FromAccountOpeningDate) +
-                                      ParameterBuilder.Build(EmbeddedStringReader.ReadString(39300), (object)ToAccountOpeningDate);
+                        strCVDSmsg += string.Format(EmbeddedStringReader.ReadString(39195), (object)FromAccountOpeningDate) +
+                                      string.Format(EmbeddedStringReader.ReadString(39300), (object)ToAccountOpeningDate);
                     }
                     // The closing piece is the same one PANCrossVerification ends with. It must
                     // stay last, after any optional date clause, so it is appended after the

@@ -46,7 +46,7 @@ namespace sydaRio.Class.Utility {
                     connection.Close();
                 }
                 DbCommand command = connection.CreateCommand();
-                connection.ConnectionString = ParameterBuilder.Build(EmbeddedStringReader.ReadString(9097), InstanceHolder094.Invoke(this));
+                connection.ConnectionString = string.Format(EmbeddedStringReader.ReadString(9097), InstanceHolder094.Invoke(this));
                 connection.Open();
                 command.CommandText = s;
                 command.CommandType = (CommandType)EmbeddedBlobReader.ReadInt(3120);

@@ -56,7 +56,7 @@ namespace sydaRio.Class.Reports.MIS
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(362609));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(362716));
                 ActiveInActiveISINHolder_SP_ParameterList = ActiveInActiveISINHolder_SP_ParameterList + EmbeddedStringReader.ReadString(362789) + SingletonHolder069.ToText(ref FirmNumber);
-                ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(362842), AsonDate));
+                ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(362842), AsonDate));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(362933));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(362984));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(363023));
@@ -80,8 +80,8 @@ namespace sydaRio.Class.Reports.MIS
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(363398));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(363570));
                 ActiveInActiveISINHolder_SP_ParameterList = ActiveInActiveISINHolder_SP_ParameterList + EmbeddedStringReader.ReadString(363633) + SingletonHolder069.ToText(ref FirmNumber);
-                ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(363686), AsonDate));
-                ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(363777), InstanceHolder083.Read(this)));
+                ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(363686), AsonDate));
+                ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(363777), InstanceHolder083.Read(this)));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(363848));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(363905));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(364026));
@@ -104,52 +104,52 @@ namespace sydaRio.Class.Reports.MIS
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(366126));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(366203));
                 ActiveInActiveISINHolder_SP_ParameterList = ActiveInActiveISINHolder_SP_ParameterList + EmbeddedStringReader.ReadString(366288) + SingletonHolder069.ToText(ref FirmNumber);
-                ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(362842), AsonDate));
+                ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(362842), AsonDate));
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(80186))));
+                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(80186))));
                 }
                 if (!string.IsNullOrEmpty(BranchCode))
                 {
-                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(252319), BranchCode));
+                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(252319), BranchCode));
                 }
                 if (!string.IsNullOrEmpty(FromFamilyCode))
                 {
-                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(252374), FromFamilyCode));
+                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(252374), FromFamilyCode));
                 }
                 if (!string.IsNullOrEmpty(ToFamilyCode))
                 {
-                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(252431), ToFamilyCode));
+                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(252431), ToFamilyCode));
                 }
                 if (!string.IsNullOrEmpty(GroupCode))
                 {
-                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(252488), GroupCode));
+                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(252488), GroupCode));
                 }
                 if (!string.IsNullOrEmpty(UDSClientId))
                 {
-                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(252602), UDSClientId));
+                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(252602), UDSClientId));
                 }
                 if (!string.IsNullOrEmpty(FromClientName))
                 {
-                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(366337), FromClientName));
+                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(366337), FromClientName));
                 }
                 if (!string.IsNullOrEmpty(ToClientName))
                 {
-                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(366394), ToClientName));
+                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(366394), ToClientName));
                 }
                 if (!string.IsNullOrEmpty(FromClientCode))
                 {
-                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(366451), FromClientCode));
+                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(366451), FromClientCode));
                 }
                 if (!string.IsNullOrEmpty(ToClientCode))
                 {
-                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, ParameterBuilder.Build(EmbeddedStringReader.ReadString(366508), ToClientCode));
+                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(366508), ToClientCode));
                 }
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(366565));
                 ds = ExecuteQuery(ActiveInActiveISINHolder_SP_ParameterList, ref ActiveInActiveISINHolder_SP_ErrorMessageOut);
                 if (string.Compare(StaticHolder044.Substring(ActiveInActiveISINHolder_SP_ErrorMessageOut, EmbeddedBlobReader.ReadInt(10372), EmbeddedBlobReader.ReadInt(10376)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10380) != 0) != 0)
                 {
-                    ActiveInActiveISINHolder_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(366598), ActiveInActiveISINHolder_SP_ErrorMessageOut, SingletonHolder96.Current());
+                    ActiveInActiveISINHolder_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(366598), ActiveInActiveISINHolder_SP_ErrorMessageOut, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
                 ds.TableName = EmbeddedStringReader.ReadString(366659);

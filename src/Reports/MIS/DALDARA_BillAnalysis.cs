@@ -383,7 +383,7 @@ namespace sydaRio.Class.Reports.MIS
                     // throw, and the catch below handles it.
                     if (string.Compare(strErrorMessage.Substring(0, 4), "True", true) != 0)
                     {
-                        BillAnalysis_ErrorMessage = MessageFormatter.Write("Bill Analysis : ", strErrorMessage, SingletonHolder96.Current());
+                        BillAnalysis_ErrorMessage = string.Format("Bill Analysis : ", strErrorMessage, SingletonHolder96.Current());
                         return dtBillAnalysis;
                     }
 
@@ -502,7 +502,7 @@ namespace sydaRio.Class.Reports.MIS
                     // characters throws and ends in the catch.
                     if (string.Compare(strErrorMessage.Substring(0, 7), "Success", true) != 0)
                     {
-                        BillAnalysisZoom_ErrorMessage = MessageFormatter.Write("Bill Analysis Zoom : {0}{1}", strErrorMessage, SingletonHolder96.Current());
+                        BillAnalysisZoom_ErrorMessage = string.Format("Bill Analysis Zoom : {0}{1}", strErrorMessage, SingletonHolder96.Current());
                         // On failure the table returned is whatever ExecuteQuery gave back,
                         // together with the formatted message.
                         return dtBillAnalysis;

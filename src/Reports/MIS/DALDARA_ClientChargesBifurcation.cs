@@ -137,7 +137,7 @@ namespace sydaRio.Class.Reports.MIS
                 // instead. Moving this branch changes which form of the holding-amount filter the
                 // report uses.
                 if (!DecimalEqualityCheck.Matches(CurrentHeldAmt, Decimal.Zero))
-                    sqlname = SharedInstanceHolder90.Append(sqlname, ParameterBuilder.Build(EmbeddedStringReader.Get(386159), CurrentHeldAmt));
+                    sqlname = SharedInstanceHolder90.Append(sqlname, string.Format(EmbeddedStringReader.Get(386159), CurrentHeldAmt));
                 else
                     sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(171156));
                 sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(386655));
@@ -148,9 +148,9 @@ namespace sydaRio.Class.Reports.MIS
                 // Firm number and the date range are bound as parameters after the fixed body, so
                 // they must come after the clauses that reference them and before the trailing
                 // fragments.
-                sqlname = SharedInstanceHolder90.Append(sqlname, ParameterBuilder.Build(EmbeddedStringReader.Get(69574), FirmNumber));
-                sqlname = SharedInstanceHolder90.Append(sqlname, ParameterBuilder.Build(EmbeddedStringReader.Get(268483), FromDate));
-                sqlname = SharedInstanceHolder90.Append(sqlname, ParameterBuilder.Build(EmbeddedStringReader.Get(268576), ToDate));
+                sqlname = SharedInstanceHolder90.Append(sqlname, string.Format(EmbeddedStringReader.Get(69574), FirmNumber));
+                sqlname = SharedInstanceHolder90.Append(sqlname, string.Format(EmbeddedStringReader.Get(268483), FromDate));
+                sqlname = SharedInstanceHolder90.Append(sqlname, string.Format(EmbeddedStringReader.Get(268576), ToDate));
                 // The bill type picks one of two three-fragment tails; both branches must stay the
                 // same length and position in the statement so the surrounding text still joins
                 // correctly.
@@ -169,7 +169,7 @@ namespace sydaRio.Class.Reports.MIS
                 // The combined-text filter is added only when that text is not empty, and a
                 // character replacement is applied to it before it is bound.
                 if (!string.IsNullOrEmpty(this.CombinedText))
-                    sqlname = SharedInstanceHolder90.Append(sqlname, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(this.CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(80186))));
+                    sqlname = SharedInstanceHolder90.Append(sqlname, string.Format(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(this.CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(80186))));
                 sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(387303));
                 sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(387469));
                 sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(35646));
@@ -182,7 +182,7 @@ namespace sydaRio.Class.Reports.MIS
                         EmbeddedStringReader.Get(1692),
                         EmbeddedBlobReader.Lookup(10528) != 0) != 0)
                 {
-                    ClientChargesBifurcation_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(387590), queryError, SingletonHolder96.Current());
+                    ClientChargesBifurcation_ErrorMessage = string.Format(EmbeddedStringReader.Get(387590), queryError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
                 // Results are exported under a fixed name before success is reported, so an export

@@ -100,7 +100,7 @@ namespace sydaRio.Class.Reports.MIS
                     dtDebitorsCreditorsAgeingAnalysis = ExecuteQuery(sbSql.ToString(), ref sReturnValue);
                     if (string.Compare(StaticHolder044.Substring(sReturnValue, EmbeddedBlobReader.ReadInt(11044), EmbeddedBlobReader.ReadInt(11048)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(11052) != 0) != 0)
                     {
-                        DebitorsCreditorsAgeingAnalysis_ErrorMessage = MessageFormatter.Write("Financial Year Begin Date not fetched {0}. Aborting DebitorsCreditorsAgeingAnalysis.", sReturnValue, SingletonHolder96.Current());
+                        DebitorsCreditorsAgeingAnalysis_ErrorMessage = string.Format("Financial Year Begin Date not fetched {0}. Aborting DebitorsCreditorsAgeingAnalysis.", sReturnValue, SingletonHolder96.Current());
                         return EmptyResult.Failure;
                     }
                     // The begin date goes into the report title. The temporary table is then
@@ -179,7 +179,7 @@ namespace sydaRio.Class.Reports.MIS
                         {
                             // Only the first matching balance row is used; any further matches for
                             // the same subledger are ignored.
-                            DataRow[] drr = query.ResultTable.Select(ParameterBuilder.Build(EmbeddedStringReader.ReadString(134482), drSledger.Field<string>("SLEDGERCODE")));
+                            DataRow[] drr = query.ResultTable.Select(string.Format(EmbeddedStringReader.ReadString(134482), drSledger.Field<string>("SLEDGERCODE")));
 
                             if (drr.Length != 0)
                             {

@@ -46,11 +46,11 @@ namespace sydaRio.Class.Reports.MIS
 
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(498287))));
+                    DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(498287))));
                 }
 
-                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(537748), FromDate));
-                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(537839), ToDate));
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(537748), FromDate));
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(537839), ToDate));
 
                 if (DocumentCode >= EmbeddedBlobReader.ReadInt(19032))
                 {
@@ -64,14 +64,14 @@ namespace sydaRio.Class.Reports.MIS
 
                 if (!string.IsNullOrEmpty(InOrOut))
                 {
-                    DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(538036), EscapeSqlText(InOrOut)));
+                    DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(538036), EscapeSqlText(InOrOut)));
                 }
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(538095));
 
                 lclResult = ExecuteQuery(DALDARASql, ref DALDARA_SP_Error);
                 if (string.Compare(StaticHolder044.Substring(DALDARA_SP_Error, EmbeddedBlobReader.ReadInt(19040), EmbeddedBlobReader.ReadInt(19044)), "SUCCESS", EmbeddedBlobReader.ReadInt(19048) != 0) != 0)
                 {
-                    InwardOutwardRegister_ErrorMessage = MessageFormatter.Write("Error in LedgerRegister Reports Section", DALDARA_SP_Error, SingletonHolder96.Current());
+                    InwardOutwardRegister_ErrorMessage = string.Format("Error in LedgerRegister Reports Section", DALDARA_SP_Error, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
 

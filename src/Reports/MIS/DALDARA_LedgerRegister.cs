@@ -63,12 +63,12 @@ namespace sydaRio.Class.Reports.MIS
 
             if (!string.IsNullOrEmpty(CombinedText))
             {
-                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453))));
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453))));
             }
 
-            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(53399), EscapeSqlText(FinancialYear)));
-                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(540405), FromDate));
-                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(540514), ToDate));
+            DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(53399), EscapeSqlText(FinancialYear)));
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(540405), FromDate));
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(540514), ToDate));
             if (VoucherType != 0)
             {
                 DALDARASql = DALDARASql + EmbeddedStringReader.Get(540623) + SingletonHolder069.ToText(ref VoucherType);
@@ -76,32 +76,32 @@ namespace sydaRio.Class.Reports.MIS
 
             if (!string.IsNullOrEmpty(BranchCode))
             {
-                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(389463), EscapeSqlText(BranchCode)));
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(389463), EscapeSqlText(BranchCode)));
             }
 
             if (!string.IsNullOrEmpty(UDSAccountCode))
             {
-                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(286991), EscapeSqlText(UDSAccountCode)));
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(286991), EscapeSqlText(UDSAccountCode)));
             }
 
             if (!string.IsNullOrEmpty(FromAccountCode))
             {
-                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(287056), EscapeSqlText(FromAccountCode)));
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(287056), EscapeSqlText(FromAccountCode)));
             }
 
             if (!string.IsNullOrEmpty(ToAccountCode))
             {
-                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(287121), EscapeSqlText(ToAccountCode)));
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(287121), EscapeSqlText(ToAccountCode)));
             }
 
             if (!string.IsNullOrEmpty(FromAccountName))
             {
-                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(540670), EscapeSqlText(FromAccountName)));
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(540670), EscapeSqlText(FromAccountName)));
             }
 
             if (!string.IsNullOrEmpty(ToAccountName))
             {
-                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, ParameterBuilder.Build(EmbeddedStringReader.Get(540735), EscapeSqlText(ToAccountName)));
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(540735), EscapeSqlText(ToAccountName)));
             }
             DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(540800));
             DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(541012));
@@ -110,7 +110,7 @@ namespace sydaRio.Class.Reports.MIS
 
             if (string.Compare(StaticHolder044.Substring(DALDARA_SP_Error, EmbeddedBlobReader.ReadInt(19056), EmbeddedBlobReader.ReadInt(19060)), "SUCCESS", EmbeddedBlobReader.ReadInt(19064) != 0) != 0)
             {
-                LedgerRegister_ErrorMessage = MessageFormatter.Write("Error in LedgerRegister Reports Section", DALDARA_SP_Error, SingletonHolder96.Current());
+                LedgerRegister_ErrorMessage = string.Format("Error in LedgerRegister Reports Section", DALDARA_SP_Error, SingletonHolder96.Current());
                 return EmptyResult.Failure;
             }
 

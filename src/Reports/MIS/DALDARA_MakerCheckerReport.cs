@@ -74,10 +74,10 @@ namespace sydaRio.Class.Reports.MIS {
                 if (IsType(TypeofInstructions, 19116)) {
                     sql = AppendLines(sql, 546928, 547047, 547177, 547309, 547348, 35171, 35248, 547496);
                     sql = sql + Text(35400) + FirmNumber;
-                    sql = sql + ParameterBuilder.Build(Text(547573), FromDate);
-                    sql = sql + ParameterBuilder.Build(Text(547676), ToDate);
+                    sql = sql + string.Format(Text(547573), FromDate);
+                    sql = sql + string.Format(Text(547676), ToDate);
                     if (!string.IsNullOrEmpty(CombinedText)) {
-                        sql = sql + ParameterBuilder.Build(Text(72369), CombinedText.Replace(Text(72392), Text(72453)));
+                        sql = sql + string.Format(Text(72369), CombinedText.Replace(Text(72392), Text(72453)));
                     }
                     if ((int)TypeofAccountStatus == EmbeddedBlobReader.ReadInt(19120)) {
                         sql = sql + Text(376845);
@@ -119,7 +119,7 @@ namespace sydaRio.Class.Reports.MIS {
                 dt = ExecuteQuery(sql, ref queryMessage);
                 string statusPart = queryMessage.Substring(EmbeddedBlobReader.ReadInt(19180), EmbeddedBlobReader.ReadInt(19184));
                 if (string.Compare(statusPart, Text(1692), EmbeddedBlobReader.ReadInt(19188) != 0) != 0) {
-                    MakerCheckerReport_ErrorMessage = MessageFormatter.Write(Text(556974), queryMessage, SingletonHolder96.Current());
+                    MakerCheckerReport_ErrorMessage = string.Format(Text(556974), queryMessage, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
                 dt.TableName = Text(557023);
@@ -137,7 +137,7 @@ namespace sydaRio.Class.Reports.MIS {
                 return sql;
             }
             if (allInstructions) {
-                sql = sql + ParameterBuilder.Build(Text(541249), (InstructionType)EmbeddedBlobReader.ReadInt(labelLookupId));
+                sql = sql + string.Format(Text(541249), (InstructionType)EmbeddedBlobReader.ReadInt(labelLookupId));
                 sql = AppendLines(sql, 541449, 330611);
             }
             int[] lineIds = { firstLineId, secondLineId, 542062, 542145, 542363, 542486, 542583, 542753, 542919, criteriaLineId, 543166 };
@@ -154,13 +154,13 @@ namespace sydaRio.Class.Reports.MIS {
             if (filterTextId != NoText) {
                 sql = sql + Text(filterTextId);
             }
-            sql = sql + ParameterBuilder.Build(Text(fromTextId), FromDate);
-            sql = sql + ParameterBuilder.Build(Text(toTextId), ToDate);
+            sql = sql + string.Format(Text(fromTextId), FromDate);
+            sql = sql + string.Format(Text(toTextId), ToDate);
             if (closingTextId != NoText) {
-                sql = sql + ParameterBuilder.Build(Text(closingTextId), ClosingDate);
+                sql = sql + string.Format(Text(closingTextId), ClosingDate);
             }
             if (!string.IsNullOrEmpty(CombinedText)) {
-                sql = sql + MessageFormatter.Write(Text(schemeTextId), FirmNumber, CombinedText.Replace(Text(304871), Text(8465)));
+                sql = sql + string.Format(Text(schemeTextId), FirmNumber, CombinedText.Replace(Text(304871), Text(8465)));
             }
             return sql + Text(endTextId);
         }

@@ -125,8 +125,8 @@ namespace sydaRio.Class.Reports.MIS
                 // ActualFinYear is passed by ref here, so the adjusted date is stored back in the
                 // field; the next line and all four worker queries then use the adjusted value,
                 // not AsonDate as given.
-                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, ParameterBuilder.Build(EmbeddedStringReader.ReadString(557522), InstanceHolder0382.Adjust(ref ActualFinYear, EmbeddedBlobReader.ReadInt(19196))));
-                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, ParameterBuilder.Build(EmbeddedStringReader.ReadString(557611), ActualFinYear));
+                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(557522), InstanceHolder0382.Adjust(ref ActualFinYear, EmbeddedBlobReader.ReadInt(19196))));
+                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(557611), ActualFinYear));
                 _NetworthCalculator_ResultTable = ExecuteQuery(Sql_Text, ref SError);
                 // The query helper reports failure through SError instead of throwing, so the
                 // leading part of SError is compared with a fixed text, and a match means the
@@ -186,9 +186,9 @@ namespace sydaRio.Class.Reports.MIS
                 // These three columns are computed from expressions built with NetworthofCompany,
                 // so their values follow from the stored columns of the row and are never set
                 // directly.
-                DataColumn NetworthofCompanyColumn = SharedInstanceHolder102.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557910), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(557933), NetworthofCompany));
+                DataColumn NetworthofCompanyColumn = SharedInstanceHolder102.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557910), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()), string.Format(EmbeddedStringReader.ReadString(557933), NetworthofCompany));
                 DataColumn AvailableAmountColumn = SharedInstanceHolder102.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(558058), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()), EmbeddedStringReader.ReadString(558089));
-                DataColumn UsedAmountColumn = SharedInstanceHolder102.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(558219), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()), ParameterBuilder.Build(EmbeddedStringReader.ReadString(558266), NetworthofCompany));
+                DataColumn UsedAmountColumn = SharedInstanceHolder102.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(558219), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()), string.Format(EmbeddedStringReader.ReadString(558266), NetworthofCompany));
                 DataRowCollection _NetworthCalculator_ResultDataRows = SingletonHolder029.Rows(_NetworthCalculator_ResultTable);
                 // The object array fills only the plain columns; expression columns are skipped
                 // when a row is added from values, so the number of values must match the
@@ -242,14 +242,14 @@ namespace sydaRio.Class.Reports.MIS
                 Sql_Text = Sql_Text + EmbeddedStringReader.ReadString(35400) + SingletonHolder069.ToText(ref FirmNumber);
                 // Both bounds come from the main method: the adjusted as-on date and the period
                 // end read from the opening query.
-                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, ParameterBuilder.Build(EmbeddedStringReader.ReadString(559180), ActualFinYear));
-                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, ParameterBuilder.Build(EmbeddedStringReader.ReadString(559265), FinYearEnd));
+                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559180), ActualFinYear));
+                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559265), FinYearEnd));
                 SecuritySufficiency = ExecuteQuery(Sql_Text, ref SError);
                 // On failure the message is recorded but the table is still exported; the caller
                 // checks the error text before reading any row.
                 if (string.Compare(StaticHolder044.Substring(SError, EmbeddedBlobReader.ReadInt(19280), EmbeddedBlobReader.ReadInt(19284)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19288) != 0) != 0)
                 {
-                    ErrorMessage_SecuritySufficiency = MessageFormatter.Write(EmbeddedStringReader.ReadString(559356), SError, SingletonHolder96.Current());
+                    ErrorMessage_SecuritySufficiency = string.Format(EmbeddedStringReader.ReadString(559356), SError, SingletonHolder96.Current());
                 }
                 SecuritySufficiency.TableName = EmbeddedStringReader.ReadString(559397);
             }
@@ -275,12 +275,12 @@ namespace sydaRio.Class.Reports.MIS
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(111449));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(559042));
                 Sql_Text = Sql_Text + EmbeddedStringReader.ReadString(35400) + SingletonHolder069.ToText(ref FirmNumber);
-                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, ParameterBuilder.Build(EmbeddedStringReader.ReadString(559180), ActualFinYear));
-                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, ParameterBuilder.Build(EmbeddedStringReader.ReadString(559265), FinYearEnd));
+                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559180), ActualFinYear));
+                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559265), FinYearEnd));
                 CollateralRejection = ExecuteQuery(Sql_Text, ref SError);
                 if (string.Compare(StaticHolder044.Substring(SError, EmbeddedBlobReader.ReadInt(19296), EmbeddedBlobReader.ReadInt(19300)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19304) != 0) != 0)
                 {
-                    ErrorMessage_CollateralRejection = MessageFormatter.Write(EmbeddedStringReader.ReadString(559793), SError, SingletonHolder96.Current());
+                    ErrorMessage_CollateralRejection = string.Format(EmbeddedStringReader.ReadString(559793), SError, SingletonHolder96.Current());
                 }
                 CollateralRejection.TableName = EmbeddedStringReader.ReadString(559836);
             }
@@ -306,8 +306,8 @@ namespace sydaRio.Class.Reports.MIS
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(559042));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(560064));
                 Sql_Text = Sql_Text + EmbeddedStringReader.ReadString(35400) + SingletonHolder069.ToText(ref FirmNumber);
-                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, ParameterBuilder.Build(EmbeddedStringReader.ReadString(559180), ActualFinYear));
-                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, ParameterBuilder.Build(EmbeddedStringReader.ReadString(559265), FinYearEnd));
+                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559180), ActualFinYear));
+                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559265), FinYearEnd));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(87304));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(560135));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(506204));
@@ -319,7 +319,7 @@ namespace sydaRio.Class.Reports.MIS
                 ApprovedRequests = ExecuteQuery(Sql_Text, ref SError);
                 if (string.Compare(StaticHolder044.Substring(SError, EmbeddedBlobReader.ReadInt(19312), EmbeddedBlobReader.ReadInt(19316)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19320) != 0) != 0)
                 {
-                    ErrorMessage_ApprovedRequests = MessageFormatter.Write(EmbeddedStringReader.ReadString(560663), SError, SingletonHolder96.Current());
+                    ErrorMessage_ApprovedRequests = string.Format(EmbeddedStringReader.ReadString(560663), SError, SingletonHolder96.Current());
                 }
                 ApprovedRequests.TableName = EmbeddedStringReader.ReadString(560698);
             }
@@ -342,12 +342,12 @@ namespace sydaRio.Class.Reports.MIS
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(560906));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(109575));
                 Sql_Text = Sql_Text + EmbeddedStringReader.ReadString(35400) + SingletonHolder069.ToText(ref FirmNumber);
-                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, ParameterBuilder.Build(EmbeddedStringReader.ReadString(559180), ActualFinYear));
-                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, ParameterBuilder.Build(EmbeddedStringReader.ReadString(559265), FinYearEnd));
+                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559180), ActualFinYear));
+                Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559265), FinYearEnd));
                 TermDetails = ExecuteQuery(Sql_Text, ref SError);
                 if (string.Compare(StaticHolder044.Substring(SError, EmbeddedBlobReader.ReadInt(19328), EmbeddedBlobReader.ReadInt(19332)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19336) != 0) != 0)
                 {
-                    ErrorMessage_TermDetails = MessageFormatter.Write(EmbeddedStringReader.ReadString(561021), SError, SingletonHolder96.Current());
+                    ErrorMessage_TermDetails = string.Format(EmbeddedStringReader.ReadString(561021), SError, SingletonHolder96.Current());
                 }
                 TermDetails.TableName = EmbeddedStringReader.ReadString(561052);
             }

@@ -57,8 +57,8 @@ namespace sydaRio.Class.Reports.MIS
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(573725));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(440989));
                 SqlString = SqlString + EmbeddedStringReader.ReadString(74057) + SingletonHolder069.ToText(ref FirmNumber);
-                SqlString = SharedInstanceHolder90.Append(SqlString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(573824), FromDate));
-                SqlString = SharedInstanceHolder90.Append(SqlString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(573921), ToDate));
+                SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(573824), FromDate));
+                SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(573921), ToDate));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(574018));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(574083));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(574198));
@@ -83,23 +83,23 @@ namespace sydaRio.Class.Reports.MIS
                 SqlString = SqlString + EmbeddedStringReader.ReadString(35400) + SingletonHolder069.ToText(ref FirmNumber);
                 if (!string.IsNullOrEmpty(this.CombinedText))
                 {
-                    SqlString = SharedInstanceHolder90.Append(SqlString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(this.CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(72453))));
+                    SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(this.CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(72453))));
                 }
                 if (!string.IsNullOrEmpty(BranchCode))
                 {
-                    SqlString = SharedInstanceHolder90.Append(SqlString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(101711), BranchCode));
+                    SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(101711), BranchCode));
                 }
                 if (!string.IsNullOrEmpty(GroupCode))
                 {
-                    SqlString = SharedInstanceHolder90.Append(SqlString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(576504), GroupCode));
+                    SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(576504), GroupCode));
                 }
                 if (!string.IsNullOrEmpty(FromFamilyCode))
                 {
-                    SqlString = SharedInstanceHolder90.Append(SqlString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(101772), FromFamilyCode));
+                    SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(101772), FromFamilyCode));
                 }
                 if (!string.IsNullOrEmpty(ToFamilyCode))
                 {
-                    SqlString = SharedInstanceHolder90.Append(SqlString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(101835), ToFamilyCode));
+                    SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(101835), ToFamilyCode));
                 }
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(576563));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(576707));
@@ -112,7 +112,7 @@ namespace sydaRio.Class.Reports.MIS
                 functionReturnValue = this.ExecuteQuery(SqlString, ref xmlError);
                 if (string.Compare(StaticHolder044.Substring(xmlError, EmbeddedBlobReader.ReadInt(19516), EmbeddedBlobReader.ReadInt(19520)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19524) != 0) != 0)
                 {
-                    PMLAReportIncomeValueTransactions_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(577531), xmlError, SingletonHolder96.Current());
+                    PMLAReportIncomeValueTransactions_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(577531), xmlError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
                 functionReturnValue.TableName = EmbeddedStringReader.ReadString(577610);

@@ -80,7 +80,7 @@ namespace sydaRio.Class.Reports.MIS
 				objDataTable = ExecuteQuery(strSQL, ref strXMLStatus);
 				if (String.Compare(strXMLStatus.Substring(EmbeddedBlobReader.Lookup(19532), EmbeddedBlobReader.Lookup(19536)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(19540) != 0) != 0)
                 {
-                    POARegister_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(579886), strXMLStatus, SingletonHolder96.Current());
+                    POARegister_ErrorMessage = string.Format(EmbeddedStringReader.Get(579886), strXMLStatus, SingletonHolder96.Current());
                     return EmptyResult.Failure;
 				}
 				objDataTable.TableName = EmbeddedStringReader.Get(579921);

@@ -39,7 +39,7 @@ namespace sydaRio.Class.Reports.MIS
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(569769));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(569852));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(569955));
-                SqlString = SharedInstanceHolder90.Append(SqlString, ParameterBuilder.Build(EmbeddedStringReader.ReadString(570093), DPID));
+                SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(570093), DPID));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(570261));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(570344));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(570435));
@@ -65,14 +65,14 @@ namespace sydaRio.Class.Reports.MIS
                     SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572201));
                     SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572335));
                     SqlString = SqlString + EmbeddedStringReader.ReadString(572392) + SingletonHolder069.ToText(ref FirmNumber);
-                    SqlString = SharedInstanceHolder90.Append(SqlString, MessageFormatter.Write(EmbeddedStringReader.ReadString(572439), FromDate, ToDate));
+                    SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(572439), FromDate, ToDate));
                     SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572581));
                     SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572628));
                 }
                 functionReturnValue = this.ExecuteQuery(SqlString, ref xmlError);
                 if (string.Compare(StaticHolder044.Substring(xmlError, EmbeddedBlobReader.ReadInt(19500), EmbeddedBlobReader.ReadInt(19504)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19508) != 0) != 0)
                 {
-                    PledgeStatus_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(572643), xmlError, SingletonHolder96.Current());
+                    PledgeStatus_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(572643), xmlError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
                 functionReturnValue.TableName = EmbeddedStringReader.ReadString(572680);

@@ -107,8 +107,8 @@ namespace sydaRio.Class.Reports.MIS
                 // FromDate and ToDate go through ParameterBuilder rather than being concatenated
                 // directly. Keep any new date condition on the same path so every block formats
                 // dates the same way.
-                strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(516112), FromDate));
-                strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(580286), ToDate));
+                strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(516112), FromDate));
+                strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(580286), ToDate));
                 strSQL = SharedInstanceHolder90.Append(strSQL, EmbeddedStringReader.ReadString(442731));
                 strSQL = SharedInstanceHolder90.Append(strSQL, EmbeddedStringReader.ReadString(442768));
                 strSQL = SharedInstanceHolder90.Append(strSQL, EmbeddedStringReader.ReadString(442950));
@@ -119,14 +119,14 @@ namespace sydaRio.Class.Reports.MIS
                 // Second sub-block. It repeats the firm substitution and the FromDate condition so
                 // this block filters on the same firm and start date as the first one.
                 strSQL = strSQL + EmbeddedStringReader.ReadString(441133) + SingletonHolder069.ToText(ref FirmNumber);
-                strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(516112), FromDate));
+                strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(516112), FromDate));
                 // The upper date bound depends on the account type. Only the two matching account
                 // types get a ToDate condition in this block; every other account type gets a
                 // fixed fragment instead. The account type is looked up again on each evaluation
                 // of the condition.
                 if (SharedInstanceHolder162.Matches(AccountTypeProvider.GetAccountType(this), EmbeddedStringReader.ReadString(7358)) || SharedInstanceHolder162.Matches(AccountTypeProvider.GetAccountType(this), EmbeddedStringReader.ReadString(7103)))
                 {
-                    strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(580506), ToDate));
+                    strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(580506), ToDate));
                 }
                 else
                 {
@@ -144,12 +144,12 @@ namespace sydaRio.Class.Reports.MIS
                 // Third sub-block. It uses the same firm and FromDate pattern as the one above;
                 // the three blocks must stay aligned if one is changed.
                 strSQL = strSQL + EmbeddedStringReader.ReadString(441133) + SingletonHolder069.ToText(ref FirmNumber);
-                strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(516112), FromDate));
+                strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(516112), FromDate));
                 // Same account-type rule as the previous block. Both conditions must be changed
                 // together, or the two blocks will apply different upper bounds.
                 if (SharedInstanceHolder162.Matches(AccountTypeProvider.GetAccountType(this), EmbeddedStringReader.ReadString(7358)) || SharedInstanceHolder162.Matches(AccountTypeProvider.GetAccountType(this), EmbeddedStringReader.ReadString(7103)))
                 {
-                    strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(580506), ToDate));
+                    strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(580506), ToDate));
                 }
                 else
                 {
@@ -255,7 +255,7 @@ namespace sydaRio.Class.Reports.MIS
                 // been applied to it, and only when that text is not empty.
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+                    strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
                 }
                 // The pending-day filter applies only when PreviousDays is above a stored
                 // threshold. At or below that threshold, no day-based restriction is added and all
@@ -266,19 +266,19 @@ namespace sydaRio.Class.Reports.MIS
                 }
                 if (!string.IsNullOrEmpty(FromRTACode))
                 {
-                    strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584644), FromRTACode));
+                    strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(584644), FromRTACode));
                 }
                 if (!string.IsNullOrEmpty(ToRTACode))
                 {
-                    strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584695), ToRTACode));
+                    strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(584695), ToRTACode));
                 }
                 if (!string.IsNullOrEmpty(FromRTAName))
                 {
-                    strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584746), FromRTAName));
+                    strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(584746), FromRTAName));
                 }
                 if (!string.IsNullOrEmpty(ToRTAName))
                 {
-                    strSQL = SharedInstanceHolder90.Append(strSQL, ParameterBuilder.Build(EmbeddedStringReader.ReadString(584797), ToRTAName));
+                    strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(584797), ToRTAName));
                 }
 
                 // Status filter. RematRequestType.All has no case and appends nothing, so it
@@ -326,7 +326,7 @@ namespace sydaRio.Class.Reports.MIS
                 // SingletonHolder96.Current().
                 if (string.Compare(StaticHolder044.Substring(sErrMsg, EmbeddedBlobReader.ReadInt(19552), EmbeddedBlobReader.ReadInt(19556)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19560) != 0) != 0)
                 {
-                    RematAgeingAnalysis_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(584848), sErrMsg, SingletonHolder96.Current());
+                    RematAgeingAnalysis_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(584848), sErrMsg, SingletonHolder96.Current());
                     return tblReportResult;
                 }
 

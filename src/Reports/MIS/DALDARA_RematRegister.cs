@@ -80,8 +80,8 @@ namespace sydaRio.Class.Reports.MIS
                 sSp = sSp + EmbeddedStringReader.Get(441133) + SingletonHolder069.ToText(ref FirmNumber);
                 // FromDate and ToDate are bound through ParameterBuilder.Build, so their format is
                 // left to the provider and not to string conversion.
-                sSp = SharedInstanceHolder90.Append(sSp, ParameterBuilder.Build(EmbeddedStringReader.Get(516112), (object)FromDate));
-                sSp = SharedInstanceHolder90.Append(sSp, ParameterBuilder.Build(EmbeddedStringReader.Get(580286), (object)ToDate));
+                sSp = SharedInstanceHolder90.Append(sSp, string.Format(EmbeddedStringReader.Get(516112), (object)FromDate));
+                sSp = SharedInstanceHolder90.Append(sSp, string.Format(EmbeddedStringReader.Get(580286), (object)ToDate));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(442731));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(442768));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(442950));
@@ -92,7 +92,7 @@ namespace sydaRio.Class.Reports.MIS
                 sSp = sSp + EmbeddedStringReader.Get(441133) + SingletonHolder069.ToText(ref FirmNumber);
                 // This part binds FromDate only. If the date handling of one part is changed, the
                 // others should be checked to keep the parts in step.
-                sSp = SharedInstanceHolder90.Append(sSp, ParameterBuilder.Build(EmbeddedStringReader.Get(516112), (object)FromDate));
+                sSp = SharedInstanceHolder90.Append(sSp, string.Format(EmbeddedStringReader.Get(516112), (object)FromDate));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(585507));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(444212));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(444249));
@@ -103,7 +103,7 @@ namespace sydaRio.Class.Reports.MIS
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(585082));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(585776));
                 sSp = sSp + EmbeddedStringReader.Get(441133) + SingletonHolder069.ToText(ref FirmNumber);
-                sSp = SharedInstanceHolder90.Append(sSp, ParameterBuilder.Build(EmbeddedStringReader.Get(516112), (object)FromDate));
+                sSp = SharedInstanceHolder90.Append(sSp, string.Format(EmbeddedStringReader.Get(516112), (object)FromDate));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(585879));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(446868));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(447050));
@@ -148,7 +148,7 @@ namespace sydaRio.Class.Reports.MIS
                 // placed in the query unchanged.
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    sSp = SharedInstanceHolder90.Append(sSp, ParameterBuilder.Build(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(83910))));
+                    sSp = SharedInstanceHolder90.Append(sSp, string.Format(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(83910))));
                 }
 
                 // Only the status filter changes with TypeofRematRequest. All adds nothing here,
@@ -190,7 +190,7 @@ namespace sydaRio.Class.Reports.MIS
                 // is treated as a query failure, and no rows are returned.
                 if (string.Compare(StaticHolder044.Substring(QueryError, EmbeddedBlobReader.Lookup(19568), EmbeddedBlobReader.Lookup(19572)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(19576) != 0) != 0)
                 {
-                    RematRegister_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.Get(586263), QueryError, SingletonHolder96.Current());
+                    RematRegister_ErrorMessage = string.Format(EmbeddedStringReader.Get(586263), QueryError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
 

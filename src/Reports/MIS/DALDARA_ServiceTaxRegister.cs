@@ -230,7 +230,7 @@ namespace sydaRio.Class.Reports.MIS
                 {
                     // On a failed query the caller gets the failure result and a message built
                     // from the error code, never a partly filled table.
-                    ServiceTaxRegister_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(597881), ErrCode, SingletonHolder96.Current());
+                    ServiceTaxRegister_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(597881), ErrCode, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
                 // The table is exported under a fixed name before it is returned, so an export

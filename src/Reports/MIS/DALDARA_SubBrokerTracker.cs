@@ -46,35 +46,35 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(599275));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(599386));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(599518));
-                strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(599670), FromDate));
-                strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(599785), ToDate));
+                strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(599670), FromDate));
+                strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(599785), ToDate));
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+                    strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
                 }
                 if (!string.IsNullOrEmpty(BranchCode))
                 {
-                    strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(389463), BranchCode));
+                    strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(389463), BranchCode));
                 }
                 if (!string.IsNullOrEmpty(FromFamilyCode))
                 {
-                    strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(407198), FromFamilyCode));
+                    strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(407198), FromFamilyCode));
                 }
                 if (!string.IsNullOrEmpty(ToFamilyCode))
                 {
-                    strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(407261), ToFamilyCode));
+                    strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(407261), ToFamilyCode));
                 }
                 if (!string.IsNullOrEmpty(FromFamilyName))
                 {
-                    strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(124269), InstanceHolder006.ProcessString(FromFamilyName)));
+                    strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(124269), InstanceHolder006.ProcessString(FromFamilyName)));
                 }
                 if (!string.IsNullOrEmpty(ToFamilyName))
                 {
-                    strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(124433), InstanceHolder006.ProcessString(ToFamilyName)));
+                    strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(124433), InstanceHolder006.ProcessString(ToFamilyName)));
                 }
                 if (!string.IsNullOrEmpty(UDSFamilyCode))
                 {
-                    strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(599900), UDSFamilyCode));
+                    strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(599900), UDSFamilyCode));
                 }
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(599957));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(600119));
@@ -85,7 +85,7 @@ namespace sydaRio.Class.Reports.MIS
                 objDataTable = ExecuteQuery(strQuery, ref strError);
                 if (string.Compare(StaticHolder044.Substring(strError, EmbeddedBlobReader.ReadInt(19680), EmbeddedBlobReader.ReadInt(19684)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19688) != 0) != 0)
                 {
-                    SubBrokerTracker_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(600595), strError, SingletonHolder96.Current());
+                    SubBrokerTracker_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(600595), strError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
                 objDataTable.TableName = EmbeddedStringReader.ReadString(600640);
@@ -148,15 +148,15 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(601931));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(601980));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(602085));
-                strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(150896), FromDate));
-                strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(150989), ToDate));
-                strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(602210), ClientCode));
+                strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(150896), FromDate));
+                strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(150989), ToDate));
+                strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(602210), ClientCode));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(602269));
 
                 objDataTable = ExecuteQuery(strQuery, ref strError);
                 if (string.Compare(StaticHolder044.Substring(strError, EmbeddedBlobReader.ReadInt(19696), EmbeddedBlobReader.ReadInt(19700)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19704) != 0) != 0)
                 {
-                    SubBrokerTrackerZoom_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(602348), strError, SingletonHolder96.Current());
+                    SubBrokerTrackerZoom_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(602348), strError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
                 objDataTable.TableName = EmbeddedStringReader.ReadString(602401);
@@ -200,17 +200,17 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(603369));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(603567));
                 strQuery = strQuery + EmbeddedStringReader.ReadString(44707) + SingletonHolder069.ToText(ref FirmNumber);
-                strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(603616), Debit_Credit));
-                strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(150896), FromDate));
-                strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(150989), ToDate));
-                strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(603665), CounterId));
-                strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(603722), CounterAccount));
-                strQuery = String.Concat(strQuery, ParameterBuilder.Build(EmbeddedStringReader.ReadString(602210), ClientCode));
+                strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(603616), Debit_Credit));
+                strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(150896), FromDate));
+                strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(150989), ToDate));
+                strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(603665), CounterId));
+                strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(603722), CounterAccount));
+                strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(602210), ClientCode));
 
                 objDataTable = ExecuteQuery(strQuery, ref strError);
                 if (string.Compare(StaticHolder044.Substring(strError, EmbeddedBlobReader.ReadInt(19712), EmbeddedBlobReader.ReadInt(19716)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19720) != 0) != 0)
                 {
-                    SubBrokerTrackerZoom_ErrorMessage = MessageFormatter.Write(EmbeddedStringReader.ReadString(602348), strError, SingletonHolder96.Current());
+                    SubBrokerTrackerZoom_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(602348), strError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
                 }
                 objDataTable.TableName = EmbeddedStringReader.ReadString(602401);
