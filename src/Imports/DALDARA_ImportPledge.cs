@@ -58,7 +58,7 @@ namespace sydaRio.Class.Imports
                 int intFirstKeyDetailsArrayListIndex = SingletonHolder50.Add(objSqlCommandDetailsArrayList, EmbeddedStringReader.ReadString(29647));
                 int intSecondKeyDetailsArrayListIndex = SingletonHolder50.Add(objSqlCommandDetailsArrayList, EmbeddedStringReader.ReadString(722015));
 
-                int intFirmNumberDetailsArrayListIndex = SingletonHolder50.Add(objSqlCommandDetailsArrayList, SharedInstanceHolder90.Append(EmbeddedStringReader.ReadString(29695), SingletonHolder069.ToText(ref FirmNumber)));
+                int intFirmNumberDetailsArrayListIndex = SingletonHolder50.Add(objSqlCommandDetailsArrayList, SharedInstanceHolder90.Append(EmbeddedStringReader.ReadString(29695), FirmNumber.ToString()));
 
                 int intFileNameDetailsArrayListIndex = SingletonHolder50.Add(objSqlCommandDetailsArrayList, SharedInstanceHolder90.Append(EmbeddedStringReader.ReadString(62076), FileName));
 
@@ -172,7 +172,7 @@ namespace sydaRio.Class.Imports
 
                 int intSourceFileNameDetailsArrayListIndex = SingletonHolder50.Add(objSqlCommandDetailsArrayList, SharedInstanceHolder90.Append(EmbeddedStringReader.ReadString(29672), FileName));
 
-                int intFirmNumberDetailsArrayListIndex = SingletonHolder50.Add(objSqlCommandDetailsArrayList, SharedInstanceHolder90.Append(EmbeddedStringReader.ReadString(29695), SingletonHolder069.ToText(ref FirmNumber)));
+                int intFirmNumberDetailsArrayListIndex = SingletonHolder50.Add(objSqlCommandDetailsArrayList, SharedInstanceHolder90.Append(EmbeddedStringReader.ReadString(29695), FirmNumber.ToString()));
 
                 int intCurrentDateDetailsArrayListIndex = SingletonHolder50.Add(objSqlCommandDetailsArrayList, SharedInstanceHolder90.Append(EmbeddedStringReader.ReadString(724876), CurrentDateProvider.Today));
 

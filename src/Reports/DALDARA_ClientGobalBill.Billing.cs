@@ -30,7 +30,7 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(184816));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(184917));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(185022));
-                msSQL = msSQL + EmbeddedStringReader.Get(185131) + SingletonHolder069.ToText(ref this.recordCount);
+                msSQL = msSQL + EmbeddedStringReader.Get(185131) + this.recordCount.ToString();
                 if (!string.IsNullOrEmpty(sEntityId))
                 {
                     msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(143995), sEntityId));
@@ -79,7 +79,7 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(184816));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(184917));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(185022));
-                msSQL = msSQL + EmbeddedStringReader.Get(185131) + SingletonHolder069.ToText(ref this.recordCount);
+                msSQL = msSQL + EmbeddedStringReader.Get(185131) + this.recordCount.ToString();
                 msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(185184), this.periodStart));
                 msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(185285), this.periodEnd));
                 msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(185386), this.periodStart));
@@ -104,9 +104,9 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(188546));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(188651));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(188756));
-                msSQL = msSQL + EmbeddedStringReader.Get(188855) + SingletonHolder069.ToText(ref this.recordCount);
+                msSQL = msSQL + EmbeddedStringReader.Get(188855) + this.recordCount.ToString();
                 msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(188946), this.periodStart));
-                msSQL = msSQL + EmbeddedStringReader.Get(185131) + SingletonHolder069.ToText(ref this.recordCount);
+                msSQL = msSQL + EmbeddedStringReader.Get(185131) + this.recordCount.ToString();
                 if (!string.IsNullOrEmpty(sEntityId))
                 {
                     msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(143995), sEntityId));
@@ -114,7 +114,7 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(189045));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(189100));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(189153));
-                msSQL = msSQL + EmbeddedStringReader.Get(189244) + SingletonHolder069.ToText(ref this.recordCount);
+                msSQL = msSQL + EmbeddedStringReader.Get(189244) + this.recordCount.ToString();
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(189317));
                 if (!string.IsNullOrEmpty(sEntityId))
                 {

@@ -25,7 +25,7 @@ namespace sydaRio.Class.Reports
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(178398));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(178513));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(178695));
-                    SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(178770) + Support.SingletonHolder069.ToText(ref recordCount);
+                    SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(178770) + recordCount.ToString();
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(178835), ClientId));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(178926), startDate));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(179080));
@@ -33,14 +33,14 @@ namespace sydaRio.Class.Reports
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(179367));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(179515));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(178695));
-                    SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(178770) + Support.SingletonHolder069.ToText(ref recordCount);
+                    SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(178770) + recordCount.ToString();
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(44074), ClientId));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(72482), startDate));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(68106), endDate));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(179636));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(179757));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(179878));
-                    SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(179957) + Support.SingletonHolder069.ToText(ref recordCount);
+                    SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(179957) + recordCount.ToString();
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(180008), startDate));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(180097), endDate));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(180186));
@@ -60,7 +60,7 @@ namespace sydaRio.Class.Reports
                 {
                     DataTable LDSPV = Support.SingletonHolder120.Create();
                     SCSQL = "";
-                    SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(180872) + Support.SingletonHolder069.ToText(ref recordCount);
+                    SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(180872) + recordCount.ToString();
                     LDSPV = ExecuteQuery(SCSQL, ref lstrErrCde);
                     if (string.Compare(Support.StaticHolder044.Substring(lstrErrCde, Support.EmbeddedBlobReader.ReadInt(6504), Support.EmbeddedBlobReader.ReadInt(6508)), Support.EmbeddedStringReader.ReadString(1692), Support.EmbeddedBlobReader.ReadInt(6512) != 0) != 0)
                     {
@@ -109,7 +109,7 @@ namespace sydaRio.Class.Reports
                     }
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(182876));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(91248));
-                    SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(58284) + Support.SingletonHolder069.ToText(ref recordCount);
+                    SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(58284) + recordCount.ToString();
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(155785), startDate));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, string.Format(Support.EmbeddedStringReader.ReadString(155872), endDate));
                     SCSQL = Support.SharedInstanceHolder90.Append(SCSQL, Support.EmbeddedStringReader.ReadString(182995));

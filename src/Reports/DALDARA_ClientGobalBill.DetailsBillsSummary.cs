@@ -31,7 +31,7 @@ namespace sydaRio.Class.Reports
                 V_WhereClient = SharedInstanceHolder90.Append(V_WhereClient, EmbeddedStringReader.ReadString(122277));
                 // recordCount is passed by reference to the text conversion, so its current value
                 // is read here at the moment the query is assembled.
-                V_WhereClient = V_WhereClient + EmbeddedStringReader.ReadString(43976) + SingletonHolder069.ToText(ref recordCount);
+                V_WhereClient = V_WhereClient + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                 V_WhereClient = SharedInstanceHolder90.Append(V_WhereClient, string.Format(EmbeddedStringReader.ReadString(185184), periodStart));
                 V_WhereClient = SharedInstanceHolder90.Append(V_WhereClient, string.Format(EmbeddedStringReader.ReadString(185285), periodEnd));
                 V_WhereClient = SharedInstanceHolder90.Append(V_WhereClient, EmbeddedStringReader.ReadString(190806));
@@ -136,7 +136,7 @@ namespace sydaRio.Class.Reports
                 str = "";
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(191198));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(191237));
-                str = str + EmbeddedStringReader.ReadString(11341) + SingletonHolder069.ToText(ref recordCount);
+                str = str + EmbeddedStringReader.ReadString(11341) + recordCount.ToString();
                 str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(191280), ClientId));
                 // This preliminary query sits inside the try block, so its errors, including an
                 // empty result when the row is read, reach SummaryErrorMessage through the catch.
@@ -162,7 +162,7 @@ namespace sydaRio.Class.Reports
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(192192));
                 str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(192315), FromDate));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(66888));
-                str = str + EmbeddedStringReader.ReadString(43976) + SingletonHolder069.ToText(ref recordCount);
+                str = str + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                 str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(192475), ClientId));
                 str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(192546), FromDate));
                 if (!string.IsNullOrEmpty(lvClientCode))
@@ -176,7 +176,7 @@ namespace sydaRio.Class.Reports
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(192989));
                 str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(193181), FromDate));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.ReadString(66888));
-                str = str + EmbeddedStringReader.ReadString(43976) + SingletonHolder069.ToText(ref recordCount);
+                str = str + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                 str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(193399), FromDate));
                 str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(193490), ToDate));
                 str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.ReadString(192475), ClientId));

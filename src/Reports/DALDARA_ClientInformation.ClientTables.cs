@@ -35,7 +35,7 @@ namespace sydaRio.Class.Reports
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(222759));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(222919));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(222986));
-                query = query + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
+                query = query + EmbeddedStringReader.ReadString(213376) + recordCount.ToString();
                 query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(222054), clientCode));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(223039));
 
@@ -71,7 +71,7 @@ namespace sydaRio.Class.Reports
                 clientError = SharedInstanceHolder90.Append(clientError, SingletonHolder96.Current());
                 int lineNumber = SharedInstanceHolder07.LineOf(
                     ProtectedInstanceHolder062.GetFrame(trace, SingletonHolder61.Count(trace) - EmbeddedBlobReader.ReadInt(7412)));
-                clientError = SharedInstanceHolder90.Append(clientError, SingletonHolder069.ToText(ref lineNumber));
+                clientError = SharedInstanceHolder90.Append(clientError, lineNumber.ToString());
                 clientError = SharedInstanceHolder90.Append(clientError, SingletonHolder96.Current());
             }
         }
@@ -94,7 +94,7 @@ namespace sydaRio.Class.Reports
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(222759));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(223723));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(223879));
-                query = query + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
+                query = query + EmbeddedStringReader.ReadString(213376) + recordCount.ToString();
                 query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(222054), clientCode));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(223926));
 
@@ -130,7 +130,7 @@ namespace sydaRio.Class.Reports
                 accountError = SharedInstanceHolder90.Append(accountError, SingletonHolder96.Current());
                 int lineNumber = SharedInstanceHolder07.LineOf(
                     ProtectedInstanceHolder062.GetFrame(trace, SingletonHolder61.Count(trace) - EmbeddedBlobReader.ReadInt(7436)));
-                accountError = SharedInstanceHolder90.Append(accountError, SingletonHolder069.ToText(ref lineNumber));
+                accountError = SharedInstanceHolder90.Append(accountError, lineNumber.ToString());
                 accountError = SharedInstanceHolder90.Append(accountError, SingletonHolder96.Current());
             }
         }
@@ -157,7 +157,7 @@ namespace sydaRio.Class.Reports
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(225447));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(225522));
                 query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(225575));
-                query = query + EmbeddedStringReader.ReadString(225640) + SingletonHolder069.ToText(ref recordCount);
+                query = query + EmbeddedStringReader.ReadString(225640) + recordCount.ToString();
                 query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(225683), clientCode));
 
                 contactTable2 = ExecuteQuery(query, ref message);
@@ -192,7 +192,7 @@ namespace sydaRio.Class.Reports
                 contactError = SharedInstanceHolder90.Append(contactError, SingletonHolder96.Current());
                 int lineNumber = SharedInstanceHolder07.LineOf(
                     ProtectedInstanceHolder062.GetFrame(trace, SingletonHolder61.Count(trace) - EmbeddedBlobReader.ReadInt(7460)));
-                contactError = SharedInstanceHolder90.Append(contactError, SingletonHolder069.ToText(ref lineNumber));
+                contactError = SharedInstanceHolder90.Append(contactError, lineNumber.ToString());
                 contactError = SharedInstanceHolder90.Append(contactError, SingletonHolder96.Current());
             }
         }

@@ -46,7 +46,7 @@ namespace sydaRio.Class.Reports
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(217555));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(217622));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(217717));
-                MMStr = MMStr + Support.EmbeddedStringReader.ReadString(217816) + Support.SingletonHolder069.ToText(ref recordCount);
+                MMStr = MMStr + Support.EmbeddedStringReader.ReadString(217816) + recordCount.ToString();
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(217883));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(217982));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(218099));
@@ -55,7 +55,7 @@ namespace sydaRio.Class.Reports
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(218488));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(218678));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(218828));
-                MMStr = MMStr + Support.EmbeddedStringReader.ReadString(89774) + Support.SingletonHolder069.ToText(ref recordCount);
+                MMStr = MMStr + Support.EmbeddedStringReader.ReadString(89774) + recordCount.ToString();
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, string.Format(Support.EmbeddedStringReader.ReadString(218933), safeClientCode));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(219026));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(219254));
@@ -63,7 +63,7 @@ namespace sydaRio.Class.Reports
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(219460));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(219573));
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, Support.EmbeddedStringReader.ReadString(219755));
-                MMStr = MMStr + Support.EmbeddedStringReader.ReadString(58284) + Support.SingletonHolder069.ToText(ref recordCount);
+                MMStr = MMStr + Support.EmbeddedStringReader.ReadString(58284) + recordCount.ToString();
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, string.Format(Support.EmbeddedStringReader.ReadString(219814), safeClientCode));
                 invoiceTable = ExecuteQuery(MMStr, ref MStr);
                 if (string.Compare(Support.StaticHolder044.Substring(MStr, Support.EmbeddedBlobReader.ReadInt(7300), Support.EmbeddedBlobReader.ReadInt(7304)), Support.EmbeddedStringReader.ReadString(1692), Support.EmbeddedBlobReader.ReadInt(7308) != 0) != 0)
@@ -87,7 +87,7 @@ namespace sydaRio.Class.Reports
                 StackTrace MST = Support.SingletonHolder057.Create(ex, Support.EmbeddedBlobReader.ReadInt(7316) != 0);
                 errorMessage = Support.SharedInstanceHolder90.Append(errorMessage, Support.SingletonHolder96.Current());
                 int INT = Support.SharedInstanceHolder07.GetLineNumber(Support.ProtectedInstanceHolder062.GetFrame(MST, Support.SingletonHolder61.GetFrameCount(MST) - Support.EmbeddedBlobReader.ReadInt(7320)));
-                errorMessage = Support.SharedInstanceHolder90.Append(errorMessage, Support.SingletonHolder069.ToText(ref INT));
+                errorMessage = Support.SharedInstanceHolder90.Append(errorMessage, INT.ToString());
                 errorMessage = Support.SharedInstanceHolder90.Append(errorMessage, Support.SingletonHolder96.Current());
             }
         }

@@ -21,7 +21,7 @@ namespace sydaRio.Class.Reports
                 }
                 headerString = "";
                 headerString = SharedInstanceHolder90.Append(headerString, EmbeddedStringReader.ReadString(214895));
-                headerString = headerString + EmbeddedStringReader.ReadString(131658) + SingletonHolder069.ToText(ref recordCount);
+                headerString = headerString + EmbeddedStringReader.ReadString(131658) + recordCount.ToString();
                 headerString = SharedInstanceHolder90.Append(headerString, string.Format(EmbeddedStringReader.ReadString(191280), (clientCode2 ?? string.Empty).Replace("'", "''")));
                 dt = ExecuteQuery(headerString, ref chdrnum);
                 if (string.Compare(StaticHolder044.Substring(chdrnum, EmbeddedBlobReader.ReadInt(7156), EmbeddedBlobReader.ReadInt(7160)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7164) != 0) != 0)
@@ -66,7 +66,7 @@ namespace sydaRio.Class.Reports
                 StackTrace st = SingletonHolder057.Capture(e, EmbeddedBlobReader.ReadInt(7212) != 0);
                 ledgerErrorMessage = SharedInstanceHolder90.Append(ledgerErrorMessage, SingletonHolder96.Current());
                 int lineNumber = SharedInstanceHolder07.LineOf(ProtectedInstanceHolder062.FrameAt(st, SingletonHolder61.CountFrames(st) - EmbeddedBlobReader.ReadInt(7216)));
-                ledgerErrorMessage = SharedInstanceHolder90.Append(ledgerErrorMessage, SingletonHolder069.ToText(ref lineNumber));
+                ledgerErrorMessage = SharedInstanceHolder90.Append(ledgerErrorMessage, lineNumber.ToString());
                 ledgerErrorMessage = SharedInstanceHolder90.Append(ledgerErrorMessage, SingletonHolder96.Current());
             }
         }
@@ -84,7 +84,7 @@ namespace sydaRio.Class.Reports
                 }
                 headerString = "";
                 headerString = SharedInstanceHolder90.Append(headerString, EmbeddedStringReader.ReadString(215352));
-                headerString = headerString + EmbeddedStringReader.ReadString(131658) + SingletonHolder069.ToText(ref recordCount);
+                headerString = headerString + EmbeddedStringReader.ReadString(131658) + recordCount.ToString();
                 headerString = SharedInstanceHolder90.Append(headerString, string.Format(EmbeddedStringReader.ReadString(191280), (clientCode2 ?? string.Empty).Replace("'", "''")));
                 dt = ExecuteQuery(headerString, ref chdrnum);
                 if (string.Compare(StaticHolder044.Substring(chdrnum, EmbeddedBlobReader.ReadInt(7220), EmbeddedBlobReader.ReadInt(7224)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7228) != 0) != 0)
@@ -129,7 +129,7 @@ namespace sydaRio.Class.Reports
                 StackTrace st = SingletonHolder057.Capture(e, EmbeddedBlobReader.ReadInt(7292) != 0);
                 reportNotes = SharedInstanceHolder90.Append(reportNotes, SingletonHolder96.Current());
                 int lineNumber = SharedInstanceHolder07.LineOf(ProtectedInstanceHolder062.FrameAt(st, SingletonHolder61.CountFrames(st) - EmbeddedBlobReader.ReadInt(7296)));
-                reportNotes = SharedInstanceHolder90.Append(reportNotes, SingletonHolder069.ToText(ref lineNumber));
+                reportNotes = SharedInstanceHolder90.Append(reportNotes, lineNumber.ToString());
                 reportNotes = SharedInstanceHolder90.Append(reportNotes, SingletonHolder96.Current());
             }
         }

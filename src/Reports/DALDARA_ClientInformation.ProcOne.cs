@@ -33,7 +33,7 @@ namespace sydaRio.Class.Reports
                         string.Format(EmbeddedStringReader.ReadString(198846), SingletonHolder109.Value()));
                 }
                 textQuery = "";
-                textQuery = textQuery + EmbeddedStringReader.ReadString(198911) + SingletonHolder069.ToText(ref recordCount);
+                textQuery = textQuery + EmbeddedStringReader.ReadString(198911) + recordCount.ToString();
                 table = ExecuteQuery(textQuery, ref status);
                 if (QueryFailed(status, 6952, 6956, 6960))
                 {
@@ -89,7 +89,7 @@ namespace sydaRio.Class.Reports
 
                 textQuery = "";
                 textQuery = AppendText(textQuery, 212966);
-                textQuery = textQuery + EmbeddedStringReader.ReadString(131658) + SingletonHolder069.ToText(ref recordCount);
+                textQuery = textQuery + EmbeddedStringReader.ReadString(131658) + recordCount.ToString();
                 textQuery = SharedInstanceHolder90.Append(textQuery,
                     string.Format(EmbeddedStringReader.ReadString(212826), clientCode));
                 textQuery = AppendText(textQuery, 213073);
@@ -103,7 +103,7 @@ namespace sydaRio.Class.Reports
 
                 textQuery = "";
                 textQuery = AppendText(textQuery, 213204);
-                textQuery = textQuery + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
+                textQuery = textQuery + EmbeddedStringReader.ReadString(213376) + recordCount.ToString();
                 textQuery = SharedInstanceHolder90.Append(textQuery,
                     string.Format(EmbeddedStringReader.ReadString(213419), clientCode));
                 table = ExecuteQuery(textQuery, ref status);
@@ -116,7 +116,7 @@ namespace sydaRio.Class.Reports
 
                 textQuery = "";
                 textQuery = AppendText(textQuery, 213508);
-                textQuery = textQuery + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
+                textQuery = textQuery + EmbeddedStringReader.ReadString(213376) + recordCount.ToString();
                 textQuery = SharedInstanceHolder90.Append(textQuery,
                     string.Format(EmbeddedStringReader.ReadString(213419), clientCode));
                 table = ExecuteQuery(textQuery, ref status);
@@ -147,7 +147,7 @@ namespace sydaRio.Class.Reports
                 reportTitle = SharedInstanceHolder90.Append(reportTitle, SingletonHolder96.Current());
                 int iLineNum = SharedInstanceHolder07.GetLineNumber(
                     ProtectedInstanceHolder062.GetFrame(st, SingletonHolder61.FrameCount(st) - EmbeddedBlobReader.ReadInt(7064)));
-                reportTitle = SharedInstanceHolder90.Append(reportTitle, SingletonHolder069.ToText(ref iLineNum));
+                reportTitle = SharedInstanceHolder90.Append(reportTitle, iLineNum.ToString());
                 reportTitle = SharedInstanceHolder90.Append(reportTitle, SingletonHolder96.Current());
             }
         }

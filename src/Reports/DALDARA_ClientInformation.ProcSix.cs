@@ -22,7 +22,7 @@ namespace sydaRio.Class.Reports
 				}
 				query = "";
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(212966));
-				query = query + EmbeddedStringReader.ReadString(131658) + SingletonHolder069.ToText(ref recordCount);
+				query = query + EmbeddedStringReader.ReadString(131658) + recordCount.ToString();
 				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(212826), clientCode));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(220243));
 				dataTable = ExecuteQuery(query, ref error);
@@ -77,7 +77,7 @@ namespace sydaRio.Class.Reports
 				DALDARA_ClientInformation target = this;
 				string value = errorMessage3;
 				int lineNumber = SharedInstanceHolder07.GetLineNumber(ProtectedInstanceHolder062.GetFrame(stackTrace, SingletonHolder61.GetFrameCount(stackTrace) - EmbeddedBlobReader.ReadInt(7364)));
-				target.errorMessage3 = SharedInstanceHolder90.Append(value, SingletonHolder069.ToText(ref lineNumber));
+				target.errorMessage3 = SharedInstanceHolder90.Append(value, lineNumber.ToString());
 				errorMessage3 = SharedInstanceHolder90.Append(errorMessage3, SingletonHolder96.Current());
 			}
 		}
@@ -95,7 +95,7 @@ namespace sydaRio.Class.Reports
 				query = "";
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(221950));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(221995));
-				query = query + EmbeddedStringReader.ReadString(213376) + SingletonHolder069.ToText(ref recordCount);
+				query = query + EmbeddedStringReader.ReadString(213376) + recordCount.ToString();
 				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(222054), clientCode));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(222105));
 				clientDetailTable = ExecuteQuery(query, ref error);
@@ -124,7 +124,7 @@ namespace sydaRio.Class.Reports
 				DALDARA_ClientInformation target = this;
 				string value = detailErrorMessage;
 				int lineNumber = SharedInstanceHolder07.GetLineNumber(ProtectedInstanceHolder062.GetFrame(stackTrace, SingletonHolder61.GetFrameCount(stackTrace) - EmbeddedBlobReader.ReadInt(7388)));
-				target.detailErrorMessage = SharedInstanceHolder90.Append(value, SingletonHolder069.ToText(ref lineNumber));
+				target.detailErrorMessage = SharedInstanceHolder90.Append(value, lineNumber.ToString());
 				detailErrorMessage = SharedInstanceHolder90.Append(detailErrorMessage, SingletonHolder96.Current());
 			}
 		}

@@ -46,7 +46,7 @@ namespace sydaRio.Class.Reports
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254541));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254642));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254717));
-                szQueryString = szQueryString + EmbeddedStringReader.ReadString(254792) + SingletonHolder069.ToText(ref firmNumber);
+                szQueryString = szQueryString + EmbeddedStringReader.ReadString(254792) + firmNumber.ToString();
                 if (!HideOpeningBalance)
                 {
                     szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(252024));
@@ -77,7 +77,7 @@ namespace sydaRio.Class.Reports
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254541));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254642));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(254717));
-                szQueryString = szQueryString + EmbeddedStringReader.ReadString(254792) + SingletonHolder069.ToText(ref firmNumber);
+                szQueryString = szQueryString + EmbeddedStringReader.ReadString(254792) + firmNumber.ToString();
                 if (!HideOpeningBalance)
                 {
                     szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(252024));
@@ -134,7 +134,7 @@ namespace sydaRio.Class.Reports
                 szQueryString = string.Empty;
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(256111));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(236039));
-                szQueryString = szQueryString + EmbeddedStringReader.ReadString(11341) + SingletonHolder069.ToText(ref firmNumber);
+                szQueryString = szQueryString + EmbeddedStringReader.ReadString(11341) + firmNumber.ToString();
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(256247), FromDate));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(256362), ClientCode));
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(191280), ClientName));

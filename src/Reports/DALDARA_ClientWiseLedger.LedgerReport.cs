@@ -156,7 +156,7 @@ namespace sydaRio.Class.Reports
                     query,
                     EmbeddedStringReader.ReadString(254717)
                 );
-                query = query + EmbeddedStringReader.ReadString(254792) + SingletonHolder069.ToText(ref firmNumber);
+                query = query + EmbeddedStringReader.ReadString(254792) + firmNumber.ToString();
                 if (!HideOpeningBalance)
                 {
                     query = SharedInstanceHolder90.Append(
@@ -248,7 +248,7 @@ namespace sydaRio.Class.Reports
                     query,
                     EmbeddedStringReader.ReadString(254717)
                 );
-                query = query + EmbeddedStringReader.ReadString(254792) + SingletonHolder069.ToText(ref firmNumber);
+                query = query + EmbeddedStringReader.ReadString(254792) + firmNumber.ToString();
                 if (!HideOpeningBalance)
                 {
                     query = SharedInstanceHolder90.Append(
@@ -359,7 +359,7 @@ namespace sydaRio.Class.Reports
                     query,
                     EmbeddedStringReader.ReadString(252978)
                 );
-                query = query + EmbeddedStringReader.ReadString(11341) + SingletonHolder069.ToText(ref firmNumber);
+                query = query + EmbeddedStringReader.ReadString(11341) + firmNumber.ToString();
                 if (!string.IsNullOrEmpty(code))
                 {
                     query = SharedInstanceHolder90.Append(

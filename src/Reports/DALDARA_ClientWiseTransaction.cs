@@ -111,7 +111,7 @@ namespace sydaRio.Class.Reports
                     QueryPart = QueryPart + Text(226194);
                     QueryPart = QueryPart + Text(226301);
                     QueryPart = QueryPart + Text(132552);
-                    QueryPart = QueryPart + Text(132623) + SingletonHolder069.ToText(ref _FirmNumber);
+                    QueryPart = QueryPart + Text(132623) + _FirmNumber.ToString();
                     if (IsIncludeClosedAccount)
                     {
                         QueryPart = QueryPart + " AND INSTANTREF.CLOSED_ACCOUNT <> 'R'";
@@ -168,7 +168,7 @@ namespace sydaRio.Class.Reports
                     if (UnBilledClient)
                     {
                         QueryPart = QueryPart + Text(269236);
-                        QueryPart = QueryPart + Text(213376) + SingletonHolder069.ToText(ref _FirmNumber);
+                        QueryPart = QueryPart + Text(213376) + _FirmNumber.ToString();
                         QueryPart = QueryPart + string.Format(Text(269406), FromTransactionDate);
                         QueryPart = QueryPart + string.Format(Text(269546), ToTransactionDate);
                     }
@@ -311,7 +311,7 @@ namespace sydaRio.Class.Reports
                     if (UnBilledClient)
                     {
                         QueryPart = QueryPart + Text(269236);
-                        QueryPart = QueryPart + Text(213376) + SingletonHolder069.ToText(ref _FirmNumber);
+                        QueryPart = QueryPart + Text(213376) + _FirmNumber.ToString();
                         QueryPart = QueryPart + string.Format(Text(269406), FromTransactionDate);
                         QueryPart = QueryPart + string.Format(Text(269546), ToTransactionDate);
                     }
@@ -434,7 +434,7 @@ namespace sydaRio.Class.Reports
                 {
                     CommandText = CommandText + string.Format(Text(270039), FromTransactionDate);
                     CommandText = CommandText + Text(270215);
-                    CommandText = CommandText + Text(11341) + SingletonHolder069.ToText(ref FirmNumber);
+                    CommandText = CommandText + Text(11341) + FirmNumber.ToString();
                     CommandText = CommandText + string.Format(Text(270264), FromTransactionDate);
                     ClientTable = ExecuteQuery(CommandText, ref ErrorMessage);
                     if (string.Compare(StaticHolder044.Substring(ErrorMessage, Number(8776), Number(8780)), "", Number(8784) != 0) != 0)
@@ -445,7 +445,7 @@ namespace sydaRio.Class.Reports
                     CommandText = CommandText + Text(270383);
                     CommandText = CommandText + Text(270508);
                     CommandText = CommandText + Text(270666);
-                    CommandText = CommandText + Text(270850) + SingletonHolder069.ToText(ref FirmNumber);
+                    CommandText = CommandText + Text(270850) + FirmNumber.ToString();
                     CommandText = CommandText + Text(133309);
                     CommandText = CommandText + Text(133380);
                     CommandText = CommandText + Text(270901);
@@ -492,7 +492,7 @@ namespace sydaRio.Class.Reports
                 CommandText = CommandText + Text(270972);
                 CommandText = CommandText + Text(251667);
                 CommandText = CommandText + Text(271043);
-                CommandText = CommandText + Text(231051) + SingletonHolder069.ToText(ref FirmNumber);
+                CommandText = CommandText + Text(231051) + FirmNumber.ToString();
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
                     CommandText = CommandText + string.Format(Text(72369), CombinedText.Replace(Text(72392), Text(83910)));
@@ -577,7 +577,7 @@ namespace sydaRio.Class.Reports
                 {
                     CommandText = CommandText + Text(272149);
                     CommandText = CommandText + Text(236039);
-                    CommandText = CommandText + Text(11341) + SingletonHolder069.ToText(ref _FirmNumber);
+                    CommandText = CommandText + Text(11341) + _FirmNumber.ToString();
                     CommandText = CommandText + string.Format(Text(236090), _ToTransactionDate);
                     CommandText = CommandText + string.Format(Text(191280), _FinancialYear);
                     if (!string.IsNullOrEmpty(QueryPart))
@@ -591,14 +591,14 @@ namespace sydaRio.Class.Reports
                 {
                     CommandText = CommandText + Text(272414);
                 }
-                CommandText = CommandText + Text(11341) + SingletonHolder069.ToText(ref _FirmNumber);
+                CommandText = CommandText + Text(11341) + _FirmNumber.ToString();
                 CommandText = CommandText + Text(272527);
                 if (!_SELVOTECFormat && !_AllHolding)
                 {
                     CommandText = CommandText + Text(272618);
                     CommandText = CommandText + Text(272667);
                     CommandText = CommandText + Text(228706);
-                    CommandText = CommandText + Text(272734) + SingletonHolder069.ToText(ref _FirmNumber);
+                    CommandText = CommandText + Text(272734) + _FirmNumber.ToString();
                     CommandText = CommandText + string.Format(Text(272787), _FromTransactionDate);
                     CommandText = CommandText + string.Format(Text(272870), _ToTransactionDate);
                     CommandText = CommandText + Text(113174);
@@ -610,7 +610,7 @@ namespace sydaRio.Class.Reports
                     DataTable DateTable = new DataTable();
                     DateQuery = DateQuery + string.Format(Text(270039), _FromTransactionDate);
                     DateQuery = DateQuery + Text(270215);
-                    DateQuery = DateQuery + Text(11341) + SingletonHolder069.ToText(ref _FirmNumber);
+                    DateQuery = DateQuery + Text(11341) + _FirmNumber.ToString();
                     DateQuery = DateQuery + string.Format(Text(270264), _FromTransactionDate);
                     DateTable = ExecuteQuery(DateQuery, ref ErrorText);
                     if (string.Compare(StaticHolder044.Substring(ErrorText, Number(8820), Number(8824)), "", Number(8828) != 0) != 0)
@@ -626,7 +626,7 @@ namespace sydaRio.Class.Reports
                     CommandText = CommandText + Text(272618);
                     CommandText = CommandText + Text(272667);
                     CommandText = CommandText + Text(272953);
-                    CommandText = CommandText + Text(272734) + SingletonHolder069.ToText(ref _FirmNumber);
+                    CommandText = CommandText + Text(272734) + _FirmNumber.ToString();
                     CommandText = CommandText + string.Format(Text(273016), LastDate);
                     CommandText = CommandText + Text(113174);
                 }
@@ -901,7 +901,7 @@ namespace sydaRio.Class.Reports
             {
                 CommandText = "";
                 CommandText = CommandText + Text(150520);
-                CommandText = CommandText + Text(43976) + SingletonHolder069.ToText(ref _FirmNumber);
+                CommandText = CommandText + Text(43976) + _FirmNumber.ToString();
                 CommandText = CommandText + Text(286415);
                 _ISINCaption = ExecuteQuery(CommandText, ref ErrorText);
                 if (string.Compare(StaticHolder044.Substring(ErrorText, Number(9392), Number(9396)), "", Number(9400) != 0) != 0)

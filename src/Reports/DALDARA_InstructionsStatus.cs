@@ -182,7 +182,7 @@ namespace sydaRio.Class.Reports
                 {
                     Data_text = string.Empty;
                     Data_text = AppendParts(Data_text, 302421, 302512, 302646, 302848, 302957, 303089, 303245, 303393, 303559, 303733, 303909, 293958, 294232, 294520, 304209);
-                    Data_text = Data_text + EmbeddedStringReader.Get(304276) + SingletonHolder069.ToText(ref FirmNumber);
+                    Data_text = Data_text + EmbeddedStringReader.Get(304276) + FirmNumber.ToString();
                     Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(304345), (object)FromDate));
                     Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(304450), (object)ToDate));
                     Data_text = AppendFirmCombinedText(Data_text, 304555, FirmNumber);
@@ -194,7 +194,7 @@ namespace sydaRio.Class.Reports
                 {
                     Data_text = string.Empty;
                     Data_text = AppendParts(Data_text, 305738, 302512, 305829, 306199, 306294, 303089, 306548, 306643, 306744, 307046, 293958, 294232, 294520, 307252);
-                    Data_text = Data_text + EmbeddedStringReader.Get(304276) + SingletonHolder069.ToText(ref FirmNumber);
+                    Data_text = Data_text + EmbeddedStringReader.Get(304276) + FirmNumber.ToString();
                     Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(304345), (object)FromDate));
                     Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(304450), (object)ToDate));
                     Data_text = AppendFirmCombinedText(Data_text, 304555, FirmNumber);
@@ -206,7 +206,7 @@ namespace sydaRio.Class.Reports
                 {
                     Data_text = string.Empty;
                     Data_text = AppendParts(Data_text, 307477, 307653, 307849, 308057, 308321, 308587, 308827, 308942, 309148, 309298, 33889, 309442, 309547, 309596, 309701, 309750, 309855, 34046, 309910, 309963, 293958, 294232, 294520, 310010);
-                    Data_text = Data_text + EmbeddedStringReader.Get(304276) + SingletonHolder069.ToText(ref FirmNumber);
+                    Data_text = Data_text + EmbeddedStringReader.Get(304276) + FirmNumber.ToString();
                     Data_text = AppendParts(Data_text, 310089);
                     Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(310162), (object)FromDate));
                     Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(310279), (object)ToDate));
@@ -271,7 +271,7 @@ namespace sydaRio.Class.Reports
 
         private string AppendFirmAndDates(string Data_text, int FirmNumber, DateTime FromDate, DateTime ToDate)
         {
-            Data_text = Data_text + EmbeddedStringReader.Get(295720) + SingletonHolder069.ToText(ref FirmNumber);
+            Data_text = Data_text + EmbeddedStringReader.Get(295720) + FirmNumber.ToString();
             Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(295789), (object)FromDate));
             Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(295898), (object)ToDate));
             if (!string.IsNullOrEmpty(CombinedText))

@@ -38,7 +38,7 @@ namespace sydaRio.Class.Reports
 				}
 				// The firm number is substituted into the assembled select only after every fixed
 				// part is in place, so the placeholder must sit inside those parts.
-				Query = Query + Support.EmbeddedStringReader.Get(43976) + Support.SingletonHolder069.ToText(ref FirmNumber);
+				Query = Query + Support.EmbeddedStringReader.Get(43976) + FirmNumber.ToString();
 				// This filter reads CombinedText from the base connection rather than from a
 				// parameter, so its value depends on the state of this instance.
 				if (!string.IsNullOrEmpty(CombinedText))

@@ -34,7 +34,7 @@ namespace sydaRio.Class.Reports
 				}
 				// The firm number is substituted only once the fixed select parts are fully
 				// appended.
-				Query = Query + Support.EmbeddedStringReader.Get(35400) + Support.SingletonHolder069.ToText(ref FirmNumber);
+				Query = Query + Support.EmbeddedStringReader.Get(35400) + FirmNumber.ToString();
 				// The financial year filter is always applied, even when FinancialYear is empty,
 				// unlike the optional account filters that follow.
 				Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(53399), FinancialYear));

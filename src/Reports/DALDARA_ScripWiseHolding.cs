@@ -143,7 +143,7 @@ namespace sydaRio.Class.Reports {
         strResult = "";
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(328666));
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(328852));
-        strResult = strResult + EmbeddedStringReader.ReadString(11341) + SingletonHolder069.ToText(ref FirmNumber);
+        strResult = strResult + EmbeddedStringReader.ReadString(11341) + FirmNumber.ToString();
         strResult = SharedInstanceHolder90.Append(strResult, string.Format(EmbeddedStringReader.ReadString(82011), HoldingDate));
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(82088));
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(328913));

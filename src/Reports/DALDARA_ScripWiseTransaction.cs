@@ -26,7 +26,7 @@ namespace sydaRio.Class.Reports
 				}
 				query = "";
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329549));
-				query = query + EmbeddedStringReader.ReadString(43976) + SingletonHolder069.ToText(ref FirmNumber);
+				query = query + EmbeddedStringReader.ReadString(43976) + FirmNumber.ToString();
 				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329672), (object)FromTransactionDate));
 				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
 				if (string.Compare(StaticHolder044.Substring(ScripWiseTransaction_ErrorMessage, EmbeddedBlobReader.ReadInt(10016), EmbeddedBlobReader.ReadInt(10020)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10024) != 0) != 0)
@@ -63,7 +63,7 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332433));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332619));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332833));
-				query = query + EmbeddedStringReader.ReadString(43976) + SingletonHolder069.ToText(ref FirmNumber);
+				query = query + EmbeddedStringReader.ReadString(43976) + FirmNumber.ToString();
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332900));
 				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(150896), (object)FromTransactionDate));
 				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(150989), (object)ToTransactionDate));
@@ -71,7 +71,7 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(328913));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329008));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329101));
-				query = query + EmbeddedStringReader.ReadString(332961) + SingletonHolder069.ToText(ref FirmNumber);
+				query = query + EmbeddedStringReader.ReadString(332961) + FirmNumber.ToString();
 				if (!string.IsNullOrEmpty(CombinedText))
 				{
 					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
@@ -126,13 +126,13 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332433));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(333945));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(81683));
-				query = query + EmbeddedStringReader.ReadString(43976) + SingletonHolder069.ToText(ref FirmNumber);
+				query = query + EmbeddedStringReader.ReadString(43976) + FirmNumber.ToString();
 				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(82011), (object)holdingDate));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(82088));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(328913));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329008));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329101));
-				query = query + EmbeddedStringReader.ReadString(332961) + SingletonHolder069.ToText(ref FirmNumber);
+				query = query + EmbeddedStringReader.ReadString(332961) + FirmNumber.ToString();
 				if (!string.IsNullOrEmpty(BranchCode))
 				{
 					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329194), BranchCode));
@@ -157,7 +157,7 @@ namespace sydaRio.Class.Reports
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329008));
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329101));
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(334256));
-					query = query + EmbeddedStringReader.ReadString(332961) + SingletonHolder069.ToText(ref FirmNumber);
+					query = query + EmbeddedStringReader.ReadString(332961) + FirmNumber.ToString();
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(334341));
 					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(334422), (object)FromTransactionDate));
 					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(334535), (object)ToTransactionDate));
@@ -235,7 +235,7 @@ namespace sydaRio.Class.Reports
 				query = "";
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(335554));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(335756));
-				query = query + EmbeddedStringReader.ReadString(11341) + SingletonHolder069.ToText(ref FirmNumber);
+				query = query + EmbeddedStringReader.ReadString(11341) + FirmNumber.ToString();
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(332900));
 				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(150896), (object)FromTransactionDate));
 				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(150989), (object)ToTransactionDate));

@@ -133,7 +133,7 @@ namespace sydaRio.Class.Reports
                     // Format runs over the whole str built so far, not only this block's text. The
                     // firm number as text is therefore substituted into every placeholder from
                     // fragment 35400 that exists at this point, including any from earlier blocks.
-                    str = str + EmbeddedStringReader.Get(35400) + SingletonHolder069.ToText(ref FirmNumber);
+                    str = str + EmbeddedStringReader.Get(35400) + FirmNumber.ToString();
                     // The report parameter is bound twice in this block, here and again with
                     // fragment 339229. Both uses must carry the same value for the two halves of
                     // the block to agree.
@@ -190,7 +190,7 @@ namespace sydaRio.Class.Reports
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(338713));
                     // As in the first block, Format here rewrites the whole accumulated query, not
                     // just the text of this block.
-                    str = str + EmbeddedStringReader.Get(35400) + SingletonHolder069.ToText(ref FirmNumber);
+                    str = str + EmbeddedStringReader.Get(35400) + FirmNumber.ToString();
                     str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338830), strReportParameter1));
                     str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338889), (object)FromDate));
                     str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338978), (object)ToDate));
@@ -238,7 +238,7 @@ namespace sydaRio.Class.Reports
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(338499));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(338614));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(338713));
-                    str = str + EmbeddedStringReader.Get(35400) + SingletonHolder069.ToText(ref FirmNumber);
+                    str = str + EmbeddedStringReader.Get(35400) + FirmNumber.ToString();
                     str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338830), strReportParameter2));
                     str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338889), (object)FromDate));
                     str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338978), (object)ToDate));
@@ -285,7 +285,7 @@ namespace sydaRio.Class.Reports
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(338499));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(338614));
                     str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(338713));
-                    str = str + EmbeddedStringReader.Get(35400) + SingletonHolder069.ToText(ref FirmNumber);
+                    str = str + EmbeddedStringReader.Get(35400) + FirmNumber.ToString();
                     str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338830), strReportParameter3));
                     str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338889), (object)FromDate));
                     str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338978), (object)ToDate));
@@ -307,7 +307,7 @@ namespace sydaRio.Class.Reports
                 // is never called.
                 if (string.IsNullOrEmpty(str))
                 {
-                    SlipReconciliationDetail_ErrorMessage = SharedInstanceHolder90.Append(EmbeddedStringReader.Get(311500), SingletonHolder069.ToText(ref InstructionType));
+                    SlipReconciliationDetail_ErrorMessage = SharedInstanceHolder90.Append(EmbeddedStringReader.Get(311500), InstructionType.ToString());
                     return EmptyResult.Failure;
                 }
                 // ExecuteQuery reports failure through strQueryError rather than by throwing, so

@@ -125,7 +125,7 @@ namespace sydaRio.Class.Reports
 
                 if (string.IsNullOrEmpty(sqlString))
                 {
-                    SlipReconciliationPendingStatus_ErrorMessage = SharedInstanceHolder90.Append(EmbeddedStringReader.Get(311500), SingletonHolder069.ToText(ref InstructionType));
+                    SlipReconciliationPendingStatus_ErrorMessage = SharedInstanceHolder90.Append(EmbeddedStringReader.Get(311500), InstructionType.ToString());
                     return EmptyResult.Failure;
                 }
 
@@ -156,7 +156,7 @@ namespace sydaRio.Class.Reports
             sqlString = AppendTexts(sqlString, openingTextIds);
             sqlString = SharedInstanceHolder90.Append(sqlString, string.Format(EmbeddedStringReader.Get(342462), (object)asonIssueDate));
             sqlString = AppendTexts(sqlString, firmTextIds);
-            sqlString = sqlString + EmbeddedStringReader.Get(342965) + SingletonHolder069.ToText(ref firmNumber);
+            sqlString = sqlString + EmbeddedStringReader.Get(342965) + firmNumber.ToString();
             sqlString = SharedInstanceHolder90.Append(sqlString, EmbeddedStringReader.Get(343014));
             sqlString = SharedInstanceHolder90.Append(sqlString, string.Format(EmbeddedStringReader.Get(343117), (object)asonIssueDate));
             sqlString = SharedInstanceHolder90.Append(sqlString, string.Format(EmbeddedStringReader.Get(343206), slipTypeCondition));

@@ -64,7 +64,6 @@ namespace Support
         internal static string Format(string Format, params object[] Values) { return string.Format(Format, Values); }
         internal static string FormatMessage(string Format, params object[] Values) { return string.Format(Format, Values); }
     }
-    internal static partial class SingletonHolder069 { internal static string ToText(ref int Value) { return Value.ToString(); } }
     internal static partial class StaticHolder094 { internal static string Remainder(string Text, int Start) { return Text.Substring(Start); } }
     internal static partial class SharedInstanceHolder162
     {

@@ -63,7 +63,7 @@ namespace sydaRio.Class.Utility
             int address = ClientAddress.Get(this);
             // The client address is formatted into the text, while account id and type go through
             // ParameterBuilder.
-            sql = sql + separator + SingletonHolder069.ToText(ref address);
+            sql = sql + separator + address.ToString();
             sql = AppendText(sql, 45824);
             sql = SharedInstanceHolder90.Append(sql, string.Format(EmbeddedStringReader.Get(45879), AccountIdProvider.Get(this)));
             sql = AppendText(sql, 45938);

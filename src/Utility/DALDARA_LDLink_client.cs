@@ -56,7 +56,7 @@ namespace sydaRio.Class.Utility
                             arrAddress[EmbeddedBlobReader.ReadInt(3152)] = EmbeddedStringReader.ReadString(29763);
                             arrAddress[EmbeddedBlobReader.ReadInt(3156)] = strLDLinkIp;
                             arrAddress[EmbeddedBlobReader.ReadInt(3160)] = EmbeddedStringReader.ReadString(29776);
-                            arrAddress[EmbeddedBlobReader.ReadInt(3164)] = SingletonHolder069.ToText(ref iReceivePort);
+                            arrAddress[EmbeddedBlobReader.ReadInt(3164)] = iReceivePort.ToString();
                             arrAddress[EmbeddedBlobReader.ReadInt(3168)] = EmbeddedStringReader.ReadString(11482);
                             arrAddress[EmbeddedBlobReader.ReadInt(3172)] = ValueFormatter.Invoke(StaticHolder026.Invoke(DriverId));
                             // The reply bytes are not read here; only whether the send throws
@@ -74,7 +74,7 @@ namespace sydaRio.Class.Utility
                             erorr_message[EmbeddedBlobReader.ReadInt(3188)] = EmbeddedStringReader.ReadString(29763);
                             erorr_message[EmbeddedBlobReader.ReadInt(3192)] = strLDLinkIp;
                             erorr_message[EmbeddedBlobReader.ReadInt(3196)] = EmbeddedStringReader.ReadString(29776);
-                            erorr_message[EmbeddedBlobReader.ReadInt(3200)] = SingletonHolder069.ToText(ref iReceivePort);
+                            erorr_message[EmbeddedBlobReader.ReadInt(3200)] = iReceivePort.ToString();
                             erorr_message[EmbeddedBlobReader.ReadInt(3204)] = EmbeddedStringReader.ReadString(11482);
                             erorr_message[EmbeddedBlobReader.ReadInt(3208)] = ValueFormatter.Invoke(StaticHolder026.Invoke(DriverId));
                             erorr_message[EmbeddedBlobReader.ReadInt(3212)] = SingletonHolder96.Current();
@@ -120,8 +120,8 @@ namespace sydaRio.Class.Utility
                     int iTrailerItemLength = SingletonHolder50.Invoke(sPHeaderList, EmbeddedStringReader.ReadString(30024));
                     int iSystemSps = SingletonHolder50.Invoke(sPHeaderList, EmbeddedStringReader.ReadString(30081));
                     int iTlgDv = SingletonHolder50.Invoke(sPHeaderList, EmbeddedStringReader.ReadString(30114));
-                    int iPortIndex = SingletonHolder50.Invoke(sPHeaderList, SharedInstanceHolder90.Append(EmbeddedStringReader.ReadString(30159), SingletonHolder069.ToText(ref Port)));
-                    int iTimeOverIndex = SingletonHolder50.Invoke(sPHeaderList, SharedInstanceHolder90.Append(EmbeddedStringReader.ReadString(30202), SingletonHolder069.ToText(ref TimeOver)));
+                    int iPortIndex = SingletonHolder50.Invoke(sPHeaderList, SharedInstanceHolder90.Append(EmbeddedStringReader.ReadString(30159), Port.ToString()));
+                    int iTimeOverIndex = SingletonHolder50.Invoke(sPHeaderList, SharedInstanceHolder90.Append(EmbeddedStringReader.ReadString(30202), TimeOver.ToString()));
                     // The transfer is written to the database only when TrxKind or TrxSeq matches
                     // the embedded value; otherwise cachedToken keeps its earlier value.
                     if (SharedInstanceHolder162.Invoke(TrxKind, EmbeddedStringReader.ReadString(2536)) || SharedInstanceHolder162.Invoke(TrxSeq, EmbeddedStringReader.ReadString(2536)))

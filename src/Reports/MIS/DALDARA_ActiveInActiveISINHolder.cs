@@ -55,7 +55,7 @@ namespace sydaRio.Class.Reports.MIS
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(362548));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(362609));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(362716));
-                ActiveInActiveISINHolder_SP_ParameterList = ActiveInActiveISINHolder_SP_ParameterList + EmbeddedStringReader.ReadString(362789) + SingletonHolder069.ToText(ref FirmNumber);
+                ActiveInActiveISINHolder_SP_ParameterList = ActiveInActiveISINHolder_SP_ParameterList + EmbeddedStringReader.ReadString(362789) + FirmNumber.ToString();
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(362842), AsonDate));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(362933));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(362984));
@@ -79,7 +79,7 @@ namespace sydaRio.Class.Reports.MIS
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(363369));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(363398));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(363570));
-                ActiveInActiveISINHolder_SP_ParameterList = ActiveInActiveISINHolder_SP_ParameterList + EmbeddedStringReader.ReadString(363633) + SingletonHolder069.ToText(ref FirmNumber);
+                ActiveInActiveISINHolder_SP_ParameterList = ActiveInActiveISINHolder_SP_ParameterList + EmbeddedStringReader.ReadString(363633) + FirmNumber.ToString();
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(363686), AsonDate));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(363777), InstanceHolder083.Read(this)));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(363848));
@@ -103,7 +103,7 @@ namespace sydaRio.Class.Reports.MIS
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(366045));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(366126));
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(366203));
-                ActiveInActiveISINHolder_SP_ParameterList = ActiveInActiveISINHolder_SP_ParameterList + EmbeddedStringReader.ReadString(366288) + SingletonHolder069.ToText(ref FirmNumber);
+                ActiveInActiveISINHolder_SP_ParameterList = ActiveInActiveISINHolder_SP_ParameterList + EmbeddedStringReader.ReadString(366288) + FirmNumber.ToString();
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(362842), AsonDate));
                 if (!string.IsNullOrEmpty(CombinedText))
                 {

@@ -46,7 +46,7 @@ namespace sydaRio.Class.Reports.MIS
                 // lookup leaves a known value for the later branch.
                 DecimalReset.ResetValue(ref CurrentHeldAmt);
                 string queryError = string.Empty;
-                sqlname = SharedInstanceHolder90.Append(EmbeddedStringReader.Get(377540), SingletonHolder069.ToText(ref FirmNumber));
+                sqlname = SharedInstanceHolder90.Append(EmbeddedStringReader.Get(377540), FirmNumber.ToString());
                 dataTable = this.ExecuteQuery(sqlname, ref queryError);
                 // The holding amount is read only when a column of the settings row matches a
                 // fixed text; otherwise CurrentHeldAmt keeps the zero set just above, which

@@ -37,7 +37,7 @@ ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(35171));
 ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(35248));
 ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(389278));
 ls_sql=SharedInstanceHolder90.Append(ls_sql, string.Format(EmbeddedStringReader.Get(389325), ClientStatus));
-ls_sql=ls_sql + EmbeddedStringReader.Get(35400) + SingletonHolder069.ToText(ref FirmNumber);
+ls_sql=ls_sql + EmbeddedStringReader.Get(35400) + FirmNumber.ToString();
 ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(389392));
 if(string.IsNullOrEmpty(CombinedText)==false)ls_sql=SharedInstanceHolder90.Append(ls_sql, string.Format(EmbeddedStringReader.Get(80157), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(83910))));
 if(string.IsNullOrEmpty(BranchCode)==false)ls_sql=SharedInstanceHolder90.Append(ls_sql, string.Format(EmbeddedStringReader.Get(389463), BranchCode));

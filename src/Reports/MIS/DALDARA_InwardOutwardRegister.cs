@@ -42,7 +42,7 @@ namespace sydaRio.Class.Reports.MIS
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(537663));
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(52836));
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(54626));
-                DALDARASql = DALDARASql + EmbeddedStringReader.Get(35400) + SingletonHolder069.ToText(ref FirmNumber);
+                DALDARASql = DALDARASql + EmbeddedStringReader.Get(35400) + FirmNumber.ToString();
 
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
@@ -54,12 +54,12 @@ namespace sydaRio.Class.Reports.MIS
 
                 if (DocumentCode >= EmbeddedBlobReader.ReadInt(19032))
                 {
-                    DALDARASql = DALDARASql + EmbeddedStringReader.Get(537930) + SingletonHolder069.ToText(ref DocumentCode);
+                    DALDARASql = DALDARASql + EmbeddedStringReader.Get(537930) + DocumentCode.ToString();
                 }
 
                 if (DispatchCode >= EmbeddedBlobReader.ReadInt(19036))
                 {
-                    DALDARASql = DALDARASql + EmbeddedStringReader.Get(537983) + SingletonHolder069.ToText(ref DispatchCode);
+                    DALDARASql = DALDARASql + EmbeddedStringReader.Get(537983) + DispatchCode.ToString();
                 }
 
                 if (!string.IsNullOrEmpty(InOrOut))

@@ -59,7 +59,7 @@ namespace sydaRio.Class.Reports.MIS
             DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(150038));
             DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(35171));
             DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(72130));
-            DALDARASql = DALDARASql + EmbeddedStringReader.Get(35400) + SingletonHolder069.ToText(ref FirmNumber);
+            DALDARASql = DALDARASql + EmbeddedStringReader.Get(35400) + FirmNumber.ToString();
 
             if (!string.IsNullOrEmpty(CombinedText))
             {
@@ -71,7 +71,7 @@ namespace sydaRio.Class.Reports.MIS
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(540514), ToDate));
             if (VoucherType != 0)
             {
-                DALDARASql = DALDARASql + EmbeddedStringReader.Get(540623) + SingletonHolder069.ToText(ref VoucherType);
+                DALDARASql = DALDARASql + EmbeddedStringReader.Get(540623) + VoucherType.ToString();
             }
 
             if (!string.IsNullOrEmpty(BranchCode))

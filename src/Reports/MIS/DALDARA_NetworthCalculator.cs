@@ -239,7 +239,7 @@ namespace sydaRio.Class.Reports.MIS
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(559111));
                 // The firm number is put into the query text by replacement, so this must come
                 // after all fixed fragments that contain the placeholder have been appended.
-                Sql_Text = Sql_Text + EmbeddedStringReader.ReadString(35400) + SingletonHolder069.ToText(ref FirmNumber);
+                Sql_Text = Sql_Text + EmbeddedStringReader.ReadString(35400) + FirmNumber.ToString();
                 // Both bounds come from the main method: the adjusted as-on date and the period
                 // end read from the opening query.
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559180), ActualFinYear));
@@ -274,7 +274,7 @@ namespace sydaRio.Class.Reports.MIS
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(79946));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(111449));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(559042));
-                Sql_Text = Sql_Text + EmbeddedStringReader.ReadString(35400) + SingletonHolder069.ToText(ref FirmNumber);
+                Sql_Text = Sql_Text + EmbeddedStringReader.ReadString(35400) + FirmNumber.ToString();
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559180), ActualFinYear));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559265), FinYearEnd));
                 CollateralRejection = ExecuteQuery(Sql_Text, ref SError);
@@ -305,7 +305,7 @@ namespace sydaRio.Class.Reports.MIS
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(79946));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(559042));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(560064));
-                Sql_Text = Sql_Text + EmbeddedStringReader.ReadString(35400) + SingletonHolder069.ToText(ref FirmNumber);
+                Sql_Text = Sql_Text + EmbeddedStringReader.ReadString(35400) + FirmNumber.ToString();
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559180), ActualFinYear));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559265), FinYearEnd));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(87304));
@@ -341,7 +341,7 @@ namespace sydaRio.Class.Reports.MIS
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(560750));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(560906));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(109575));
-                Sql_Text = Sql_Text + EmbeddedStringReader.ReadString(35400) + SingletonHolder069.ToText(ref FirmNumber);
+                Sql_Text = Sql_Text + EmbeddedStringReader.ReadString(35400) + FirmNumber.ToString();
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559180), ActualFinYear));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559265), FinYearEnd));
                 TermDetails = ExecuteQuery(Sql_Text, ref SError);

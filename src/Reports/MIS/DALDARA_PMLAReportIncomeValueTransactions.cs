@@ -56,7 +56,7 @@ namespace sydaRio.Class.Reports.MIS
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(573626));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(573725));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(440989));
-                SqlString = SqlString + EmbeddedStringReader.ReadString(74057) + SingletonHolder069.ToText(ref FirmNumber);
+                SqlString = SqlString + EmbeddedStringReader.ReadString(74057) + FirmNumber.ToString();
                 SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(573824), FromDate));
                 SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(573921), ToDate));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(574018));
@@ -80,7 +80,7 @@ namespace sydaRio.Class.Reports.MIS
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(576215));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(576330));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(576417));
-                SqlString = SqlString + EmbeddedStringReader.ReadString(35400) + SingletonHolder069.ToText(ref FirmNumber);
+                SqlString = SqlString + EmbeddedStringReader.ReadString(35400) + FirmNumber.ToString();
                 if (!string.IsNullOrEmpty(this.CombinedText))
                 {
                     SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(this.CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(72453))));

@@ -57,14 +57,14 @@ namespace sydaRio.Class.Reports.MIS
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(571668));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(571828));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(571941));
-                SqlString = SqlString + EmbeddedStringReader.ReadString(58284) + SingletonHolder069.ToText(ref FirmNumber);
+                SqlString = SqlString + EmbeddedStringReader.ReadString(58284) + FirmNumber.ToString();
                 if (SingletonHolder049.IsDifferent(ImpBatchNo, EmbeddedStringReader.ReadString(571998)))
                 {
                     SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572005));
                     SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572102));
                     SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572201));
                     SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572335));
-                    SqlString = SqlString + EmbeddedStringReader.ReadString(572392) + SingletonHolder069.ToText(ref FirmNumber);
+                    SqlString = SqlString + EmbeddedStringReader.ReadString(572392) + FirmNumber.ToString();
                     SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(572439), FromDate, ToDate));
                     SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572581));
                     SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572628));

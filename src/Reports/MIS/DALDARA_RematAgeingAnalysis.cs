@@ -103,7 +103,7 @@ namespace sydaRio.Class.Reports.MIS
                 // fragment adds another one. Otherwise the firm number lands in the wrong block or
                 // a placeholder is left unfilled. The same substitution is repeated at the end of
                 // each sub-block for that reason.
-                strSQL = strSQL + EmbeddedStringReader.ReadString(441133) + SingletonHolder069.ToText(ref FirmNumber);
+                strSQL = strSQL + EmbeddedStringReader.ReadString(441133) + FirmNumber.ToString();
                 // FromDate and ToDate go through ParameterBuilder rather than being concatenated
                 // directly. Keep any new date condition on the same path so every block formats
                 // dates the same way.
@@ -118,7 +118,7 @@ namespace sydaRio.Class.Reports.MIS
                 strSQL = SharedInstanceHolder90.Append(strSQL, EmbeddedStringReader.ReadString(580383));
                 // Second sub-block. It repeats the firm substitution and the FromDate condition so
                 // this block filters on the same firm and start date as the first one.
-                strSQL = strSQL + EmbeddedStringReader.ReadString(441133) + SingletonHolder069.ToText(ref FirmNumber);
+                strSQL = strSQL + EmbeddedStringReader.ReadString(441133) + FirmNumber.ToString();
                 strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(516112), FromDate));
                 // The upper date bound depends on the account type. Only the two matching account
                 // types get a ToDate condition in this block; every other account type gets a
@@ -143,7 +143,7 @@ namespace sydaRio.Class.Reports.MIS
                 strSQL = SharedInstanceHolder90.Append(strSQL, EmbeddedStringReader.ReadString(580690));
                 // Third sub-block. It uses the same firm and FromDate pattern as the one above;
                 // the three blocks must stay aligned if one is changed.
-                strSQL = strSQL + EmbeddedStringReader.ReadString(441133) + SingletonHolder069.ToText(ref FirmNumber);
+                strSQL = strSQL + EmbeddedStringReader.ReadString(441133) + FirmNumber.ToString();
                 strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(516112), FromDate));
                 // Same account-type rule as the previous block. Both conditions must be changed
                 // together, or the two blocks will apply different upper bounds.
@@ -165,7 +165,7 @@ namespace sydaRio.Class.Reports.MIS
                 strSQL = SharedInstanceHolder90.Append(strSQL, EmbeddedStringReader.ReadString(581604));
                 // This substitution uses a different placeholder fragment from the earlier ones,
                 // so it fills only the placeholder that this part of the text introduces.
-                strSQL = strSQL + EmbeddedStringReader.ReadString(581695) + SingletonHolder069.ToText(ref FirmNumber);
+                strSQL = strSQL + EmbeddedStringReader.ReadString(581695) + FirmNumber.ToString();
                 strSQL = SharedInstanceHolder90.Append(strSQL, EmbeddedStringReader.ReadString(581748));
                 strSQL = SharedInstanceHolder90.Append(strSQL, EmbeddedStringReader.ReadString(581803));
                 strSQL = SharedInstanceHolder90.Append(strSQL, EmbeddedStringReader.ReadString(446868));
@@ -262,7 +262,7 @@ namespace sydaRio.Class.Reports.MIS
                 // ages are returned.
                 if (PreviousDays > EmbeddedBlobReader.ReadInt(19548))
                 {
-                    strSQL = strSQL + EmbeddedStringReader.ReadString(454180) + SingletonHolder069.ToText(ref PreviousDays);
+                    strSQL = strSQL + EmbeddedStringReader.ReadString(454180) + PreviousDays.ToString();
                 }
                 if (!string.IsNullOrEmpty(FromRTACode))
                 {

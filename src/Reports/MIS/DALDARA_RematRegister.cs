@@ -77,7 +77,7 @@ namespace sydaRio.Class.Reports.MIS
                 // The firm number is placed in the text by Format. It is not bound as a parameter.
                 // The same step is repeated for each of the three query parts, so every part is
                 // limited to the same firm.
-                sSp = sSp + EmbeddedStringReader.Get(441133) + SingletonHolder069.ToText(ref FirmNumber);
+                sSp = sSp + EmbeddedStringReader.Get(441133) + FirmNumber.ToString();
                 // FromDate and ToDate are bound through ParameterBuilder.Build, so their format is
                 // left to the provider and not to string conversion.
                 sSp = SharedInstanceHolder90.Append(sSp, string.Format(EmbeddedStringReader.Get(516112), (object)FromDate));
@@ -89,7 +89,7 @@ namespace sydaRio.Class.Reports.MIS
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(440989));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(585082));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(585412));
-                sSp = sSp + EmbeddedStringReader.Get(441133) + SingletonHolder069.ToText(ref FirmNumber);
+                sSp = sSp + EmbeddedStringReader.Get(441133) + FirmNumber.ToString();
                 // This part binds FromDate only. If the date handling of one part is changed, the
                 // others should be checked to keep the parts in step.
                 sSp = SharedInstanceHolder90.Append(sSp, string.Format(EmbeddedStringReader.Get(516112), (object)FromDate));
@@ -102,7 +102,7 @@ namespace sydaRio.Class.Reports.MIS
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(440989));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(585082));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(585776));
-                sSp = sSp + EmbeddedStringReader.Get(441133) + SingletonHolder069.ToText(ref FirmNumber);
+                sSp = sSp + EmbeddedStringReader.Get(441133) + FirmNumber.ToString();
                 sSp = SharedInstanceHolder90.Append(sSp, string.Format(EmbeddedStringReader.Get(516112), (object)FromDate));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(585879));
                 sSp = SharedInstanceHolder90.Append(sSp, EmbeddedStringReader.Get(446868));

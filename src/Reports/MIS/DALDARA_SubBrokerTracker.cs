@@ -40,7 +40,7 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(598823));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(152323));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(598950));
-                strQuery = strQuery + EmbeddedStringReader.ReadString(152590) + SingletonHolder069.ToText(ref FirmNumber);
+                strQuery = strQuery + EmbeddedStringReader.ReadString(152590) + FirmNumber.ToString();
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(599045));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(599160));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(599275));
@@ -143,7 +143,7 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(589017));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(601664));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(122277));
-                strQuery = strQuery + EmbeddedStringReader.ReadString(43976) + SingletonHolder069.ToText(ref FirmNumber);
+                strQuery = strQuery + EmbeddedStringReader.ReadString(43976) + FirmNumber.ToString();
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(601733));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(601931));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(601980));
@@ -199,7 +199,7 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(109575));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(603369));
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(603567));
-                strQuery = strQuery + EmbeddedStringReader.ReadString(44707) + SingletonHolder069.ToText(ref FirmNumber);
+                strQuery = strQuery + EmbeddedStringReader.ReadString(44707) + FirmNumber.ToString();
                 strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(603616), Debit_Credit));
                 strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(150896), FromDate));
                 strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(150989), ToDate));
