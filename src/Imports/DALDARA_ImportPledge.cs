@@ -72,7 +72,7 @@ namespace sydaRio.Class.Imports
 
                 // A fixed-length prefix of the procedure's reply is compared with a marker string.
                 // On a match, the reply becomes the error message and no file is read.
-                if (SingletonHolder049.AreEqual(StaticHolder044.Substring(strReturnResult, EmbeddedBlobReader.ReadInt(22456), EmbeddedBlobReader.ReadInt(22460)), EmbeddedStringReader.ReadString(1692)))
+                if (SingletonHolder049.AreEqual(strReturnResult.Substring(EmbeddedBlobReader.ReadInt(22456), EmbeddedBlobReader.ReadInt(22460)), EmbeddedStringReader.ReadString(1692)))
                 {
                     ImportPledgeInstructionsErrorMessage = strReturnResult;
                     return SharedInstanceHolder125.CreateTable(EmbeddedStringReader.ReadString(724661));
@@ -104,7 +104,7 @@ namespace sydaRio.Class.Imports
                     // The download result is checked the same way as the procedure result. On a
                     // match, the message is passed back and an empty named table is returned
                     // before any file is read.
-                    if (SingletonHolder049.AreEqual(StaticHolder044.Substring(strReturnResult, EmbeddedBlobReader.ReadInt(22464), EmbeddedBlobReader.ReadInt(22468)), EmbeddedStringReader.ReadString(1692)))
+                    if (SingletonHolder049.AreEqual(strReturnResult.Substring(EmbeddedBlobReader.ReadInt(22464), EmbeddedBlobReader.ReadInt(22468)), EmbeddedStringReader.ReadString(1692)))
                     {
                         ImportPledgeInstructionsErrorMessage = strReturnResult;
                         return SharedInstanceHolder125.CreateTable(EmbeddedStringReader.ReadString(722305));
@@ -182,7 +182,7 @@ namespace sydaRio.Class.Imports
 
                 ExceptionErrorMessage = ExecuteParameterizedQuery(EmbeddedStringReader.ReadString(724967), objSqlCommandDetailsArrayList, ref ExceptionErrorMessage);
 
-                if (SingletonHolder049.AreEqual(StaticHolder044.Substring(ExceptionErrorMessage, EmbeddedBlobReader.ReadInt(22484), EmbeddedBlobReader.ReadInt(22488)), EmbeddedStringReader.ReadString(1692)))
+                if (SingletonHolder049.AreEqual(ExceptionErrorMessage.Substring(EmbeddedBlobReader.ReadInt(22484), EmbeddedBlobReader.ReadInt(22488)), EmbeddedStringReader.ReadString(1692)))
                 {
                     ImportPledgeStatusErrorMessage = ExceptionErrorMessage;
                     return SharedInstanceHolder125.CreateTable(EmbeddedStringReader.ReadString(725018));

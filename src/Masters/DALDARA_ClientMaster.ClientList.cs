@@ -37,7 +37,7 @@ namespace sydaRio.Class.Masters
 
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    ProtectedInstanceHolder102.Append(sbQuery, EmbeddedStringReader.ReadString(632537) + StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(212779)) + EmbeddedStringReader.ReadString(286375));
+                    ProtectedInstanceHolder102.Append(sbQuery, EmbeddedStringReader.ReadString(632537) + CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(212779)) + EmbeddedStringReader.ReadString(286375));
                 }
                 AppendTextFilter(sbQuery, 636492, extraText4, 8258);
                 AppendTextFilter(sbQuery, 636539, extraText5, 8258);
@@ -81,7 +81,7 @@ namespace sydaRio.Class.Masters
                 }
 
                 clientTable1 = ExecuteQuery(sbQuery.ToString(), ref clientLookupText1);
-                if (string.Compare(StaticHolder044.Substring(clientLookupText1, EmbeddedBlobReader.ReadInt(20220), EmbeddedBlobReader.ReadInt(20224)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20228) != 0) != 0)
+                if (string.Compare(clientLookupText1.Substring(EmbeddedBlobReader.ReadInt(20220), EmbeddedBlobReader.ReadInt(20224)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20228) != 0) != 0)
                 {
                     clientLookupText1 = string.Format(EmbeddedStringReader.ReadString(637390), clientLookupText1, SingletonHolder96.Current());
                 }

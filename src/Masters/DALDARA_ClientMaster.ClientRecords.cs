@@ -61,7 +61,7 @@ namespace sydaRio.Class.Masters
                     ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(176898));
                 }
                 ClientTable = ExecuteQuery(query.ToString(), ref PrimaryMessage);
-                if (string.Compare(StaticHolder044.Substring(PrimaryMessage, EmbeddedBlobReader.ReadInt(20272), EmbeddedBlobReader.ReadInt(20276)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20280) != 0) != 0)
+                if (string.Compare(PrimaryMessage.Substring(EmbeddedBlobReader.ReadInt(20272), EmbeddedBlobReader.ReadInt(20276)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20280) != 0) != 0)
                 {
                     PrimaryMessage = string.Format(EmbeddedStringReader.ReadString(637860), PrimaryMessage, SingletonHolder96.Current());
                 }
@@ -129,7 +129,7 @@ namespace sydaRio.Class.Masters
                 }
                 ProtectedInstanceHolder102.Append(query, EmbeddedStringReader.ReadString(638741));
                 SecondaryTable2 = ExecuteQuery(query.ToString(), ref SecondaryMessage);
-                if (string.Compare(StaticHolder044.Substring(SecondaryMessage, EmbeddedBlobReader.ReadInt(20320), EmbeddedBlobReader.ReadInt(20324)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20328) != 0) != 0)
+                if (string.Compare(SecondaryMessage.Substring(EmbeddedBlobReader.ReadInt(20320), EmbeddedBlobReader.ReadInt(20324)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(20328) != 0) != 0)
                 {
                     SecondaryMessage = string.Format(EmbeddedStringReader.ReadString(638840), SecondaryMessage, SingletonHolder96.Current());
                 }

@@ -24,7 +24,7 @@ namespace sydaRio.Class.Masters {
                 if (CreatedOn.HasValue || EndDate.HasValue) { StringBuilder _SqlPatternWhere10 = _SqlPattern.Append(EmbeddedStringReader.Get(637724));
                     StringBuilder _SqlPatternWhere11 = _SqlPattern.Append(string.Format(EmbeddedStringReader.Get(639294), ClientId2));
                     if (CreatedOn.HasValue) { StringBuilder _SqlPatternWhere12 = _SqlPattern.Append(string.Format(EmbeddedStringReader.Get(317633), CreatedOn)); } if (EndDate.HasValue) { StringBuilder _SqlPatternWhere13 = _SqlPattern.Append(string.Format(EmbeddedStringReader.Get(317732), EndDate)); } StringBuilder _SqlPattern2 = _SqlPattern.Append(EmbeddedStringReader.Get(176898)); }
-                clientTable4 = ExecuteQuery(_SqlPattern.ToString(), ref clientLookupText4); if (string.Compare(StaticHolder044.Substring(clientLookupText4, EmbeddedBlobReader.Lookup(20368), EmbeddedBlobReader.Lookup(20372)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(20376) != 0) != 0) { clientLookupText4 = string.Format(EmbeddedStringReader.Get(639347), clientLookupText4, SingletonHolder96.Current()); }
+                clientTable4 = ExecuteQuery(_SqlPattern.ToString(), ref clientLookupText4); if (string.Compare(clientLookupText4.Substring(EmbeddedBlobReader.Lookup(20368), EmbeddedBlobReader.Lookup(20372)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(20376) != 0) != 0) { clientLookupText4 = string.Format(EmbeddedStringReader.Get(639347), clientLookupText4, SingletonHolder96.Current()); }
                 clientLookupText4 = EmbeddedStringReader.Get(1692);
                 clientTable4.TableName = EmbeddedStringReader.Get(635588);
             } catch (Exception ex1) {
@@ -67,7 +67,7 @@ namespace sydaRio.Class.Masters {
                 if (CreatedOn.HasValue || EndDate.HasValue) { StringBuilder _SqlPatternWhere30 = _SqlPattern.Append(EmbeddedStringReader.Get(637724));
                     StringBuilder _SqlPatternWhere31 = _SqlPattern.Append(string.Format(EmbeddedStringReader.Get(638686), ClientId2));
                     if (CreatedOn.HasValue) { StringBuilder _SqlPatternWhere32 = _SqlPattern.Append(string.Format(EmbeddedStringReader.Get(317633), CreatedOn)); } if (EndDate.HasValue) { StringBuilder _SqlPatternWhere33 = _SqlPattern.Append(string.Format(EmbeddedStringReader.Get(317732), EndDate)); } StringBuilder _SqlPattern2 = _SqlPattern.Append(EmbeddedStringReader.Get(176898)); }
-                clientTable5 = ExecuteQuery(_SqlPattern.ToString(), ref clientLookupText5); if (string.Compare(StaticHolder044.Substring(clientLookupText5, EmbeddedBlobReader.Lookup(20416), EmbeddedBlobReader.Lookup(20420)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(20424) != 0) != 0) { clientLookupText5 = string.Format(EmbeddedStringReader.Get(225740), clientLookupText5, SingletonHolder96.Current()); }
+                clientTable5 = ExecuteQuery(_SqlPattern.ToString(), ref clientLookupText5); if (string.Compare(clientLookupText5.Substring(EmbeddedBlobReader.Lookup(20416), EmbeddedBlobReader.Lookup(20420)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(20424) != 0) != 0) { clientLookupText5 = string.Format(EmbeddedStringReader.Get(225740), clientLookupText5, SingletonHolder96.Current()); }
                 clientLookupText5 = EmbeddedStringReader.Get(1692);
                 clientTable5.TableName = EmbeddedStringReader.Get(198471);
             } catch (Exception ex1) {

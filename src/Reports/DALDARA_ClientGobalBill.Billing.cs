@@ -43,7 +43,7 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(185604));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(185679));
                 this.customerTable = ExecuteQuery(msSQL, ref objMsErr);
-                if (string.Compare(StaticHolder044.Substring(objMsErr, EmbeddedBlobReader.Lookup(6536), EmbeddedBlobReader.Lookup(6540)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(6544) != 0) != 0)
+                if (string.Compare(objMsErr.Substring(EmbeddedBlobReader.Lookup(6536), EmbeddedBlobReader.Lookup(6540)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(6544) != 0) != 0)
                 {
                     this.reportTitle = string.Format(EmbeddedStringReader.Get(185730), objMsErr, SingletonHolder96.Current());
                     return;
@@ -125,7 +125,7 @@ namespace sydaRio.Class.Reports
                 msSQL = SharedInstanceHolder90.Append(msSQL, string.Format(EmbeddedStringReader.Get(189580), this.periodEnd));
                 msSQL = SharedInstanceHolder90.Append(msSQL, EmbeddedStringReader.Get(189683));
                 this.BillTable = ExecuteQuery(msSQL, ref objMsErr);
-                if (string.Compare(StaticHolder044.Substring(objMsErr, EmbeddedBlobReader.Lookup(6552), EmbeddedBlobReader.Lookup(6556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(6560) != 0) != 0)
+                if (string.Compare(objMsErr.Substring(EmbeddedBlobReader.Lookup(6552), EmbeddedBlobReader.Lookup(6556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(6560) != 0) != 0)
                 {
                     this.LoadErrorMessage = string.Format(EmbeddedStringReader.Get(189907), objMsErr, SingletonHolder96.Current());
                     return;

@@ -62,7 +62,7 @@ namespace sydaRio.Class.Reports
                     SCSQL = "";
                     SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(180872) + recordCount.ToString();
                     LDSPV = ExecuteQuery(SCSQL, ref lstrErrCde);
-                    if (string.Compare(Support.StaticHolder044.Substring(lstrErrCde, Support.EmbeddedBlobReader.ReadInt(6504), Support.EmbeddedBlobReader.ReadInt(6508)), Support.EmbeddedStringReader.ReadString(1692), Support.EmbeddedBlobReader.ReadInt(6512) != 0) != 0)
+                    if (string.Compare(lstrErrCde.Substring(Support.EmbeddedBlobReader.ReadInt(6504), Support.EmbeddedBlobReader.ReadInt(6508)), Support.EmbeddedStringReader.ReadString(1692), Support.EmbeddedBlobReader.ReadInt(6512) != 0) != 0)
                     {
                         errorMessage = string.Format(Support.EmbeddedStringReader.ReadString(180997), lstrErrCde, Support.SingletonHolder96.Current());
                         return;
@@ -122,7 +122,7 @@ namespace sydaRio.Class.Reports
                 }
 
                 detailTable = ExecuteQuery(SCSQL, ref lstrErrCde);
-                if (string.Compare(Support.StaticHolder044.Substring(lstrErrCde, Support.EmbeddedBlobReader.ReadInt(6520), Support.EmbeddedBlobReader.ReadInt(6524)), Support.EmbeddedStringReader.ReadString(1692), Support.EmbeddedBlobReader.ReadInt(6528) != 0) != 0)
+                if (string.Compare(lstrErrCde.Substring(Support.EmbeddedBlobReader.ReadInt(6520), Support.EmbeddedBlobReader.ReadInt(6524)), Support.EmbeddedStringReader.ReadString(1692), Support.EmbeddedBlobReader.ReadInt(6528) != 0) != 0)
                 {
                     errorMessage = string.Format(Support.EmbeddedStringReader.ReadString(180997), lstrErrCde, Support.SingletonHolder96.Current());
                     return;

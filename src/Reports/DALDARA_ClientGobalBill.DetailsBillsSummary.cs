@@ -50,7 +50,7 @@ namespace sydaRio.Class.Reports
                 // Only a leading slice of sError is compared against a fixed marker; a message
                 // that matches there is treated as a failure, and the export is skipped by
                 // returning early.
-                if (string.Compare(StaticHolder044.Substring(sError, EmbeddedBlobReader.ReadInt(6568), EmbeddedBlobReader.ReadInt(6572)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(6576) != 0) != 0)
+                if (string.Compare(sError.Substring(EmbeddedBlobReader.ReadInt(6568), EmbeddedBlobReader.ReadInt(6572)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(6576) != 0) != 0)
                 {
                     DetailErrorMessage = string.Format(EmbeddedStringReader.ReadString(190976), sError, SingletonHolder96.Current());
                     return;
@@ -92,7 +92,7 @@ namespace sydaRio.Class.Reports
 
                 // Same leading-slice check on sError as in the detail load; on a match BillTable
                 // is not assigned and nothing is exported.
-                if (string.Compare(StaticHolder044.Substring(sError, EmbeddedBlobReader.ReadInt(6612), EmbeddedBlobReader.ReadInt(6616)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(6620) != 0) != 0)
+                if (string.Compare(sError.Substring(EmbeddedBlobReader.ReadInt(6612), EmbeddedBlobReader.ReadInt(6616)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(6620) != 0) != 0)
                 {
                     LoadErrorMessage = string.Format(EmbeddedStringReader.ReadString(189907), sError, SingletonHolder96.Current());
                     return;
@@ -189,7 +189,7 @@ namespace sydaRio.Class.Reports
                 // SummaryTable is overwritten here, so it never holds the preliminary result at
                 // this point.
                 SummaryTable = ExecuteQuery(str, ref sError);
-                if (string.Compare(StaticHolder044.Substring(sError, EmbeddedBlobReader.ReadInt(6632), EmbeddedBlobReader.ReadInt(6636)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(6640) != 0) != 0)
+                if (string.Compare(sError.Substring(EmbeddedBlobReader.ReadInt(6632), EmbeddedBlobReader.ReadInt(6636)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(6640) != 0) != 0)
                 {
                     SummaryErrorMessage = string.Format(EmbeddedStringReader.ReadString(193632), sError, SingletonHolder96.Current());
                     return;

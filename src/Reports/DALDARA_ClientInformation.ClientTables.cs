@@ -41,7 +41,7 @@ namespace sydaRio.Class.Reports
 
                 clientTable2 = ExecuteQuery(query, ref message);
                 if (string.Compare(
-                        StaticHolder044.Substring(message, EmbeddedBlobReader.ReadInt(7392), EmbeddedBlobReader.ReadInt(7396)),
+                        message.Substring(EmbeddedBlobReader.ReadInt(7392), EmbeddedBlobReader.ReadInt(7396)),
                         EmbeddedStringReader.ReadString(1692),
                         EmbeddedBlobReader.ReadInt(7400) != 0) != 0)
                 {
@@ -100,7 +100,7 @@ namespace sydaRio.Class.Reports
 
                 accountTable = ExecuteQuery(query, ref message);
                 if (string.Compare(
-                        StaticHolder044.Substring(message, EmbeddedBlobReader.ReadInt(7416), EmbeddedBlobReader.ReadInt(7420)),
+                        message.Substring(EmbeddedBlobReader.ReadInt(7416), EmbeddedBlobReader.ReadInt(7420)),
                         EmbeddedStringReader.ReadString(1692),
                         EmbeddedBlobReader.ReadInt(7424) != 0) != 0)
                 {
@@ -162,7 +162,7 @@ namespace sydaRio.Class.Reports
 
                 contactTable2 = ExecuteQuery(query, ref message);
                 if (string.Compare(
-                        StaticHolder044.Substring(message, EmbeddedBlobReader.ReadInt(7440), EmbeddedBlobReader.ReadInt(7444)),
+                        message.Substring(EmbeddedBlobReader.ReadInt(7440), EmbeddedBlobReader.ReadInt(7444)),
                         EmbeddedStringReader.ReadString(1692),
                         EmbeddedBlobReader.ReadInt(7448) != 0) != 0)
                 {

@@ -66,7 +66,7 @@ namespace sydaRio.Class.Reports
                 MMStr = MMStr + Support.EmbeddedStringReader.ReadString(58284) + recordCount.ToString();
                 MMStr = Support.SharedInstanceHolder90.Append(MMStr, string.Format(Support.EmbeddedStringReader.ReadString(219814), safeClientCode));
                 invoiceTable = ExecuteQuery(MMStr, ref MStr);
-                if (string.Compare(Support.StaticHolder044.Substring(MStr, Support.EmbeddedBlobReader.ReadInt(7300), Support.EmbeddedBlobReader.ReadInt(7304)), Support.EmbeddedStringReader.ReadString(1692), Support.EmbeddedBlobReader.ReadInt(7308) != 0) != 0)
+                if (string.Compare(MStr.Substring(Support.EmbeddedBlobReader.ReadInt(7300), Support.EmbeddedBlobReader.ReadInt(7304)), Support.EmbeddedStringReader.ReadString(1692), Support.EmbeddedBlobReader.ReadInt(7308) != 0) != 0)
                 {
                     errorMessage = string.Format(Support.EmbeddedStringReader.ReadString(219875), MStr, Support.SingletonHolder96.Current());
                     return;

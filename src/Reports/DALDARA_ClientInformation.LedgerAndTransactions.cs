@@ -24,7 +24,7 @@ namespace sydaRio.Class.Reports
                 headerString = headerString + EmbeddedStringReader.ReadString(131658) + recordCount.ToString();
                 headerString = SharedInstanceHolder90.Append(headerString, string.Format(EmbeddedStringReader.ReadString(191280), (clientCode2 ?? string.Empty).Replace("'", "''")));
                 dt = ExecuteQuery(headerString, ref chdrnum);
-                if (string.Compare(StaticHolder044.Substring(chdrnum, EmbeddedBlobReader.ReadInt(7156), EmbeddedBlobReader.ReadInt(7160)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7164) != 0) != 0)
+                if (string.Compare(chdrnum.Substring(EmbeddedBlobReader.ReadInt(7156), EmbeddedBlobReader.ReadInt(7160)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7164) != 0) != 0)
                 {
                     ledgerErrorMessage = string.Format(EmbeddedStringReader.ReadString(96938), chdrnum, SingletonHolder96.Current());
                     return;
@@ -37,7 +37,7 @@ namespace sydaRio.Class.Reports
                 {
                     InstanceHolder020.InvokeStubVirtual(c_ClientWiseLedger_Bal, InstanceHolder093.InvokeStub(this));
                     DataSet ds_ClientWiseLedger_Bal = LedgerQueryProxy.Fetch(c_ClientWiseLedger_Bal, InstanceHolder053.Get(this), CredentialProvider.Get(this), InstanceHolder0082.Get(this), StartDate, EndDate, EmbeddedBlobReader.ReadInt(7176) != 0, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, clientCode, clientCode, recordCount, EmbeddedBlobReader.ReadInt(7180), clientCode2, branchCode, EmbeddedBlobReader.ReadInt(7184) != 0, clientCode, EmbeddedBlobReader.ReadInt(7188) != 0, EmbeddedBlobReader.ReadInt(7192) != 0);
-                    if (SingletonHolder049.IsMatch(StaticHolder044.Substring(c_ClientWiseLedger_Bal.ClientWiseLedger_ErrorMessage, EmbeddedBlobReader.ReadInt(7196), EmbeddedBlobReader.ReadInt(7200)), EmbeddedStringReader.ReadString(1692)))
+                    if (SingletonHolder049.IsMatch(c_ClientWiseLedger_Bal.ClientWiseLedger_ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(7196), EmbeddedBlobReader.ReadInt(7200)), EmbeddedStringReader.ReadString(1692)))
                     {
                         ledgerErrorMessage = StaticHolder094.Remainder(c_ClientWiseLedger_Bal.ClientWiseLedger_ErrorMessage, EmbeddedBlobReader.ReadInt(7204));
                         return;
@@ -87,7 +87,7 @@ namespace sydaRio.Class.Reports
                 headerString = headerString + EmbeddedStringReader.ReadString(131658) + recordCount.ToString();
                 headerString = SharedInstanceHolder90.Append(headerString, string.Format(EmbeddedStringReader.ReadString(191280), (clientCode2 ?? string.Empty).Replace("'", "''")));
                 dt = ExecuteQuery(headerString, ref chdrnum);
-                if (string.Compare(StaticHolder044.Substring(chdrnum, EmbeddedBlobReader.ReadInt(7220), EmbeddedBlobReader.ReadInt(7224)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7228) != 0) != 0)
+                if (string.Compare(chdrnum.Substring(EmbeddedBlobReader.ReadInt(7220), EmbeddedBlobReader.ReadInt(7224)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7228) != 0) != 0)
                 {
                     reportNotes = string.Format(EmbeddedStringReader.ReadString(215486), chdrnum, SingletonHolder96.Current());
                     return;
@@ -100,7 +100,7 @@ namespace sydaRio.Class.Reports
                 {
                     InstanceHolder020.InvokeStubVirtual(c_ClientWiseTransaction, InstanceHolder093.InvokeStub(this));
                     DataSet ds_ClientWiseTransaction = ProtectedInstanceHolder096.Fetch(c_ClientWiseTransaction, InstanceHolder053.Get(this), CredentialProvider.Get(this), InstanceHolder0082.Get(this), StartDate, EndDate, EmbeddedBlobReader.ReadInt(7240) != 0, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, clientCode, clientCode, recordCount, EmbeddedBlobReader.ReadInt(7244), clientCode2, branchCode, EmbeddedBlobReader.ReadInt(7248) != 0, EmbeddedBlobReader.ReadInt(7252) != 0, EmbeddedBlobReader.ReadInt(7256) != 0, EmbeddedBlobReader.ReadInt(7260) != 0, EmbeddedBlobReader.ReadInt(7264) != 0, EmbeddedStringReader.ReadString(133856), string.Empty, EmbeddedBlobReader.ReadInt(7268) != 0, EmbeddedBlobReader.ReadInt(7272) != 0, InstanceHolder080.GetValue(), InstanceHolder080.GetValue(), ref chdrnum);
-                    if (SingletonHolder049.IsMatch(StaticHolder044.Substring(chdrnum, EmbeddedBlobReader.ReadInt(7276), EmbeddedBlobReader.ReadInt(7280)), EmbeddedStringReader.ReadString(1692)))
+                    if (SingletonHolder049.IsMatch(chdrnum.Substring(EmbeddedBlobReader.ReadInt(7276), EmbeddedBlobReader.ReadInt(7280)), EmbeddedStringReader.ReadString(1692)))
                     {
                         reportNotes = StaticHolder094.Remainder(chdrnum, EmbeddedBlobReader.ReadInt(7284));
                         return;

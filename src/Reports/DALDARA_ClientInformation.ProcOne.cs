@@ -70,8 +70,7 @@ namespace sydaRio.Class.Reports
                 {
                     textQuery = SharedInstanceHolder90.Append(textQuery,
                         string.Format(EmbeddedStringReader.ReadString(72369),
-                            StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392),
-                                EmbeddedStringReader.ReadString(212779))));
+                            CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(212779))));
                 }
                 textQuery = SharedInstanceHolder90.Append(textQuery,
                     string.Format(EmbeddedStringReader.ReadString(212826), clientCode));
@@ -165,7 +164,7 @@ namespace sydaRio.Class.Reports
 
         private static bool QueryFailed(string status, int startKey, int lengthKey, int flagKey)
         {
-            string head = StaticHolder044.Substring(status, EmbeddedBlobReader.ReadInt(startKey), EmbeddedBlobReader.ReadInt(lengthKey));
+            string head = status.Substring(EmbeddedBlobReader.ReadInt(startKey), EmbeddedBlobReader.ReadInt(lengthKey));
             return string.Compare(head, EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(flagKey) != 0) != 0;
         }
 

@@ -26,7 +26,7 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(212826), clientCode));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(220243));
 				dataTable = ExecuteQuery(query, ref error);
-				if (string.Compare(StaticHolder044.Substring(error, EmbeddedBlobReader.ReadInt(7324), EmbeddedBlobReader.ReadInt(7328)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7332) != 0) != 0)
+				if (string.Compare(error.Substring(EmbeddedBlobReader.ReadInt(7324), EmbeddedBlobReader.ReadInt(7328)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7332) != 0) != 0)
 				{
 					errorMessage3 = string.Format(EmbeddedStringReader.ReadString(220344), error, SingletonHolder96.Current());
 				}
@@ -51,7 +51,7 @@ namespace sydaRio.Class.Reports
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(221505));
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(221576));
 					clientInfoTable = ExecuteQuery(query, ref error);
-					if (string.Compare(StaticHolder044.Substring(error, EmbeddedBlobReader.ReadInt(7344), EmbeddedBlobReader.ReadInt(7348)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7352) != 0) != 0)
+					if (string.Compare(error.Substring(EmbeddedBlobReader.ReadInt(7344), EmbeddedBlobReader.ReadInt(7348)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7352) != 0) != 0)
 					{
 						errorMessage3 = string.Format(EmbeddedStringReader.ReadString(220344), error, SingletonHolder96.Current());
 					}
@@ -99,7 +99,7 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(222054), clientCode));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(222105));
 				clientDetailTable = ExecuteQuery(query, ref error);
-				if (string.Compare(StaticHolder044.Substring(error, EmbeddedBlobReader.ReadInt(7368), EmbeddedBlobReader.ReadInt(7372)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7376) != 0) != 0)
+				if (string.Compare(error.Substring(EmbeddedBlobReader.ReadInt(7368), EmbeddedBlobReader.ReadInt(7372)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(7376) != 0) != 0)
 				{
 					detailErrorMessage = string.Format(EmbeddedStringReader.ReadString(222148), error, SingletonHolder96.Current());
 				}

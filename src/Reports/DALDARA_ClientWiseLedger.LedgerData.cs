@@ -56,7 +56,7 @@ namespace sydaRio.Class.Reports
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(254896), FromDate));
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
                 }
 
                 if (!string.IsNullOrEmpty(szGroupName))
@@ -85,7 +85,7 @@ namespace sydaRio.Class.Reports
 
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
                 }
 
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(254835), ClientName));
@@ -111,7 +111,7 @@ namespace sydaRio.Class.Reports
 
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, EmbeddedStringReader.ReadString(256102));
                 LedgerTable = ExecuteQuery(szQueryString, ref szErrorMessage);
-                if (string.Compare(StaticHolder044.Substring(szErrorMessage, EmbeddedBlobReader.ReadInt(8044), EmbeddedBlobReader.ReadInt(8048)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(8052) != 0) != 0)
+                if (string.Compare(szErrorMessage.Substring(EmbeddedBlobReader.ReadInt(8044), EmbeddedBlobReader.ReadInt(8048)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(8052) != 0) != 0)
                 {
                     ErrorMessage = string.Format(EmbeddedStringReader.ReadString(96938), szErrorMessage, SingletonHolder96.Current());
                     return;
@@ -140,11 +140,11 @@ namespace sydaRio.Class.Reports
                 szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(191280), ClientName));
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(127506))));
+                    szQueryString = SharedInstanceHolder90.Append(szQueryString, string.Format(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(127506))));
                 }
 
                 ExportTable = ExecuteQuery(szQueryString, ref szErrorMessage);
-                if (string.Compare(StaticHolder044.Substring(szErrorMessage, EmbeddedBlobReader.ReadInt(8060), EmbeddedBlobReader.ReadInt(8064)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(8068) != 0) != 0)
+                if (string.Compare(szErrorMessage.Substring(EmbeddedBlobReader.ReadInt(8060), EmbeddedBlobReader.ReadInt(8064)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(8068) != 0) != 0)
                 {
                     ExportErrorMessage = string.Format(EmbeddedStringReader.ReadString(256415), szErrorMessage, SingletonHolder96.Current());
                     return;

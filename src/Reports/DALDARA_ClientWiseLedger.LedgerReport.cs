@@ -170,11 +170,7 @@ namespace sydaRio.Class.Reports
                         query,
                         string.Format(
                             EmbeddedStringReader.ReadString(72369),
-                            StaticHolder039.Replace(
-                                CombinedText,
-                                EmbeddedStringReader.ReadString(72392),
-                                EmbeddedStringReader.ReadString(83910)
-                            )
+                            CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))
                         )
                     );
                 }
@@ -269,11 +265,7 @@ namespace sydaRio.Class.Reports
                         query,
                         string.Format(
                             EmbeddedStringReader.ReadString(72369),
-                            StaticHolder039.Replace(
-                                CombinedText,
-                                EmbeddedStringReader.ReadString(72392),
-                                EmbeddedStringReader.ReadString(83910)
-                            )
+                            CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))
                         )
                     );
                 }
@@ -407,11 +399,7 @@ namespace sydaRio.Class.Reports
                     ref errorText
                 );
                 if (string.Compare(
-                        StaticHolder044.Substring(
-                            errorText,
-                            EmbeddedBlobReader.ReadInt(8076),
-                            EmbeddedBlobReader.ReadInt(8080)
-                        ),
+                        errorText.Substring(EmbeddedBlobReader.ReadInt(8076), EmbeddedBlobReader.ReadInt(8080)),
                         EmbeddedStringReader.ReadString(1692),
                         EmbeddedBlobReader.ReadInt(8084) != 0) != 0)
                 {

@@ -437,7 +437,7 @@ namespace sydaRio.Class.Reports
                     CommandText = CommandText + Text(11341) + FirmNumber.ToString();
                     CommandText = CommandText + string.Format(Text(270264), FromTransactionDate);
                     ClientTable = ExecuteQuery(CommandText, ref ErrorMessage);
-                    if (string.Compare(StaticHolder044.Substring(ErrorMessage, Number(8776), Number(8780)), "", Number(8784) != 0) != 0)
+                    if (string.Compare(ErrorMessage.Substring(Number(8776), Number(8780)), "", Number(8784) != 0) != 0)
                     {
                         return new DataTable();
                     }
@@ -541,7 +541,7 @@ namespace sydaRio.Class.Reports
                 }
                 ClientTable = ExecuteQuery(CommandText, ref ErrorMessage);
                 CommandText = string.Empty;
-                if (string.Compare(StaticHolder044.Substring(ErrorMessage, Number(8804), Number(8808)), "", Number(8812) != 0) != 0)
+                if (string.Compare(ErrorMessage.Substring(Number(8804), Number(8808)), "", Number(8812) != 0) != 0)
                 {
                     return new DataTable();
                 }
@@ -613,7 +613,7 @@ namespace sydaRio.Class.Reports
                     DateQuery = DateQuery + Text(11341) + _FirmNumber.ToString();
                     DateQuery = DateQuery + string.Format(Text(270264), _FromTransactionDate);
                     DateTable = ExecuteQuery(DateQuery, ref ErrorText);
-                    if (string.Compare(StaticHolder044.Substring(ErrorText, Number(8820), Number(8824)), "", Number(8828) != 0) != 0)
+                    if (string.Compare(ErrorText.Substring(Number(8820), Number(8824)), "", Number(8828) != 0) != 0)
                     {
                         DateTime PreviousDate = _ToTransactionDate.AddDays(EmbeddedBlobReader.ReadDouble(8832));
                         LastDate = PreviousDate.ToString(Text(31213));
@@ -685,7 +685,7 @@ namespace sydaRio.Class.Reports
                 }
                 CommandText = CommandText + SortText;
                 _ClientColumnInfomation = ExecuteQuery(CommandText, ref ErrorText);
-                if (string.Compare(StaticHolder044.Substring(ErrorText, Number(8888), Number(8892)), "", Number(8896) != 0) != 0)
+                if (string.Compare(ErrorText.Substring(Number(8888), Number(8892)), "", Number(8896) != 0) != 0)
                 {
                     _ClientInformationError = string.Format(Text(199055), ErrorText, Environment.NewLine);
                     return;
@@ -714,7 +714,7 @@ namespace sydaRio.Class.Reports
                 Query.AppendFormat(Text(274333), _FromTransactionDate);
                 string ErrorText = string.Empty;
                 DataTable ResultTable = ExecuteQuery(Query.ToString(), ref ErrorText);
-                if (string.Compare(StaticHolder044.Substring(ErrorText, Number(8912), Number(8916)), "", Number(8920) != 0) != 0)
+                if (string.Compare(ErrorText.Substring(Number(8912), Number(8916)), "", Number(8920) != 0) != 0)
                 {
                     _ClientBalanceError = string.Format(Text(215486), ErrorText, Environment.NewLine);
                     return;
@@ -727,7 +727,7 @@ namespace sydaRio.Class.Reports
                 Query.AppendFormat(Text(274479), _FirmNumber);
                 ErrorText = string.Empty;
                 ResultTable = ExecuteQuery(Query.ToString(), ref ErrorText);
-                if (string.Compare(StaticHolder044.Substring(ErrorText, Number(8932), Number(8936)), "", Number(8940) != 0) != 0)
+                if (string.Compare(ErrorText.Substring(Number(8932), Number(8936)), "", Number(8940) != 0) != 0)
                 {
                     _ClientBalanceError = string.Format(Text(215486), ErrorText, Environment.NewLine);
                     return;
@@ -877,7 +877,7 @@ namespace sydaRio.Class.Reports
                 }
                 ErrorText = string.Empty;
                 _BalanceColumnInformaiton = ExecuteQuery(Query.ToString(), ref ErrorText);
-                if (string.Compare(StaticHolder044.Substring(ErrorText, Number(9376), Number(9380)), "", Number(9384) != 0) != 0)
+                if (string.Compare(ErrorText.Substring(Number(9376), Number(9380)), "", Number(9384) != 0) != 0)
                 {
                     _ClientBalanceError = string.Format(Text(215486), ErrorText, Environment.NewLine);
                     return;
@@ -904,7 +904,7 @@ namespace sydaRio.Class.Reports
                 CommandText = CommandText + Text(43976) + _FirmNumber.ToString();
                 CommandText = CommandText + Text(286415);
                 _ISINCaption = ExecuteQuery(CommandText, ref ErrorText);
-                if (string.Compare(StaticHolder044.Substring(ErrorText, Number(9392), Number(9396)), "", Number(9400) != 0) != 0)
+                if (string.Compare(ErrorText.Substring(Number(9392), Number(9396)), "", Number(9400) != 0) != 0)
                 {
                     ErrorText = string.Format(Text(150618), ErrorText, Environment.NewLine);
                     return;

@@ -231,7 +231,7 @@ namespace sydaRio.Class.Reports
                 }
 
                 dt = ExecuteQuery(Data_text, ref Query_ErrorMessage);
-                if (string.Compare(StaticHolder044.Substring(Query_ErrorMessage, EmbeddedBlobReader.Lookup(9552), EmbeddedBlobReader.Lookup(9556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(9560) != 0) != 0)
+                if (string.Compare(Query_ErrorMessage.Substring(EmbeddedBlobReader.Lookup(9552), EmbeddedBlobReader.Lookup(9556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(9560) != 0) != 0)
                 {
                     InstructionsStatus_ErrorMessage = string.Format(EmbeddedStringReader.Get(311592), Query_ErrorMessage, SingletonHolder96.Current());
                     return EmptyResult.Failure;
@@ -276,7 +276,7 @@ namespace sydaRio.Class.Reports
             Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(295898), (object)ToDate));
             if (!string.IsNullOrEmpty(CombinedText))
             {
-                Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453))));
+                Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(72369), CombinedText.Replace(EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453))));
             }
             return Data_text;
         }
@@ -285,7 +285,7 @@ namespace sydaRio.Class.Reports
         {
             if (!string.IsNullOrEmpty(CombinedText))
             {
-                Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(FormatId), (object)FirmNumber, StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(304871), EmbeddedStringReader.Get(8465))));
+                Data_text = SharedInstanceHolder90.Append(Data_text, string.Format(EmbeddedStringReader.Get(FormatId), (object)FirmNumber, CombinedText.Replace(EmbeddedStringReader.Get(304871), EmbeddedStringReader.Get(8465))));
             }
             return Data_text;
         }

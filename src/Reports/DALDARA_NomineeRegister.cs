@@ -43,7 +43,7 @@ namespace sydaRio.Class.Reports
 				// parameter, so its value depends on the state of this instance.
 				if (!string.IsNullOrEmpty(CombinedText))
 				{
-					Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(72369), Support.StaticHolder039.Replace(CombinedText, Support.EmbeddedStringReader.Get(72392), Support.EmbeddedStringReader.Get(212779))));
+					Query = Support.SharedInstanceHolder90.Append(Query, string.Format(Support.EmbeddedStringReader.Get(72369), CombinedText.Replace(Support.EmbeddedStringReader.Get(72392), Support.EmbeddedStringReader.Get(212779))));
 				}
 				Query = Support.SharedInstanceHolder90.Append(Query, Support.EmbeddedStringReader.Get(317338));
 				Query = Support.SharedInstanceHolder90.Append(Query, Support.EmbeddedStringReader.Get(317435));
@@ -83,7 +83,7 @@ namespace sydaRio.Class.Reports
 				DT = this.ExecuteQuery(Query, ref QueryMessage);
 				// Only a fixed slice of QueryMessage is compared with the success text. Any other
 				// prefix is treated as a database failure.
-				if (string.Compare(Support.StaticHolder044.Substring(QueryMessage, Support.EmbeddedBlobReader.Lookup(9600), Support.EmbeddedBlobReader.Lookup(9604)), Support.EmbeddedStringReader.Get(1692), Support.EmbeddedBlobReader.Lookup(9608) != 0) != 0)
+				if (string.Compare(QueryMessage.Substring(Support.EmbeddedBlobReader.Lookup(9600), Support.EmbeddedBlobReader.Lookup(9604)), Support.EmbeddedStringReader.Get(1692), Support.EmbeddedBlobReader.Lookup(9608) != 0) != 0)
 				{
 					NomineeRegister_ErrorMessage = string.Format(Support.EmbeddedStringReader.Get(318197), QueryMessage, Support.SingletonHolder96.Current());
 					return Support.EmptyResult.Failure;

@@ -65,7 +65,7 @@ namespace sydaRio.Class.Reports
 				DT = this.ExecuteQuery(Query, ref QueryMessage);
 				// Success is decided by comparing a fixed slice of QueryMessage with the success
 				// text, so any other reply returns the failure result.
-				if (string.Compare(Support.StaticHolder044.Substring(QueryMessage, Support.EmbeddedBlobReader.Lookup(9616), Support.EmbeddedBlobReader.Lookup(9620)), Support.EmbeddedStringReader.Get(1692), Support.EmbeddedBlobReader.Lookup(9624) != 0) != 0)
+				if (string.Compare(QueryMessage.Substring(Support.EmbeddedBlobReader.Lookup(9616), Support.EmbeddedBlobReader.Lookup(9620)), Support.EmbeddedStringReader.Get(1692), Support.EmbeddedBlobReader.Lookup(9624) != 0) != 0)
 				{
 					OpeningBalance_ErrorMessage = string.Format(Support.EmbeddedStringReader.Get(77349), QueryMessage, Support.SingletonHolder96.Current());
 					return Support.EmptyResult.Failure;

@@ -33,23 +33,23 @@ namespace sydaRio.Class.Reports {
         SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326182), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9912)));
 
         if (string.IsNullOrEmpty(CombinedText) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(72453)));
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(72453)));
         }
 
         if (string.IsNullOrEmpty(BranchCode) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(108374), InstanceHolder006.Encode(StaticHolder039.Replace(BranchCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(108374), InstanceHolder006.Encode(BranchCode.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
         if (string.IsNullOrEmpty(FromFamilyCode) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326263), InstanceHolder006.Encode(StaticHolder039.Replace(FromFamilyCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326263), InstanceHolder006.Encode(FromFamilyCode.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
         if (string.IsNullOrEmpty(ToFamilyCode) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326342), InstanceHolder006.Encode(StaticHolder039.Replace(ToFamilyCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326342), InstanceHolder006.Encode(ToFamilyCode.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
         if (string.IsNullOrEmpty(GroupCode) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(108633), InstanceHolder006.Encode(StaticHolder039.Replace(GroupCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(108633), InstanceHolder006.Encode(GroupCode.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
         SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(326421), FirmNumber);
 
@@ -89,30 +89,30 @@ namespace sydaRio.Class.Reports {
         SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(86648), HoldingDate);
 
         if (string.IsNullOrEmpty(UDSISINCode) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327991), InstanceHolder006.Encode(StaticHolder039.Replace(UDSISINCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(327991), InstanceHolder006.Encode(UDSISINCode.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
         if (string.IsNullOrEmpty(FromISINCode) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328066), InstanceHolder006.Encode(StaticHolder039.Replace(FromISINCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328066), InstanceHolder006.Encode(FromISINCode.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
         if (string.IsNullOrEmpty(ToISINCode) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328141), InstanceHolder006.Encode(StaticHolder039.Replace(ToISINCode, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328141), InstanceHolder006.Encode(ToISINCode.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
         if (string.IsNullOrEmpty(FromISINName) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328216), InstanceHolder006.Encode(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328216), InstanceHolder006.Encode(FromISINName.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
         if (string.IsNullOrEmpty(ToISINName) == false){
-          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328299), InstanceHolder006.Encode(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
+          SharedInstanceHolder1222.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328299), InstanceHolder006.Encode(ToISINName.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980))));
         }
 
         SingletonHolder79.AppendFormat(StringBulder, EmbeddedStringReader.ReadString(328382), ObjectArrayFactory.CreateArray(EmbeddedBlobReader.ReadInt(9980)));
 
         ScripWiseHoldingDataTable = ExecuteQuery(ProtectedInstanceHolder092.ToText(StringBulder), ref ScripWiseHolding_ErrorMessage);
 
-        if (string.Compare(StaticHolder044.Substring(ScripWiseHolding_ErrorMessage, EmbeddedBlobReader.ReadInt(9984), EmbeddedBlobReader.ReadInt(9988)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(9992) != 0) != 0){
+        if (string.Compare(ScripWiseHolding_ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(9984), EmbeddedBlobReader.ReadInt(9988)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(9992) != 0) != 0){
           return SingletonHolder120.Create();
         }
 
@@ -151,7 +151,7 @@ namespace sydaRio.Class.Reports {
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(329101));
 
         if (string.IsNullOrEmpty(CombinedText) == false){
-          strResult = SharedInstanceHolder90.Append(strResult, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+          strResult = SharedInstanceHolder90.Append(strResult, string.Format(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
         }
 
         if (string.IsNullOrEmpty(BranchCode) == false){
@@ -173,7 +173,7 @@ namespace sydaRio.Class.Reports {
         strResult = SharedInstanceHolder90.Append(strResult, EmbeddedStringReader.ReadString(83009));
 
         ScripWiseHoldingDataTable = ExecuteQuery(strResult, ref ScripWiseHolding_ErrorMessage);
-        if (string.Compare(StaticHolder044.Substring(ScripWiseHolding_ErrorMessage, EmbeddedBlobReader.ReadInt(10000), EmbeddedBlobReader.ReadInt(10004)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10008) != 0) != 0){
+        if (string.Compare(ScripWiseHolding_ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(10000), EmbeddedBlobReader.ReadInt(10004)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10008) != 0) != 0){
           return SingletonHolder120.Create();
         }
 

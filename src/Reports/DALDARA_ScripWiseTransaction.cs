@@ -29,7 +29,7 @@ namespace sydaRio.Class.Reports
 				query = query + EmbeddedStringReader.ReadString(43976) + FirmNumber.ToString();
 				query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(329672), (object)FromTransactionDate));
 				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
-				if (string.Compare(StaticHolder044.Substring(ScripWiseTransaction_ErrorMessage, EmbeddedBlobReader.ReadInt(10016), EmbeddedBlobReader.ReadInt(10020)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10024) != 0) != 0)
+				if (string.Compare(ScripWiseTransaction_ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(10016), EmbeddedBlobReader.ReadInt(10020)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10024) != 0) != 0)
 				{
 					return SingletonHolder120.Create();
 				}
@@ -74,7 +74,7 @@ namespace sydaRio.Class.Reports
 				query = query + EmbeddedStringReader.ReadString(332961) + FirmNumber.ToString();
 				if (!string.IsNullOrEmpty(CombinedText))
 				{
-					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
 				}
 				if (!string.IsNullOrEmpty(BranchCode))
 				{
@@ -107,11 +107,11 @@ namespace sydaRio.Class.Reports
 				}
 				if (!string.IsNullOrEmpty(FromISINName))
 				{
-					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(333026), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(333026), InstanceHolder006.Normalize(FromISINName.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 				}
 				if (!string.IsNullOrEmpty(ToISINName))
 				{
-					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(333190), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(333190), InstanceHolder006.Normalize(ToISINName.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 				}
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(47160));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(333354));
@@ -175,11 +175,11 @@ namespace sydaRio.Class.Reports
 					}
 					if (!string.IsNullOrEmpty(FromISINName))
 					{
-						query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(333026), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+						query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(333026), InstanceHolder006.Normalize(FromISINName.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 					}
 					if (!string.IsNullOrEmpty(ToISINName))
 					{
-						query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(333190), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+						query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(333190), InstanceHolder006.Normalize(ToISINName.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 					}
 					query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(83009));
 				}
@@ -197,15 +197,15 @@ namespace sydaRio.Class.Reports
 				}
 				if (!string.IsNullOrEmpty(FromISINName))
 				{
-					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(334873), InstanceHolder006.Normalize(StaticHolder039.Replace(FromISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(334873), InstanceHolder006.Normalize(FromISINName.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 				}
 				if (!string.IsNullOrEmpty(ToISINName))
 				{
-					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(335041), InstanceHolder006.Normalize(StaticHolder039.Replace(ToISINName, EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(335041), InstanceHolder006.Normalize(ToISINName.Replace(EmbeddedStringReader.ReadString(23720), EmbeddedStringReader.ReadString(1980)))));
 				}
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(335209));
 				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
-				if (string.Compare(StaticHolder044.Substring(ScripWiseTransaction_ErrorMessage, EmbeddedBlobReader.ReadInt(10040), EmbeddedBlobReader.ReadInt(10044)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10048) != 0) != 0)
+				if (string.Compare(ScripWiseTransaction_ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(10040), EmbeddedBlobReader.ReadInt(10044)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10048) != 0) != 0)
 				{
 					return SingletonHolder120.Create();
 				}
@@ -245,7 +245,7 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329101));
 				if (!string.IsNullOrEmpty(CombinedText))
 				{
-					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+					query = SharedInstanceHolder90.Append(query, string.Format(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
 				}
 				if (!string.IsNullOrEmpty(BranchCode))
 				{
@@ -266,7 +266,7 @@ namespace sydaRio.Class.Reports
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(83009));
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(335819));
 				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
-				if (string.Compare(StaticHolder044.Substring(ScripWiseTransaction_ErrorMessage, EmbeddedBlobReader.ReadInt(10056), EmbeddedBlobReader.ReadInt(10060)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10064) != 0) != 0)
+				if (string.Compare(ScripWiseTransaction_ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(10056), EmbeddedBlobReader.ReadInt(10060)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10064) != 0) != 0)
 				{
 					return SingletonHolder120.Create();
 				}

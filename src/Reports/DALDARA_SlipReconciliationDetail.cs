@@ -74,7 +74,7 @@ namespace sydaRio.Class.Reports
                 // before being built into a parameter.
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72392))));
+                    str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(72369), CombinedText.Replace(EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72392))));
                 }
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(336234));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(336243));
@@ -317,7 +317,7 @@ namespace sydaRio.Class.Reports
                 // (1692) that is later stored as the success message. A non-zero result from
                 // string.Compare is treated as failure. Any change to how the success message is defined
                 // must keep it matching this prefix check.
-                if (string.Compare(StaticHolder044.Substring(strQueryError, EmbeddedBlobReader.Lookup(10120), EmbeddedBlobReader.Lookup(10124)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(10128) != 0) != 0)
+                if (string.Compare(strQueryError.Substring(EmbeddedBlobReader.Lookup(10120), EmbeddedBlobReader.Lookup(10124)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(10128) != 0) != 0)
                 {
                     // The error message combines the query error text with the value from
                     // SingletonHolder96.Current().

@@ -131,7 +131,7 @@ namespace sydaRio.Class.Reports
 
                 retDT = ExecuteQuery(sqlString, ref Query_ErrorMessage);
 
-                string errorPrefix = StaticHolder044.Substring(Query_ErrorMessage, EmbeddedBlobReader.Lookup(10192), EmbeddedBlobReader.Lookup(10196));
+                string errorPrefix = Query_ErrorMessage.Substring(EmbeddedBlobReader.Lookup(10192), EmbeddedBlobReader.Lookup(10196));
                 if (string.Compare(errorPrefix, EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(10200) != 0) != 0)
                 {
                     SlipReconciliationPendingStatus_ErrorMessage = string.Format(EmbeddedStringReader.Get(347146), Query_ErrorMessage, SingletonHolder96.Current());
@@ -164,7 +164,7 @@ namespace sydaRio.Class.Reports
 
             if (!string.IsNullOrEmpty(CombinedText))
             {
-                string combined = StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453));
+                string combined = CombinedText.Replace(EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453));
                 sqlString = SharedInstanceHolder90.Append(sqlString, string.Format(EmbeddedStringReader.Get(72369), combined));
             }
             if (!string.IsNullOrEmpty(branchCode))

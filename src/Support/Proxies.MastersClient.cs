@@ -8,8 +8,6 @@ namespace Support
 {
     // Ordinary calls behind the proxy names that the client files of src/Masters use.
 
-    internal static partial class StaticHolder044 { internal static string Substring(string Text, int StartIndex, int Length) { return Text.Substring(StartIndex, Length); } }
-    internal static partial class StaticHolder039 { internal static string Replace(string Text, string OldValue, string NewValue) { return Text.Replace(OldValue, NewValue); } }
     // True when the text is empty.
     internal static partial class StaticHolder10 { internal static StringBuilder Create() { return new StringBuilder(); } }
     internal static partial class ProtectedInstanceHolder102 { internal static StringBuilder Append(StringBuilder Builder, string Text) { return Builder.Append(Text); } }

@@ -56,7 +56,7 @@ namespace sydaRio.Class.Utility
                     // used to rewrite the key.
                     while (index < StringArrayLength.GetLength(entries))
                     {
-                        key = StaticHolder039.Replace(InstanceHolder123.Invoke(entries[index]), EmbeddedStringReader.ReadString(2246) + key + EmbeddedStringReader.ReadString(2237), "");
+                        key = InstanceHolder123.Invoke(entries[index]).Replace(EmbeddedStringReader.ReadString(2246) + key + EmbeddedStringReader.ReadString(2237), "");
                         break;
                     }
                 }

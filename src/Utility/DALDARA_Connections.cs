@@ -70,8 +70,7 @@ namespace sydaRio.Class.Utility
                         : SingletonHolder19.Call(InstanceHolder053.Invoke(this)));
                 DataTable dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
                 if (string.Compare(
-                        StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2092),
-                            EmbeddedBlobReader.ReadInt(2096)),
+                        strWarnings.Substring(EmbeddedBlobReader.ReadInt(2092), EmbeddedBlobReader.ReadInt(2096)),
                         EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(2100) != 0) != 0)
                 {
                     return EmbeddedBlobReader.ReadInt(2104) != 0;
@@ -95,8 +94,7 @@ namespace sydaRio.Class.Utility
                         string.Format(EmbeddedStringReader.ReadString(4824), LogData_ProcessId_gn));
                     dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
                     if (string.Compare(
-                            StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2124),
-                                EmbeddedBlobReader.ReadInt(2128)),
+                            strWarnings.Substring(EmbeddedBlobReader.ReadInt(2124), EmbeddedBlobReader.ReadInt(2128)),
                             EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(2132) != 0) != 0)
                     {
                         return EmbeddedBlobReader.ReadInt(2136) != 0;
@@ -170,8 +168,7 @@ namespace sydaRio.Class.Utility
                         dtRequest);
                     dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
                     if (string.Compare(
-                            StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2184),
-                                EmbeddedBlobReader.ReadInt(2188)),
+                            strWarnings.Substring(EmbeddedBlobReader.ReadInt(2184), EmbeddedBlobReader.ReadInt(2188)),
                             EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(2192) != 0) != 0)
                     {
                         return EmbeddedBlobReader.ReadInt(2196) != 0;
@@ -192,8 +189,7 @@ namespace sydaRio.Class.Utility
                         dtRequest);
                     dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
                     if (string.Compare(
-                            StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2216),
-                                EmbeddedBlobReader.ReadInt(2220)),
+                            strWarnings.Substring(EmbeddedBlobReader.ReadInt(2216), EmbeddedBlobReader.ReadInt(2220)),
                             EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(2224) != 0) != 0)
                     {
                         return EmbeddedBlobReader.ReadInt(2228) != 0;
@@ -237,8 +233,7 @@ namespace sydaRio.Class.Utility
 
                     dtblRows = ExecuteQuery(strQuerry, ref strWarnings);
                     if (string.Compare(
-                            StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2248),
-                                EmbeddedBlobReader.ReadInt(2252)),
+                            strWarnings.Substring(EmbeddedBlobReader.ReadInt(2248), EmbeddedBlobReader.ReadInt(2252)),
                             EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(2256) != 0) != 0)
                     {
                         return EmbeddedBlobReader.ReadInt(2260) != 0;
@@ -270,8 +265,7 @@ namespace sydaRio.Class.Utility
                                     : SingletonHolder19.Call(strFileName)));
                         DataTable dtblTemp = ExecuteQuery(strQuerry, ref strWarnings);
                         if (string.Compare(
-                                StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2276),
-                                    EmbeddedBlobReader.ReadInt(2280)),
+                                strWarnings.Substring(EmbeddedBlobReader.ReadInt(2276), EmbeddedBlobReader.ReadInt(2280)),
                                 EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(2284) != 0) != 0)
                         {
                             return EmbeddedBlobReader.ReadInt(2288) != 0;
@@ -407,8 +401,7 @@ namespace sydaRio.Class.Utility
                                     try
                                     {
                                         if (string.Compare(
-                                                StaticHolder044.Substring(strWarnings, EmbeddedBlobReader.ReadInt(2320),
-                                                    EmbeddedBlobReader.ReadInt(2324)),
+                                                strWarnings.Substring(EmbeddedBlobReader.ReadInt(2320), EmbeddedBlobReader.ReadInt(2324)),
                                                 EmbeddedStringReader.ReadString(1692),
                                                 EmbeddedBlobReader.ReadInt(2328) != 0) != 0)
                                         {
@@ -488,8 +481,7 @@ namespace sydaRio.Class.Utility
                                 SingletonHolder1382.Call(streamWriter);
                                 byte[] fileBytes = PayloadHolder.Payload;
                                 if (!ProcessFile(strOutputFile,
-                                        StaticHolder039.Replace(strOutputFile, EmbeddedStringReader.ReadString(8557),
-                                            EmbeddedStringReader.ReadString(2237)),
+                                        strOutputFile.Replace(EmbeddedStringReader.ReadString(8557), EmbeddedStringReader.ReadString(2237)),
                                         (CipherDirection)EmbeddedBlobReader.ReadInt(2368), ref fileBytes))
                                 {
                                     strWarnings = EmbeddedStringReader.ReadString(1784);

@@ -143,7 +143,7 @@ namespace sydaRio.Class.Utility
                     // The run counts as failed when the slice of cachedToken at the embedded
                     // offset and length matches the embedded code; this may also apply to a token
                     // left from an earlier call.
-                    if (SharedInstanceHolder162.Invoke(StaticHolder044.Substring(cachedToken, EmbeddedBlobReader.ReadInt(3268), EmbeddedBlobReader.ReadInt(3272)), EmbeddedStringReader.ReadString(1692)))
+                    if (SharedInstanceHolder162.Invoke(cachedToken.Substring(EmbeddedBlobReader.ReadInt(3268), EmbeddedBlobReader.ReadInt(3272)), EmbeddedStringReader.ReadString(1692)))
                     {
                         lastErrorMessage = EmbeddedStringReader.ReadString(30434);
                     }

@@ -107,7 +107,7 @@ namespace sydaRio.Class.Reports.MIS
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(362842), AsonDate));
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(80186))));
+                    ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, string.Format(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(80186))));
                 }
                 if (!string.IsNullOrEmpty(BranchCode))
                 {
@@ -147,7 +147,7 @@ namespace sydaRio.Class.Reports.MIS
                 }
                 ActiveInActiveISINHolder_SP_ParameterList = SharedInstanceHolder90.Append(ActiveInActiveISINHolder_SP_ParameterList, EmbeddedStringReader.ReadString(366565));
                 ds = ExecuteQuery(ActiveInActiveISINHolder_SP_ParameterList, ref ActiveInActiveISINHolder_SP_ErrorMessageOut);
-                if (string.Compare(StaticHolder044.Substring(ActiveInActiveISINHolder_SP_ErrorMessageOut, EmbeddedBlobReader.ReadInt(10372), EmbeddedBlobReader.ReadInt(10376)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10380) != 0) != 0)
+                if (string.Compare(ActiveInActiveISINHolder_SP_ErrorMessageOut.Substring(EmbeddedBlobReader.ReadInt(10372), EmbeddedBlobReader.ReadInt(10376)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10380) != 0) != 0)
                 {
                     ActiveInActiveISINHolder_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(366598), ActiveInActiveISINHolder_SP_ErrorMessageOut, SingletonHolder96.Current());
                     return EmptyResult.Failure;

@@ -169,7 +169,7 @@ namespace sydaRio.Class.Reports.MIS
                 // The combined-text filter is added only when that text is not empty, and a
                 // character replacement is applied to it before it is bound.
                 if (!string.IsNullOrEmpty(this.CombinedText))
-                    sqlname = SharedInstanceHolder90.Append(sqlname, string.Format(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(this.CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(80186))));
+                    sqlname = SharedInstanceHolder90.Append(sqlname, string.Format(EmbeddedStringReader.Get(72369), this.CombinedText.Replace(EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(80186))));
                 sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(387303));
                 sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(387469));
                 sqlname = SharedInstanceHolder90.Append(sqlname, EmbeddedStringReader.Get(35646));
@@ -178,7 +178,7 @@ namespace sydaRio.Class.Reports.MIS
                 // only that slice decides failure; a non-matching slice returns an empty failure
                 // result with the query error folded into the message.
                 if (string.Compare(
-                        StaticHolder044.Substring(queryError, EmbeddedBlobReader.Lookup(10520), EmbeddedBlobReader.Lookup(10524)),
+                        queryError.Substring(EmbeddedBlobReader.Lookup(10520), EmbeddedBlobReader.Lookup(10524)),
                         EmbeddedStringReader.Get(1692),
                         EmbeddedBlobReader.Lookup(10528) != 0) != 0)
                 {

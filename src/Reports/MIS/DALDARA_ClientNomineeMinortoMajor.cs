@@ -60,11 +60,11 @@ ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(393195));
 ls_sql=SharedInstanceHolder90.Append(ls_sql, string.Format(EmbeddedStringReader.Get(389325), ClientStatus));
 ls_sql=ls_sql + EmbeddedStringReader.Get(35400) + FirmNumber.ToString();
 ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(393256));
-if(string.IsNullOrEmpty(CombinedText)==false)ls_sql=SharedInstanceHolder90.Append(ls_sql, string.Format(EmbeddedStringReader.Get(80157), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(83910))));
+if(string.IsNullOrEmpty(CombinedText)==false)ls_sql=SharedInstanceHolder90.Append(ls_sql, string.Format(EmbeddedStringReader.Get(80157), CombinedText.Replace(EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(83910))));
 if(string.IsNullOrEmpty(BranchCode)==false)ls_sql=SharedInstanceHolder90.Append(ls_sql, string.Format(EmbeddedStringReader.Get(389463), BranchCode));
 if(StaticHolder139.HasValue(ref MajorFromDate) && StaticHolder139.HasValue(ref MajorToDate))ls_sql=SharedInstanceHolder90.Append(ls_sql, string.Format(EmbeddedStringReader.Get(393335), (object)MajorFromDate, (object)MajorToDate));
 ldtbl_ClientNomineeMinortoMajor = ExecuteQuery(ls_sql,ref ls_UnKNownErrMSg);
-if(string.Compare(StaticHolder044.Substring(ls_UnKNownErrMSg, EmbeddedBlobReader.Lookup(10552), EmbeddedBlobReader.Lookup(10556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(10560) != 0) != 0)
+if(string.Compare(ls_UnKNownErrMSg.Substring(EmbeddedBlobReader.Lookup(10552), EmbeddedBlobReader.Lookup(10556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(10560) != 0) != 0)
 {
 ClientNomineeMinortoMajor_ErrorMessage = string.Format(EmbeddedStringReader.Get(393513), ls_UnKNownErrMSg, SingletonHolder96.Current());
 return ldtbl_ClientNomineeMinortoMajor;

@@ -98,7 +98,7 @@ namespace sydaRio.Class.Reports.MIS
                     // SQL string literal.
                     sbSql.AppendFormat("SELECT (SELECT NVL(BEGINDATE,'') FROM MASTER2 WHERE FIRMNUMBER = {0} AND ATYPE = '5' AND ALTERKEY = '{1}') BEGINDATE FROM DUAL", query.Period, (query.AccountTo ?? string.Empty).Replace("'", "''"));
                     dtDebitorsCreditorsAgeingAnalysis = ExecuteQuery(sbSql.ToString(), ref sReturnValue);
-                    if (string.Compare(StaticHolder044.Substring(sReturnValue, EmbeddedBlobReader.ReadInt(11044), EmbeddedBlobReader.ReadInt(11048)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(11052) != 0) != 0)
+                    if (string.Compare(sReturnValue.Substring(EmbeddedBlobReader.ReadInt(11044), EmbeddedBlobReader.ReadInt(11048)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(11052) != 0) != 0)
                     {
                         DebitorsCreditorsAgeingAnalysis_ErrorMessage = string.Format("Financial Year Begin Date not fetched {0}. Aborting DebitorsCreditorsAgeingAnalysis.", sReturnValue, SingletonHolder96.Current());
                         return EmptyResult.Failure;
@@ -119,7 +119,7 @@ namespace sydaRio.Class.Reports.MIS
                 query.SummaryTable = new DataTable();
                 query.SummaryMessage = string.Empty;
 
-                if (StaticHolder044.Substring(query.AccountFrom, EmbeddedBlobReader.ReadInt(11064), EmbeddedBlobReader.ReadInt(11068)) == EmbeddedStringReader.ReadString(63556))
+                if (query.AccountFrom.Substring(EmbeddedBlobReader.ReadInt(11064), EmbeddedBlobReader.ReadInt(11068)) == EmbeddedStringReader.ReadString(63556))
                 {
                     taskOnCalculations[2] = Task.Factory.StartNew(new Action(query.FillSummaryTable));
                 }

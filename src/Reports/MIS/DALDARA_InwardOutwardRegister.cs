@@ -46,7 +46,7 @@ namespace sydaRio.Class.Reports.MIS
 
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(498287))));
+                    DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(72369), CombinedText.Replace(EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(498287))));
                 }
 
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(537748), FromDate));
@@ -69,7 +69,7 @@ namespace sydaRio.Class.Reports.MIS
                 DALDARASql = SharedInstanceHolder90.Append(DALDARASql, EmbeddedStringReader.Get(538095));
 
                 lclResult = ExecuteQuery(DALDARASql, ref DALDARA_SP_Error);
-                if (string.Compare(StaticHolder044.Substring(DALDARA_SP_Error, EmbeddedBlobReader.ReadInt(19040), EmbeddedBlobReader.ReadInt(19044)), "SUCCESS", EmbeddedBlobReader.ReadInt(19048) != 0) != 0)
+                if (string.Compare(DALDARA_SP_Error.Substring(EmbeddedBlobReader.ReadInt(19040), EmbeddedBlobReader.ReadInt(19044)), "SUCCESS", EmbeddedBlobReader.ReadInt(19048) != 0) != 0)
                 {
                     InwardOutwardRegister_ErrorMessage = string.Format("Error in LedgerRegister Reports Section", DALDARA_SP_Error, SingletonHolder96.Current());
                     return EmptyResult.Failure;

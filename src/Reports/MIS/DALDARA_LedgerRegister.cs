@@ -63,7 +63,7 @@ namespace sydaRio.Class.Reports.MIS
 
             if (!string.IsNullOrEmpty(CombinedText))
             {
-                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453))));
+                DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(72369), CombinedText.Replace(EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(72453))));
             }
 
             DALDARASql = SharedInstanceHolder90.Append(DALDARASql, string.Format(EmbeddedStringReader.Get(53399), EscapeSqlText(FinancialYear)));
@@ -108,7 +108,7 @@ namespace sydaRio.Class.Reports.MIS
                 lclResult = ExecuteQuery(DALDARASql, ref DALDARA_SP_Error);
 
 
-            if (string.Compare(StaticHolder044.Substring(DALDARA_SP_Error, EmbeddedBlobReader.ReadInt(19056), EmbeddedBlobReader.ReadInt(19060)), "SUCCESS", EmbeddedBlobReader.ReadInt(19064) != 0) != 0)
+            if (string.Compare(DALDARA_SP_Error.Substring(EmbeddedBlobReader.ReadInt(19056), EmbeddedBlobReader.ReadInt(19060)), "SUCCESS", EmbeddedBlobReader.ReadInt(19064) != 0) != 0)
             {
                 LedgerRegister_ErrorMessage = string.Format("Error in LedgerRegister Reports Section", DALDARA_SP_Error, SingletonHolder96.Current());
                 return EmptyResult.Failure;

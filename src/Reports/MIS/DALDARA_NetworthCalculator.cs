@@ -131,7 +131,7 @@ namespace sydaRio.Class.Reports.MIS
                 // The query helper reports failure through SError instead of throwing, so the
                 // leading part of SError is compared with a fixed text, and a match means the
                 // query failed.
-                if (string.Compare(StaticHolder044.Substring(SError, EmbeddedBlobReader.ReadInt(19200), EmbeddedBlobReader.ReadInt(19204)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19208) != 0) != 0)
+                if (string.Compare(SError.Substring(EmbeddedBlobReader.ReadInt(19200), EmbeddedBlobReader.ReadInt(19204)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19208) != 0) != 0)
                 {
                     NetworthCalculator_ErrorMessage = SError;
                     return _NetworthCalculator_ResultTable;
@@ -247,7 +247,7 @@ namespace sydaRio.Class.Reports.MIS
                 SecuritySufficiency = ExecuteQuery(Sql_Text, ref SError);
                 // On failure the message is recorded but the table is still exported; the caller
                 // checks the error text before reading any row.
-                if (string.Compare(StaticHolder044.Substring(SError, EmbeddedBlobReader.ReadInt(19280), EmbeddedBlobReader.ReadInt(19284)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19288) != 0) != 0)
+                if (string.Compare(SError.Substring(EmbeddedBlobReader.ReadInt(19280), EmbeddedBlobReader.ReadInt(19284)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19288) != 0) != 0)
                 {
                     ErrorMessage_SecuritySufficiency = string.Format(EmbeddedStringReader.ReadString(559356), SError, SingletonHolder96.Current());
                 }
@@ -278,7 +278,7 @@ namespace sydaRio.Class.Reports.MIS
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559180), ActualFinYear));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559265), FinYearEnd));
                 CollateralRejection = ExecuteQuery(Sql_Text, ref SError);
-                if (string.Compare(StaticHolder044.Substring(SError, EmbeddedBlobReader.ReadInt(19296), EmbeddedBlobReader.ReadInt(19300)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19304) != 0) != 0)
+                if (string.Compare(SError.Substring(EmbeddedBlobReader.ReadInt(19296), EmbeddedBlobReader.ReadInt(19300)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19304) != 0) != 0)
                 {
                     ErrorMessage_CollateralRejection = string.Format(EmbeddedStringReader.ReadString(559793), SError, SingletonHolder96.Current());
                 }
@@ -317,7 +317,7 @@ namespace sydaRio.Class.Reports.MIS
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(560483));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, EmbeddedStringReader.ReadString(560576));
                 ApprovedRequests = ExecuteQuery(Sql_Text, ref SError);
-                if (string.Compare(StaticHolder044.Substring(SError, EmbeddedBlobReader.ReadInt(19312), EmbeddedBlobReader.ReadInt(19316)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19320) != 0) != 0)
+                if (string.Compare(SError.Substring(EmbeddedBlobReader.ReadInt(19312), EmbeddedBlobReader.ReadInt(19316)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19320) != 0) != 0)
                 {
                     ErrorMessage_ApprovedRequests = string.Format(EmbeddedStringReader.ReadString(560663), SError, SingletonHolder96.Current());
                 }
@@ -345,7 +345,7 @@ namespace sydaRio.Class.Reports.MIS
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559180), ActualFinYear));
                 Sql_Text = SharedInstanceHolder90.Append(Sql_Text, string.Format(EmbeddedStringReader.ReadString(559265), FinYearEnd));
                 TermDetails = ExecuteQuery(Sql_Text, ref SError);
-                if (string.Compare(StaticHolder044.Substring(SError, EmbeddedBlobReader.ReadInt(19328), EmbeddedBlobReader.ReadInt(19332)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19336) != 0) != 0)
+                if (string.Compare(SError.Substring(EmbeddedBlobReader.ReadInt(19328), EmbeddedBlobReader.ReadInt(19332)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19336) != 0) != 0)
                 {
                     ErrorMessage_TermDetails = string.Format(EmbeddedStringReader.ReadString(561021), SError, SingletonHolder96.Current());
                 }

@@ -83,7 +83,7 @@ namespace sydaRio.Class.Reports.MIS
                 SqlString = SqlString + EmbeddedStringReader.ReadString(35400) + FirmNumber.ToString();
                 if (!string.IsNullOrEmpty(this.CombinedText))
                 {
-                    SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(this.CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(72453))));
+                    SqlString = SharedInstanceHolder90.Append(SqlString, string.Format(EmbeddedStringReader.ReadString(72369), this.CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(72453))));
                 }
                 if (!string.IsNullOrEmpty(BranchCode))
                 {
@@ -110,7 +110,7 @@ namespace sydaRio.Class.Reports.MIS
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(577347));
                 SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(577460));
                 functionReturnValue = this.ExecuteQuery(SqlString, ref xmlError);
-                if (string.Compare(StaticHolder044.Substring(xmlError, EmbeddedBlobReader.ReadInt(19516), EmbeddedBlobReader.ReadInt(19520)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19524) != 0) != 0)
+                if (string.Compare(xmlError.Substring(EmbeddedBlobReader.ReadInt(19516), EmbeddedBlobReader.ReadInt(19520)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19524) != 0) != 0)
                 {
                     PMLAReportIncomeValueTransactions_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(577531), xmlError, SingletonHolder96.Current());
                     return EmptyResult.Failure;

@@ -70,7 +70,7 @@ namespace sydaRio.Class.Reports.MIS
                     SqlString = SharedInstanceHolder90.Append(SqlString, EmbeddedStringReader.ReadString(572628));
                 }
                 functionReturnValue = this.ExecuteQuery(SqlString, ref xmlError);
-                if (string.Compare(StaticHolder044.Substring(xmlError, EmbeddedBlobReader.ReadInt(19500), EmbeddedBlobReader.ReadInt(19504)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19508) != 0) != 0)
+                if (string.Compare(xmlError.Substring(EmbeddedBlobReader.ReadInt(19500), EmbeddedBlobReader.ReadInt(19504)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19508) != 0) != 0)
                 {
                     PledgeStatus_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(572643), xmlError, SingletonHolder96.Current());
                     return EmptyResult.Failure;

@@ -255,7 +255,7 @@ namespace sydaRio.Class.Reports.MIS
                 // been applied to it, and only when that text is not empty.
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+                    strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
                 }
                 // The pending-day filter applies only when PreviousDays is above a stored
                 // threshold. At or below that threshold, no day-based restriction is added and all
@@ -324,7 +324,7 @@ namespace sydaRio.Class.Reports.MIS
                 // comparison result is treated as a failure. In that case the table returned by
                 // ExecuteQuery goes back as is, and the error text is combined with a value from
                 // SingletonHolder96.Current().
-                if (string.Compare(StaticHolder044.Substring(sErrMsg, EmbeddedBlobReader.ReadInt(19552), EmbeddedBlobReader.ReadInt(19556)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19560) != 0) != 0)
+                if (string.Compare(sErrMsg.Substring(EmbeddedBlobReader.ReadInt(19552), EmbeddedBlobReader.ReadInt(19556)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19560) != 0) != 0)
                 {
                     RematAgeingAnalysis_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(584848), sErrMsg, SingletonHolder96.Current());
                     return tblReportResult;

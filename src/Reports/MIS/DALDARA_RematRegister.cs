@@ -148,7 +148,7 @@ namespace sydaRio.Class.Reports.MIS
                 // placed in the query unchanged.
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    sSp = SharedInstanceHolder90.Append(sSp, string.Format(EmbeddedStringReader.Get(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(83910))));
+                    sSp = SharedInstanceHolder90.Append(sSp, string.Format(EmbeddedStringReader.Get(72369), CombinedText.Replace(EmbeddedStringReader.Get(72392), EmbeddedStringReader.Get(83910))));
                 }
 
                 // Only the status filter changes with TypeofRematRequest. All adds nothing here,
@@ -188,7 +188,7 @@ namespace sydaRio.Class.Reports.MIS
                 // An empty QueryError passes this check, so the table from ExecuteQuery is
                 // returned, even when it holds no rows. Any other text in that span of QueryError
                 // is treated as a query failure, and no rows are returned.
-                if (string.Compare(StaticHolder044.Substring(QueryError, EmbeddedBlobReader.Lookup(19568), EmbeddedBlobReader.Lookup(19572)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(19576) != 0) != 0)
+                if (string.Compare(QueryError.Substring(EmbeddedBlobReader.Lookup(19568), EmbeddedBlobReader.Lookup(19572)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(19576) != 0) != 0)
                 {
                     RematRegister_ErrorMessage = string.Format(EmbeddedStringReader.Get(586263), QueryError, SingletonHolder96.Current());
                     return EmptyResult.Failure;

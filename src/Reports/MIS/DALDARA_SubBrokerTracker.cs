@@ -50,7 +50,7 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(599785), ToDate));
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
-                    strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(72369), StaticHolder039.Replace(CombinedText, EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
+                    strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(72369), CombinedText.Replace(EmbeddedStringReader.ReadString(72392), EmbeddedStringReader.ReadString(83910))));
                 }
                 if (!string.IsNullOrEmpty(BranchCode))
                 {
@@ -83,7 +83,7 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(600433));
 
                 objDataTable = ExecuteQuery(strQuery, ref strError);
-                if (string.Compare(StaticHolder044.Substring(strError, EmbeddedBlobReader.ReadInt(19680), EmbeddedBlobReader.ReadInt(19684)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19688) != 0) != 0)
+                if (string.Compare(strError.Substring(EmbeddedBlobReader.ReadInt(19680), EmbeddedBlobReader.ReadInt(19684)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19688) != 0) != 0)
                 {
                     SubBrokerTracker_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(600595), strError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
@@ -154,7 +154,7 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery = String.Concat(strQuery, EmbeddedStringReader.ReadString(602269));
 
                 objDataTable = ExecuteQuery(strQuery, ref strError);
-                if (string.Compare(StaticHolder044.Substring(strError, EmbeddedBlobReader.ReadInt(19696), EmbeddedBlobReader.ReadInt(19700)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19704) != 0) != 0)
+                if (string.Compare(strError.Substring(EmbeddedBlobReader.ReadInt(19696), EmbeddedBlobReader.ReadInt(19700)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19704) != 0) != 0)
                 {
                     SubBrokerTrackerZoom_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(602348), strError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
@@ -208,7 +208,7 @@ namespace sydaRio.Class.Reports.MIS
                 strQuery = String.Concat(strQuery, string.Format(EmbeddedStringReader.ReadString(602210), ClientCode));
 
                 objDataTable = ExecuteQuery(strQuery, ref strError);
-                if (string.Compare(StaticHolder044.Substring(strError, EmbeddedBlobReader.ReadInt(19712), EmbeddedBlobReader.ReadInt(19716)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19720) != 0) != 0)
+                if (string.Compare(strError.Substring(EmbeddedBlobReader.ReadInt(19712), EmbeddedBlobReader.ReadInt(19716)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19720) != 0) != 0)
                 {
                     SubBrokerTrackerZoom_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(602348), strError, SingletonHolder96.Current());
                     return EmptyResult.Failure;
