@@ -58,7 +58,7 @@ namespace sydaRio.Class.Exports
                 // MethodCheck and ExecuteQuery read them from the base class.
                 if (!this.MethodCheck(FiredFrom, FirmNumber, ref ExportMasterErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 // All three categories share the same query head and tail. They differ only in the
                 // firm filter and the closing clause, so keep the Append order identical across

@@ -48,7 +48,7 @@ namespace sydaRio.Class.Imports
                 bool flag1 = MethodCheck(FiredFrom, FirmNumber, ref ImportPledgeInstructionsErrorMessage);
                 if (!flag1)
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 string strReturnResult = string.Empty;
@@ -160,12 +160,12 @@ namespace sydaRio.Class.Imports
                 bool flag1 = MethodCheck(FiredFrom, FirmNumber, ref ImportPledgeStatusErrorMessage);
                 if (!flag1)
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 StringBuilder objSqlBuilder = StaticHolder10.CreateBuilder();
                 string ExceptionErrorMessage = string.Empty;
-                DataTable objPledgeDetailsStatusDataTable = SingletonHolder120.Create();
+                DataTable objPledgeDetailsStatusDataTable = new DataTable();
                 ArrayList objSqlCommandDetailsArrayList = StaticHolder090.CreateList();
 
                 int intFirstKeyDetailsArrayListIndex = SingletonHolder50.Add(objSqlCommandDetailsArrayList, EmbeddedStringReader.ReadString(29647));

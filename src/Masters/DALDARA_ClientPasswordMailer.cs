@@ -33,7 +33,7 @@ namespace sydaRio.Class.Masters
             OraDataString = DataString;
 
             if (!MethodCheck(FiredFrom, FirmNumber, ref ClientPasswordMailer_ErrorMessage))
-                return EmptyResult.Failure;
+                return new DataTable();
 
             STR = "";
             STR = STR + EmbeddedStringReader.ReadString(438833);

@@ -18,14 +18,14 @@ namespace sydaRio.Class.Masters
         /// Searches consignment records for one firm by the chosen category. On every path
         /// ClientQueryFinder_ErrorMessage is overwritten, either with the success text, a formatted
         /// error or an exception message. The method never throws to the caller. Failures return a
-        /// table with no rows, except the firm-access failure, which returns EmptyResult.Failure.
+        /// table with no rows, except the firm-access failure, which returns a new empty table.
         /// Rows come back newest invoice first.
         /// </summary>
         public DataTable ClientQueryFinder(string UserName, string Password, string DataString, int Category, bool Negation, bool ActiveClientsOnly, int FirmNumber, string FiredFrom, ref string ClientQueryFinder_ErrorMessage)
         {
             try
             {
-                // dt is never filled or returned. Every return path uses dt1, EmptyResult.Failure
+                // dt is never filled or returned. Every return path uses dt1, a new empty table
                 // or a new DataTable.
                 DataTable dt = new DataTable();
 
@@ -43,7 +43,7 @@ namespace sydaRio.Class.Masters
                 // the method returns at once, so no query is built or run.
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ClientQueryFinder_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 switch (Category)

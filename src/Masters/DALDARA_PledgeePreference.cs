@@ -23,7 +23,7 @@ namespace sydaRio.Class.Masters
                 this.FirmNo_ = FirmNumber;
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref PledgeePreference_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 Query = "";
                 Query = Query + EmbeddedStringReader.Get(708307);

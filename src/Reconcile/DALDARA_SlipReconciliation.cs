@@ -28,7 +28,7 @@ namespace sydaRio.Class.Reconcile
                 this.OraDataString = DataString;
                 if (!MethodCheck(FiredFrom, FirmNumber, ref SlipReconciliation_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 StringBuilder sbQry = new StringBuilder();
                 string strQueryMessage = string.Empty;
@@ -426,13 +426,13 @@ namespace sydaRio.Class.Reconcile
                 if (string.IsNullOrEmpty(sbQry.ToString()))
                 {
                     SlipReconciliation_ErrorMessage = EmbeddedStringReader.ReadString(311500) + InstructionType.ToString();
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 objDSet = ExecuteQuery(sbQry.ToString(), ref strQueryMessage);
                 if (string.Compare(strQueryMessage.Substring(EmbeddedBlobReader.ReadInt(19892), EmbeddedBlobReader.ReadInt(19896)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19900) != 0) != 0)
                 {
                     SlipReconciliation_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(311592), strQueryMessage, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 objDSet.TableName = EmbeddedStringReader.ReadString(311641);
                 SlipReconciliation_ErrorMessage = EmbeddedStringReader.ReadString(1692);

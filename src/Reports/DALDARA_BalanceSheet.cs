@@ -56,7 +56,7 @@ namespace sydaRio.Class.Reports
 
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref BalanceSheet_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 Task[] ltTask = new Task[4];

@@ -58,7 +58,7 @@ namespace sydaRio.Class.Reports
                 }
                 else
                 {
-                    DataTable LDSPV = Support.SingletonHolder120.Create();
+                    DataTable LDSPV = new DataTable();
                     SCSQL = "";
                     SCSQL = SCSQL + Support.EmbeddedStringReader.ReadString(180872) + recordCount.ToString();
                     LDSPV = ExecuteQuery(SCSQL, ref lstrErrCde);

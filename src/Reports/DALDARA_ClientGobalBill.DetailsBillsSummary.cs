@@ -146,7 +146,7 @@ namespace sydaRio.Class.Reports
                 // only the main query's outcome is reported.
                 sError = string.Empty;
                 StaticHolder115.Invoke(SummaryTable);
-                SummaryTable = SingletonHolder120.Create();
+                SummaryTable = new DataTable();
             }
 
                 // The main query applies FromDate in several places and adds the client filter

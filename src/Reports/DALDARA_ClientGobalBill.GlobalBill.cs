@@ -40,7 +40,7 @@ namespace sydaRio.Class.Reports
                     // parameter, and the same holds for the other repeats of this pattern.
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(43976) + recordCount.ToString();
                     SQLQuery = SQLQuery + EmbeddedStringReader.ReadString(133380);
-                    // The dates go through ParameterBuilder in a pair, start then end, in every
+                    // The dates go through string.Format in a pair, start then end, in every
                     // section. Both repeats need the same pair in the same order.
                     SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155785), (object)startDate);
                     SQLQuery = SQLQuery + string.Format(EmbeddedStringReader.ReadString(155872), (object)endDate);
@@ -321,7 +321,7 @@ namespace sydaRio.Class.Reports
             catch (Exception ex)
             {
                 // Any exception raised while building, running or exporting the query ends here.
-                // That includes a failed string lookup, an error from ParameterBuilder or the
+                // That includes a failed string lookup, an error from string.Format or the
                 // Substring overflow above. The exception is turned into billingCycle text, and
                 // the method returns normally without rethrowing.
                 billingCycle = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(6376), EmbeddedStringReader.ReadString(154941), EmbeddedStringReader.ReadString(140271));

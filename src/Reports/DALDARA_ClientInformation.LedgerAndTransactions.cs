@@ -12,7 +12,7 @@ namespace sydaRio.Class.Reports
         {
             string chdrnum = String.Empty;
             string headerString = String.Empty;
-            DataTable dt = SingletonHolder120.Create();
+            DataTable dt = new DataTable();
             try
             {
                 if (loggingEnabled)
@@ -75,7 +75,7 @@ namespace sydaRio.Class.Reports
         {
             string chdrnum = String.Empty;
             string headerString = String.Empty;
-            DataTable dt = SingletonHolder120.Create();
+            DataTable dt = new DataTable();
             try
             {
                 if (loggingEnabled)

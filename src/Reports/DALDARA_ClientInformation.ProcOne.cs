@@ -23,7 +23,7 @@ namespace sydaRio.Class.Reports
         {
             string status = string.Empty;
             string textQuery = string.Empty;
-            DataTable table = SingletonHolder120.Create();
+            DataTable table = new DataTable();
 
             try
             {

@@ -13,7 +13,7 @@ namespace sydaRio.Class.Reports
 			string error = string.Empty;
 			string query = string.Empty;
 			string text = string.Empty;
-			DataTable dataTable = SingletonHolder120.Create();
+			DataTable dataTable = new DataTable();
 			try
 			{
 				if (loggingEnabled)

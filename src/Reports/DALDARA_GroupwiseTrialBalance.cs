@@ -40,9 +40,9 @@ namespace sydaRio.Class.Reports
 
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref GroupwiseTrialBalance_ErrorMessage))
                 {
-                    // A denied caller gets EmptyResult.Failure instead of the local table, and no
+                    // A denied caller gets a new empty table instead of the local table, and no
                     // query is run.
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 Sql = Sql + EmbeddedStringReader.ReadString(287607);
@@ -50,7 +50,7 @@ namespace sydaRio.Class.Reports
                 Sql = Sql + EmbeddedStringReader.ReadString(66082);
 
                 // FirmNumber is an int, so it is appended as plain digits rather than passed
-                // through ParameterBuilder.
+                // through string.Format.
                 Sql = Sql + EmbeddedStringReader.ReadString(43976) + FirmNumber.ToString();
 
                 Sql = Sql + string.Format(EmbeddedStringReader.ReadString(44074), FinancialYear);

@@ -13,7 +13,7 @@ namespace sydaRio.Class.Reports
         public DALDARA_InstructionsStatus() { }
         public System.Data.DataTable InstructionsStatus(string UserName, string Password, string DataString, int FirmNumber, System.DateTime FromDate, System.DateTime ToDate, InstructionTypeOrderNoType InstructionTypeOrderNo, string CalledFrom, InstructionsStatusType InstructionsStatus, string BranchCode, string RegionCode, string FromSlipNo, string ToSlipNo, string SettlementNo, string FromClientCode, string ToClientCode, string Maker, string FiredFrom, ref string InstructionsStatus_ErrorMessage)
         {
-            DataTable dt = SingletonHolder120.Create();
+            DataTable dt = new DataTable();
 
             try
             {
@@ -21,7 +21,7 @@ namespace sydaRio.Class.Reports
                 this.OraPassword = Password;
                 this.OraDataString = DataString;
 
-                if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref InstructionsStatus_ErrorMessage)) { return EmptyResult.Failure; }
+                if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref InstructionsStatus_ErrorMessage)) { return new DataTable(); }
 
                 string Data_text = string.Empty;
                 string Query_ErrorMessage = string.Empty;
@@ -66,7 +66,7 @@ namespace sydaRio.Class.Reports
                         break;
                     default:
                         InstructionsStatus_ErrorMessage = EmbeddedStringReader.Get(290759);
-                        return EmptyResult.Failure;
+                        return new DataTable();
                 }
 
                 #region InstructionTypeOrderNo
@@ -218,7 +218,7 @@ namespace sydaRio.Class.Reports
                 if (string.IsNullOrEmpty(Data_text))
                 {
                     InstructionsStatus_ErrorMessage = SharedInstanceHolder90.Append(EmbeddedStringReader.Get(311500), InstructionTypeOrderNo.ToString());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 if ((int)InstructionTypeOrderNo != EmbeddedBlobReader.Lookup(9548))
@@ -234,7 +234,7 @@ namespace sydaRio.Class.Reports
                 if (string.Compare(Query_ErrorMessage.Substring(EmbeddedBlobReader.Lookup(9552), EmbeddedBlobReader.Lookup(9556)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(9560) != 0) != 0)
                 {
                     InstructionsStatus_ErrorMessage = string.Format(EmbeddedStringReader.Get(311592), Query_ErrorMessage, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 dt.TableName = EmbeddedStringReader.Get(311641);

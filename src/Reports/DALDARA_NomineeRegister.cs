@@ -14,7 +14,7 @@ namespace sydaRio.Class.Reports
 		{
 			// DT starts as a fresh table so the catch block always has a non-null table to return,
 			// even when the failure happens before the query runs.
-			System.Data.DataTable DT = Support.SingletonHolder120.Create();
+			System.Data.DataTable DT = new DataTable();
 			try
 			{
 				this.OraUserName = UserName;
@@ -24,7 +24,7 @@ namespace sydaRio.Class.Reports
 				// Authorize is kept, so no query is ever built.
 				if (!Support.FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref NomineeRegister_ErrorMessage))
 				{
-					return Support.EmptyResult.Failure;
+					return new DataTable();
 				}
 
 				string Query = string.Empty;
@@ -86,7 +86,7 @@ namespace sydaRio.Class.Reports
 				if (string.Compare(QueryMessage.Substring(Support.EmbeddedBlobReader.Lookup(9600), Support.EmbeddedBlobReader.Lookup(9604)), Support.EmbeddedStringReader.Get(1692), Support.EmbeddedBlobReader.Lookup(9608) != 0) != 0)
 				{
 					NomineeRegister_ErrorMessage = string.Format(Support.EmbeddedStringReader.Get(318197), QueryMessage, Support.SingletonHolder96.Current());
-					return Support.EmptyResult.Failure;
+					return new DataTable();
 				}
 
 				DT.TableName = Support.EmbeddedStringReader.Get(318240);

@@ -12,7 +12,7 @@ namespace sydaRio.Class.Reports
 		public System.Data.DataTable OpeningBalance(string UserName, string Password, string DataString, int FirmNumber, string FromAccountCode, string ToAccountCode, string FromAccountName, string ToAccountName, string UDSAccountCode, string FinancialYear, string FiredFrom, ref string OpeningBalance_ErrorMessage)
 		{
 			// Created up front so the catch block can return a table instead of null.
-			System.Data.DataTable DT = Support.SingletonHolder120.Create();
+			System.Data.DataTable DT = new DataTable();
 			try
 			{
 				this.OraUserName = UserName;
@@ -22,7 +22,7 @@ namespace sydaRio.Class.Reports
 				// set by Authorize.
 				if (!Support.FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref OpeningBalance_ErrorMessage))
 				{
-					return Support.EmptyResult.Failure;
+					return new DataTable();
 				}
 
 				string Query = string.Empty;
@@ -68,7 +68,7 @@ namespace sydaRio.Class.Reports
 				if (string.Compare(QueryMessage.Substring(Support.EmbeddedBlobReader.Lookup(9616), Support.EmbeddedBlobReader.Lookup(9620)), Support.EmbeddedStringReader.Get(1692), Support.EmbeddedBlobReader.Lookup(9624) != 0) != 0)
 				{
 					OpeningBalance_ErrorMessage = string.Format(Support.EmbeddedStringReader.Get(77349), QueryMessage, Support.SingletonHolder96.Current());
-					return Support.EmptyResult.Failure;
+					return new DataTable();
 				}
 
 				DT.TableName = Support.EmbeddedStringReader.Get(66424);

@@ -17,11 +17,11 @@ namespace sydaRio.Class.Reports {
         this.OraPassword = Password;
         this.OraDataString = DataString;
 
-        DataTable ScripWiseHoldingDataTable = SingletonHolder120.Create();
+        DataTable ScripWiseHoldingDataTable = new DataTable();
         string strResult = string.Empty;
 
         if (FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ScripWiseHolding_ErrorMessage) == false){
-          return EmptyResult.Failure;
+          return new DataTable();
         }
 
         StringBuilder StringBulder = StaticHolder10.Create();
@@ -113,7 +113,7 @@ namespace sydaRio.Class.Reports {
         ScripWiseHoldingDataTable = ExecuteQuery(ProtectedInstanceHolder092.ToText(StringBulder), ref ScripWiseHolding_ErrorMessage);
 
         if (string.Compare(ScripWiseHolding_ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(9984), EmbeddedBlobReader.ReadInt(9988)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(9992) != 0) != 0){
-          return SingletonHolder120.Create();
+          return new DataTable();
         }
 
         ScripWiseHoldingDataTable.TableName = EmbeddedStringReader.ReadString(328493);
@@ -123,7 +123,7 @@ namespace sydaRio.Class.Reports {
       catch (Exception ex){
         ScripWiseHolding_ErrorMessage = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(9996), EmbeddedStringReader.ReadString(328526), EmbeddedStringReader.ReadString(328493));
 
-        return SingletonHolder120.Create();
+        return new DataTable();
       }
     }
 
@@ -133,11 +133,11 @@ namespace sydaRio.Class.Reports {
         this.OraPassword = Password;
         this.OraDataString = DataString;
 
-        DataTable ScripWiseHoldingDataTable = SingletonHolder120.Create();
+        DataTable ScripWiseHoldingDataTable = new DataTable();
         string strResult = string.Empty;
 
         if (FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ScripWiseHolding_ErrorMessage) == false){
-          return EmptyResult.Failure;
+          return new DataTable();
         }
 
         strResult = "";
@@ -174,7 +174,7 @@ namespace sydaRio.Class.Reports {
 
         ScripWiseHoldingDataTable = ExecuteQuery(strResult, ref ScripWiseHolding_ErrorMessage);
         if (string.Compare(ScripWiseHolding_ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(10000), EmbeddedBlobReader.ReadInt(10004)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10008) != 0) != 0){
-          return SingletonHolder120.Create();
+          return new DataTable();
         }
 
         ScripWiseHoldingDataTable.TableName = EmbeddedStringReader.ReadString(329504);
@@ -184,7 +184,7 @@ namespace sydaRio.Class.Reports {
       catch (Exception ex){
         ScripWiseHolding_ErrorMessage = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(10012), EmbeddedStringReader.ReadString(328526), EmbeddedStringReader.ReadString(328493));
 
-        return SingletonHolder120.Create();
+        return new DataTable();
       }
     }
   }

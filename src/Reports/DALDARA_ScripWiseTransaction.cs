@@ -18,11 +18,11 @@ namespace sydaRio.Class.Reports
 				this.OraUserName = UserName;
 				this.OraPassword = Password;
 				this.OraDataString = DataString;
-				DataTable result = SingletonHolder120.Create();
+				DataTable result = new DataTable();
 				string query = string.Empty;
 				if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ScripWiseTransaction_ErrorMessage))
 				{
-					return EmptyResult.Failure;
+					return new DataTable();
 				}
 				query = "";
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(329549));
@@ -31,7 +31,7 @@ namespace sydaRio.Class.Reports
 				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
 				if (string.Compare(ScripWiseTransaction_ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(10016), EmbeddedBlobReader.ReadInt(10020)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10024) != 0) != 0)
 				{
-					return SingletonHolder120.Create();
+					return new DataTable();
 				}
 				DateTime holdingDate;
 				if (result.Rows[EmbeddedBlobReader.ReadInt(10028)][EmbeddedStringReader.ReadString(329755)] == DBNull.Value)
@@ -207,7 +207,7 @@ namespace sydaRio.Class.Reports
 				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
 				if (string.Compare(ScripWiseTransaction_ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(10040), EmbeddedBlobReader.ReadInt(10044)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10048) != 0) != 0)
 				{
-					return SingletonHolder120.Create();
+					return new DataTable();
 				}
 				result.TableName = EmbeddedStringReader.ReadString(335365);
 				return result;
@@ -215,7 +215,7 @@ namespace sydaRio.Class.Reports
 			catch (Exception ex)
 			{
 				ScripWiseTransaction_ErrorMessage = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(10052), EmbeddedStringReader.ReadString(335406), EmbeddedStringReader.ReadString(335365));
-				return SingletonHolder120.Create();
+				return new DataTable();
 			}
 		}
 
@@ -226,11 +226,11 @@ namespace sydaRio.Class.Reports
 				this.OraUserName = UserName;
 				this.OraPassword = Password;
 				this.OraDataString = DataString;
-				DataTable result = SingletonHolder120.Create();
+				DataTable result = new DataTable();
 				string query = string.Empty;
 				if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ScripWiseTransaction_ErrorMessage))
 				{
-					return EmptyResult.Failure;
+					return new DataTable();
 				}
 				query = "";
 				query = SharedInstanceHolder90.Append(query, EmbeddedStringReader.ReadString(335554));
@@ -268,7 +268,7 @@ namespace sydaRio.Class.Reports
 				result = ExecuteQuery(query, ref ScripWiseTransaction_ErrorMessage);
 				if (string.Compare(ScripWiseTransaction_ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(10056), EmbeddedBlobReader.ReadInt(10060)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10064) != 0) != 0)
 				{
-					return SingletonHolder120.Create();
+					return new DataTable();
 				}
 				result.TableName = EmbeddedStringReader.ReadString(335868);
 				return result;
@@ -276,7 +276,7 @@ namespace sydaRio.Class.Reports
 			catch (Exception ex)
 			{
 				ScripWiseTransaction_ErrorMessage = BuildErrorMessage(ex, EmbeddedBlobReader.ReadInt(10068), EmbeddedStringReader.ReadString(335406), EmbeddedStringReader.ReadString(335365));
-				return SingletonHolder120.Create();
+				return new DataTable();
 			}
 		}
 	}

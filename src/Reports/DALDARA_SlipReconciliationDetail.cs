@@ -17,7 +17,7 @@ namespace sydaRio.Class.Reports
 
         /// <summary>
         /// Returns the report table on success. On a failed credential or firm check, an empty
-        /// query, or a query error, it returns EmptyResult.Failure and sets the error message. On
+        /// query, or a query error, it returns a new empty table and sets the error message. On
         /// an exception it returns the empty table created at entry, with the message built from
         /// the exception.
         /// </summary>
@@ -35,7 +35,7 @@ namespace sydaRio.Class.Reports
                 // Nothing is built or queried when this check fails; the check itself fills the
                 // error message through the ref argument.
                 if (!this.MethodCheck(FiredFrom, FirmNumber, ref SlipReconciliationDetail_ErrorMessage))
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 String str = String.Empty;
                 String strQueryError = String.Empty;
                 String strInstructionClause = String.Empty;
@@ -66,11 +66,11 @@ namespace sydaRio.Class.Reports
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(335921));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(335958));
                 str = SharedInstanceHolder90.Append(str, EmbeddedStringReader.Get(336120));
-                // FirmNumber goes through ParameterBuilder here rather than being concatenated as
+                // FirmNumber goes through string.Format here rather than being concatenated as
                 // text.
                 str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(336177), (object)FirmNumber));
-                // The extra filter on CombinedText is added only when CombinedText is not set. It
-                // is passed through StaticHolder039.Replace with the same string as both arguments
+                // The extra filter on CombinedText is added only when CombinedText is not empty. It
+                // is passed through Replace with the same string as both arguments
                 // before being built into a parameter.
                 if (!string.IsNullOrEmpty(CombinedText))
                 {
@@ -138,7 +138,7 @@ namespace sydaRio.Class.Reports
                     // fragment 339229. Both uses must carry the same value for the two halves of
                     // the block to agree.
                     str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338830), strReportParameter));
-                    // FromDate and ToDate are passed as objects to ParameterBuilder, so any
+                    // FromDate and ToDate are passed as objects to string.Format, so any
                     // conversion or formatting of the date happens there, not here.
                     str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338889), (object)FromDate));
                     str = SharedInstanceHolder90.Append(str, string.Format(EmbeddedStringReader.Get(338978), (object)ToDate));
@@ -308,7 +308,7 @@ namespace sydaRio.Class.Reports
                 if (string.IsNullOrEmpty(str))
                 {
                     SlipReconciliationDetail_ErrorMessage = SharedInstanceHolder90.Append(EmbeddedStringReader.Get(311500), InstructionType.ToString());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 // ExecuteQuery reports failure through strQueryError rather than by throwing, so
                 // the text must be inspected before the table is used.
@@ -322,7 +322,7 @@ namespace sydaRio.Class.Reports
                     // The error message combines the query error text with the value from
                     // SingletonHolder96.Current().
                     SlipReconciliationDetail_ErrorMessage = string.Format(EmbeddedStringReader.Get(311592), strQueryError, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 // The table is exported only after the error check passes, so a failed query never
                 // produces an export.
@@ -336,7 +336,7 @@ namespace sydaRio.Class.Reports
             {
                 // Any exception during building, querying or exporting ends up here. The caller
                 // gets the table object as it stood when the exception was thrown (the empty one
-                // from entry if the query never returned), not EmptyResult.Failure.
+                // from entry if the query never returned), not a new empty table.
                 SlipReconciliationDetail_ErrorMessage = BuildErrorMessage(ex, EmbeddedBlobReader.Lookup(10132), EmbeddedStringReader.Get(341598), EmbeddedStringReader.Get(341754));
                 return objDT;
             }

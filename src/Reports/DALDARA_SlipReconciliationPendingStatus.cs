@@ -14,7 +14,7 @@ namespace sydaRio.Class.Reports
 
         public DataTable SlipReconciliationPendingStatus(string UserName, string Password, string DataString, int FirmNumber, DateTime AsonIssueDate, int InstructionType, string BranchCode, string FiredFrom, ref string SlipReconciliationPendingStatus_ErrorMessage)
         {
-            DataTable retDT = SingletonHolder120.Create();
+            DataTable retDT = new DataTable();
 
             try
             {
@@ -24,7 +24,7 @@ namespace sydaRio.Class.Reports
 
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref SlipReconciliationPendingStatus_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 string sqlString = string.Empty;
@@ -126,7 +126,7 @@ namespace sydaRio.Class.Reports
                 if (string.IsNullOrEmpty(sqlString))
                 {
                     SlipReconciliationPendingStatus_ErrorMessage = SharedInstanceHolder90.Append(EmbeddedStringReader.Get(311500), InstructionType.ToString());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 retDT = ExecuteQuery(sqlString, ref Query_ErrorMessage);
@@ -135,7 +135,7 @@ namespace sydaRio.Class.Reports
                 if (string.Compare(errorPrefix, EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(10200) != 0) != 0)
                 {
                     SlipReconciliationPendingStatus_ErrorMessage = string.Format(EmbeddedStringReader.Get(347146), Query_ErrorMessage, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 retDT.TableName = EmbeddedStringReader.Get(347221);

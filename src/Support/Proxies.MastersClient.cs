@@ -16,7 +16,6 @@ namespace Support
     internal static partial class StaticHolder139 { internal static bool HasValue(ref DateTime? Value) { return Value.HasValue; } }
     internal static partial class SingletonHolder029 { internal static DataRowCollection Rows(DataTable Table) { return Table.Rows; } }
     internal static partial class ProtectedInstanceHolder052 { internal static int Count(DataRowCollection Rows) { return Rows.Count; } }
-    internal static partial class EmptyResult { internal static DataTable Failure { get { return new DataTable(); } } }
 
     // The licence gate and the credential hand-off, as DALDARA_Connection holds them.
     internal static partial class FirmAccessChecker { internal static bool Authorize(DALDARA_Connection Connection, string FiredFrom, int FirmNumber, ref string ErrorMessage) { return Connection.MethodCheck(FiredFrom, FirmNumber, ref ErrorMessage); } }

@@ -134,7 +134,6 @@ namespace Support
 
     #region tables
     internal static partial class DataSetHolder { internal static DataSet DataSet { get { return new DataSet(); } } }
-    internal static partial class SingletonHolder120 { internal static DataTable Create() { return new DataTable(); } }
     internal static partial class SingletonHolder130 { internal static DataTable CopyTable(DataTable Table) { return Table.Copy(); } }
     internal static partial class StaticHolder115
     {

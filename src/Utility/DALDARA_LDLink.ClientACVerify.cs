@@ -25,7 +25,7 @@ namespace sydaRio.Class.Utility
                 // 判斷並修正 DALDARA 連線資訊
                 if (!this.MethodCheck(this.FiredFrom, this.SELVOTECFirmNumber, ref ErrorMsg))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 if (this.TryRunQuery(this.LDConnectString, ref this.lastErrorMessage))

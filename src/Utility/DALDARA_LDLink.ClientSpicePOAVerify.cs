@@ -20,7 +20,7 @@ namespace sydaRio.Class.Utility
                 // Authorization failure returns before any query text is built, leaving ErrorMsg
                 // as set by the checker.
                 if (!FirmAccessChecker.Authorize(this, InstanceHolder1102.Get(this), ClientAddress.Get(this), ref ErrorMsg))
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 // On a failed query start the message is taken from lastErrorMessage, not
                 // ErrorMsg, and copied out below.
                 if (TryRunQuery(InstanceHolder094.Get(this), ref lastErrorMessage))
@@ -38,12 +38,12 @@ namespace sydaRio.Class.Utility
                     return ExecuteQuery(sql, ref ErrorMsg);
                 }
                 ErrorMsg = lastErrorMessage;
-                return SingletonHolder120.Create();
+                return new DataTable();
             }
             catch (Exception ex)
             {
                 ErrorMsg = SharedInstanceHolder90.Append(EmbeddedStringReader.Get(9923), SharedInstanceHolder118.Describe(ex));
-                return SingletonHolder120.Create();
+                return new DataTable();
             }
         }
 
@@ -62,7 +62,7 @@ namespace sydaRio.Class.Utility
             string separator = EmbeddedStringReader.Get(45769);
             int address = ClientAddress.Get(this);
             // The client address is formatted into the text, while account id and type go through
-            // ParameterBuilder.
+            // string.Format.
             sql = sql + separator + address.ToString();
             sql = AppendText(sql, 45824);
             sql = SharedInstanceHolder90.Append(sql, string.Format(EmbeddedStringReader.Get(45879), AccountIdProvider.Get(this)));

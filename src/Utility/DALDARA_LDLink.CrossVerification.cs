@@ -19,10 +19,10 @@ namespace sydaRio.Class.Utility
                 this.OraUserName = this.SELVOTECUserName;
                 this.OraDataString = this.SELVOTECDataString;
                 this.OraPassword = this.SELVOTECPassword;
-                // A failed check returns EmptyResult.Failure and skips the query. In that
+                // A failed check returns a new empty table and skips the query. In that
                 // case ErrorMsg holds whatever MethodCheck wrote into it.
                 if (!this.MethodCheck(this.FiredFrom, this.SELVOTECFirmNumber, ref ErrorMsg))
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 else if (this.TryRunQuery(this.LDConnectString, ref lastErrorMessage))
                 {
                     String strCVDSmsg = String.Empty;
@@ -31,7 +31,7 @@ namespace sydaRio.Class.Utility
                     strCVDSmsg = strCVDSmsg ?? String.Empty;
                     // The pieces are joined in a fixed order, and moving any piece changes the
                     // statement text. ClientId is spliced straight into the text, while AccountId
-                    // goes through ParameterBuilder.Build.
+                    // goes through string.Format.
                     strCVDSmsg += EmbeddedStringReader.ReadString(34390) +
                                   EmbeddedStringReader.ReadString(34509) +
                                   EmbeddedStringReader.ReadString(34602) +
@@ -87,7 +87,7 @@ namespace sydaRio.Class.Utility
                 this.OraDataString = this.SELVOTECDataString;
                 this.OraPassword = this.SELVOTECPassword;
                 if (!this.MethodCheck(this.FiredFrom, this.SELVOTECFirmNumber, ref ErrorMsg))
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 else if (this.TryRunQuery(this.LDConnectString, ref lastErrorMessage))
                 {
                     String strCVDSmsg = String.Empty;

@@ -218,7 +218,7 @@ namespace sydaRio.Class.Utility
                 // gets the shared failure result.
                 if (!MethodCheck(FiredFrom, SELVOTECFirmNumber, ref ErrorMsg))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 if (TryRunQuery(LDConnectString, ref lastErrorMessage))

@@ -24,7 +24,7 @@ namespace sydaRio.Class.Reports.MIS
 
                 if (!MethodCheck(FiredFrom, FirmNumber, ref AUMReport_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 StringBuilder sbControlParameter = new StringBuilder();

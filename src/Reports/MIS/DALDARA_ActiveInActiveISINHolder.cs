@@ -26,7 +26,7 @@ namespace sydaRio.Class.Reports.MIS
             System.String GroupCode, System.String UDSClientId, System.String FromClientName, System.String ToClientName,
             System.String FromClientCode, System.String ToClientCode, string FiredFrom, ref string ActiveInActiveISINHolder_ErrorMessage)
         {
-            DataTable ds = SingletonHolder120.Create();
+            DataTable ds = new DataTable();
             try
             {
                 this.OraUserName = UserName;
@@ -34,7 +34,7 @@ namespace sydaRio.Class.Reports.MIS
                 this.OraDataString = DataString;
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ActiveInActiveISINHolder_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 string ActiveInActiveISINHolder_SP_ParameterList = string.Empty;
@@ -150,7 +150,7 @@ namespace sydaRio.Class.Reports.MIS
                 if (string.Compare(ActiveInActiveISINHolder_SP_ErrorMessageOut.Substring(EmbeddedBlobReader.ReadInt(10372), EmbeddedBlobReader.ReadInt(10376)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10380) != 0) != 0)
                 {
                     ActiveInActiveISINHolder_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(366598), ActiveInActiveISINHolder_SP_ErrorMessageOut, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 ds.TableName = EmbeddedStringReader.ReadString(366659);
                 ActiveInActiveISINHolder_ErrorMessage = EmbeddedStringReader.ReadString(1692);

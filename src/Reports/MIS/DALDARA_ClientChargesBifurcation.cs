@@ -27,7 +27,7 @@ namespace sydaRio.Class.Reports.MIS
           string FiredFrom,
           ref string ClientChargesBifurcation_ErrorMessage)
         {
-            DataTable dataTable = SingletonHolder120.Create();
+            DataTable dataTable = new DataTable();
             string sqlname;
             Decimal CurrentHeldAmt = default(Decimal);
             try
@@ -41,7 +41,7 @@ namespace sydaRio.Class.Reports.MIS
                 // Firm access is checked next; on refusal the error message is filled by the
                 // checker and an empty failure result is returned without touching the database.
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ClientChargesBifurcation_ErrorMessage))
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 // CurrentHeldAmt is reset before the settings query so a failed or non-matching
                 // lookup leaves a known value for the later branch.
                 DecimalReset.ResetValue(ref CurrentHeldAmt);
@@ -66,7 +66,7 @@ namespace sydaRio.Class.Reports.MIS
                 // runs, so no settings rows or columns leak into the returned report table.
                 StaticHolder015.Clear(dataTable);
                 StaticHolder115.Dispose(dataTable);
-                dataTable = SingletonHolder120.Create();
+                dataTable = new DataTable();
                 // The report query is assembled piece by piece in a fixed order; the pieces are
                 // SQL fragments, so reordering, dropping or repeating a line changes the statement
                 // text. Some fragments appear more than once by design of the text, so repeats are
@@ -183,7 +183,7 @@ namespace sydaRio.Class.Reports.MIS
                         EmbeddedBlobReader.Lookup(10528) != 0) != 0)
                 {
                     ClientChargesBifurcation_ErrorMessage = string.Format(EmbeddedStringReader.Get(387590), queryError, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 // Results are exported under a fixed name before success is reported, so an export
                 // failure lands in the catch and replaces the success message.

@@ -11,7 +11,7 @@ public DALDARA_ClientMinortoMajor()
 }
 public DataTable ClientMinortoMajor(string UserName,string Password,string DataString,int FirmNumber,string BranchCode,string ClientStatus, DateTime? MajorFromDate, DateTime? MajorToDate, string FiredFrom,ref string ClientMinortoMajor_ErrorMessage)
 {
-DataTable ldtbl_ClientMinortoMajor = SingletonHolder120.Create();
+DataTable ldtbl_ClientMinortoMajor = new DataTable();
 string ls_sql = string.Empty;
 string ls_UnKNownErrMSg = string.Empty;       
 try
@@ -19,7 +19,7 @@ try
 this.OraUserName = UserName;
 this.OraPassword = Password;
 this.OraDataString = DataString;
-if(FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ClientMinortoMajor_ErrorMessage) == false)return EmptyResult.Failure;
+if(FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ClientMinortoMajor_ErrorMessage) == false)return new DataTable();
 ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(387854));
 ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(388004));
 ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(388113));

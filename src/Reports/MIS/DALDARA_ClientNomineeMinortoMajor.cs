@@ -11,7 +11,7 @@ public DALDARA_ClientNomineeMinortoMajor()
 }
 public DataTable ClientNomineeMinortoMajor(string UserName, string Password, string DataString, int FirmNumber, string BranchCode, string ClientStatus, DateTime? MajorFromDate, DateTime? MajorToDate, string FiredFrom,ref string ClientNomineeMinortoMajor_ErrorMessage)
 {
-DataTable ldtbl_ClientNomineeMinortoMajor = SingletonHolder120.Create();
+DataTable ldtbl_ClientNomineeMinortoMajor = new DataTable();
 string ls_sql = string.Empty;
 string ls_UnKNownErrMSg = string.Empty;       
 try
@@ -19,7 +19,7 @@ try
 this.OraUserName = UserName;
 this.OraPassword = Password;
 this.OraDataString = DataString;
-if(FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ClientNomineeMinortoMajor_ErrorMessage) == false)return EmptyResult.Failure;
+if(FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref ClientNomineeMinortoMajor_ErrorMessage) == false)return new DataTable();
 ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(387854));
 ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(388004));
 ls_sql=SharedInstanceHolder90.Append(ls_sql, EmbeddedStringReader.Get(389922));

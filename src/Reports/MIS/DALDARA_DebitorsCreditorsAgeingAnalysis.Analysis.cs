@@ -60,7 +60,7 @@ namespace sydaRio.Class.Reports.MIS
                 this.OraDataString = QueryState.UserName;
 
                 if (!FirmAccessChecker.Authorize(this, QueryState.Reference, QueryState.Period, ref DebitorsCreditorsAgeingAnalysis_ErrorMessage))
-                {return EmptyResult.Failure;}
+                {return new DataTable();}
 
                 string Qry001 = string.Empty;
                 string Qry001_ErrorMessage = string.Empty;
@@ -79,7 +79,7 @@ namespace sydaRio.Class.Reports.MIS
                     if (string.Compare(Qry001_ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(10648), EmbeddedBlobReader.ReadInt(10652)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10656) != 0) != 0)
                     {
                         DebitorsCreditorsAgeingAnalysis_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(396773), Qry001_ErrorMessage, SingletonHolder96.Current());
-                        return EmptyResult.Failure;
+                        return new DataTable();
                     }
                     Return_PreviousYear_RemittanceDate = DebitorsCreditorsAgeingAnalysis_Result.Rows[EmbeddedBlobReader.ReadInt(10660)].Field<string>(EmbeddedStringReader.ReadString(396848)).Trim();
                     DebitorsCreditorsAgeingAnalysis_Result.Dispose();
@@ -227,7 +227,7 @@ namespace sydaRio.Class.Reports.MIS
                 if (string.Compare(Qry001_ErrorMessage.Substring(EmbeddedBlobReader.ReadInt(10824), EmbeddedBlobReader.ReadInt(10828)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(10832) != 0) != 0)
                 {
                     DebitorsCreditorsAgeingAnalysis_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(396773), Qry001_ErrorMessage, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 DebitorsCreditorsAgeingAnalysis_Result.TableName = EmbeddedStringReader.ReadString(409057);
                 DebitorsCreditorsAgeingAnalysis_ErrorMessage = EmbeddedStringReader.ReadString(1692);

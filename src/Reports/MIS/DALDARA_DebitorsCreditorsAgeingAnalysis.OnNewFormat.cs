@@ -68,7 +68,7 @@ namespace sydaRio.Class.Reports.MIS
 
                 if (!FirmAccessChecker.Authorize(this, query.Reference, query.Period, ref DebitorsCreditorsAgeingAnalysis_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 // Slot 0 holds the holding-date balances, slot 1 the ledger details and slot 2 the
@@ -101,7 +101,7 @@ namespace sydaRio.Class.Reports.MIS
                     if (string.Compare(sReturnValue.Substring(EmbeddedBlobReader.ReadInt(11044), EmbeddedBlobReader.ReadInt(11048)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(11052) != 0) != 0)
                     {
                         DebitorsCreditorsAgeingAnalysis_ErrorMessage = string.Format("Financial Year Begin Date not fetched {0}. Aborting DebitorsCreditorsAgeingAnalysis.", sReturnValue, SingletonHolder96.Current());
-                        return EmptyResult.Failure;
+                        return new DataTable();
                     }
                     // The begin date goes into the report title. The temporary table is then
                     // disposed and replaced, so the merge below starts from an empty table.
@@ -146,7 +146,7 @@ namespace sydaRio.Class.Reports.MIS
                 }
                 if (!string.IsNullOrEmpty(DebitorsCreditorsAgeingAnalysis_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 dtDebitorsCreditorsAgeingAnalysis.TableName = EmbeddedStringReader.ReadString(409057);

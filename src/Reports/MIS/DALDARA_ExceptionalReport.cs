@@ -20,7 +20,7 @@ namespace sydaRio.Class.Reports.MIS
                 OraPassword = Password;
                 OraDataString = DataString;
                 if (!MethodCheck(FiredFrom, FirmNumber, ref ExceptionalReport_ErrorMessage))
-                    return EmptyResult.Failure;
+                    return new DataTable();
 
                 string CommandText = string.Empty;
                 string ErrorMsg = string.Empty;
@@ -719,7 +719,7 @@ namespace sydaRio.Class.Reports.MIS
                 if (string.Compare(ErrorMsg.Substring(EmbeddedBlobReader.Lookup(18848), EmbeddedBlobReader.Lookup(18852)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(18856) != 0) != 0)
                 {
                     ExceptionalReport_ErrorMessage = string.Format(EmbeddedStringReader.Get(511158), ErrorMsg, Environment.NewLine);
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 dtbl.TableName = EmbeddedStringReader.Get(511205);
                 ExceptionalReport_ErrorMessage = EmbeddedStringReader.Get(1692);

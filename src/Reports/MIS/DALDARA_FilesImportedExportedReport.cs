@@ -54,7 +54,7 @@ namespace sydaRio.Class.Reports.MIS
 
 				{
 
-					return EmptyResult.Failure;
+					return new DataTable();
 
 				}
 
@@ -964,7 +964,7 @@ namespace sydaRio.Class.Reports.MIS
 
 					FilesImportedExported_ErrorMessage = string.Concat(EmbeddedStringReader.Get(528749), ErrorStr, Environment.NewLine);
 
-					return EmptyResult.Failure;
+					return new DataTable();
 
 				}
 

@@ -14,7 +14,7 @@ namespace sydaRio.Class.Reports.MIS
         }
         public DataTable InwardOutwardRegister(string UserName, string Password, string DataString, int FirmNumber, DateTime FromDate, DateTime ToDate, int DocumentCode, int DispatchCode, string InOrOut, string FiredFrom, ref string InwardOutwardRegister_ErrorMessage)
         {
-            DataTable lclResult = SingletonHolder120.Create();
+            DataTable lclResult = new DataTable();
             try
             {
                 this.OraUserName = UserName;
@@ -22,7 +22,7 @@ namespace sydaRio.Class.Reports.MIS
                 this.OraDataString = DataString;
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref InwardOutwardRegister_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 string DALDARASql = string.Empty;
@@ -72,7 +72,7 @@ namespace sydaRio.Class.Reports.MIS
                 if (string.Compare(DALDARA_SP_Error.Substring(EmbeddedBlobReader.ReadInt(19040), EmbeddedBlobReader.ReadInt(19044)), "SUCCESS", EmbeddedBlobReader.ReadInt(19048) != 0) != 0)
                 {
                     InwardOutwardRegister_ErrorMessage = string.Format("Error in LedgerRegister Reports Section", DALDARA_SP_Error, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 lclResult.TableName = "InwardOutwardRegister";

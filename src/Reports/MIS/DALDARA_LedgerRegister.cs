@@ -14,7 +14,7 @@ namespace sydaRio.Class.Reports.MIS
         }
         public DataTable LedgerRegister(string UserName, string Password, string DataString, int FirmNumber, DateTime FromDate, DateTime ToDate, string FromAccountCode, string ToAccountCode, string FromAccountName, string ToAccountName, string UDSAccountCode, string BranchCode, int VoucherType, string FinancialYear, string FiredFrom, ref string LedgerRegister_ErrorMessage)
         {
-            DataTable lclResult = SingletonHolder120.Create();
+            DataTable lclResult = new DataTable();
             try
             {
                 this.OraUserName = UserName;
@@ -22,7 +22,7 @@ namespace sydaRio.Class.Reports.MIS
                 this.OraDataString = DataString;
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref LedgerRegister_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 string DALDARASql = string.Empty;
@@ -111,7 +111,7 @@ namespace sydaRio.Class.Reports.MIS
             if (string.Compare(DALDARA_SP_Error.Substring(EmbeddedBlobReader.ReadInt(19056), EmbeddedBlobReader.ReadInt(19060)), "SUCCESS", EmbeddedBlobReader.ReadInt(19064) != 0) != 0)
             {
                 LedgerRegister_ErrorMessage = string.Format("Error in LedgerRegister Reports Section", DALDARA_SP_Error, SingletonHolder96.Current());
-                return EmptyResult.Failure;
+                return new DataTable();
             }
 
             lclResult.TableName = "LedgerRegister";

@@ -49,7 +49,7 @@ namespace sydaRio.Class.Reports.MIS {
                 base.OraPassword = Password;
                 base.OraDataString = DataString;
                 if (!MethodCheck(FiredFrom, FirmNumber, ref MakerCheckerReport_ErrorMessage)) {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 string sql = string.Empty;
                 string queryMessage = string.Empty;
@@ -120,7 +120,7 @@ namespace sydaRio.Class.Reports.MIS {
                 string statusPart = queryMessage.Substring(EmbeddedBlobReader.ReadInt(19180), EmbeddedBlobReader.ReadInt(19184));
                 if (string.Compare(statusPart, Text(1692), EmbeddedBlobReader.ReadInt(19188) != 0) != 0) {
                     MakerCheckerReport_ErrorMessage = string.Format(Text(556974), queryMessage, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 dt.TableName = Text(557023);
                 MakerCheckerReport_ErrorMessage = Text(1692);

@@ -87,7 +87,7 @@ namespace sydaRio.Class.Reports.MIS
             ref string NetworthCalculator_ErrorMessage
         )
         {
-            DataTable _NetworthCalculator_ResultTable = SingletonHolder120.Create();
+            DataTable _NetworthCalculator_ResultTable = new DataTable();
             try
             {
                 // Login name, password and connection text are validated and stored on this
@@ -103,7 +103,7 @@ namespace sydaRio.Class.Reports.MIS
                 // Firm access is checked before any query runs; on refusal the shared failure
                 // result is returned and the error text is set by the checker.
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref NetworthCalculator_ErrorMessage))
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 // A zero net worth or a zero multiple gives nothing to compute, so each returns
                 // early with its own message and an empty table.
                 if (InstanceHolder019.IsEqual(NetworthofCompany, decimal.Zero))
@@ -178,7 +178,7 @@ namespace sydaRio.Class.Reports.MIS
                 // The opening query's table is released and replaced by a fresh one that holds
                 // only the single result row.
                 StaticHolder115.Release(_NetworthCalculator_ResultTable);
-                _NetworthCalculator_ResultTable = SingletonHolder120.Create();
+                _NetworthCalculator_ResultTable = new DataTable();
                 DataColumn FinYearColumn = InstanceHolder086.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557768), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()));
                 DataColumn NetworthColumn = InstanceHolder086.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557807), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()));
                 DataColumn MultipleColumn = InstanceHolder086.AddColumn(ColumnsAccessor.Columns(_NetworthCalculator_ResultTable), EmbeddedStringReader.ReadString(557848), InstanceHolder103.FromHandle(DecimalTypeHandle.GetTypeHandle()));

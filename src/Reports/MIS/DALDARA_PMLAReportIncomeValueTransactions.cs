@@ -24,7 +24,7 @@ namespace sydaRio.Class.Reports.MIS
             string FiredFrom,
             ref string PMLAReportIncomeValueTransactions_ErrorMessage)
         {
-            DataTable functionReturnValue = SingletonHolder120.Create();
+            DataTable functionReturnValue = new DataTable();
             try
             {
                 this.OraUserName = UserName;
@@ -32,7 +32,7 @@ namespace sydaRio.Class.Reports.MIS
                 this.OraDataString = DataString;
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref PMLAReportIncomeValueTransactions_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 string SqlString = String.Empty;
                 string xmlError = String.Empty;
@@ -113,7 +113,7 @@ namespace sydaRio.Class.Reports.MIS
                 if (string.Compare(xmlError.Substring(EmbeddedBlobReader.ReadInt(19516), EmbeddedBlobReader.ReadInt(19520)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19524) != 0) != 0)
                 {
                     PMLAReportIncomeValueTransactions_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(577531), xmlError, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 functionReturnValue.TableName = EmbeddedStringReader.ReadString(577610);
                 PMLAReportIncomeValueTransactions_ErrorMessage = EmbeddedStringReader.ReadString(1692);

@@ -23,7 +23,7 @@ namespace sydaRio.Class.Reports.MIS
 
                 if (!MethodCheck(FiredFrom, FirmNumber, ref POARegister_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 string strSQL = String.Empty;
@@ -81,7 +81,7 @@ namespace sydaRio.Class.Reports.MIS
 				if (String.Compare(strXMLStatus.Substring(EmbeddedBlobReader.Lookup(19532), EmbeddedBlobReader.Lookup(19536)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(19540) != 0) != 0)
                 {
                     POARegister_ErrorMessage = string.Format(EmbeddedStringReader.Get(579886), strXMLStatus, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
 				}
 				objDataTable.TableName = EmbeddedStringReader.Get(579921);
 				POARegister_ErrorMessage = EmbeddedStringReader.Get(1692);

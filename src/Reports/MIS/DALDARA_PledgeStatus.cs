@@ -22,7 +22,7 @@ namespace sydaRio.Class.Reports.MIS
             string FiredFrom,
             ref string PledgeStatus_ErrorMessage)
         {
-            DataTable functionReturnValue = SingletonHolder120.Create();
+            DataTable functionReturnValue = new DataTable();
             try
             {
                 this.OraUserName = UserName;
@@ -30,7 +30,7 @@ namespace sydaRio.Class.Reports.MIS
                 this.OraDataString = DataString;
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref PledgeStatus_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 string SqlString = String.Empty;
                 string xmlError = String.Empty;
@@ -73,7 +73,7 @@ namespace sydaRio.Class.Reports.MIS
                 if (string.Compare(xmlError.Substring(EmbeddedBlobReader.ReadInt(19500), EmbeddedBlobReader.ReadInt(19504)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19508) != 0) != 0)
                 {
                     PledgeStatus_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(572643), xmlError, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 functionReturnValue.TableName = EmbeddedStringReader.ReadString(572680);
                 PledgeStatus_ErrorMessage = EmbeddedStringReader.ReadString(1692);

@@ -53,7 +53,7 @@ namespace sydaRio.Class.Reports.MIS
             // The table is created before the try block so the error branch and the catch block
             // always have something to return. A caller can therefore get back a table even when
             // the message reports a failure.
-            System.Data.DataTable tblReportResult = SingletonHolder120.Create();
+            System.Data.DataTable tblReportResult = new DataTable();
             string strSQL = string.Empty;
             string sErrMsg = string.Empty;
             try
@@ -67,12 +67,12 @@ namespace sydaRio.Class.Reports.MIS
 
                 this.OraDataString = DataString;
 
-                // A denied firm returns EmptyResult.Failure rather than tblReportResult, so this
+                // A denied firm returns a new empty table rather than tblReportResult, so this
                 // path returns a different object from every other exit. The error text here comes
                 // only from Authorize through the shared ref parameter.
                 if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref RematAgeingAnalysis_ErrorMessage))
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 // The query is one string grown by appending fragments in a fixed order. Each
@@ -104,7 +104,7 @@ namespace sydaRio.Class.Reports.MIS
                 // a placeholder is left unfilled. The same substitution is repeated at the end of
                 // each sub-block for that reason.
                 strSQL = strSQL + EmbeddedStringReader.ReadString(441133) + FirmNumber.ToString();
-                // FromDate and ToDate go through ParameterBuilder rather than being concatenated
+                // FromDate and ToDate go through string.Format rather than being concatenated
                 // directly. Keep any new date condition on the same path so every block formats
                 // dates the same way.
                 strSQL = SharedInstanceHolder90.Append(strSQL, string.Format(EmbeddedStringReader.ReadString(516112), FromDate));
@@ -251,7 +251,7 @@ namespace sydaRio.Class.Reports.MIS
                     strSQL = SharedInstanceHolder90.Append(strSQL, EmbeddedStringReader.ReadString(453858));
                     strSQL = SharedInstanceHolder90.Append(strSQL, EmbeddedStringReader.ReadString(454006));
                 }
-                // CombinedText is appended through ParameterBuilder after a text replacement has
+                // CombinedText is appended through string.Format after a text replacement has
                 // been applied to it, and only when that text is not empty.
                 if (!string.IsNullOrEmpty(CombinedText))
                 {

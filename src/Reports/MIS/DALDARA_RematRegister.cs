@@ -35,7 +35,7 @@ namespace sydaRio.Class.Reports.MIS
 
             // dtResult starts as a fresh table so the catch block always has a non-null table to
             // return, even if an exception is thrown before ExecuteQuery is reached.
-            DataTable dtResult = SingletonHolder120.Create();
+            DataTable dtResult = new DataTable();
 
             try
             {
@@ -46,9 +46,9 @@ namespace sydaRio.Class.Reports.MIS
 
                 this.OraDataString = DataString;
 
-                // A caller that fails the firm check gets EmptyResult.Failure with the reason in
+                // A caller that fails the firm check gets a new empty table with the reason in
                 // RematRegister_ErrorMessage. No query is built or run for that caller.
-                if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref RematRegister_ErrorMessage)) { return EmptyResult.Failure; }
+                if (!FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref RematRegister_ErrorMessage)) { return new DataTable(); }
 
                 string sSp = string.Empty;
                 string QueryError = string.Empty;
@@ -78,7 +78,7 @@ namespace sydaRio.Class.Reports.MIS
                 // The same step is repeated for each of the three query parts, so every part is
                 // limited to the same firm.
                 sSp = sSp + EmbeddedStringReader.Get(441133) + FirmNumber.ToString();
-                // FromDate and ToDate are bound through ParameterBuilder.Build, so their format is
+                // FromDate and ToDate are bound through string.Format, so their format is
                 // left to the provider and not to string conversion.
                 sSp = SharedInstanceHolder90.Append(sSp, string.Format(EmbeddedStringReader.Get(516112), (object)FromDate));
                 sSp = SharedInstanceHolder90.Append(sSp, string.Format(EmbeddedStringReader.Get(580286), (object)ToDate));
@@ -191,7 +191,7 @@ namespace sydaRio.Class.Reports.MIS
                 if (string.Compare(QueryError.Substring(EmbeddedBlobReader.Lookup(19568), EmbeddedBlobReader.Lookup(19572)), EmbeddedStringReader.Get(1692), EmbeddedBlobReader.Lookup(19576) != 0) != 0)
                 {
                     RematRegister_ErrorMessage = string.Format(EmbeddedStringReader.Get(586263), QueryError, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
 
                 // The table is exported only after the error check above, so a failed query is

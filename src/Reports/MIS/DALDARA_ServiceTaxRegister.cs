@@ -45,7 +45,7 @@ namespace sydaRio.Class.Reports.MIS
                 // since it is built from them; on failure the base has already filled the error
                 // message, and the caller gets the failure result.
                 if (!base.MethodCheck(FiredFrom, FirmNumber, ref ServiceTaxRegister_ErrorMessage))
-                {return EmptyResult.Failure;}
+                {return new DataTable();}
                 //
                 SqlString = string.Empty;
                 ErrCode = string.Empty;
@@ -231,7 +231,7 @@ namespace sydaRio.Class.Reports.MIS
                     // On a failed query the caller gets the failure result and a message built
                     // from the error code, never a partly filled table.
                     ServiceTaxRegister_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(597881), ErrCode, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 // The table is exported under a fixed name before it is returned, so an export
                 // failure is caught below and the caller gets its message.

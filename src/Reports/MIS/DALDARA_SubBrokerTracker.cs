@@ -22,7 +22,7 @@ namespace sydaRio.Class.Reports.MIS
                 this.OraDataString = DataString;
                 if (FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref SubBrokerTracker_ErrorMessage) == false)
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 string strQuery = string.Empty;
                 string strError = string.Empty;
@@ -86,7 +86,7 @@ namespace sydaRio.Class.Reports.MIS
                 if (string.Compare(strError.Substring(EmbeddedBlobReader.ReadInt(19680), EmbeddedBlobReader.ReadInt(19684)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19688) != 0) != 0)
                 {
                     SubBrokerTracker_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(600595), strError, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 objDataTable.TableName = EmbeddedStringReader.ReadString(600640);
                 SubBrokerTracker_ErrorMessage = EmbeddedStringReader.ReadString(1692);
@@ -109,7 +109,7 @@ namespace sydaRio.Class.Reports.MIS
                 this.OraDataString = DataString;
                 if (FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref SubBrokerTrackerZoom_ErrorMessage) == false)
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 string strQuery = string.Empty;
                 string strError = string.Empty;
@@ -157,7 +157,7 @@ namespace sydaRio.Class.Reports.MIS
                 if (string.Compare(strError.Substring(EmbeddedBlobReader.ReadInt(19696), EmbeddedBlobReader.ReadInt(19700)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19704) != 0) != 0)
                 {
                     SubBrokerTrackerZoom_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(602348), strError, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 objDataTable.TableName = EmbeddedStringReader.ReadString(602401);
                 SubBrokerTrackerZoom_ErrorMessage = EmbeddedStringReader.ReadString(1692);
@@ -180,7 +180,7 @@ namespace sydaRio.Class.Reports.MIS
                 this.OraDataString = DataString;
                 if (FirmAccessChecker.Authorize(this, FiredFrom, FirmNumber, ref SubBrokerTrackerZoom_ErrorMessage) == false)
                 {
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 string strQuery = string.Empty;
                 string strError = string.Empty;
@@ -211,7 +211,7 @@ namespace sydaRio.Class.Reports.MIS
                 if (string.Compare(strError.Substring(EmbeddedBlobReader.ReadInt(19712), EmbeddedBlobReader.ReadInt(19716)), EmbeddedStringReader.ReadString(1692), EmbeddedBlobReader.ReadInt(19720) != 0) != 0)
                 {
                     SubBrokerTrackerZoom_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(602348), strError, SingletonHolder96.Current());
-                    return EmptyResult.Failure;
+                    return new DataTable();
                 }
                 objDataTable.TableName = EmbeddedStringReader.ReadString(602401);
                 SubBrokerTrackerZoom_ErrorMessage = EmbeddedStringReader.ReadString(1692);
