@@ -266,13 +266,15 @@ namespace sydaRio.Class.Exports
 
                     string[] localFiles = Directory.GetFiles(LocalOutPutPath, pattern + EmbeddedStringReader.ReadString(740852));
                     if (localFiles != null && localFiles.Length != 0)
-                    {
-                        Array.ForEach<string>(localFiles, new Action<string>(file => File.Move(file, file.Replace(pattern, string.Format(EmbeddedStringReader.ReadString(751456), DPID, (object)counter)))));
-                        localFiles = Array.ConvertAll<string, string>(localFiles, file => file.Replace(pattern, string.Format(EmbeddedStringReader.ReadString(751456), DPID, (object)counter)));
-                    }
+                        localFiles = Array.ConvertAll<string, string>(localFiles, file =>
+                        {
+                            string renamedFile = file.Replace(pattern, string.Format(EmbeddedStringReader.ReadString(751456), DPID, (object)counter));
+                            File.Move(file, renamedFile);
+                            return renamedFile;
+                        });
                     string archiveName = Path.GetFileNameWithoutExtension(exportFileName) + EmbeddedStringReader.ReadString(10236);
-                    // localFiles holds the renamed paths. The main
-                    // export file is appended so the archive always contains at least that file.
+                    // localFiles holds the renamed paths. The main export file is appended so the
+                    // archive always contains at least that file.
                     if (localFiles != null && localFiles.Length != 0)
                     {
                         Array.Resize<string>(ref localFiles, localFiles.Length + EmbeddedBlobReader.ReadInt(23044));

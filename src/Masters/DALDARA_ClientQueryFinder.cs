@@ -99,8 +99,6 @@ namespace sydaRio.Class.Masters
                         strSQL = strSQL + EmbeddedStringReader.ReadString(235685);
                         strSQL = strSQL + EmbeddedStringReader.ReadString(11341) + FirmNumber.ToString();
 
-                        // Category 1 honours ActiveClientsOnly like every other category from 0 to
-                        // 12.
                         if (ActiveClientsOnly)
                         {
                             strSQL = strSQL + EmbeddedStringReader.ReadString(691050);
