@@ -157,14 +157,16 @@ namespace sydaRio.Class.Exports
 
                 if (!(Boolean)lvAsmMethodInfo.Invoke(lvAsmObject, lvArguments))
                 {
-                    return "Can not compress zip.";
+                    ExportDISScanedImageErrorMessage = "Can not compress zip.";
+                    return ExportDISScanedImageErrorMessage;
                 }
 
                 MethodInfo lvCreateCryptInfo = lvAsmType.GetMethod(EmbeddedStringReader.ReadString(741023));
                 lvArguments = new String[] { LocalOutPutPath + lvFileName };
                 if (!(Boolean)lvCreateCryptInfo.Invoke(lvAsmObject, lvArguments))
                 {
-                    return "Can not compress zip.";
+                    ExportDISScanedImageErrorMessage = "Can not compress zip.";
+                    return ExportDISScanedImageErrorMessage;
                 }
 
                 MethodInfo lvAsmInfo = null;
@@ -231,7 +233,8 @@ namespace sydaRio.Class.Exports
                 lvArguments = new String[0];
                 if (!(Boolean)lvZipDirectoryInfo.Invoke(lvAsmObject, lvArguments))
                 {
-                    return "Can not compress zip.";
+                    ExportDISScanedImageErrorMessage = "Can not compress zip.";
+                    return ExportDISScanedImageErrorMessage;
                 }
 
                 lvAsmInfo = null;

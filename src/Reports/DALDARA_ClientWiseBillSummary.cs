@@ -127,7 +127,7 @@ namespace sydaRio.Class.Reports
                     }
                     if (!IsEmptyString(UDSClientId))
                     {
-                        sFinalSQLWhereCondition = sFinalSQLWhereCondition + " and c_uds_clientid >= '" + QuoteSqlValue(UDSClientId) + "'";
+                        sFinalSQLWhereCondition = sFinalSQLWhereCondition + " and c_uds_clientid = '" + QuoteSqlValue(UDSClientId) + "'";
                     }
                     if (!IsEmptyString(FromClientName))
                     {
@@ -233,7 +233,7 @@ namespace sydaRio.Class.Reports
                     }
                     if (!IsEmptyString(UDSClientId))
                     {
-                        sFirmwiseWhereCondition = sFirmwiseWhereCondition + " and c_uds_clientid >= '" + QuoteSqlValue(UDSClientId) + "'";
+                        sFirmwiseWhereCondition = sFirmwiseWhereCondition + " and c_uds_clientid = '" + QuoteSqlValue(UDSClientId) + "'";
                     }
                     if (!IsEmptyString(FromClientName))
                     {

@@ -230,9 +230,7 @@ namespace sydaRio.Class.Utility
                     return ExecuteQuery(strSQLString, ref ErrorMsg);
                 }
 
-                // The connection string is appended to the error text, so whatever it contains
-                // reaches the caller.
-                ErrorMsg = lastErrorMessage + Environment.NewLine + LDConnectString;
+                ErrorMsg = lastErrorMessage;
                 return new DataTable();
             }
             catch (Exception exErr)

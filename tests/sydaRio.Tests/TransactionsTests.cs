@@ -2,9 +2,11 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using sydaRio.Class.Transactions.BankReconciliation;
 using sydaRio.Class.Transactions.Bill;
 using sydaRio.Class.Transactions.Instructions;
+using sydaRio.Class.Utility;
 using Xunit;
 
 namespace sydaRio.Tests
@@ -60,6 +62,14 @@ namespace sydaRio.Tests
             Assert.Equal(700m, Convert.ToDecimal(set.Tables["InsertBRD"].Rows[0]["OpeningBalance"]));
             Assert.Equal(-1000m, set.Tables["UpdateBRD"].Rows[0]["BankBalance"]);
             Assert.Equal(1m, Convert.ToDecimal(((DataRow)Assert.Single(set.Tables["DelBRD"].Rows))["BRV_RefNo"]));
+
+            // A bank account adds the entries cleared on the day; the unreconciled one has no clearance date.
+            var bank = new DALDARA_ManualBankReconciliation();
+            typeof(DALDARA_Connection).GetProperty("AccountType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(bank, "Bank");
+            set = bank.ManualBankReconciliation(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, new DateTime(2025, 5, 31), "HDFC", 5,
+                DALDARA_ManualBankReconciliation.ReconciliationType.OnlyUnreconcilied, "2025-2026", StandIn.FiredFrom, ref message);
+            Assert.Equal("Success", message);
+            Assert.Equal(700m, Convert.ToDecimal(set.Tables["InsertBRD"].Rows[0]["OpeningBalance"]));
         }
 
         [Fact]

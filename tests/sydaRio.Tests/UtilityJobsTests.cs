@@ -33,6 +33,18 @@ namespace sydaRio.Tests
         }
 
         [Fact]
+        public void LDFirmnumbersListKeepsTheConnectionStringOutOfItsError()
+        {
+            string message = string.Empty;
+            var link = new DALDARA_LDLink { LDConnectString = "Data Source=ld;User Id=ld;Password=ldsecret", FiredFrom = StandIn.FiredFrom };
+
+            link.LDFirmnumbersList(ref message);
+
+            Assert.NotEmpty(message);
+            Assert.DoesNotContain("ldsecret", message);
+        }
+
+        [Fact]
         public void SendSMSMessageSendsEachNumberAndTextToTheGateway()
         {
             Queue();

@@ -158,7 +158,7 @@ namespace sydaRio.Class.Transactions.BankReconciliation
                                     // are summed as Dr minus Cr. For example, an opening balance
                                     // of 1000 with one entry of Dr 200 and one of Cr 50 cleared
                                     // that day gives 1150.
-                                    dbTotEntryAmnt = dtTblDelBRD.AsEnumerable().Where(drRow => drRow.Field<DateTime>("BRV_ClearanceDate").ToString("dd/MM/yyyy") == ClearanceDate.ToString("dd/MM/yyyy")).Where(drRow => drRow.Field<DateTime>("BRV_ClearanceDate") <= ClearanceDate).Select(drRow => Convert.ToDouble(drRow["BRV_DrAmount"]) - Convert.ToDouble(drRow["BRV_CrAmount"])).Sum();
+                                    dbTotEntryAmnt = dtTblDelBRD.AsEnumerable().Where(drRow => !drRow.IsNull("BRV_ClearanceDate")).Where(drRow => drRow.Field<DateTime>("BRV_ClearanceDate").ToString("dd/MM/yyyy") == ClearanceDate.ToString("dd/MM/yyyy")).Where(drRow => drRow.Field<DateTime>("BRV_ClearanceDate") <= ClearanceDate).Select(drRow => Convert.ToDouble(drRow["BRV_DrAmount"]) - Convert.ToDouble(drRow["BRV_CrAmount"])).Sum();
                                 }
                             }
                             dbAmnt += dbTotEntryAmnt;

@@ -60,7 +60,7 @@ namespace sydaRio.Class.Transactions.Bill
                    " max(case when( bilted_taxcode = taxtab_taxcode and taxtab_invacccode = 'ST') then bilted_amt  end) as taxamt2," +
                    " max(case when( bilted_taxcode = taxtab_taxcode and taxtab_invacccode = 'SC') then bilted_amt end) as taxamt3," +
                    " max(case when( bilted_taxcode = taxtab_taxcode and taxtab_invacccode = 'SHEC') then bilted_amt end) as taxamt4" +
-                   " from billed, taxtab,billt,billm where bilttd_firmno = " +
+                   " from billed, taxtab,billt,billm where bilttd_firmno = " + FirmNumber +
                    " and bilted_taxcode = taxtab_taxcode  AND (CASE WHEN BILTM_FSSAITT = '402' THEN billd_testcmpflag = 'T' END)" +
 
                    " group by BILTD_FIRMNO , BILTD_BILLNO, BILTM_BILLDT, BILTM_FSSAITT) where (CASE WHEN BILTM_FSSAITT = '402' THEN" +
