@@ -163,12 +163,11 @@ namespace sydaRio.Class.Exports
                                 outputMsg = DownloadFile(FirmNumber, LocalOutPutPath, sPathString);
 
                                 // On a failed download the message is formatted with the server
-                                // path and file name, and the loop stops; the method still ends
-                                // with the standardization return below.
+                                // path and file name, and the export returns it.
                                 if(outputMsg.Split('~')[0] != "Error: $$")
                                 {
                                     ExportModificationErrorMessage = String.Format(outputMsg, ServerOutPutPath, sPathString);
-                                    break;
+                                    return ExportModificationErrorMessage;
                                 }
 
                                 // After a successful download the copy under the common working
@@ -274,8 +273,7 @@ namespace sydaRio.Class.Exports
                     {
                         // The server search pattern is built from the base name before the first
                         // dot plus ".xml".
-                        var extFileName = UtilityFunctions.appendPaths(
-                                                UtilityFunctions.appendPaths(sFileName.Split('.').First(), UtilityFunctions.WINDOWS_SLASH), ".xml");
+                        var extFileName = UtilityFunctions.appendPaths(sFileName.Split('.').First(), ".xml");
 
                         string[] servLogFiles = System.IO.Directory.GetFiles(ServerOutPutPath, extFileName);
 
@@ -302,9 +300,9 @@ namespace sydaRio.Class.Exports
                         //Generate a JSON file 
                         string sJSONFileName = UtilityFunctions.extReplace(sFileName, UtilityFunctions.GENERIC_XML, UtilityFunctions.GENERIC_JSON);
 
-                        // The generator is loaded by reflection from a DLL path built off the
-                        // executing assembly's location.
-                        var gJsonGenerator = cls_GenerateObject.GetClassObject_("DALDARA_JSONGenerator," + UtilityFunctions.appendPaths(Assembly.GetExecutingAssembly().Location, "DALDARA_JSONGenerator.DLL"));
+                        // The generator is loaded by reflection from a DLL beside the executing
+                        // assembly.
+                        var gJsonGenerator = cls_GenerateObject.GetClassObject_("DALDARA_JSONGenerator," + System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "DALDARA_JSONGenerator.DLL"));
 
                         System.Type typeGJsonGenerator = gJsonGenerator.GetType();                                               
 

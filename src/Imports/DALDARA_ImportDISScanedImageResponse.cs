@@ -120,7 +120,7 @@ namespace sydaRio.Class.Imports
 
                         if (File.Exists(imageFileName))
                         {
-                            DataRow ZipFileDataRow = ZipFileDataTable.Rows.Add(new object[] { imageCount, maxImageIndex, imageExtension, archiveDateTime + recordNumber.ToString().PadLeft(10, '0'), File.ReadAllBytes(imageFileName), imageDocumentType });
+                            DataRow ZipFileDataRow = ZipFileDataTable.Rows.Add(new object[] { imageCount, maxImageIndex, imageExtension, archiveDateTime + recordNumber.ToString().PadLeft(10, '0'), File.ReadAllBytes(imageFileName), null, imageDocumentType });
                         }
                     }
                 }

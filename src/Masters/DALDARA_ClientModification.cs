@@ -79,9 +79,10 @@ namespace sydaRio.Class.Masters
                            ClientModification_ErrorMessage = string.Format(EmbeddedStringReader.ReadString(670219), ChildNodeList, SingletonHolder96.Current());
                            return new DataTable();
                         }
-                        // Returning here skips the 1458 modification request entirely. The caller
-                        // gets the rows from the 1459 query and this message.
-                        if (Convert.ToInt32(DT_Output.Rows.Count) > 0)
+                        // When the 1459 query finds no record, returning here skips the 1458
+                        // modification request entirely. The caller gets the empty table and this
+                        // message.
+                        if (Convert.ToInt32(DT_Output.Rows.Count) == 0)
                         {
                             ClientModification_ErrorMessage = "Record not found.";
                             return DT_Output;

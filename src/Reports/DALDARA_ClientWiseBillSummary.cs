@@ -93,14 +93,12 @@ namespace sydaRio.Class.Reports
                     sFinalSQLWhereCondition = sFinalSQLWhereCondition + " and a.d_vdt is not null " + "\n";
                     sFinalSQLWhereCondition = sFinalSQLWhereCondition + " and a.bl_desc is not null " + "\n";
                     sFinalSQLWhereCondition = string.Concat(sFinalSQLWhereCondition, " and a.n_firmno = " , FirmNumber);
-                    // FromDate is turned into text with the current culture's default DateTime
-                    // format. The Oracle mask expects month/day/year with 12-hour time and AM/PM,
-                    // so the thread culture must produce exactly that layout or to_date fails or
-                    // misreads the value.
-                    sFinalSQLWhereCondition = sFinalSQLWhereCondition + " and a.d_vdt >= to_date('" + FromDate + "','" + "MM/DD/YYYY HH:MI:SS AM" + "')";
+                    // The Oracle mask expects month/day/year with 12-hour time and AM/PM, so the
+                    // dates are written in that layout whatever the thread culture.
+                    sFinalSQLWhereCondition = sFinalSQLWhereCondition + " and a.d_vdt >= to_date('" + FromDate.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) + "','" + "MM/DD/YYYY HH:MI:SS AM" + "')";
                     // Both bounds are inclusive and include the time of day. A ToDate at midnight
                     // therefore excludes later entries on that same day.
-                    sFinalSQLWhereCondition = sFinalSQLWhereCondition + " and a.d_vdt <= to_date('" + ToDate + "','" + "MM/DD/YYYY HH:MI:SS AM" + "')";
+                    sFinalSQLWhereCondition = sFinalSQLWhereCondition + " and a.d_vdt <= to_date('" + ToDate.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) + "','" + "MM/DD/YYYY HH:MI:SS AM" + "')";
                     if (!IsEmptyString(CombinedText))
                     {
                         sFinalSQLWhereCondition = sFinalSQLWhereCondition + string.Format("", CombinedText.Replace("", ""));
@@ -169,6 +167,8 @@ namespace sydaRio.Class.Reports
                     string sFirstQuery = string.Empty;
                     string sSecondQuery = string.Empty;
                     string sFirstQueryFooter = string.Empty;
+                    sClientWiseBillReport_ErrorMessage = string.Empty;
+                    sClientWiseBillListing_ErrorMessage = string.Empty;
                     sSecondQuery = sSecondQuery + "";
                     sSecondQuery = sSecondQuery + "";
                     sFirstQuery = sFirstQuery + "";
@@ -213,8 +213,8 @@ namespace sydaRio.Class.Reports
                     {
                         sFirmwiseWhereCondition = sFirmwiseWhereCondition + string.Format("", CombinedText.Replace("", ""));
                     }
-                    sFirmwiseWhereCondition = sFirmwiseWhereCondition + " and a.d_vdt >= to_date('" + FromDate + "','" + "MM/DD/YYYY HH:MI:SS AM" + "')";
-                    sFirmwiseWhereCondition = sFirmwiseWhereCondition + " and a.d_vdt <= to_date('" + ToDate + "','" + "MM/DD/YYYY HH:MI:SS AM" + "')";
+                    sFirmwiseWhereCondition = sFirmwiseWhereCondition + " and a.d_vdt >= to_date('" + FromDate.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) + "','" + "MM/DD/YYYY HH:MI:SS AM" + "')";
+                    sFirmwiseWhereCondition = sFirmwiseWhereCondition + " and a.d_vdt <= to_date('" + ToDate.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) + "','" + "MM/DD/YYYY HH:MI:SS AM" + "')";
                     if (!IsEmptyString(BranchCode))
                     {
                         sFirmwiseWhereCondition = sFirmwiseWhereCondition + " and a.c_branch_cd = '" + QuoteSqlValue(BranchCode) + "'";

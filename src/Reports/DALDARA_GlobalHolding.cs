@@ -142,7 +142,7 @@ namespace sydaRio.Class.Reports {
                     }
                 }
                 if (!string.IsNullOrEmpty(_TotalExpression)) {
-                    // The trailing "0" closes the dangling "+", e.g. "[Holding Value] + 0". The
+                    // The trailing "0" closes the dangling "+", e.g. "[HOLDINGVALUE] + 0". The
                     // total column is computed, so it follows edits to the source column.
                     DataColumn dtColumn = dtHolding.Columns.Add("TOTALVALUE", typeof(double), _TotalExpression + "0");
                 }

@@ -41,6 +41,22 @@ namespace sydaRio.Tests
             Assert.Equal("<ClientModification />", File.ReadAllText(local + "MOD7.xml"));
             Assert.False(File.Exists(local + "OTHER7.xml"));
             Assert.Equal("address change", StandIn.Query("SELECT USER_REMARKS FROM client_modification_export WHERE TRANSACTION_NO = 'T1'").Rows[0][0]);
+
+            // With a server output folder the file is moved from it, not fetched.
+            string server = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "sydario-modification-server")).FullName;
+            File.WriteAllText(Path.Combine(server, "MOD8.xml"), "<ClientModification />");
+            File.Delete(local + "MOD8.xml");
+            result = new DALDARA_ExportClientModification().ExportClientModification(StandIn.UserName, StandIn.Password, StandIn.DataSource, "MOD8", 7,
+                "", StandIn.FiredFrom, server, local, "dbuser", "dbpass", false, "T2", ref message);
+            Assert.Equal("MOD8.xml", result);
+            Assert.True(File.Exists(local + "MOD8.xml"));
+
+            // A failed download in standardization mode is reported, not the file name.
+            File.WriteAllText(Path.Combine(StandIn.FtpRoot, "MOD9.json"), "{}");
+            result = new DALDARA_ExportClientModification().ExportClientModification(StandIn.UserName, StandIn.Password, StandIn.DataSource, "MOD9", 7,
+                "", StandIn.FiredFrom, "", "/no-such-folder/", "dbuser", "dbpass", true, "T3", ref message);
+            Assert.NotEqual("\\", result);
+            Assert.Equal(result, message);
         }
     }
 }

@@ -265,6 +265,10 @@ namespace sydaRio.Class.Reports.MIS
                     sqlToExecute = sqlToExecute + " AND 0 = 0";
                     sqlToExecute = sqlToExecute + " AND V_LEDGER.AUTHORISED_DT >= " + ObjectSQLString.GetString(FromDate);
                     sqlToExecute = sqlToExecute + " AND V_LEDGER.AUTHORISED_DT <= " + ObjectSQLString.GetString(ToDate);
+                    if (!string.IsNullOrEmpty(CombinedText))
+                    {
+                        sqlToExecute = sqlToExecute + Assistant.Append(" AND ", CombinedText.Replace("BRANCH_CD", "V_LEDGER.BRANCH_CD"));
+                    }
                     sqlToExecute = sqlToExecute + " UNION ALL";
                     sqlToExecute = sqlToExecute + " SELECT  V_LEDGER.OTH_ACNT_FAMILY_CODE,";
                     sqlToExecute = sqlToExecute + "     V_LEDGER.OTH_ACNT_FAMILY_SALUTATION,";

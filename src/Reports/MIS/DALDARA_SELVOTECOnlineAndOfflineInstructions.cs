@@ -229,7 +229,7 @@ namespace sydaRio.Class.Reports.MIS
                         SQLstring += "error_code,";
                         SQLstring += "error_message ";
                         SQLstring += " from WH_SELVOTEC_OFFLINE_INT ";
-                        SQLstring += " left outer join BOSB_MASTERS on F1 = BOSBCODE ";
+                        SQLstring += " join BOSB_MASTERS on F1 = BOSBCODE ";
                         SQLstring += " and BOSBFIRMNO = " + FirmNumber;
                         // trunc drops the time of day, so IEXTC_DATE is compared by calendar day
                         // against the range.

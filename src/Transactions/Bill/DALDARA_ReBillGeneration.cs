@@ -64,7 +64,7 @@ namespace sydaRio.Class.Transactions.Bill
                    " and bilted_taxcode = taxtab_taxcode  AND (CASE WHEN BILTM_FSSAITT = '402' THEN billd_testcmpflag = 'T' END)" +
 
                    " group by BILTD_FIRMNO , BILTD_BILLNO, BILTM_BILLDT, BILTM_FSSAITT) where (CASE WHEN BILTM_FSSAITT = '402' THEN" +
-                   " taxamt2 > 0 END) and BILTM_BILLDT = DALDARA_TO_DATE('{0}','DD/MM/YYYY')", AsonDate);
+                   " taxamt2 > 0 END) and BILTM_BILLDT = DALDARA_TO_DATE('{0}','DD/MM/YYYY')", AsonDate.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture));
                 // Rows come back in ascending bill number order, and at most five of them.
                 myQuery = myQuery + " ORDER BY BILTD_BILLNO ASC  FETCH FIRST 5 ROWS ONLY ";
 
