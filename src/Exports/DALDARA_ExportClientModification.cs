@@ -190,6 +190,11 @@ namespace sydaRio.Class.Exports
                     }
                     else
                     {
+                        if(!UtilityFunctions.checkForEnd(LocalOutPutPath, UtilityFunctions.WINDOWS_SLASH))
+                        {
+                            LocalOutPutPath = UtilityFunctions.appendPaths(LocalOutPutPath, UtilityFunctions.WINDOWS_SLASH);
+                        }
+
                         // The search pattern is the file name with a trailing dot appended, and
                         // each match is moved, not copied, into the local folder.
                         string[] servLogFiles = System.IO.Directory.GetFiles(ServerOutPutPath, extFileName);
@@ -271,6 +276,11 @@ namespace sydaRio.Class.Exports
                     }
                     else
                     {
+                        if (!UtilityFunctions.checkForEnd(LocalOutPutPath, UtilityFunctions.WINDOWS_SLASH))
+                        {
+                            LocalOutPutPath = UtilityFunctions.appendPaths(LocalOutPutPath, UtilityFunctions.WINDOWS_SLASH);
+                        }
+
                         // The server search pattern is built from the base name before the first
                         // dot plus ".xml".
                         var extFileName = UtilityFunctions.appendPaths(sFileName.Split('.').First(), ".xml");

@@ -51,6 +51,13 @@ namespace sydaRio.Tests
             Assert.Equal("MOD8.xml", result);
             Assert.True(File.Exists(local + "MOD8.xml"));
 
+            // A local folder given without its trailing slash gets one before the move.
+            File.WriteAllText(Path.Combine(server, "MOD10.xml"), "<ClientModification />");
+            File.Delete(local + "MOD10.xml");
+            new DALDARA_ExportClientModification().ExportClientModification(StandIn.UserName, StandIn.Password, StandIn.DataSource, "MOD10", 7,
+                "", StandIn.FiredFrom, server, local.TrimEnd('\\'), "dbuser", "dbpass", false, "T4", ref message);
+            Assert.True(File.Exists(local + "MOD10.xml"));
+
             // A failed download in standardization mode is reported, not the file name.
             File.WriteAllText(Path.Combine(StandIn.FtpRoot, "MOD9.json"), "{}");
             result = new DALDARA_ExportClientModification().ExportClientModification(StandIn.UserName, StandIn.Password, StandIn.DataSource, "MOD9", 7,

@@ -172,6 +172,10 @@ namespace sydaRio.Tests
             Assert.StartsWith("1F", message);
             Assert.Equal(new[] { "BO1" }, StandIn.Column(table, "BO_ID"));
             Assert.Equal("Asha", table.Rows[0]["client_name"]);
+
+            // The range reads the same whatever the caller's culture.
+            table = InCulture("en-US", () => new DALDARA_SELVOTECOnlineAndOfflineInstructions().SELVOTECOnlineAndOfflineInstructions(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, From, To, 0, "1", 0, StandIn.FiredFrom, ref message));
+            Assert.Equal(new[] { "BO1" }, StandIn.Column(table, "BO_ID"));
         }
 
         [Fact]

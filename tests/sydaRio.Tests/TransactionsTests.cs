@@ -122,6 +122,20 @@ namespace sydaRio.Tests
             var bill = (DataRow)Assert.Single(bills.Rows);
             Assert.Equal(new object[] { "11", "31/03/2026", "1180.00", "90.00" }, new[] { bill["BillNumber"], bill["BillDate"], bill["TotalBillAmount"], bill["SGSTAmount"] });
             Assert.Equal("REBILL5.txt", StandIn.Query("SELECT FILE_NAME FROM rebill_run WHERE FIRM_NUMBER = 5").Rows[0][0]);
+
+            // When the bill routine fails, the file left by an earlier run is not read.
+            StandIn.Execute("RENAME TABLE rebill_run TO rebill_run_away");
+            try
+            {
+                bills = new DALDARA_ReBillGeneration().ReBillGeneration(StandIn.UserName, StandIn.Password, StandIn.DataSource, 5, new DateTime(2026, 3, 31), 1, "2025-2026", true,
+                    "REBILL5.txt", StandIn.FiredFrom, "", StandIn.LocalFolder("transactions-rebill"), "dbuser", "dbpass", ref message);
+            }
+            finally
+            {
+                StandIn.Execute("RENAME TABLE rebill_run_away TO rebill_run");
+            }
+            Assert.Empty(bills.Rows);
+            Assert.DoesNotContain("SUCCESS", message);
         }
     }
 }

@@ -280,10 +280,11 @@ namespace sydaRio.Class.Reports.MIS
                     strQuery.Append("Convert(varchar(10),V.Account_Date,120),Convert(varchar(10),V.Last_Transacction_Date,120), V.Type_Name, V.Party_Or_Agent, V.Series_Number, V.Trn_No, V.Bill_Reference,Convert(varchar(10),V.Bill_Date,120), Convert(varchar(10),V.Bill_Due_Date,120), V.Bill_Amount, V.Bill_Amount_DrCr, V.Adjusted_Amount, V.BalanceAmount, V.Bill_Adjusted_DrCr ");
                 }
 
-                // Ordinal 13 is the thirteenth column of the select list above, Bill_Amount_DrCr.
-                // Adding, removing or reordering any of the first thirteen columns silently
-                // changes this sort key, so recount when the column list changes.
-                strQuery.Append("Order By V.Account_Number, 13 Desc, V.Account_Number, V.Account_Date,V.Series_Number,V.Trn_No,V.Sequence");
+                // Ordinal 13 is the thirteenth column of the select list above, Bill_Amount_DrCr,
+                // and ordinal 3 is the grouped Account_Date. Adding, removing or reordering any of
+                // the first thirteen columns silently changes these sort keys, so recount when the
+                // column list changes. Sequence is not grouped, so its lowest value is the key.
+                strQuery.Append("Order By V.Account_Number, 13 Desc, V.Account_Number, 3,V.Series_Number,V.Trn_No,Min(V.Sequence)");
 
                 dtbl=ExecuteQuery(strQuery.ToString(),ref ErrorMessage);
 

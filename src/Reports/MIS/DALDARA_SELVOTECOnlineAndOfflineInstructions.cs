@@ -1,6 +1,7 @@
 namespace sydaRio.Class.Reports.MIS
 {
     using System;
+    using System.Globalization;
     using System.Linq;
     using sydaRio.Class;
     using sydaRio.Class.Utility;
@@ -119,7 +120,7 @@ namespace sydaRio.Class.Reports.MIS
                 SQLstring += " where 1=1";
 
                 SQLstring += " and FILLER3 = " + FirmNumber;
-                SQLstring += " and FILLER7 between '" + FromDate + "' and '" + ToDate + "'";
+                SQLstring += " and FILLER7 between to_date('" + FromDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') and to_date('" + ToDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS')";
                 SQLstring += " and REC_TYP in('11','50','51','52','53','54','55','12') ";
 
 
@@ -135,22 +136,22 @@ namespace sydaRio.Class.Reports.MIS
                 if (OffOrOnLine == 0)
                 {//ONLINE
 
-                    SQLstring += " and clt_cust_kyc_update_date between '"+ FromDate + "' and '"+ ToDate + "'";
+                    SQLstring += " and clt_cust_kyc_update_date between to_date('" + FromDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') and to_date('" + ToDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS')";
                     SQLstring += " and clt_cust_status = 'ACTIVE'";
                     SQLstring += " and BOSBFIRMNO = " + FirmNumber;
                     SQLstring += " and FILLER1 IN(SELECT FILLER1 FROM WH_TXN_DW_ODS WHERE FILLER3="+ Convert.ToInt32(FirmNumber) +" " +
-                                "and CLT_CUST_KYC_UPDATE_DATE between '"+ FromDate +"' and '"+ ToDate +"' " +
+                                "and CLT_CUST_KYC_UPDATE_DATE between to_date('" + FromDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') and to_date('" + ToDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') " +
                                 "and  CLT_CUST_STATUS = 'ACTIVE' and trunc(FILLER7)=trunc(order_date)  and  WH_TXN_DW_ODS.REC_TYP in('11','50','51','52','53','54','55','12')) ";
 
                 }
                 else if (OffOrOnLine == 2)
                 {//BOTH
 
-                    SQLstring += " and clt_cust_kyc_update_date between '" + FromDate + "' and '" + ToDate + "'";
+                    SQLstring += " and clt_cust_kyc_update_date between to_date('" + FromDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') and to_date('" + ToDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS')";
                     SQLstring += " and clt_cust_status = 'ACTIVE'";
                     SQLstring += " and BOSBFIRMNO = " + FirmNumber;
                     SQLstring += " and FILLER1 IN(SELECT FILLER1 FROM WH_TXN_DW_ODS WHERE FILLER3=" + Convert.ToInt32(FirmNumber) + " " +
-                                "and CLT_CUST_KYC_UPDATE_DATE between '" + FromDate + "' and '" + ToDate + "' " +
+                                "and CLT_CUST_KYC_UPDATE_DATE between to_date('" + FromDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') and to_date('" + ToDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') " +
                                 "and  CLT_CUST_STATUS = 'ACTIVE' and trunc(FILLER7)=trunc(order_date)  and  WH_TXN_DW_ODS.REC_TYP in('11','50','51','52','53','54','55','12')) ";
                 }
 
@@ -233,7 +234,7 @@ namespace sydaRio.Class.Reports.MIS
                         SQLstring += " and BOSBFIRMNO = " + FirmNumber;
                         // trunc drops the time of day, so IEXTC_DATE is compared by calendar day
                         // against the range.
-                        SQLstring += " where trunc(IEXTC_DATE) between '"+ FromDate +"' and '"+ ToDate +"'";
+                        SQLstring += " where trunc(IEXTC_DATE) between to_date('" + FromDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') and to_date('" + ToDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS')";
                         // Only offline rows that have no SELVOTEC response yet are listed.
                         SQLstring += "  and IEXTC_SELVOTEC_RESP is null";
                         SQLstring += z;

@@ -123,11 +123,13 @@ namespace sydaRio.Class.Transactions.Bill
                 string[] resultstr11 = { };
                 
                 // Only the first seven characters are compared with "SUCCESS". Any other result is
-                // just logged and the file is still read. A result shorter than seven characters
-                // throws and ends in the catch.
+                // logged and stays the error message, and an empty table is returned without
+                // reading the file. A result shorter than seven characters throws and ends in the
+                // catch.
                 if ("SUCCESS" != resultstr.Substring(0, 7))
                 {
                     WriteDALDARALog(DateTime.Now.ToString() + " : ", resultstr);
+                    return new DataTable("ReBillGeneration");
                 }
                 
                 // A blank or whitespace-only server path means the file is fetched over FTP into
