@@ -1,7 +1,6 @@
 namespace sydaRio.Class.Reports.MIS
 {
     using System;
-    using System.Globalization;
     using System.Linq;
     using sydaRio.Class;
     using sydaRio.Class.Utility;
@@ -120,7 +119,7 @@ namespace sydaRio.Class.Reports.MIS
                 SQLstring += " where 1=1";
 
                 SQLstring += " and FILLER3 = " + FirmNumber;
-                SQLstring += " and FILLER7 between to_date('" + FromDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') and to_date('" + ToDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS')";
+                SQLstring += " and FILLER7 between " + ObjectSQLString.GetString(FromDate) + " and " + ObjectSQLString.GetString(ToDate);
                 SQLstring += " and REC_TYP in('11','50','51','52','53','54','55','12') ";
 
 
@@ -136,22 +135,22 @@ namespace sydaRio.Class.Reports.MIS
                 if (OffOrOnLine == 0)
                 {//ONLINE
 
-                    SQLstring += " and clt_cust_kyc_update_date between to_date('" + FromDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') and to_date('" + ToDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS')";
+                    SQLstring += " and clt_cust_kyc_update_date between " + ObjectSQLString.GetString(FromDate) + " and " + ObjectSQLString.GetString(ToDate);
                     SQLstring += " and clt_cust_status = 'ACTIVE'";
                     SQLstring += " and BOSBFIRMNO = " + FirmNumber;
                     SQLstring += " and FILLER1 IN(SELECT FILLER1 FROM WH_TXN_DW_ODS WHERE FILLER3="+ Convert.ToInt32(FirmNumber) +" " +
-                                "and CLT_CUST_KYC_UPDATE_DATE between to_date('" + FromDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') and to_date('" + ToDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') " +
+                                "and CLT_CUST_KYC_UPDATE_DATE between " + ObjectSQLString.GetString(FromDate) + " and " + ObjectSQLString.GetString(ToDate) + " " +
                                 "and  CLT_CUST_STATUS = 'ACTIVE' and trunc(FILLER7)=trunc(order_date)  and  WH_TXN_DW_ODS.REC_TYP in('11','50','51','52','53','54','55','12')) ";
 
                 }
                 else if (OffOrOnLine == 2)
                 {//BOTH
 
-                    SQLstring += " and clt_cust_kyc_update_date between to_date('" + FromDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') and to_date('" + ToDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS')";
+                    SQLstring += " and clt_cust_kyc_update_date between " + ObjectSQLString.GetString(FromDate) + " and " + ObjectSQLString.GetString(ToDate);
                     SQLstring += " and clt_cust_status = 'ACTIVE'";
                     SQLstring += " and BOSBFIRMNO = " + FirmNumber;
                     SQLstring += " and FILLER1 IN(SELECT FILLER1 FROM WH_TXN_DW_ODS WHERE FILLER3=" + Convert.ToInt32(FirmNumber) + " " +
-                                "and CLT_CUST_KYC_UPDATE_DATE between to_date('" + FromDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') and to_date('" + ToDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') " +
+                                "and CLT_CUST_KYC_UPDATE_DATE between " + ObjectSQLString.GetString(FromDate) + " and " + ObjectSQLString.GetString(ToDate) + " " +
                                 "and  CLT_CUST_STATUS = 'ACTIVE' and trunc(FILLER7)=trunc(order_date)  and  WH_TXN_DW_ODS.REC_TYP in('11','50','51','52','53','54','55','12')) ";
                 }
 
@@ -234,7 +233,7 @@ namespace sydaRio.Class.Reports.MIS
                         SQLstring += " and BOSBFIRMNO = " + FirmNumber;
                         // trunc drops the time of day, so IEXTC_DATE is compared by calendar day
                         // against the range.
-                        SQLstring += " where trunc(IEXTC_DATE) between to_date('" + FromDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS') and to_date('" + ToDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "','YYYY-MM-DD HH24:MI:SS')";
+                        SQLstring += " where trunc(IEXTC_DATE) between " + ObjectSQLString.GetString(FromDate) + " and " + ObjectSQLString.GetString(ToDate);
                         // Only offline rows that have no SELVOTEC response yet are listed.
                         SQLstring += "  and IEXTC_SELVOTEC_RESP is null";
                         SQLstring += z;
